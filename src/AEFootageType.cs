@@ -1,0 +1,8 @@
+/// <summary>
+/// After Effects footage source type.
+/// </summary>
+public enum AEFootageType
+{
+    SolidSource = 0,
+    FileSource = 1,
+}

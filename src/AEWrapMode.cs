@@ -1,0 +1,8 @@
+/// <summary>
+/// Play once or loop.
+/// </summary>
+public enum AEWrapMode
+{
+    Once = 0,
+    Loop = 1,
+}

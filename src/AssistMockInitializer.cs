@@ -1,0 +1,15 @@
+using Solleren.TSS.Framework;
+using Solleren.TSS.Models;
+using Solleren.TSS.MockData;
+using Solleren.TSS.RPC;
+using UnityEngine;
+
+/// <summary>
+/// Empty initializer; registering it sets up no mock data.
+/// </summary>
+public class AssistMockInitializer : IMockInitializer
+{
+    public void InitializeMock()
+    {
+    }
+}

@@ -1,0 +1,56 @@
+using Solleren.TSS;
+using Solleren.TSS.Constant;
+using Solleren.TSS.Models;
+using Solleren.TSS.RPC;
+using Solleren.TSS.Sound;
+using EZGUI;
+using System;
+using UniRx;
+using UnityEngine;
+
+public class ChanceLotView : NGUIBase
+{
+    [SerializeField]
+    private NGUIButton lotDetailButton;
+
+    [SerializeField]
+    private UIProgressBar gauge;
+
+    [SerializeField]
+    private UILabel percentage;
+
+    [SerializeField]
+    private NGUIButton lineupButton;
+
+    private IDisposable lotDetailDisposable = Disposable.Empty;
+
+
+    private IDisposable lineupDisposable = Disposable.Empty;
+
+    /// <summary>
+    /// Earlier click subscriptions are disposed before new ones are made, so repeated SetData calls
+    /// never stack handlers.
+    /// </summary>
+    public void SetData(LotController controller, ChanceLotInfo chanceLotInfo)
+    {
+        this.lotDetailDisposable.Dispose();
+        this.lotDetailDisposable = RxUtility.OnClickAsObservable(this.lotDetailButton)
+            .ThrottleFirst(TimeSpan.FromSeconds(1)).Subscribe(_ =>
+            {
+                controller.OnLotDetailOpen(chanceLotInfo.LotGroupId);
+            }).AddTo(this);
+
+		// The gauge fills inversely to ChanceGauge: a value of 30 gives 0.7, while the label still
+		// shows 30.
+		gauge.value = (100 - chanceLotInfo.ChanceGauge) / 100f;
+        percentage.text = string.Format(TermDefinition.Instance.Percentage, chanceLotInfo.ChanceGauge);
+
+        this.lineupDisposable.Dispose();
+        this.lineupDisposable = RxUtility.OnClickAsObservable(this.lineupButton)
+            .ThrottleFirst( TimeSpan.FromSeconds(1))
+            .Subscribe(_ =>
+                {
+                    controller.OnLineupOpen(chanceLotInfo.LotGroupId);
+                }).AddTo(this);
+    }
+}

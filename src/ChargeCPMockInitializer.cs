@@ -1,0 +1,9 @@
+using Solleren.TSS.Models;
+
+/// <summary>
+/// Empty initializer; registering it sets up no mock data.
+/// </summary>
+public class ChargeCPMockInitializer : IMockInitializer {
+	public void InitializeMock() {
+	}
+}

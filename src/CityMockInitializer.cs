@@ -1,0 +1,12 @@
+using Solleren.TSS.Framework;
+using Solleren.TSS.Models;
+using Solleren.TSS.RPC;
+using UnityEngine;
+
+/// <summary>
+/// Empty initializer; registering it sets up no mock data.
+/// </summary>
+public class CityMockInitializer : IMockInitializer {
+	public void InitializeMock() {
+	}
+}

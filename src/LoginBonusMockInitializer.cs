@@ -1,0 +1,11 @@
+using Solleren.TSS.RPC;
+using UnityEngine;
+using Solleren.TSS.Models;
+using Solleren.TSS.Framework;
+
+public class LoginBonusMockInitializer : IMockInitializer
+{
+    public void InitializeMock()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using Solleren.TSS.Models;
+
+public class LoginButtonView : MonoBehaviour
+{
+
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LoginUser : MonoBehaviour
+{
+   public int UserId { get; set; }
+}

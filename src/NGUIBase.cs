@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// NGUIの共通基底クラス
+/// </summary>
+public class NGUIBase : MonoBehaviour
+{
+}

@@ -1,0 +1,37 @@
+using System.Linq;
+using LitJson.Solleren;
+
+namespace Solleren.TSS.RPC
+{
+public class RegisterLegionReceiveRewardWorldResponse : IJsonLoadable<RegisterLegionReceiveRewardWorldResponse>
+{
+    public RegisterLegionReceiveRewardWorldResponse() {}
+
+
+    public override string ToString()
+    {
+string[] args = new string[] {
+
+};
+// No fields, so args is empty and the text is always {}.
+return "{" + string.Join( ",", args ) + "}";
+    }
+
+    public RegisterLegionReceiveRewardWorldResponse LoadJson(JsonData json)
+    {
+        return Parse(json);
+    }
+
+    public static RegisterLegionReceiveRewardWorldResponse Parse(string json)
+    {
+        return Parse( JsonMapper.ToObject(json));
+    }
+
+    public static RegisterLegionReceiveRewardWorldResponse Parse(JsonData jsonData)
+    {
+       // The body carries no fields; only the type of the response matters.
+       return jsonData.Create((RegisterLegionReceiveRewardWorldResponse) null);
+    }
+}
+
+}

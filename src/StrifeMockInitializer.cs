@@ -1,0 +1,11 @@
+using UnityEngine;
+using Solleren.TSS.Models;
+using Solleren.TSS.RPC;
+
+/// <summary>
+/// Empty initializer; registering it sets up no mock data.
+/// </summary>
+public class StrifeMockInitializer : IMockInitializer {
+	public void InitializeMock() {
+	}
+}

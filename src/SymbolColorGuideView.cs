@@ -1,0 +1,6 @@
+/// <summary>
+/// マップシンボルカラーガイド
+/// </summary>
+public class SymbolColorGuideView : CommonGuidePanel
+{
+}

@@ -1,0 +1,10 @@
+using Solleren.TSS.Models;
+using Solleren.TSS.RPC;
+
+/// <summary>
+/// Empty initializer; registering it sets up no mock data.
+/// </summary>
+public class TitleMockInitializer : IMockInitializer {
+	public void InitializeMock() {
+	}
+}
