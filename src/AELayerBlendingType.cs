@@ -1,8 +1,9 @@
 /// <summary>
-/// Layer blending, either normal or additive.
+/// Layer blending: normal, additive, or the footage's default.
 /// </summary>
 public enum AELayerBlendingType
 {
     NORMAL = 0,
     ADD = 1,
+    DEFAULT = 2,
 }

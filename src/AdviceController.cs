@@ -82,22 +82,22 @@ public class AdviceController : EventDrivenBehavior
         // later call can show it again rather than fetching a new one.
         if ( _game.WebViewController.IsOpenWebPage )
         {
-            if(Solleren.TSS.Utility.IsActive(adviceView.gameObject))
+            if(Utility.IsActive(adviceView.gameObject))
             {   
-                Solleren.TSS.Utility.SetActiveRecursively(adviceView.gameObject , false);
+                Utility.SetActiveRecursively(adviceView.gameObject , false);
             }
         }
         else if(_game.Advice != null && _game.Advice.WaitingList.Any() && string.IsNullOrEmpty(nowAdvice))
         {  
             PopUpAdvice();
         }
-        else if (!string.IsNullOrEmpty(nowAdvice) && !Solleren.TSS.Utility.IsActive(this.gameObject))
+        else if (!string.IsNullOrEmpty(nowAdvice) && !Utility.IsActive(this.gameObject))
         {
-            Solleren.TSS.Utility.SetActiveRecursively(adviceView.gameObject , true);
+            Utility.SetActiveRecursively(adviceView.gameObject , true);
         }
-        else if (string.IsNullOrEmpty(nowAdvice) && Solleren.TSS.Utility.IsActive(this.gameObject))
+        else if (string.IsNullOrEmpty(nowAdvice) && Utility.IsActive(this.gameObject))
         {
-            Solleren.TSS.Utility.SetActiveRecursively(adviceView.gameObject , false);
+            Utility.SetActiveRecursively(adviceView.gameObject , false);
         }
     }
 }

@@ -2,10 +2,8 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using Solleren.RPC;
 using Solleren.IteratorTasks;
 using Solleren.TSS.Models.Tasks;
-using Solleren.TSS.Models.Tasks.Actions;
 using Solleren.TSS.RPC;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using EZGUI;
 
-using Solleren.Tappsy;
 
 /// <summary>
 /// ヒント表示View

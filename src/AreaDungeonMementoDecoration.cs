@@ -1,7 +1,6 @@
 using Solleren.IteratorTasks;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
-using Solleren.Util;
 using UnityEngine;
 
 /// <summary>

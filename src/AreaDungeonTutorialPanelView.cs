@@ -1,6 +1,5 @@
 using System.Linq;
 using System;
-using Solleren.Util;
 using UnityEngine;
 using Solleren.TSS.Models;
 public class AreaDungeonTutorialPanelView : MonoBehaviour

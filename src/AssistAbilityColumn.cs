@@ -3,7 +3,6 @@ using UnityEngine;
 
 using EZGUI;
 
-using Solleren.Tappsy;
 
 /// <summary>
 /// アシストアビリティのカラムViewクラス

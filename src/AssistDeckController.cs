@@ -8,8 +8,6 @@ using Solleren.TSS;
 using Solleren.TSS.Constant;
 using Solleren.TSS.Models;
 using Solleren.TSS.Models.Card;
-using Solleren.TSS.Models.Disp;
-using Solleren.TSS.Models.Sprite;
 using Solleren.TSS.RPC;
 using Solleren.TSS.ViewModels;
 using System.Linq;
@@ -180,7 +178,7 @@ public class AssistDeckController : MonoBehaviour, IAssistDeckViewEvent
         }
         
         // ドラッグ状態を取得する
-        if (this.cardDragView.GetCardDragState() == CardDragView.CardDragState.NONE)
+        if (this.cardDragView.GetCardDragState() == CardDragView.CardDragState.IDLE)
         {
             // ドラッグ対象がない場合は、以降の処理を行わない
             return;

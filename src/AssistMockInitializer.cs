@@ -1,4 +1,3 @@
-using Solleren.TSS.Framework;
 using Solleren.TSS.Models;
 using Solleren.TSS.MockData;
 using Solleren.TSS.RPC;

@@ -1,5 +1,4 @@
 using Solleren.TSS.Models;
-using Solleren.UI;
 using UnityEngine;
 using EventDrivenBehavior = Solleren.TSS.Infrastructure.EventDrivenBehavior;
 

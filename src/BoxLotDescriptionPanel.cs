@@ -1,6 +1,5 @@
 using Solleren.TSS;
 using Solleren.TSS.Models;
-using Solleren.TSS.Models.Help;
 using EZGUI;
 
 public class BoxLotDescriptionPanel : CommonGuidePanel

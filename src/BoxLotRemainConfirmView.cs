@@ -4,11 +4,8 @@ using System;
 
 using UniRx;
 
-using Solleren.TSS.Controller.GameSetting;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
-using Solleren.TSS.Rest;
-using Solleren.TSS.Rest.RestRequest;
 
 public class BoxLotRemainConfirmView : NGUIBase
 {

@@ -136,7 +136,7 @@ public class CameraController : MonoBehaviour {
     /// </summary>
 	private void HitCheck() {
 		// タッチされていない場合
-		if( input.GetState(touchNumber) == TouchState.Standby ) 
+		if( input.GetState(touchNumber) == TouchState.Nil ) 
         {
 			ChangeState( CameraStates.Standby );
 			return;

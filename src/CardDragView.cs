@@ -1,7 +1,6 @@
 using UnityEngine;
 using EZGUI;
 using Solleren.TSS.Constant;
-using Solleren.TSS.Controllers;
 using System;
 
 public class CardDragView : MonoBehaviour
@@ -188,7 +187,7 @@ public class CardDragView : MonoBehaviour
 			InputProxy proxy = InputProxy.GetInstance();
 			// Releasing the touch or mouse moves the state to DRAG_END; callers must then call one
 			// of the end methods to return to IDLE.
-			if (proxy.GetState() != InputProxy.TouchState.NONE) {
+			if (proxy.GetState(0) != Solleren.TSS.Input.TouchState.Nil) {
 				Vector3? pos = GetPosition();
 				if (pos != null) {
 					Vector3 vpos =(Vector3)pos;

@@ -612,7 +612,7 @@ public class CardListView : GameEventDrivenBehavior
         FilteringAndRefreshCardList(ViewModel.BaseCardId, savedFilterDialog, false);
     }
 
-    public int FilteringAndRefreshCardList(int? baseCardId, FilterDialogWindow filterDialog, bool needPageReset)
+    public int FilteringAndRefreshCardList(int? baseCardId, FilterDialogWindow filterDialog, bool needPageReset = true)
     {
         RemoveAllCardList();
         DisableCardThumbnailList();

@@ -1,6 +1,5 @@
 using Solleren.IteratorTasks;
 using Solleren.TSS;
-using Solleren.TSS.Controllers;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 using System;

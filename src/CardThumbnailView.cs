@@ -1,5 +1,4 @@
 using Solleren.TSS.Models;
-using Solleren.TSS.Resources;
 using Solleren.TSS.RPC;
 using Solleren.TSS.ViewModels;
 
@@ -427,7 +426,7 @@ public class CardThumbnailView : CardThumbnailViewBase
                 // A card in the current unit in the current role stays neutral; cards used by
                 // other units are shown as disabled.
                 bool flag = !_isCheckCurrentUnit && IsCurrentRoleAndUnit;
-                SetOverlayColor(flag ? OverlayStatus.NEUTRAL : OverlayStatus.DISABLE, registeredAsSupport);
+                SetOverlayColor(flag ? OverlayStatus.ENABLE : OverlayStatus.DISABLE, registeredAsSupport);
 
                 // 村エレメントなら今編成されてる方だけ触り続けられるように
                 // 注視地の拡張状態により、出撃している土地のカード移動登録可能になるようボタンを有効化
@@ -510,9 +509,9 @@ public class CardThumbnailView : CardThumbnailViewBase
     private void SetTroops(int troops)
     {
         this.SetTroopText(
-            hidesBuff: !(_vm.IsShowTroopCount),
+            hide: !(_vm.IsShowTroopCount),
             troops: troops,
-            isBusy: this._vm.CardModel.TroopQueue.CheckTraining(this.CardId.Value)
+            isTraining: this._vm.CardModel.TroopQueue.CheckTraining(this.CardId.Value)
         );
 
         /// 兵隊MAX愛称アイコンの制御

@@ -6,7 +6,7 @@ using EZGUI;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Models.Tasks;
-using CommonDialogWindow;
+using static CommonDialogWindow;
 using Solleren.IteratorTasks;
 
 /// <summary>

@@ -5,13 +5,12 @@ using System;
 using System.Collections.Generic;
 using Solleren.Extensions;
 using Solleren.IteratorTasks;
-using Solleren.IteratorTasks.Implement;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 
 using UnityEngine;
 
-using Task = Solleren.Task;
+using Task = Solleren.IteratorTasks.Task;
 
 /// <summary>
 /// Base panel for creating and editing a group chat; subclasses supply the member list, limits and

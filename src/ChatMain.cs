@@ -3,7 +3,7 @@ using UnityEngine;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models;
 
-using Task = Solleren.Task;
+using Task = Solleren.IteratorTasks.Task;
 
 /// <summary>
 /// Stand-alone entry that opens the chat view with no-op callbacks, overriding the user's alliance

@@ -4,14 +4,13 @@ using System.Collections.Generic;
 
 using Solleren.Extensions;
 using Solleren.IteratorTasks;
-using Solleren.IteratorTasks.Implement;
 
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models;
 
 using UnityEngine;
 
-using Task = Solleren.Task;
+using Task = Solleren.IteratorTasks.Task;
 
 /// <summary>
 /// Base panel listing group members; subclasses supply the prefab path, filtering, sorting and row

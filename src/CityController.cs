@@ -6,13 +6,11 @@ using Solleren.TSS.Constant;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
-using Solleren.TSS.Utilities;
 using Solleren.TSS.ViewModels;
 using Solleren.TSS.Views;
 using EZGUI;
 using UniRx;
 using UnityEngine;
-using Solleren.TSS.Constant.Enum;
 
 public class CityController : GameEventDrivenBehavior
 {
@@ -336,7 +334,7 @@ public class CityController : GameEventDrivenBehavior
 	{
 		// Any camera movement other than Idle or Stop closes the managed panels so they do not
 		// float over a moving view.
-		if (state != CameraController.CameraStates.Idle && state != CameraController.CameraStates.Stop) {
+		if (state != CameraController.CameraStates.Standby && state != CameraController.CameraStates.Stop) {
 			panelManager.Dismiss();
 		}
 	}

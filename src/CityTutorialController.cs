@@ -6,7 +6,6 @@ using System.Linq;
 using UnityEngine;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Models;
-using Solleren.TSS.Models.Extensions;
 using Solleren.TSS.RPC;
 using Solleren.TSS.ViewModels;
 

@@ -1,9 +1,8 @@
 using UnityEngine;
 using EZGUI;
-using Solleren.TSS.API;
 using Solleren.TSS;
 using Solleren.TSS.RPC;
-using LotKind = Solleren.TSS.RPC.LotKind;
+using LotKind = Solleren.TSS.Models.Lot.LotKind;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Models;
 

@@ -562,10 +562,10 @@ public class CommonDialogWindow : MonoBehaviour
 
     public class ButtonStruct : ICommonDialogButton
     {
-        public ButtonStruct(string text, Action<string> func, string data)
+        public ButtonStruct(string text, Action<string> onClick, string data = null)
         {
             this.Text = text;
-            this.Func = func;
+            this.Func = onClick;
             this.Data = data;
         }
 

@@ -6,7 +6,6 @@ using Assets.Scripts.Common;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models;
-using Solleren.TSS.UI.TSSNGUI;
 using Solleren.TSS.Views;
 using LitJson.Solleren;
 using Solleren.IteratorTasks;
@@ -632,7 +631,7 @@ public class CommonObject : EventDrivenBehavior, IUpdater, ICommonObject
         };
 
     [SerializeField]
-    List<string> mockInitializerClassNames;
+    List<string> mockInitializerClassNames = new List<string>();
 
     void Load(string name)
     {

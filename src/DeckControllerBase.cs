@@ -7,7 +7,6 @@ using Solleren.TSS.Infrastructure;
 using Solleren.IteratorTasks;
 using UnityEngine.UI;
 using System;
-using Solleren.TSS.Actors;
 
 /// <summary>
 /// [共通]デッキコントローラーベース

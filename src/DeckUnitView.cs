@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UniRx;
+using Unit = Solleren.TSS.RPC.Unit;
 using Solleren.TSS.Models;
 using Solleren.TSS.Infrastructure;
 using Solleren.Extensions;

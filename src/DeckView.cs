@@ -765,7 +765,7 @@ public class DeckView : MonoBehaviour
 
 	#region ソート
 
-	public void CreateSortDialog(Action closeFunc)
+	public void CreateSortDialog(Action closeFunc = null)
 	{
 		_closeSortDialogFunc = closeFunc;
 
@@ -868,7 +868,7 @@ public class DeckView : MonoBehaviour
 
 	#region フィルタ
 
-	public void CreateFilterDialog(Action closeFunc)
+	public void CreateFilterDialog(Action closeFunc = null)
 	{
 		_closeFilterDialogFunc = closeFunc;
 

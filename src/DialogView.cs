@@ -130,7 +130,7 @@ public class DialogView : NGUIBase
         string title,
         string message,
         bool isCloseButton,
-        LotPriceType lotPriceType,
+        LotPriceType lotPriceType = LotPriceType.FreeFirst,
         TicketLotType? ticketLotType = null)
     {
         Open();
@@ -274,7 +274,7 @@ public class DialogView : NGUIBase
         ButtonPositionLayout.LayoutPosition layoutPosition,
         Constants.ButtonSpriteType spriteType,
         string mainText,
-        int? costNumber,
+        int? costNumber = null,
         Action onClick = null)
     {
 

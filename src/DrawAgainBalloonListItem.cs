@@ -1,5 +1,6 @@
 using System.Linq;
 using Solleren.TSS.Models;
+using Lot = Solleren.TSS.Models.Lot;
 using UnityEngine;
 
 public class DrawAgainBalloonListItem : MonoBehaviour

@@ -5,8 +5,6 @@ using System.Linq;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models.Lot;
-using Solleren.TSS.Logging;
-using Solleren.TSS.Framework;
 
 public class DrawResultListView : MonoBehaviour {
 	[SerializeField]

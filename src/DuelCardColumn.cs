@@ -4,8 +4,6 @@ using EZGUI;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Constant;
 using Solleren.TSS.Models;
-using Solleren.TSS.RPC.DynamicParameters;
-using Solleren.TSS.Models.GameModelExtensions;
 using McuDataUtility;
 
 public class DuelCardColumn : MonoBehaviour {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Solleren.TSS.Models;
-using Solleren.TSS.Framework;
 using Solleren.TSS.RPC;
 
 /// <summary>

@@ -79,7 +79,7 @@ public class DuelReportPanelView : MonoBehaviour
 	/// </summary>
 	private Action _nextAction;
 
-	private Queue<ChainDuelBattle> chainDuelBattles;
+	private System.Collections.Generic.Queue<ChainDuelBattle> chainDuelBattles;
 
 	private ChainDuelBattle _currentChainDuelBattle;
 
@@ -255,7 +255,7 @@ public class DuelReportPanelView : MonoBehaviour
 		bool isFirst = false;
 		if (this.chainDuelBattles == null || this.chainDuelBattles.Count <= 0)
 		{
-			this.chainDuelBattles = new Queue<ChainDuelBattle>(report.Battles);
+			this.chainDuelBattles = new System.Collections.Generic.Queue<ChainDuelBattle>(report.Battles);
 			this.chainDuelConsecutiveWinCount = 0;
 			isFirst = true;
 		}

@@ -3,7 +3,6 @@
 using Solleren.TSS.Models;
 using UnityEngine;
 using UniRx;
-using TSSAdvancedUI.InformationDialog;
 
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 
 using UnityEngine;
 
-using Solleren.TSS.Communicator;
 using Solleren.TSS.Constant;
 using Solleren.TSS.Models;
 using Solleren.TSS.ViewModels;
@@ -19,7 +18,7 @@ public class DungeonDeckController : DeckControllerBase, IDeckViewEvent {
     {
         this.CardModel = GameModel.Current.Dungeon.Card;
         this.MapModel = null;
-        this.CardDetailViewStatus = new CardDetailViewStatus (Card.CardDetailType.Dungeon);
+        this.CardDetailViewStatus = new CardDetailViewStatus (Solleren.TSS.Models.Card.CardDetailType.Dungeon);
     }
 
 	protected override void Initialize ()

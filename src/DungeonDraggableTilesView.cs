@@ -6,8 +6,8 @@ using Solleren.TSS;
 using Solleren.TSS.Map;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
-using Solleren.TSS.Rx.Extensions;
 using UnityEngine;
+using Range = Solleren.TSS.Models.Range;
 using Position = Solleren.TSS.RPC.Position;
 
 /// <summary>
@@ -254,7 +254,7 @@ internal class DungeonDraggableTilesView : DraggableTilesView<DungeonAreaTileVie
 	}
 
 	private DungeonMarkerDiamond.Style GetMerkerStyle(int x, int y) {
-		return Model.IsHuntable(x, y) ? DungeonMarkerDiamond.Style.Normal : DungeonMarkerDiamond.Style.Disabled;
+		return Model.IsHuntable(x, y) ? DungeonMarkerDiamond.Style.Enabled : DungeonMarkerDiamond.Style.Disabled;
 	}
 
 	private void EaseMarkerToArea(int x, int y) {

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using EZGUI;
 
-using Solleren.UIControl;
 
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models;

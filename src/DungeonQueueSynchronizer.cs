@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using Solleren.UIControl;
-using Solleren.Attributes;
 using Solleren.Extensions;
 
 using Solleren.TSS.RPC;

@@ -2,7 +2,6 @@ using System;
 
 using Solleren.Extensions;
 using Solleren.TSS.Models;
-using Solleren.TSS.Manager;
 using Solleren.TSS.RPC;
 using Solleren.TSS.ViewModels;
 
@@ -151,7 +150,7 @@ public	class	DungeonSearchUnitView : MonoBehaviour
     // ダンジョン出撃時に渡された、カード情報を元にカードを召喚する
     var recordResult2 = cardModel.Cards.GetCardAndMaster(cardId);
 
-    var viewStatus = new CardDetailViewStatus(Card.CardDetailType.Dungeon);
+    var viewStatus = new CardDetailViewStatus(Solleren.TSS.Models.Card.CardDetailType.Dungeon);
     cardPopupView = cardDetailPanel.GetComponent<CardDetailPopupView>();
     cardPopupView.PopupFromSortie(recordResult2, cardModel, null, OnTouchDetailClose, viewStatus);
     OnOpenCardDetail.TryInvoke();

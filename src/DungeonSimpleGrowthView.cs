@@ -1,4 +1,3 @@
-using Solleren.TSS.Manager;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using Solleren.Extensions;
 using Solleren.TSS.Constant;
-using Solleren.TSS.Controllers;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 using System;

@@ -6,8 +6,6 @@ using UnityEngine;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Models;
 using Solleren.TSS.ViewModels;
-using Solleren.TSS.View;
-using Solleren.TSS.Event;
 using Solleren.TSS.Constant;
 using UniRx;
 

@@ -2,7 +2,6 @@ using EZGUI;
 using Solleren.TSS;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
-using Solleren.TSS.Sound;
 using UniRx;
 using UnityEngine;
 using System;

@@ -1,6 +1,6 @@
 using Solleren.IteratorTasks;
 using Solleren.TSS.RPC;
-using CommonDialogWindow;
+using static CommonDialogWindow;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Models;
 

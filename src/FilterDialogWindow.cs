@@ -1,5 +1,4 @@
 using Solleren.TSS.Constant;
-using Solleren.TSS.Extend;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 using EZGUI;

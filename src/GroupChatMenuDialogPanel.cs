@@ -2,10 +2,9 @@ using System;
 using UnityEngine;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models;
-using Solleren.TSS.Camera;
 using System.Collections.Generic;
 using EZGUI;
-using CommonDialogWindow;
+using static CommonDialogWindow;
 using Solleren.Extensions;
 
 /// <summary>

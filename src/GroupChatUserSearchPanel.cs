@@ -1,6 +1,5 @@
 using UnityEngine;
 using Solleren.TSS.Models;
-using Solleren.TSS.Camera;
 
 /// <summary>
 /// 招待するユーザーの検索パネル

@@ -1,9 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Solleren.Api;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models;
-using Solleren.TSS.Models.ChatModel;
+using static Solleren.TSS.Models.ChatModel;
 
 /// <summary>
 /// Chat screen view that lazily builds one member-list and one edit panel per tab group, and

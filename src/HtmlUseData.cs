@@ -1,6 +1,5 @@
 using UnityEngine;
 using Solleren.TSS.RPC;
-using Solleren.UnityScript.HtmlAnalyzer;
 
 /// <summary>
 /// HTMLへの値セット用データ
@@ -23,6 +22,7 @@ public class HtmlUseData
         WarAllianceRecord,
         FriendlyAllianceList,
         AntagonisticAllianceList,
+        AlllianceTop,
     }
 
 	/// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Solleren.TSS.Services;
 using Solleren.TSS.RPC;
 
 /// <summary>

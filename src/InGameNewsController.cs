@@ -3,7 +3,6 @@ using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Models;
 using LitJson.Solleren;
 using System;
-using Solleren.TSS.Data;
 
 public class InGameNewsController : EventDrivenBehavior
 {

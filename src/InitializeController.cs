@@ -1,7 +1,5 @@
 using UnityEngine;
 using Solleren.IteratorTasks;
-using Solleren.IteratorTasks.Toolkit.Path;
-using Solleren.IteratorTasks.Toolkit;
 using Solleren.TSS.Models;
 
 

@@ -75,7 +75,7 @@ public class InputDialog : MonoBehaviour
         string acceptButtonText,
         string declineButtonText,
         Action<string> onAccept,
-        Action onDecline)
+        Action onDecline = null)
     {
         // Texts and callbacks are set before activation, so the dialog never shows stale values
         // from a previous use.

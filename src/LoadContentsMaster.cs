@@ -30,6 +30,7 @@ public class LoadContentsMaster
 		LOADING,		// 読み込み要求時の動作を開始している
 		LOADED,			// 読み込み完了している
 		NOT_FOUND,		// 見つからない
+		ERROR,			// 読み込み失敗
 		LOAD_STATE_TYPE_MAX
 	}
 	

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Solleren.TSS.Models.Asset;
 using Solleren.TSS.Models.Lot;
 using Solleren.TSS;
 using Solleren.TSS.RPC;

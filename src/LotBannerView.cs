@@ -2,7 +2,6 @@ using UnityEngine;
 using EZGUI;
 using Solleren.TSS;
 using Solleren.TSS.Models;
-using Solleren.TSS.Models.Asset;
 using Solleren.TSS.Models.Lot;
 using Solleren.TSS.Constant;
 using Solleren.TSS.RPC;

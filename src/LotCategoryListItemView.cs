@@ -2,7 +2,6 @@ using Solleren.TSS;
 using Solleren.TSS.Constant;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
-using Solleren.TSS.Sound;
 using EZGUI;
 using UniRx;
 using UnityEngine;

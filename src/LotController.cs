@@ -30,6 +30,13 @@ public class LotController : ExtendCardController {
     /// </summary>
     private LotView lotView;
 
+    public LotView LotView { get { return this.lotView; } }
+
+    /// <summary>
+    /// 初回のボックスくじかどうか（説明文を一度だけ表示する）
+    /// </summary>
+    public bool IsFirstBoxLot { get; set; } = true;
+
     #endregion
 
     #region Unity イベント関数

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Solleren.TSS.View;
 using EZGUI;
 using Solleren.TSS.Models.Tasks;
 using Solleren.TSS.Models;

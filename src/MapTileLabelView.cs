@@ -1,6 +1,7 @@
 using UnityEngine;
 using EZGUI;
 using Solleren.TSS.Constant;
+using Solleren.TSS.RPC;
 
 public class MapTileLabelView : MonoBehaviour {
 
@@ -10,7 +11,7 @@ public class MapTileLabelView : MonoBehaviour {
 	/// A legion id overrides the alliance relation; legion ids other than 1 to 4 leave the previous
 	/// UV in place while still applying it to the sprite.
 	/// </summary>
-	public void SetType(Solleren.TSS.RPC.AllianceRelation type, int? legionId)
+	public void SetType(Solleren.TSS.RPC.AllianceRelation type, int? legionId = null)
 	{
 		if (legionId != null)
 		{

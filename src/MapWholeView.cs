@@ -4,6 +4,7 @@ using Solleren.TSS.RPC;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Range = Solleren.TSS.Models.Range;
 
     /// <summary>
     /// Shows the map tiles around Center, pooling tile views: _validTiles holds views keyed by
@@ -249,7 +250,7 @@ using UnityEngine;
         /// <summary>
         /// allow same position (a type changed twice)
         /// </summary>
-        Queue<ChangeInfo> _changes = new Queue<ChangeInfo>();
+        System.Collections.Generic.Queue<ChangeInfo> _changes = new System.Collections.Generic.Queue<ChangeInfo>();
 
         private void RequestChange(Point pos, ChangeType t) {
             RequestChange(new ChangeInfo(pos, t));

@@ -52,7 +52,7 @@ using UnityEngine;
 		private CoordinateTransformer Coordinate { get; set; }
 		private List<MiniMapIconInfo> minimapIconInfos { get; set; }
 
-		public void Initialize(MapControllerBase mapController, ImportantInstallationsMaster importInstallationsMaster) {
+		public void Initialize(MapControllerBase mapController, ImportantInstallationsMaster importInstallationsMaster = null) {
 			villages = mapController.Villages;
 			if (importInstallationsMaster != null) {
 				minimapIconInfos = importInstallationsMaster.MiniMapIconInfo;

@@ -243,7 +243,7 @@ public static class NGUIUtility
 
     private static int GetNextPanelDepth(GameObject parent, int depthMargin, int defaultDepth, Direction dir)
     {
-        var current = parent.GetComponentsInChildrenWithoutSelf<UIPanel>(isIncludeInactive: true);
+        var current = parent.GetComponentsInChildrenWithoutSelf<UIPanel>(includeInactive: true);
         if (current == null)
         {
             return defaultDepth;
@@ -255,7 +255,7 @@ public static class NGUIUtility
 
     private static int GetNextWidgetDepth(GameObject parent, int defaultDepth, Direction dir)
     {
-        var current = parent.GetComponentsInChildrenWithoutSelf<UIWidget>(isIncludeInactive: true);
+        var current = parent.GetComponentsInChildrenWithoutSelf<UIWidget>(includeInactive: true);
         if (current == null)
         {
             return defaultDepth;
@@ -345,7 +345,7 @@ public static class NGUIUtility
         return NGUITools.AddChild(parent, prefab);
     }
 
-    public static T InstantiateGetComponent<T>(GameObject parent, GameObject prefab)
+    public static T InstantiateGetComponent<T>(this GameObject parent, GameObject prefab)
         where T : Component
     {
         var go = Instantiate(parent, prefab);

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Solleren.TSS.RPC;
-using Solleren.TSS.Extension;
 using Solleren.TSS.Models;
 
 

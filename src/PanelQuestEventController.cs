@@ -1,7 +1,6 @@
 using UnityEngine;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models;
-using Solleren.TSS.Extension;
 
 public class PanelQuestEventController : IPanelQuestEvent
 {

@@ -1,4 +1,3 @@
-using Solleren.TSS.Extend;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 using EZGUI;

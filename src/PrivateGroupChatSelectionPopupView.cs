@@ -5,7 +5,6 @@ using System.Linq;
 using UnityEngine;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models;
-using Solleren.TSS.RPC.Utility;
 
 /// <summary>
 /// Popup that lists the viewer's private chat groups in a centring scroll list and, after a

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Solleren.TSS.RPC;
-using Solleren.TSS.RPC.Utility;
 using Solleren.TSS.Models;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 
 using Solleren.TSS.RPC;
-using Solleren.TSS.RPC.Utility;
 using Solleren.TSS.Models;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using EZGUI;
 using UnityEngine;
-using Solleren.TSS.Models.View;
 
 /// <summary>
 /// One toggle row in the push settings list; the slider shows on as 1 and off as 0.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Solleren.UnityUtility;
 using EZGUI;
 
 public class ResourceCountView : MonoBehaviour

@@ -3,7 +3,6 @@ using EZGUI;
 using EZGUI.Translation;
 using System;
 using UniRx;
-using Solleren.UnityUtility;
 
 public class ResourceTimeView : MonoBehaviour {
 

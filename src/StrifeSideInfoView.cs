@@ -1,7 +1,7 @@
 using UnityEngine;
 using EZGUI;
 using Solleren.TSS.Models;
-using Solleren.TSS.Models.StrifeModel;
+using static Solleren.TSS.Models.StrifeModel;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Constant;
 

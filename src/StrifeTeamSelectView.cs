@@ -6,7 +6,7 @@ using EL; // Dialog
 using System.Linq;
 using Solleren.TSS.Models;
 using Solleren.TSS.Models.Card;
-using Solleren.TSS.Models.StrifeModel;
+using static Solleren.TSS.Models.StrifeModel;
 using Solleren.TSS.RPC;
 using Solleren.IteratorTasks;
 using Solleren.TSS.Constant;

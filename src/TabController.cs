@@ -2,11 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using UniRx;
 
-public interface ITabButton {
-	bool Selected { set; }
-	System.Action OnClick { get; set; }
-}
-
 /// <summary>
 /// Tab Controller
 /// </summary>

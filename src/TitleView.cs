@@ -1,4 +1,5 @@
 using UnityEngine;
+using Solleren.TSS.Models;
 using System.Linq;
 using UniRx;
 using Solleren.Extensions;

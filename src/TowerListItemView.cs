@@ -1,6 +1,5 @@
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models;
-using Solleren.TSS.Contents;
 using UnityEngine;
 
 

@@ -2,7 +2,7 @@ using System;
 using Solleren.IteratorTasks;
 using Solleren.TSS.Models;
 using Solleren.TSS.Models.Tasks;
-using CommonDialogWindow;
+using static CommonDialogWindow;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,6 @@
 using Solleren.IteratorTasks;
 using Solleren.TSS.Models;
-using CommonDialogWindow;
+using static CommonDialogWindow;
 using UnityEngine;
 using EZGUI;
 using System;

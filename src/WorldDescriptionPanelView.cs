@@ -7,6 +7,7 @@ using Solleren.TSS.Models;
 using Solleren.TSS.Models.Tasks;
 using Solleren.TSS.RPC;
 using UniRx;
+using Unit = UniRx.Unit;
 using UnityEngine;
 
 /// <summary>

@@ -7,13 +7,12 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using EZGUI;
-using CommonDialogWindow;
+using static CommonDialogWindow;
 using Solleren.IteratorTasks;
 using Solleren.Extensions;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models;
 using Solleren.TSS.Models.Tasks;
-using Solleren.TSS.Models.KPI;
 
 public class WorldSelectionController : MonoBehaviour
 {

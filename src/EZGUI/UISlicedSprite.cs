@@ -1,3 +1,10 @@
+// EZGUI names used without 'using EZGUI;' in a few of the game's files (VillageDeckView, CommonUIRadioBtn,
+// CommonUIStateToggleBtn, BlackListMemberView, DungeonSearchUnitView).
+global using POINTER_INFO = EZGUI.POINTER_INFO;
+global using IUIListObject = EZGUI.IUIListObject;
+global using SimpleSprite = EZGUI.SimpleSprite;
+global using UISlicedSpriteRadioBtn = EZGUI.UISlicedSpriteRadioBtn;
+global using UISlicedSpriteToggleBtn = EZGUI.UISlicedSpriteToggleBtn;
 using UnityEngine;
 
 namespace EZGUI

@@ -1,6 +1,5 @@
 using System.Linq;
 using Solleren.Extensions;
-using Solleren.TSS.RestraintChecker;
 using UnityEngine;
 
 namespace Logging

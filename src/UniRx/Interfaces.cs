@@ -36,21 +36,6 @@ namespace UniRx
         IObservable<T> Receive<T>();
     }
 
-    /// <summary>
-    /// Declared here because .NET 3.5 has no System.IObservable.
-    /// </summary>
-    public interface IObservable<T>
-    {
-        IDisposable Subscribe(IObserver<T> observer);
-    }
-
-    public interface IObserver<T>
-    {
-        void OnCompleted();
-        void OnError(Exception error);
-        void OnNext(T value);
-    }
-
     public interface IOptimizedObservable<T> : IObservable<T>
     {
         bool IsRequiredSubscribeOnCurrentThread();

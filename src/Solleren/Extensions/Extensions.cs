@@ -1,5 +1,4 @@
 using UnityEngine;
-using Solleren.TSS.WebApi;
 using Solleren.TSS.RPC;
 namespace Solleren.Extensions
 {

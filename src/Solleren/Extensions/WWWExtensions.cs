@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 using Solleren.IteratorTasks;
 using Solleren.TSS.Models.Tasks;
-using Solleren.TSS.WebApi.Models;
 using Solleren.TSS.Models;
 
 namespace Solleren.Extensions

@@ -1,5 +1,4 @@
 using Solleren.Extensions;
-using Solleren.TSS.Master;
 using Solleren.TSS.RPC;
 using UnityEngine;
 

@@ -40,7 +40,7 @@ namespace Solleren.TSS.MockData
                 skillId: skillId,
                 skillLevel: skillLevel,
                 skillExp: skillExp,
-                skillExpMax: 10,
+                skillMaxLevel: 10,
                 enchantId: enchantId);
         }
     }

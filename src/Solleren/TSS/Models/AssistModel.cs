@@ -1,5 +1,4 @@
 using Solleren.IteratorTasks;
-using Solleren.TSS.Master;
 using Solleren.TSS.Models.Tasks;
 using Solleren.TSS.RPC;
 using System;

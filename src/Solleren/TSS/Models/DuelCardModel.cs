@@ -1,13 +1,8 @@
 using System;
+using System.Collections.Generic;
 
 using Solleren.TSS.RPC;
-using Solleren.TSS.Models.Master;
-using Solleren.TSS.Models.Items;
-using Solleren.TSS.Models.Raid;
-using Solleren.TSS.Models.Field;
-using Solleren.TSS.Scenario.Battle;
 using Solleren.TSS.Models.Tasks;
-using Solleren.TSS.Models.Character;
 
 namespace Solleren.TSS.Models {
   /// <summary>決闘で使用するカード情報</summary>
@@ -83,6 +78,29 @@ namespace Solleren.TSS.Models {
     /// </summary>
     public override int GetTrainTroopCountMax() {
       return Game.Master.SmallMasters.Data.TrainTroopCountMax;
+    }
+
+    /// <summary>決闘の兵力は常に0</summary>
+    public override int GetTotalTroopCount(IEnumerable<int?> ids) {
+      return 0;
+    }
+    #endregion
+
+    #region 部隊  決闘のデッキは RegisterDuel で登録するので部隊は使わない
+    public override void ResetCurrentUnitId() {
+    }
+
+    public override string GetUnitLockText(int tabNo) {
+      return string.Empty;
+    }
+
+    public override CardDetailType GetSoriteType() {
+      return CardDetailType.Duel;
+    }
+
+    public override void UpdateUnit(int villageId, Unit editingUnit, Action onSuccess) {
+      if (onSuccess != null)
+        onSuccess();
     }
     #endregion
 

@@ -1,9 +1,6 @@
 using Solleren.Extensions;
 using Solleren.IteratorTasks;
-using Solleren.TSS.Models.Execute;
-using Solleren.TSS.Models.Present;
 using Solleren.TSS.Models.Tasks;
-using Solleren.TSS.Models.Union;
 using Solleren.TSS.RPC;
 using System;
 using System.Collections.Generic;
@@ -18,7 +15,7 @@ namespace Solleren.TSS.Models {
     private DateTime _permitDissolveTime;
     private DateTime _limitDissolveTime;
 
-    private Queue<DuelReport> duelReportQueue = new Queue<DuelReport>();
+    private System.Collections.Generic.Queue<DuelReport> duelReportQueue = new System.Collections.Generic.Queue<DuelReport>();
 
     public DuelModel(GameModel game) : base(game) {
       Clear();
@@ -341,15 +338,14 @@ namespace Solleren.TSS.Models {
           // 連戦決闘結果
           if (t.Result.ChainDuel != null) {
             foreach (var d in t.Result.ChainDuel.ChainDuelReport) {
-              var duelReport = new DuelReport(
-                duelId: d.DuelId,
-                date: d.Date,
-                isVictory: d.IsVictory,
-                title: d.Title,
-                presentMessage: d.PresentMessage,
-                sharedMessage: string.Empty,
-                ratingFrom: d.RatingFrom,
-                ratingTo: d.RatingTo);
+              var duelReport = new DuelReport {
+                DuelId = d.DuelId,
+                Date = d.Date,
+                IsVictory = d.IsVictory,
+                Title = d.Title,
+                PresentMessage = d.PresentMessage,
+                BeforeRankPoint = d.RatingFrom,
+                AfterRankPoint = d.RatingTo };
 
               duelReport.chainDuelReport = d;
 

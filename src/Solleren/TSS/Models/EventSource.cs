@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Solleren.TSS.Models.Effects;
 
 namespace Solleren.TSS.Models
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Solleren.Extensions;
 using Solleren.IteratorTasks;
-using Solleren.Unity;
 using Solleren.TSS.Constant;
 using Solleren.TSS.Models.Tasks;
 using Solleren.TSS.RPC;
@@ -387,17 +386,13 @@ namespace Solleren.TSS.Models
                         MyRank = CurrentWarMatchInfo.MyRank;
 
                         // Team rows are copied into the shared war list in its alliance shape.
-                        // Castle count and war time are left null because the strife response does
-                        // not supply them.
                         var teams = t.Result.CurrentWarMatch.TeamStrifeList.Select(team =>
                             new AllianceWarInfo {
                                 AllianceId  = team.TeamId,
                                 AllianceName= team.TeamName,
-                                AverageRate = team.TeamRate,
-                                CastleCount = null,
-                                Score       = team.TeamScore,
-                                UserCount   = team.MemberNum,
-                                WarTime     = null
+                                AllianceRate = team.TeamRate,
+                                AllianceScore = team.TeamScore,
+                                MemberNum   = team.MemberNum
                             }).ToList();
 
                         Game.War.AllianceWarList = teams;

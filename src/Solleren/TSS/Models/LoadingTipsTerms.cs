@@ -10,7 +10,7 @@ namespace Solleren.TSS.Models
     public class LoadingTipsTerms
     {
 		List<string> _loadingTips = new List<string>();
-		Queue<string> _loadingTipsQueue = new Queue<string>();
+		System.Collections.Generic.Queue<string> _loadingTipsQueue = new System.Collections.Generic.Queue<string>();
         
 		/// <summary>
 		/// Initializes a new instance of the <see cref="Solleren.TSS.Models.LoadingTipsTerms"/> class.

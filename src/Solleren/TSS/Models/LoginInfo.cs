@@ -1,4 +1,3 @@
-using Solleren.TSS.IO;
 using SharedLib.System;
 using System;
 

@@ -73,7 +73,7 @@ namespace Solleren.TSS.Models
         /// On success the gauge is buffered before LotInfo is overwritten. Reversing these steps
         /// would store the new gauge instead of the old one.
         /// </summary>
-        public Task<DrawLotResponse> DrawLot(int? lotId, int continueCount, List<int?> sellCardIds)
+        public Task<DrawLotResponse> DrawLot(int? lotId, int continueCount, List<int?> sellCardIds = null)
         {
             GameModel.Current.IndicatorController.BeginIndicator();
             var task = Game.Api.DrawLotAsync(lotId, continueCount, sellCardIds).OnComplete(t =>

@@ -5,7 +5,6 @@ using UnityEngine;
 using Solleren.IteratorTasks;
 using Solleren.TSS.Map;
 using Solleren.TSS.Models.Map;
-using Solleren.TSS.Models.Users;
 using Solleren.TSS.RPC;
 
 namespace Solleren.TSS.Models {
@@ -218,19 +217,19 @@ namespace Solleren.TSS.Models {
 			{
 				relationType = MapDetailRelationType.EmptyTerritory;
 			}
-			else if ((tile.Detail.RelationType.Value == (AllianceRelation.Myself)) && ((tile.Detail.SimpleVillage.VillageType == (VillageType.VillageTypeTerritory))))
+			else if ((tile.Detail.RelationType.Value == (AllianceRelation.Myself)) && ((tile.Detail.SimpleVillage.VillageType == ((int)VillageType.CODE_VILLAGE_ATTRIBUTE_TERRITORY))))
 			{
   				relationType = MapDetailRelationType.OwnTerritory;
 			}
 			else if ((tile.Detail.RelationType.Value == AllianceRelation.Myself) &&
-				 (tile.Detail.SimpleVillage.VillageType == VillageType.VillageTypeVillage ||
-				  tile.Detail.SimpleVillage.VillageType == VillageType.VillageTypeBattleVillage))
+				 (tile.Detail.SimpleVillage.VillageType == (int)VillageType.CODE_VILLAGE_ATTRIBUTE_VILLAGE ||
+				  tile.Detail.SimpleVillage.VillageType == (int)VillageType.CODE_VILLAGE_ATTRIBUTE_FORT))
 			{
 				relationType = MapDetailRelationType.OwnVillage;
 			}
 			else if (tile.Detail.RelationType.Value == (AllianceRelation.Myself)
 					 && tile.Detail.SimpleVillage.VillageType 
-					 == (VillageType.VillageTypeCastle))
+					 == ((int)VillageType.CODE_VILLAGE_ATTRIBUTE_CASTLE))
 			{
 				relationType = MapDetailRelationType.OwnCastle;
 			}
@@ -291,7 +290,7 @@ namespace Solleren.TSS.Models {
 						rankTextList.Add (tile.Detail.SimpleVillage.NpcPower.ToString());
 						return rankTextList;
 					}
-					if (tile.Detail.SimpleVillage.VillageType != VillageType.VillageTypeCastle) {
+					if (tile.Detail.SimpleVillage.VillageType != (int)VillageType.CODE_VILLAGE_ATTRIBUTE_CASTLE) {
 						rankTextList.Add(TermDefinition.Instance.TileRank);
 						rankTextList.Add(tile.TilePower.ToString());
 						return rankTextList;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Solleren.TSS.Models {
 	/// <summary>タームデータ</summary>
-	public class Terms {
+	public partial class Terms {
 		/// <summary>
 		/// Holds every loaded key and text pair. It is filled only by Load and is never cleared, so
 		/// each later Load adds keys or overrides existing ones.

@@ -630,6 +630,22 @@ namespace Solleren.TSS.Models
         }
 
         /// <summary>
+        /// 陣容戦の地図では領地を強化できない（API が無い）ので、何もせずに完了する
+        /// </summary>
+        public override Task LevelUpVillage(int villageId, int costFame)
+        {
+            return Task.Empty();
+        }
+
+        /// <summary>
+        /// 陣容戦の地図では領地を放棄できない（API が無い）ので、何もせずに完了する
+        /// </summary>
+        public override Task RemoveTerritory(int villageId)
+        {
+            return Task.Empty();
+        }
+
+        /// <summary>
         /// 実働開始の要求
         /// </summary>
         public override Task VillageToTerritory(int villageId)

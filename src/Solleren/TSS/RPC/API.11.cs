@@ -9,7 +9,6 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 
 using LitJson.Solleren;
-using Solleren.ExtensionMethodsForJsonData;
 
 namespace Solleren.TSS.RPC
 {

@@ -10,27 +10,8 @@ namespace Solleren.TSS.RPC
     /// runs as an enumerator that the caller steps through, and ends in exactly one of two
     /// outcomes: the error handler is invoked with TIMEOUT, or the text goes to ParseResponse.
     /// </summary>
-    public class API : APIInterface, IResponseRaiser
+    public partial class API : APIInterface, IResponseRaiser
     {
-        /// <summary>
-        /// Error code passed to the error handler for every transport-level failure in this class.
-        /// </summary>
-        public const string TIMEOUT = "TIMEOUT";
-        /// <summary>
-        /// Prefix for every request URL. It is read once, when the request starts.
-        /// </summary>
-        public string BaseUrl { get; set; }
-        /// <summary>
-        /// Shown to the user on transport failure. In debug builds the request details are appended
-        /// to it.
-        /// </summary>
-        public string DefaultErrorMessage { get; set; }
-        /// <summary>
-        /// Used whenever a call receives a null error handler, including through all the short
-        /// overloads.
-        /// </summary>
-        public RpcoderErrorHandler ErrorHandler { get; set; }
-
         /// <summary>
         /// Unlike the other calls, this one has no short overload, so callers always supply the
         /// error handler, the cancel check and the progress callback, any of which may be null.

@@ -57,6 +57,9 @@ namespace Solleren.TSS.RPC
 
 		private Dictionary<string, string> commonParameterList = new Dictionary<string, string>();
 		
+		/// <summary>
+		/// Prefix for every request URL. It is read once, when the request starts.
+		/// </summary>
 		public string BaseUrl { get; set; }
 		
 		public Action<string> Logger { get; set; }
@@ -66,7 +69,7 @@ namespace Solleren.TSS.RPC
 			if (Logger != null) Logger(log);
 		}
 
-		public Solleren.TSS.Logging.Logger TimingLogger { get; set; }
+		public Logging.Logger TimingLogger { get; set; }
 		private void LogTiming(string log)
 		{
 			// Timing logs are likewise skipped when no TimingLogger is assigned.
@@ -104,7 +107,15 @@ namespace Solleren.TSS.RPC
 			return value;
 		}
 		
+		/// <summary>
+		/// Shown to the user on transport failure. In debug builds the request details are appended
+		/// to it.
+		/// </summary>
 		public string DefaultErrorMessage { get; set; }
+		/// <summary>
+		/// Used whenever a call receives a null error handler, including through all the short
+		/// overloads.
+		/// </summary>
 		public RpcoderErrorHandler ErrorHandler { get; set; }
 		private string AddQueryDelimiter(string source)
 		{

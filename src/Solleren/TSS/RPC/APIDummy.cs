@@ -575,7 +575,7 @@ namespace Solleren.TSS.RPC
         /// </summary>
         public IEnumerator CancelStrifeQueueBattle(int queueId, Action<CancelStrifeQueueBattleResponse> success)
         {
-            return CancelStrifeQueueBattle(queueId, success, null);
+            return CancelStrifeQueueBattle(queueId, success, null, null, null);
         }
     }
 }

@@ -8,17 +8,6 @@ namespace Solleren.TSS.RPC
 {
 	public partial class APIDummyServer : APIInterface, IResponseRaiser
 	{
-		/// <summary>
-		/// Every call whose Logic property is null is forwarded to this instance.
-		/// </summary>
-		private APIInterface _api; // もともとのAPIクラス
-
-		/// <summary>
-		/// This is the fallback error handler for calls that pass none, including every short
-		/// overload, which always passes null. It is read at call time, not captured once.
-		/// </summary>
-		public RpcoderErrorHandler ErrorHandler { get; set; }
-
 		#region GetBaseCaptureList
 
 		/// <summary>

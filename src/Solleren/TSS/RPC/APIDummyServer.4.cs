@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Solleren.TSS.RPC;
-using Solleren.TSS.Network;
 namespace Solleren.TSS.RPC {
 	public partial class APIDummyServer: APIInterface, IResponseRaiser
 	{
@@ -64,7 +63,7 @@ namespace Solleren.TSS.RPC {
 							// The response is turned into a JSON string and then parsed back into
 							// JsonData, so listeners get a detached JSON tree rather than the
 							// typed response object.
-							RaiseResponded(x.ToJson().ToJsonData());
+							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -120,7 +119,7 @@ namespace Solleren.TSS.RPC {
 							QueueId = queueId,
 						Success = (x => {
 							success(x);
-							RaiseResponded(x.ToJson().ToJsonData());
+							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -163,7 +162,7 @@ namespace Solleren.TSS.RPC {
 							DungeonId = dungeonId,
 						Success = (x => {
 							success(x);
-							RaiseResponded(x.ToJson().ToJsonData());
+							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -205,7 +204,7 @@ namespace Solleren.TSS.RPC {
 							QueueId = queueId,
 						Success = (x => {
 							success(x);
-							RaiseResponded(x.ToJson().ToJsonData());
+							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -246,7 +245,7 @@ namespace Solleren.TSS.RPC {
 					return RunWithCancellationToken(GetDuelLogic(new GetDuelRequest(){
 						Success = (x => {
 							success(x);
-							RaiseResponded(x.ToJson().ToJsonData());
+							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -283,7 +282,7 @@ namespace Solleren.TSS.RPC {
 					return RunWithCancellationToken(GetTowerInfoLogic(new GetTowerInfoRequest(){
 						Success = (x => {
 							success(x);
-							RaiseResponded(x.ToJson().ToJsonData());
+							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -320,7 +319,7 @@ namespace Solleren.TSS.RPC {
 					return RunWithCancellationToken(GetTowerUnitLogic(new GetTowerUnitRequest(){
 						Success = (x => {
 							success(x);
-							RaiseResponded(x.ToJson().ToJsonData());
+							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -361,7 +360,7 @@ namespace Solleren.TSS.RPC {
 							FloorId = floorId,
 						Success = (x => {
 							success(x);
-							RaiseResponded(x.ToJson().ToJsonData());
+							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -411,7 +410,7 @@ namespace Solleren.TSS.RPC {
 							CardId = cardId,
 						Success = (x => {
 							success(x);
-							RaiseResponded(x.ToJson().ToJsonData());
+							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -459,7 +458,7 @@ namespace Solleren.TSS.RPC {
 							Stamina = stamina,
 						Success = (x => {
 							success(x);
-							RaiseResponded(x.ToJson().ToJsonData());
+							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -502,7 +501,7 @@ namespace Solleren.TSS.RPC {
 							UseCp = useCp,
 						Success = (x => {
 							success(x);
-							RaiseResponded(x.ToJson().ToJsonData());
+							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -544,7 +543,7 @@ namespace Solleren.TSS.RPC {
 							ReportId = reportId,
 						Success = (x => {
 							success(x);
-							RaiseResponded(x.ToJson().ToJsonData());
+							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -586,7 +585,7 @@ namespace Solleren.TSS.RPC {
 							IsChainDuel = isChainDuel,
 						Success = (x => {
 							success(x);
-							RaiseResponded(x.ToJson().ToJsonData());
+							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -632,7 +631,7 @@ namespace Solleren.TSS.RPC {
 							Deck = deck,
 						Success = (x => {
 							success(x);
-							RaiseResponded(x.ToJson().ToJsonData());
+							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -670,7 +669,7 @@ namespace Solleren.TSS.RPC {
 					return RunWithCancellationToken(DissolveDuelLogic(new DissolveDuelRequest(){
 						Success = (x => {
 							success(x);
-							RaiseResponded(x.ToJson().ToJsonData());
+							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -716,7 +715,7 @@ namespace Solleren.TSS.RPC {
 							Deck = deck,
 						Success = (x => {
 							success(x);
-							RaiseResponded(x.ToJson().ToJsonData());
+							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -754,7 +753,7 @@ namespace Solleren.TSS.RPC {
 					return RunWithCancellationToken(DissolveChainDuelLogic(new DissolveChainDuelRequest(){
 						Success = (x => {
 							success(x);
-							RaiseResponded(x.ToJson().ToJsonData());
+							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -796,7 +795,7 @@ namespace Solleren.TSS.RPC {
 							DuelId = duelId,
 						Success = (x => {
 							success(x);
-							RaiseResponded(x.ToJson().ToJsonData());
+							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -836,7 +835,7 @@ namespace Solleren.TSS.RPC {
 					return RunWithCancellationToken(GetLeagueDuelMemberOrderInfoLogic(new GetLeagueDuelMemberOrderInfoRequest(){
 						Success = (x => {
 							success(x);
-							RaiseResponded(x.ToJson().ToJsonData());
+							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);

@@ -11,12 +11,7 @@ namespace Solleren.TSS.RPC
     using Solleren.TSS;
     using InstalledApi;
 
-    using TSS.WebApp.RpcClientUtil;
-    using TSS.WebApp.RpcClientUtil.Solleren;
 
-    using TSS.HttpResultHandle;
-    using TSS.HttpResultHandle.Solleren;
-    using LitJson;
     using LitJson.Solleren;
     public partial class APIDummyServer : APIInterface, IResponseRaiser
     {

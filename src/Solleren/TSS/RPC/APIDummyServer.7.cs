@@ -1,4 +1,3 @@
-using Solleren.TSS.RPC.Json;
 using System;
 using System.Collections;
 

@@ -48,7 +48,7 @@ public partial class API : APIInterface, IResponseRaiser {
 		// This loop drives the request coroutine and passes each of its yields up to the caller,
 		// so Unity keeps waiting across frames. Its result and errorText are read only after the
 		// loop ends, and at most one of them is set through the callbacks.
-		foreach (var e in PostTextFromWww(url, args, signData: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
+		foreach (var e in PostTextFromWww(url, args, isTiming: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
 			yield return e;
 		}
 		// The fallback is resolved after the request has finished, not before it starts. A caller
@@ -66,9 +66,9 @@ public partial class API : APIInterface, IResponseRaiser {
 		// error handler as transport errors. success is wrapped in a lambda, so a null success is
 		// only touched when a parsed response is actually delivered.
 		this.ParseResponse(
-				apiName: "SetBookmarkMap",
-				body: result,
-				decrypt: false,
+				methodName: "SetBookmarkMap",
+				jsonText: result,
+				isTiming: false,
 				parser: jsonData => SetBookmarkMapResponse.Parse(jsonData),
 				success: x => success(x),
 				error: error
@@ -103,7 +103,7 @@ public partial class API : APIInterface, IResponseRaiser {
 		}
 		string result = null;
 		string errorText = null;
-		foreach (var e in PostTextFromWww(url, args, signData: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
+		foreach (var e in PostTextFromWww(url, args, isTiming: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
 			yield return e;
 		}
 		error = error ?? ErrorHandler;
@@ -112,9 +112,9 @@ public partial class API : APIInterface, IResponseRaiser {
 			yield break;
 		}
 		this.ParseResponse(
-				apiName: "GetBookmarkMap",
-				body: result,
-				decrypt: false,
+				methodName: "GetBookmarkMap",
+				jsonText: result,
+				isTiming: false,
 				parser: jsonData => GetBookmarkMapResponse.Parse(jsonData),
 				success: x => success(x),
 				error: error
@@ -142,7 +142,7 @@ public partial class API : APIInterface, IResponseRaiser {
 		args["bookmark_map_id"] = bookmarkMapId;
 		string result = null;
 		string errorText = null;
-		foreach (var e in PostTextFromWww(url, args, signData: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
+		foreach (var e in PostTextFromWww(url, args, isTiming: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
 			yield return e;
 		}
 		error = error ?? ErrorHandler;
@@ -151,9 +151,9 @@ public partial class API : APIInterface, IResponseRaiser {
 			yield break;
 		}
 		this.ParseResponse(
-				apiName: "DeleteBookmarkMap",
-				body: result,
-				decrypt: false,
+				methodName: "DeleteBookmarkMap",
+				jsonText: result,
+				isTiming: false,
 				parser: jsonData => DeleteBookmarkMapResponse.Parse(jsonData),
 				success: x => success(x),
 				error: error
@@ -197,7 +197,7 @@ public partial class API : APIInterface, IResponseRaiser {
 		}
 		string result = null;
 		string errorText = null;
-		foreach (var e in PostTextFromWww(url, args, signData: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
+		foreach (var e in PostTextFromWww(url, args, isTiming: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
 			yield return e;
 		}
 		error = error ?? ErrorHandler;
@@ -206,9 +206,9 @@ public partial class API : APIInterface, IResponseRaiser {
 			yield break;
 		}
 		this.ParseResponse(
-				apiName: "SetAllianceBookmarkMap",
-				body: result,
-				decrypt: false,
+				methodName: "SetAllianceBookmarkMap",
+				jsonText: result,
+				isTiming: false,
 				parser: jsonData => SetAllianceBookmarkMapResponse.Parse(jsonData),
 				success: x => success(x),
 				error: error
@@ -235,7 +235,7 @@ public partial class API : APIInterface, IResponseRaiser {
 		args["bookmark_map_id"] = bookmarkMapId;
 		string result = null;
 		string errorText = null;
-		foreach (var e in PostTextFromWww(url, args, signData: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
+		foreach (var e in PostTextFromWww(url, args, isTiming: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
 			yield return e;
 		}
 		error = error ?? ErrorHandler;
@@ -244,9 +244,9 @@ public partial class API : APIInterface, IResponseRaiser {
 			yield break;
 		}
 		this.ParseResponse(
-				apiName: "DeleteAllianceBookmarkMap",
-				body: result,
-				decrypt: false,
+				methodName: "DeleteAllianceBookmarkMap",
+				jsonText: result,
+				isTiming: false,
 				parser: jsonData => DeleteAllianceBookmarkMapResponse.Parse(jsonData),
 				success: x => success(x),
 				error: error
@@ -284,7 +284,7 @@ public partial class API : APIInterface, IResponseRaiser {
 		}
 		string result = null;
 		string errorText = null;
-		foreach (var e in PostTextFromWww(url, args, signData: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
+		foreach (var e in PostTextFromWww(url, args, isTiming: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
 			yield return e;
 		}
 		error = error ?? ErrorHandler;
@@ -293,9 +293,9 @@ public partial class API : APIInterface, IResponseRaiser {
 			yield break;
 		}
 		this.ParseResponse(
-				apiName: "GetDelayQueue",
-				body: result,
-				decrypt: false,
+				methodName: "GetDelayQueue",
+				jsonText: result,
+				isTiming: false,
 				parser: jsonData => GetDelayQueueResponse.Parse(jsonData),
 				success: x => success(x),
 				error: error
@@ -335,7 +335,7 @@ public partial class API : APIInterface, IResponseRaiser {
 		args["dry_run"] = dryRun;
 		string result = null;
 		string errorText = null;
-		foreach (var e in PostTextFromWww(url, args, signData: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
+		foreach (var e in PostTextFromWww(url, args, isTiming: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
 			yield return e;
 		}
 		error = error ?? ErrorHandler;
@@ -344,9 +344,9 @@ public partial class API : APIInterface, IResponseRaiser {
 			yield break;
 		}
 		this.ParseResponse(
-				apiName: "UnionLevelUp",
-				body: result,
-				decrypt: false,
+				methodName: "UnionLevelUp",
+				jsonText: result,
+				isTiming: false,
 				parser: jsonData => UnionLevelUpResponse.Parse(jsonData),
 				success: x => success(x),
 				error: error
@@ -386,7 +386,7 @@ public partial class API : APIInterface, IResponseRaiser {
 		}
 		string result = null;
 		string errorText = null;
-		foreach (var e in PostTextFromWww(url, args, signData: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
+		foreach (var e in PostTextFromWww(url, args, isTiming: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
 			yield return e;
 		}
 		error = error ?? ErrorHandler;
@@ -395,9 +395,9 @@ public partial class API : APIInterface, IResponseRaiser {
 			yield break;
 		}
 		this.ParseResponse(
-				apiName: "UnionAddSkill",
-				body: result,
-				decrypt: false,
+				methodName: "UnionAddSkill",
+				jsonText: result,
+				isTiming: false,
 				parser: jsonData => UnionAddSkillResponse.Parse(jsonData),
 				success: x => success(x),
 				error: error
@@ -444,7 +444,7 @@ public partial class API : APIInterface, IResponseRaiser {
 		}
 		string result = null;
 		string errorText = null;
-		foreach (var e in PostTextFromWww(url, args, signData: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
+		foreach (var e in PostTextFromWww(url, args, isTiming: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
 			yield return e;
 		}
 		error = error ?? ErrorHandler;
@@ -453,9 +453,9 @@ public partial class API : APIInterface, IResponseRaiser {
 			yield break;
 		}
 		this.ParseResponse(
-				apiName: "SetUnitCardCharacter",
-				body: result,
-				decrypt: false,
+				methodName: "SetUnitCardCharacter",
+				jsonText: result,
+				isTiming: false,
 				parser: jsonData => SetUnitCardCharacterResponse.Parse(jsonData),
 				success: x => success(x),
 				error: error
@@ -500,7 +500,7 @@ public partial class API : APIInterface, IResponseRaiser {
 		}
 		string result = null;
 		string errorText = null;
-		foreach (var e in PostTextFromWww(url, args, signData: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
+		foreach (var e in PostTextFromWww(url, args, isTiming: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
 			yield return e;
 		}
 		error = error ?? ErrorHandler;
@@ -509,9 +509,9 @@ public partial class API : APIInterface, IResponseRaiser {
 			yield break;
 		}
 		this.ParseResponse(
-				apiName: "SetWarUnitCardCharacter",
-				body: result,
-				decrypt: false,
+				methodName: "SetWarUnitCardCharacter",
+				jsonText: result,
+				isTiming: false,
 				parser: jsonData => SetWarUnitCardCharacterResponse.Parse(jsonData),
 				success: x => success(x),
 				error: error
@@ -556,7 +556,7 @@ public partial class API : APIInterface, IResponseRaiser {
 		}
 		string result = null;
 		string errorText = null;
-		foreach (var e in PostTextFromWww(url, args, signData: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
+		foreach (var e in PostTextFromWww(url, args, isTiming: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
 			yield return e;
 		}
 		error = error ?? ErrorHandler;
@@ -565,9 +565,9 @@ public partial class API : APIInterface, IResponseRaiser {
 			yield break;
 		}
 		this.ParseResponse(
-				apiName: "SetStrifeUnitCardCharacter",
-				body: result,
-				decrypt: false,
+				methodName: "SetStrifeUnitCardCharacter",
+				jsonText: result,
+				isTiming: false,
 				parser: jsonData => SetStrifeUnitCardCharacterResponse.Parse(jsonData),
 				success: x => success(x),
 				error: error
@@ -601,7 +601,7 @@ public partial class API : APIInterface, IResponseRaiser {
 		}
 		string result = null;
 		string errorText = null;
-		foreach (var e in PostTextFromWww(url, args, signData: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
+		foreach (var e in PostTextFromWww(url, args, isTiming: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
 			yield return e;
 		}
 		error = error ?? ErrorHandler;
@@ -610,9 +610,9 @@ public partial class API : APIInterface, IResponseRaiser {
 			yield break;
 		}
 		this.ParseResponse(
-				apiName: "SetVillageCardCharacter",
-				body: result,
-				decrypt: false,
+				methodName: "SetVillageCardCharacter",
+				jsonText: result,
+				isTiming: false,
 				parser: jsonData => SetVillageCardCharacterResponse.Parse(jsonData),
 				success: x => success(x),
 				error: error
@@ -643,7 +643,7 @@ public partial class API : APIInterface, IResponseRaiser {
 		args["village_id"] = villageId;
 		string result = null;
 		string errorText = null;
-		foreach (var e in PostTextFromWww(url, args, signData: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
+		foreach (var e in PostTextFromWww(url, args, isTiming: false, throwIfCancelRequested: throwIfCancelRequested, reportProgress: reportProgress, success: x => result = x, error: x => errorText = x)) {
 			yield return e;
 		}
 		error = error ?? ErrorHandler;
@@ -652,9 +652,9 @@ public partial class API : APIInterface, IResponseRaiser {
 			yield break;
 		}
 		this.ParseResponse(
-				apiName: "TerritoryToVillage",
-				body: result,
-				decrypt: false,
+				methodName: "TerritoryToVillage",
+				jsonText: result,
+				isTiming: false,
 				parser: jsonData => TerritoryToVillageResponse.Parse(jsonData),
 				success: x => success(x),
 				error: error

@@ -1,4 +1,3 @@
-using Solleren.TSS.RPC.JSON;
 using System.Linq;
 using UnityEngine;
 
@@ -8,8 +7,6 @@ namespace Solleren.TSS.RPC
 	{
 		#region Utility
 
-        /// <summary>ダミー用:パラメータなし</summary>
-        public partial interface IDummyRequest<TResult> : IRequest<TResult>{}
         #endregion
 
         #region Definition

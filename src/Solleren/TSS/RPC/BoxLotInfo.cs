@@ -79,7 +79,7 @@ namespace Solleren.TSS.RPC
                     {
                         // Depends on GameModel.Current and its master being loaded before this is
                         // called.
-                        Models.CardCharacterMaster cardMaster = Models.GameModel.Current.Master.GetCardMaster(BoxCards[i].CardNumber);
+                        CardCharacterMaster cardMaster = Models.GameModel.Current.Master.GetCardMaster(BoxCards[i].CardNumber);
                         if (cardMaster != null)
                         {
                             // With no rarity every known card counts; for example, remains of 3

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Solleren.Sonic;
 
 namespace Solleren.TSS.RPC
 {

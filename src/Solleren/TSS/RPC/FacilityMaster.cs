@@ -11,7 +11,7 @@ namespace Solleren.TSS.RPC
 	/// Master row for one building type; also caches, per village id, whether it can be built and
 	/// whether its count limit is reached, refreshed by UpdateCanBuild.
 	/// </summary>
-	public class FacilityMaster : IJsonLoadable<FacilityMaster>
+	public partial class FacilityMaster : IJsonLoadable<FacilityMaster>
 	{
 		public enum FacilityIdDefinitions
 		{

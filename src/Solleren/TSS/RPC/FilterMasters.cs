@@ -9,7 +9,7 @@ namespace Solleren.TSS.RPC
 	/// フィルター設定マスター
 	/// Filter Settings Master
 	/// </summary>
-	public class FilterMasters : IJsonLoadable<FilterMasters>
+	public partial class FilterMasters : IJsonLoadable<FilterMasters>
 	{
         /// <summary>
         /// Parameterless constructor, for code that builds the object before filling its

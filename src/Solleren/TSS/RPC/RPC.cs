@@ -627,7 +627,7 @@ namespace Solleren.TSS.RPC
     /// <summary>
     /// カードスキルマスタ
     /// </summary>
-    public class CardAbilityMaster : IJsonLoadable<CardAbilityMaster>
+    public partial class CardAbilityMaster : IJsonLoadable<CardAbilityMaster>
     {
         public CardAbilityMaster()
         {

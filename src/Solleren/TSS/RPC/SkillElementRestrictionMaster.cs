@@ -5,7 +5,7 @@ namespace Solleren.TSS.RPC {
     /// <summary>
     /// スキル属性制限マスタ
     /// </summary>
-    public class SkillElementRestrictionMaster : IJsonLoadable<SkillElementRestrictionMaster>
+    public partial class SkillElementRestrictionMaster : IJsonLoadable<SkillElementRestrictionMaster>
     {
 
 

@@ -7,7 +7,7 @@ namespace Solleren.TSS.RPC
     /// <summary>
     /// スキル強化のマスターデータを表す
     /// </summary>
-    public class SkillEnchantMaster : IJsonLoadable<SkillEnchantMaster>
+    public partial class SkillEnchantMaster : IJsonLoadable<SkillEnchantMaster>
     {
 
         #region constructor

@@ -5,7 +5,7 @@ namespace Solleren.TSS.RPC {
     /// <summary>
     /// 職業(スキル)除外情報マスタ
     /// </summary>
-    public class SkillExclusionMaster : IJsonLoadable<SkillExclusionMaster>
+    public partial class SkillExclusionMaster : IJsonLoadable<SkillExclusionMaster>
     {
 
 

@@ -5,7 +5,7 @@ namespace Solleren.TSS.RPC {
     /// <summary>
     /// スキル習得マスタ
     /// </summary>
-    public class SkillLearnMaster : IJsonLoadable<SkillLearnMaster>
+    public partial class SkillLearnMaster : IJsonLoadable<SkillLearnMaster>
     {
 
 

@@ -8,7 +8,7 @@ namespace Solleren.TSS.RPC
     /// <summary>
     /// スキル合体のポイント設定データ
     /// </summary>
-    public class SkillUnionCPMaster : IJsonLoadable<SkillUnionCPMaster>
+    public partial class SkillUnionCPMaster : IJsonLoadable<SkillUnionCPMaster>
     {
         /// <summary>
         /// Parameterless constructor, kept alongside the full one.

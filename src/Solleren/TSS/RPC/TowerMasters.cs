@@ -6,7 +6,7 @@ namespace Solleren.TSS.RPC
     /// <summary>
     /// Response body holding every tower and every floor master in two separate lists.
     /// </summary>
-    public class TowerMasters : IJsonLoadable<TowerMasters>
+    public partial class TowerMasters : IJsonLoadable<TowerMasters>
     {
         public TowerMasters(){}
         

@@ -204,6 +204,26 @@ namespace Solleren.TSS.RPC
         Legend
     }
 
+    /// <summary>
+    /// 属性. Fire is 1 and each next member adds one, so Dark is 6 (the order of MapTileElement);
+    /// Index() maps them onto the six element icons. None (0) is a card without element;
+    /// NpcPower marks an NPC's power on a map tile; Unknown is the "no filter" entry of element
+    /// filters and never comes from the server.
+    /// </summary>
+    public enum Element
+    {
+        None = 0,
+        ELEMENT_NONE = None,
+        Fire = 1,
+        Water,
+        Wind,
+        Earth,
+        Light,
+        Dark,
+        NpcPower,
+        Unknown = -1
+    }
+
     public enum TicketLotType
     {
         Gold,

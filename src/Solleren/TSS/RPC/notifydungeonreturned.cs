@@ -1,4 +1,3 @@
-using Solleren.TSS.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 using LitJson.Solleren;

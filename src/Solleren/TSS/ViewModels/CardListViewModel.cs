@@ -4,7 +4,6 @@ using System.Linq;
 using Solleren.TSS.Constant;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
-using DeckView = global::DeckView;
 using UnityEngine;
 
 namespace Solleren.TSS.ViewModels

@@ -1,4 +1,3 @@
-using Solleren.TSS.Models.Const;
 
 namespace Solleren.TSS.Models.Lot
 {

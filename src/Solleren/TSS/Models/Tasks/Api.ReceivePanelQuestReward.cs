@@ -4,6 +4,7 @@ using Solleren.TSS.RPC;
 
 namespace Solleren.TSS.Models.Tasks
 {
+	using Solleren.IteratorTasks;
 	public static partial class ApiExtensions
 	{
 		public static Task<ReceivePanelQuestRewardResponse> ReceivePanelQuestRewardAsync(this APIInterface api, int questId, IProgress<float> progress)

@@ -5,6 +5,7 @@ using Solleren.TSS.RPC;
 
 namespace Solleren.TSS.Models.Tasks
 {
+    using Solleren.IteratorTasks;
     public static partial class ApiExtensions
     {
         /// <summary>

@@ -4,6 +4,7 @@ using Solleren.IteratorTasks;
 
 namespace Solleren.TSS.Models.Tasks
 {
+    using Solleren.IteratorTasks;
     public static partial class ApiExtensions
     {
         /// <summary>
@@ -43,8 +44,8 @@ namespace Solleren.TSS.Models.Tasks
                                            groupChatInfo: groupChatInfo,
                                            success: success,
                                            error: ThrowOnError,
-                                           checkCancellationRequested: throwIfCancellationRequested,
-                                           progress: report));
+                                           throwIfCancelRequested: throwIfCancellationRequested,
+                                           reportProgress: report));
             // Attach the source before returning so the caller can cancel through the task. If
             // this assignment is removed, the cancellation check can never fire.
             task.Cancellation = cts;
@@ -99,8 +100,8 @@ namespace Solleren.TSS.Models.Tasks
                                            acquisitionNum: acquisitionNum,
                                            success: success,
                                            error: ThrowOnError,
-                                           checkCancellationRequested: throwIfCancellationRequested,
-                                           progress: report));
+                                           throwIfCancelRequested: throwIfCancellationRequested,
+                                           reportProgress: report));
             // Without this assignment, the caller would have no way to reach cts and the request
             // could not be cancelled.
             task.Cancellation = cts;
@@ -149,8 +150,8 @@ namespace Solleren.TSS.Models.Tasks
                                            groupIdentifierId: groupIdentifierId,
                                            success: success,
                                            error: ThrowOnError,
-                                           checkCancellationRequested: throwIfCancellationRequested,
-                                           progress: report));
+                                           throwIfCancelRequested: throwIfCancellationRequested,
+                                           reportProgress: report));
             // Exposes the source so the delete request can be cancelled through the returned task.
             task.Cancellation = cts;
             return task;
@@ -198,8 +199,8 @@ namespace Solleren.TSS.Models.Tasks
                                            groupIdentifierId: groupIdentifierId,
                                            success: success,
                                            error: ThrowOnError,
-                                           checkCancellationRequested: throwIfCancellationRequested,
-                                           progress: report));
+                                           throwIfCancelRequested: throwIfCancellationRequested,
+                                           reportProgress: report));
             // Attach the source before returning the task.
             task.Cancellation = cts;
             return task;
@@ -246,8 +247,8 @@ namespace Solleren.TSS.Models.Tasks
                                            groupIdentifierId: groupIdentifierId,
                                            success: success,
                                            error: ThrowOnError,
-                                           checkCancellationRequested: throwIfCancellationRequested,
-                                           progress: report));
+                                           throwIfCancelRequested: throwIfCancellationRequested,
+                                           reportProgress: report));
             // Makes the request cancellable through the returned task.
             task.Cancellation = cts;
             return task;
@@ -294,8 +295,8 @@ namespace Solleren.TSS.Models.Tasks
                                            userName: userName,
                                            success: success,
                                            error: ThrowOnError,
-                                           checkCancellationRequested: throwIfCancellationRequested,
-                                           progress: report));
+                                           throwIfCancelRequested: throwIfCancellationRequested,
+                                           reportProgress: report));
             // Without this assignment, the search could not be cancelled.
             task.Cancellation = cts;
             return task;
@@ -346,8 +347,8 @@ namespace Solleren.TSS.Models.Tasks
                                            userId: userId,
                                            success: success,
                                            error: ThrowOnError,
-                                           checkCancellationRequested: throwIfCancellationRequested,
-                                           progress: report));
+                                           throwIfCancelRequested: throwIfCancellationRequested,
+                                           reportProgress: report));
             // Exposes the source so the invite can be cancelled through the task.
             task.Cancellation = cts;
             return task;
@@ -394,8 +395,8 @@ namespace Solleren.TSS.Models.Tasks
                                            groupIdentifierId: groupIdentifierId,
                                            success: success,
                                            error: ThrowOnError,
-                                           checkCancellationRequested: throwIfCancellationRequested,
-                                           progress: report));
+                                           throwIfCancelRequested: throwIfCancellationRequested,
+                                           reportProgress: report));
             // Attach the source so the leave request can be cancelled.
             task.Cancellation = cts;
             return task;
@@ -446,8 +447,8 @@ namespace Solleren.TSS.Models.Tasks
                                            userId: userId,
                                            success: success,
                                            error: ThrowOnError,
-                                           checkCancellationRequested: throwIfCancellationRequested,
-                                           progress: report));
+                                           throwIfCancelRequested: throwIfCancellationRequested,
+                                           reportProgress: report));
             // Exposes the source through the task.
             task.Cancellation = cts;
             return task;
@@ -492,8 +493,8 @@ namespace Solleren.TSS.Models.Tasks
                                            userId: userId,
                                            success: success,
                                            error: ThrowOnError,
-                                           checkCancellationRequested: throwIfCancellationRequested,
-                                           progress: report));
+                                           throwIfCancelRequested: throwIfCancellationRequested,
+                                           reportProgress: report));
             // Attach the source so the profile fetch can be cancelled.
             task.Cancellation = cts;
             return task;
@@ -538,8 +539,8 @@ namespace Solleren.TSS.Models.Tasks
                                            targetUserId: targetUserId,
                                            success: success,
                                            error: ThrowOnError,
-                                           checkCancellationRequested: throwIfCancellationRequested,
-                                           progress: report));
+                                           throwIfCancelRequested: throwIfCancellationRequested,
+                                           reportProgress: report));
             // Makes the village fetch cancellable.
             task.Cancellation = cts;
             return task;
@@ -588,8 +589,8 @@ namespace Solleren.TSS.Models.Tasks
                                            targetVillageId: targetVillageId,
                                            success: success,
                                            error: ThrowOnError,
-                                           checkCancellationRequested: throwIfCancellationRequested,
-                                           progress: report));
+                                           throwIfCancelRequested: throwIfCancellationRequested,
+                                           reportProgress: report));
             // Exposes the source through the task.
             task.Cancellation = cts;
             return task;
@@ -634,8 +635,8 @@ namespace Solleren.TSS.Models.Tasks
                                            comment: comment,
                                            success: success,
                                            error: ThrowOnError,
-                                           checkCancellationRequested: throwIfCancellationRequested,
-                                           progress: report));
+                                           throwIfCancelRequested: throwIfCancellationRequested,
+                                           reportProgress: report));
             // Attach the source before returning.
             task.Cancellation = cts;
             return task;
@@ -680,8 +681,8 @@ namespace Solleren.TSS.Models.Tasks
                                            name: name,
                                            success: success,
                                            error: ThrowOnError,
-                                           checkCancellationRequested: throwIfCancellationRequested,
-                                           progress: report));
+                                           throwIfCancelRequested: throwIfCancellationRequested,
+                                           reportProgress: report));
             // Makes the rename cancellable through the task.
             task.Cancellation = cts;
             return task;
@@ -723,8 +724,8 @@ namespace Solleren.TSS.Models.Tasks
             var task = new Task<GetBlackListResponse>(success => api.GetBlackList(
                                            success: success,
                                            error: ThrowOnError,
-                                           checkCancellationRequested: throwIfCancellationRequested,
-                                           progress: report));
+                                           throwIfCancelRequested: throwIfCancellationRequested,
+                                           reportProgress: report));
             // Exposes the source through the task.
             task.Cancellation = cts;
             return task;
@@ -769,8 +770,8 @@ namespace Solleren.TSS.Models.Tasks
                                            userId: userId,
                                            success: success,
                                            error: ThrowOnError,
-                                           checkCancellationRequested: throwIfCancellationRequested,
-                                           progress: report));
+                                           throwIfCancelRequested: throwIfCancellationRequested,
+                                           reportProgress: report));
             // Attach the source so the add can be cancelled.
             task.Cancellation = cts;
             return task;
@@ -815,8 +816,8 @@ namespace Solleren.TSS.Models.Tasks
                                            userId: userId,
                                            success: success,
                                            error: ThrowOnError,
-                                           checkCancellationRequested: throwIfCancellationRequested,
-                                           progress: report));
+                                           throwIfCancelRequested: throwIfCancellationRequested,
+                                           reportProgress: report));
             // Exposes the source through the task.
             task.Cancellation = cts;
             return task;
@@ -861,8 +862,8 @@ namespace Solleren.TSS.Models.Tasks
                                            userId: userId,
                                            success: success,
                                            error: ThrowOnError,
-                                           checkCancellationRequested: throwIfCancellationRequested,
-                                           progress: report));
+                                           throwIfCancelRequested: throwIfCancellationRequested,
+                                           reportProgress: report));
             // Attach the source before returning.
             task.Cancellation = cts;
             return task;
@@ -907,8 +908,8 @@ namespace Solleren.TSS.Models.Tasks
                                            userId: userId,
                                            success: success,
                                            error: ThrowOnError,
-                                           checkCancellationRequested: throwIfCancellationRequested,
-                                           progress: report));
+                                           throwIfCancelRequested: throwIfCancellationRequested,
+                                           reportProgress: report));
             // Makes the item fetch cancellable.
             task.Cancellation = cts;
             return task;

@@ -7,6 +7,7 @@ using Solleren.TSS.RPC;
 
 namespace Solleren.TSS.Models.Tasks
 {
+    using Solleren.IteratorTasks;
     public static partial class ApiExtensions
     {
         public static Task<GetLimitedItemResponse> GetLimitedItemAsync(this APIInterface api, int userId, IProgress<float> progress)

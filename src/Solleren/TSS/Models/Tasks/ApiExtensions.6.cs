@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 namespace Solleren.TSS.Models.Tasks
 {
+    using Solleren.IteratorTasks;
     public static partial class ApiExtensions
     {
         /// <summary>
@@ -37,8 +38,8 @@ namespace Solleren.TSS.Models.Tasks
                 villageId: villageId,
                 success: success,
                 error: ThrowOnError,
-                cancel: throwIfCancellationRequested,
-                progress: report));
+                throwIfCancelRequested: throwIfCancellationRequested,
+                reportProgress: report));
             // The source is attached after the task is built. Until this line runs,
             // task.Cancellation does not hold cts, so cancellation through the task can only
             // affect the request from here on.
@@ -73,8 +74,8 @@ namespace Solleren.TSS.Models.Tasks
                 villageId: villageId,
                 success: success,
                 error: ThrowOnError,
-                cancel: throwIfCancellationRequested,
-                progress: report));
+                throwIfCancelRequested: throwIfCancellationRequested,
+                reportProgress: report));
             task.Cancellation = cts;
 
             return task;
@@ -101,8 +102,8 @@ namespace Solleren.TSS.Models.Tasks
                 villageId: villageId,
                 success: success,
                 error: ThrowOnError,
-                cancel: throwIfCancellationRequested,
-                progress: report));
+                throwIfCancelRequested: throwIfCancellationRequested,
+                reportProgress: report));
             task.Cancellation = cts;
 
             return task;
@@ -128,8 +129,8 @@ namespace Solleren.TSS.Models.Tasks
             Task<GetDungeonResponse> task = new Task<GetDungeonResponse>(success => api.GetDungeon(
                 success: success,
                 error: ThrowOnError,
-                cancel: throwIfCancellationRequested,
-                progress: report));
+                throwIfCancelRequested: throwIfCancellationRequested,
+                reportProgress: report));
             task.Cancellation = cts;
 
             return task;
@@ -156,8 +157,8 @@ namespace Solleren.TSS.Models.Tasks
                 dungeonId: dungeonId,
                 success: success,
                 error: ThrowOnError,
-                cancel: throwIfCancellationRequested,
-                progress: report));
+                throwIfCancelRequested: throwIfCancellationRequested,
+                reportProgress: report));
             task.Cancellation = cts;
 
             return task;
@@ -184,8 +185,8 @@ namespace Solleren.TSS.Models.Tasks
                 dungeonId: dungeonId,
                 success: success,
                 error: ThrowOnError,
-                cancel: throwIfCancellationRequested,
-                progress: report));
+                throwIfCancelRequested: throwIfCancellationRequested,
+                reportProgress: report));
             task.Cancellation = cts;
 
             return task;
@@ -214,8 +215,8 @@ namespace Solleren.TSS.Models.Tasks
                 floorNumber: floorNumber,
                 success: success,
                 error: ThrowOnError,
-                cancel: throwIfCancellationRequested,
-                progress: report));
+                throwIfCancelRequested: throwIfCancellationRequested,
+                reportProgress: report));
             task.Cancellation = cts;
 
             return task;
@@ -244,8 +245,8 @@ namespace Solleren.TSS.Models.Tasks
                 floorNumber: floorNumber,
                 success: success,
                 error: ThrowOnError,
-                cancel: throwIfCancellationRequested,
-                progress: report));
+                throwIfCancelRequested: throwIfCancellationRequested,
+                reportProgress: report));
             task.Cancellation = cts;
 
             return task;
@@ -271,8 +272,8 @@ namespace Solleren.TSS.Models.Tasks
             Task<GetDungeonCardCharacterResponse> task = new Task<GetDungeonCardCharacterResponse>(success => api.GetDungeonCardCharacter(
                 success: success,
                 error: ThrowOnError,
-                cancel: throwIfCancellationRequested,
-                progress: report));
+                throwIfCancelRequested: throwIfCancellationRequested,
+                reportProgress: report));
             task.Cancellation = cts;
 
             return task;
@@ -299,8 +300,8 @@ namespace Solleren.TSS.Models.Tasks
                 dungeonReportId: dungeonReportId,
                 success: success,
                 error: ThrowOnError,
-                cancel: throwIfCancellationRequested,
-                progress: report));
+                throwIfCancelRequested: throwIfCancellationRequested,
+                reportProgress: report));
             task.Cancellation = cts;
 
             return task;
@@ -331,8 +332,8 @@ namespace Solleren.TSS.Models.Tasks
                 cardId: cardId,
                 success: success,
                 error: ThrowOnError,
-                cancel: throwIfCancellationRequested,
-                progress: report));
+                throwIfCancelRequested: throwIfCancellationRequested,
+                reportProgress: report));
             task.Cancellation = cts;
 
             return task;
@@ -363,8 +364,8 @@ namespace Solleren.TSS.Models.Tasks
                 huntTimeId: huntTimeId,
                 success: success,
                 error: ThrowOnError,
-                cancel: throwIfCancellationRequested,
-                progress: report));
+                throwIfCancelRequested: throwIfCancellationRequested,
+                reportProgress: report));
             task.Cancellation = cts;
 
             return task;
@@ -391,8 +392,8 @@ namespace Solleren.TSS.Models.Tasks
                 queueId: queueId,
                 success: success,
                 error: ThrowOnError,
-                cancel: throwIfCancellationRequested,
-                progress: report));
+                throwIfCancelRequested: throwIfCancellationRequested,
+                reportProgress: report));
             task.Cancellation = cts;
 
             return task;
@@ -418,8 +419,8 @@ namespace Solleren.TSS.Models.Tasks
             Task<ReduceTimeDungeonHuntResponse> task = new Task<ReduceTimeDungeonHuntResponse>(success => api.ReduceTimeDungeonHunt(
                 success: success,
                 error: ThrowOnError,
-                cancel: throwIfCancellationRequested,
-                progress: report));
+                throwIfCancelRequested: throwIfCancellationRequested,
+                reportProgress: report));
             task.Cancellation = cts;
 
             return task;
@@ -452,8 +453,8 @@ namespace Solleren.TSS.Models.Tasks
                 unitId: unitId,
                 success: success,
                 error: ThrowOnError,
-                cancel: throwIfCancellationRequested,
-                progress: report));
+                throwIfCancelRequested: throwIfCancellationRequested,
+                reportProgress: report));
             task.Cancellation = cts;
 
             return task;
@@ -480,8 +481,8 @@ namespace Solleren.TSS.Models.Tasks
                 queueId: queueId,
                 success: success,
                 error: ThrowOnError,
-                cancel: throwIfCancellationRequested,
-                progress: report));
+                throwIfCancelRequested: throwIfCancellationRequested,
+                reportProgress: report));
             task.Cancellation = cts;
 
             return task;
@@ -508,8 +509,8 @@ namespace Solleren.TSS.Models.Tasks
                 dungeonId: dungeonId,
                 success: success,
                 error: ThrowOnError,
-                cancel: throwIfCancellationRequested,
-                progress: report));
+                throwIfCancelRequested: throwIfCancellationRequested,
+                reportProgress: report));
             task.Cancellation = cts;
 
             return task;
@@ -536,8 +537,8 @@ namespace Solleren.TSS.Models.Tasks
                 queueId: queueId,
                 success: success,
                 error: ThrowOnError,
-                cancel: throwIfCancellationRequested,
-                progress: report));
+                throwIfCancelRequested: throwIfCancellationRequested,
+                reportProgress: report));
             task.Cancellation = cts;
 
             return task;
@@ -563,8 +564,8 @@ namespace Solleren.TSS.Models.Tasks
             Task<GetDuelResponse> task = new Task<GetDuelResponse>(success => api.GetDuel(
                 success: success,
                 error: ThrowOnError,
-                cancel: throwIfCancellationRequested,
-                progress: report));
+                throwIfCancelRequested: throwIfCancellationRequested,
+                reportProgress: report));
             task.Cancellation = cts;
 
             return task;

@@ -8,6 +8,7 @@ using Solleren.TSS.Models;
 
 namespace Solleren.TSS.Models.Tasks
 {
+	using Solleren.IteratorTasks;
 	public static partial class ApiExtensions
 	{
         #region Tower

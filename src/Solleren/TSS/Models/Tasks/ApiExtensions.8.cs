@@ -5,6 +5,7 @@ using Solleren.IteratorTasks;
 using Solleren.TSS.RPC;
 
 namespace Solleren.TSS.Models.Tasks {
+  using Solleren.IteratorTasks;
   public static partial class ApiExtensions {
     /// <summary>
     /// The progress-free overload forwards null, which the full overload turns into a null

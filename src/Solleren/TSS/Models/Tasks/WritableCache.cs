@@ -1,6 +1,5 @@
 using Solleren.TSS.RPC;
 using Solleren.IteratorTasks;
-using Solleren.GeneratedDataBase;
 using Mono.Data.Sqlite;
 using System;
 

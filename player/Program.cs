@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+namespace Player
+{
+	/// <summary>
+	/// The host's part: starts the engine stand-in on the boot scene, as a device does, and reads commands on
+	/// standard input: tap &lt;object&gt;, type &lt;object&gt; &lt;text&gt;, open &lt;url&gt;, back, wait &lt;frames&gt;, screen, quit.
+	/// </summary>
+	public static class Program
+	{
+		/// <summary>Frames run after each command.</summary>
+		const int FramesPerCommand = 30;
+
+		public static void Main(string[] args)
+		{
+			string dataPath = "player-data";
+			for (int i = 0; i + 1 < args.Length; i++)
+			{
+				if (args[i] == "--data") dataPath = args[i + 1];
+			}
+			Boot(Path.Combine(AppContext.BaseDirectory, "Resources"), dataPath);
+			Frames(FramesPerCommand);
+			string line;
+			while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null && Run(line))
+			{
+			}
+		}
+
+		/// <summary>Sets the engine's folders and scene table and loads the boot scene.</summary>
+		public static void Boot(string resourcesPath, string dataPath)
+		{
+			Directory.CreateDirectory(dataPath);
+			EngineHost.ResourcesPath = resourcesPath;
+			EngineHost.DataPath = Path.GetFullPath(dataPath);
+			EngineHost.Scenes = SceneTable.Build();
+			EngineHost.LoadScene(SceneTable.BootScene);
+		}
+
+		/// <summary>Runs one command line; false on quit.</summary>
+		public static bool Run(string line)
+		{
+			string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0) return true;
+			string rest = words.Length > 1 ? words[1].Trim() : string.Empty;
+			int frames = FramesPerCommand;
+			try
+			{
+				switch (words[0])
+				{
+					case "tap":
+						EngineHost.Tap(Find(rest));
+						break;
+					case "type":
+						string[] parts = rest.Split(new[] { ' ' }, 2);
+						EngineHost.Type(Find(parts[0]), parts.Length > 1 ? parts[1] : string.Empty);
+						break;
+					case "open":
+						UniWebView.HostOpen(rest);
+						break;
+					case "back":
+						EngineHost.PressKey(KeyCode.Escape);
+						break;
+					case "wait":
+						frames = int.Parse(rest);
+						break;
+					case "screen":
+						Console.WriteLine(EngineHost.Screen());
+						frames = 0;
+						break;
+					case "quit":
+						return false;
+					default:
+						Console.WriteLine("commands: tap <object>, type <object> <text>, open <url>, back, wait <frames>, screen, quit");
+						frames = 0;
+						break;
+				}
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine(e.Message);
+			}
+			Frames(frames);
+			return true;
+		}
+
+		/// <summary>Runs frames (each waits for the answers to requests in flight), and tells of a scene change.</summary>
+		public static void Frames(int n)
+		{
+			string scene = EngineHost.CurrentScene;
+			for (int i = 0; i < n; i++)
+			{
+				try { EngineHost.Frame(); }
+				catch (Exception e) { Console.WriteLine(e); }
+			}
+			if (EngineHost.CurrentScene != scene) Console.WriteLine("scene " + EngineHost.CurrentScene);
+		}
+
+		static GameObject Find(string name)
+		{
+			GameObject go = EngineHost.Find(name);
+			if (go == null) throw new ArgumentException("no active object " + name);
+			return go;
+		}
+	}
+}

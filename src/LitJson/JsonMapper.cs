@@ -1,0 +1,54 @@
+using System;
+
+namespace LitJson.Solleren
+{
+    /// <summary>
+    /// Reads JSON text into JsonData or typed values, and writes objects as JSON text.
+    /// </summary>
+    public static class JsonMapper
+    {
+        /// <summary>
+        /// Parses JSON text; a syntax error throws JsonException.
+        /// </summary>
+        public static JsonData ToObject(string json)
+        {
+            try
+            {
+                return JsonData.Wrap(global::LitJson.JsonMapper.ToObject(json));
+            }
+            catch (global::LitJson.JsonException e)
+            {
+                throw new JsonException(e.Message, e);
+            }
+        }
+
+        /// <summary>
+        /// Parses JSON text into T (e.g. List&lt;int?&gt;); a syntax error throws JsonException.
+        /// </summary>
+        public static T ToObject<T>(string json)
+        {
+            try
+            {
+                return global::LitJson.JsonMapper.ToObject<T>(json);
+            }
+            catch (global::LitJson.JsonException e)
+            {
+                throw new JsonException(e.Message, e);
+            }
+        }
+
+        public static string ToJson(object obj)
+        {
+            var data = obj as JsonData;
+            return data != null ? data.ToJson() : global::LitJson.JsonMapper.ToJson(obj);
+        }
+
+        /// <summary>
+        /// Registers a conversion used by ToObject&lt;T&gt; when a JSON value of type TJson is read into TValue.
+        /// </summary>
+        public static void RegisterImporter<TJson, TValue>(Func<TJson, TValue> importer)
+        {
+            global::LitJson.JsonMapper.RegisterImporter<TJson, TValue>(input => importer(input));
+        }
+    }
+}

@@ -1,0 +1,256 @@
+using System;
+using System.Collections.Generic;
+using EZGUI;
+using UnityEngine;
+using Solleren.TSS.Infrastructure;
+using Solleren.TSS.Map;
+using Solleren.TSS.Models;
+using Solleren.TSS.Models.Tasks;
+using Solleren.TSS.RPC;
+
+/// <summary>
+/// Common part of the world map and war map controllers: keeps the map model, card model and
+/// villages, follows the camera with the tile view, fetches the tiles around the centre at an
+/// interval, and moves the camera to a tile.
+/// </summary>
+public abstract class MapControllerBase : EventDrivenBehavior
+{
+	/// <summary>
+	/// Frames between two checks of whether the tiles around the centre must be fetched.
+	/// </summary>
+	private const int MapRequestInterval = 30;
+
+	[SerializeField]
+	protected MapWholeView map;
+
+	[SerializeField]
+	public AllianceDestinationView allianceDestinationView;
+
+	/// <summary>
+	/// Orthographic size of the map camera given to the tile view.
+	/// </summary>
+	[SerializeField]
+	protected float cameraSize = 120f;
+
+	/// <summary>
+	/// Runs RequestMap every MapRequestInterval frames; ResetJustBeforeInterval makes the next frame
+	/// fetch at once.
+	/// </summary>
+	protected internal IntervalUpdater _apiCaller;
+
+	/// <summary>
+	/// The display mode chosen with the tile label button, applied again by InvokeCacheDisplayMode.
+	/// </summary>
+	private TileDisplayMode cachedDisplayMode = TileDisplayMode.SHOW_VILLAGE_NAME;
+
+	/// <summary>
+	/// Centre of the last fetch; null until the first one.
+	/// </summary>
+	private Point? lastRequestedCenter;
+
+	public MapModelBase MapModel { get; private set; }
+
+	public CardModelBase CardModel { get; private set; }
+
+	public VillageSet Villages { get; private set; }
+
+	public MapWholeView WholeView
+	{
+		get { return map; }
+	}
+
+	public CoordinateTransformer Coordinate
+	{
+		get { return map.Coordinate; }
+	}
+
+	protected virtual void Initialize(MapModelBase model, CardModelBase cardModel, VillageSet villages)
+	{
+		MapModel = model;
+		CardModel = cardModel;
+		Villages = villages;
+
+		map.Initialize(cameraSize);
+		map.SetMapData(model.MapData);
+		AddDisposable(() => map.RemoveMap());
+
+		model.GetMapCompleted += OnGetMapCompleted;
+		AddDisposable(model, x => x.GetMapCompleted -= OnGetMapCompleted);
+
+		if (allianceDestinationView != null)
+		{
+			allianceDestinationView.Initialize(this);
+			model.OnAllianceBookmarksUpdated += UpdateAllianceDestination;
+			AddDisposable(model, x => x.OnAllianceBookmarksUpdated -= UpdateAllianceDestination);
+			UpdateAllianceDestination();
+		}
+
+		RegisterMapController();
+
+		_apiCaller = new IntervalUpdater(RequestMap, MapRequestInterval);
+		SetCameraPosition(model.CurrentTilePoint);
+		map.SetTileDisplayMode(cachedDisplayMode);
+		// The first fetch is made on the next frame.
+		_apiCaller.ResetJustBeforeInterval();
+	}
+
+	/// <summary>
+	/// Hands this controller to the side panel of the scene, which sets up the village list, the
+	/// coordinate search and the mini map with it.
+	/// </summary>
+	protected virtual void RegisterMapController()
+	{
+		var sidePanel = FindObjectOfType<MapSidePanelController>();
+		if (sidePanel != null)
+		{
+			sidePanel.Initialize(this, MapModel);
+		}
+		var warMapController = this as WarMapController;
+		var warSidePanel = FindObjectOfType<WarSidePanelController>();
+		if (warMapController != null && warSidePanel != null)
+		{
+			warSidePanel.Initialize(warMapController);
+		}
+	}
+
+	protected virtual void Update()
+	{
+		if (MapModel == null)
+		{
+			return;
+		}
+		// The tile view follows the camera, which the player may have dragged.
+		var cam = Camera.main;
+		if (cam != null)
+		{
+			map.SetCenter(cam.transform.position);
+		}
+		_apiCaller.Run();
+	}
+
+	protected override void OnDestroy()
+	{
+		base.OnDestroy();
+		MapModel = null;
+		CardModel = null;
+		Villages = null;
+	}
+
+	/// <summary>
+	/// Fetches the tiles around the centre when it moved since the last fetch or the model asks for
+	/// an update.
+	/// </summary>
+	private void RequestMap()
+	{
+		var center = map.Center;
+		if (lastRequestedCenter.HasValue && lastRequestedCenter.Value == center && !MapModel.RequiresMapUpdate)
+		{
+			return;
+		}
+		lastRequestedCenter = center;
+		MapModel.RequiresMapUpdate = false;
+		MapModel.GetMap(center.X, center.Y, MapModel.WholeViewSize, false);
+	}
+
+	private void OnGetMapCompleted(bool isSuccess)
+	{
+		GetMapCompleted(isSuccess, lastRequestedCenter ?? MapModel.CurrentTilePoint);
+	}
+
+	/// <summary>
+	/// Called when a fetch of the tiles around p ends.
+	/// </summary>
+	protected virtual void GetMapCompleted(bool isSuccess, Point p)
+	{
+	}
+
+	private void UpdateAllianceDestination()
+	{
+		allianceDestinationView.ShowAllowDestination(MapModel.AllianceBookmarks);
+	}
+
+	public int GetMapSize()
+	{
+		return MapModel.GetMapSize();
+	}
+
+	/// <summary>
+	/// Puts the camera, and so the tile view's centre, on the tile p.
+	/// </summary>
+	public void SetCameraPosition(Point p)
+	{
+		var pos = Coordinate.Convert(p);
+		var cam = Camera.main;
+		if (cam != null)
+		{
+			var z = cam.transform.position.z;
+			cam.transform.position = new Vector3(pos.x, pos.y, z);
+		}
+		map.Center = p;
+	}
+
+	/// <summary>
+	/// Makes p the current tile, moves the camera there and fetches its surroundings at once.
+	/// </summary>
+	public void MoveToPosition(Point p)
+	{
+		MapModel.CurrentTilePoint = p;
+		SetCameraPosition(p);
+		map.SetBlinkFrame(p);
+		_apiCaller.ResetJustBeforeInterval();
+	}
+
+	/// <summary>
+	/// Moves to the tile and opens its outline view.
+	/// </summary>
+	public void ShowOutlineView(Point pos)
+	{
+		SetCameraPosition(pos);
+		map.SetBlinkFrame(pos);
+		OpenTileOutlineView(Vector3.zero, pos);
+	}
+
+	public void DeleteBookmark(BookmarkMap bookmark)
+	{
+		MapModel.DeleteBookmark(bookmark).OnComplete(t =>
+		{
+			if (t.Error == null && map != null)
+			{
+				map.UpdateMapWholeView();
+			}
+		});
+	}
+
+	/// <summary>
+	/// The tile label button: each tap shows the next kind of label on the tiles.
+	/// </summary>
+	public void OnTileLabelButton(ref POINTER_INFO ptr)
+	{
+		if (ptr.evt != POINTER_INFO.INPUT_EVENT.TAP)
+		{
+			return;
+		}
+		var modes = (TileDisplayMode[])Enum.GetValues(typeof(TileDisplayMode));
+		var next = (Array.IndexOf(modes, cachedDisplayMode) + 1) % modes.Length;
+		cachedDisplayMode = modes[next];
+		InvokeCacheDisplayMode();
+	}
+
+	/// <summary>
+	/// Applies the display mode last chosen with the tile label button again.
+	/// </summary>
+	public void InvokeCacheDisplayMode()
+	{
+		map.SetTileDisplayMode(cachedDisplayMode);
+	}
+
+	protected abstract void OpenTileOutlineView(Vector3 viewportPoint, Point tilePoint);
+
+	public abstract void OpenTileDetailView(Point pos);
+
+	public abstract void RefreshTileDetailView();
+
+	public abstract Point GetMapMargin();
+
+	public abstract float GetFooterHeightMargin(Vector2 viewport);
+}

@@ -1,0 +1,240 @@
+// Stand-in for EZGUI's panels (UIPanelBase, UIPanel, UIBistateInteractivePanel, UIPanelManager) and UIManager: bringing in shows (SetActive), dismissing hides.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace EZGUI
+{
+    public class UIPanelBase : MonoBehaviour, IUIObject
+    {
+        public int index;
+        public object data;
+        protected bool m_controlIsEnabled = true;
+        protected readonly List<GameObject> children = new List<GameObject>();
+        EZInputDelegate input;
+        EZTransitionList transitions = new EZTransitionList(new[] { new EZTransition("Bring In Forward"), new EZTransition("Bring In Back"), new EZTransition("Dismiss Forward"), new EZTransition("Dismiss Back") });
+
+        public EZTransitionList Transitions
+        {
+            get { return transitions; }
+        }
+
+        /// <summary>No transition is played, so none is ever running.</summary>
+        public bool IsTransitioning
+        {
+            get { return false; }
+        }
+
+        public object Data
+        {
+            get { return data; }
+            set { data = value; }
+        }
+
+        public bool controlIsEnabled
+        {
+            get { return m_controlIsEnabled; }
+            set { m_controlIsEnabled = value; }
+        }
+
+        public virtual void BringIn()
+        {
+            gameObject.SetActive(true);
+        }
+
+        public virtual void Dismiss()
+        {
+            gameObject.SetActive(false);
+        }
+
+        public void AddChild(GameObject go)
+        {
+            if (go != null && !children.Contains(go))
+                children.Add(go);
+        }
+
+        public void RemoveChild(GameObject go)
+        {
+            children.Remove(go);
+        }
+
+        public void SetInputDelegate(EZInputDelegate del)
+        {
+            input = del;
+        }
+
+        public void AddInputDelegate(EZInputDelegate del)
+        {
+            input += del;
+        }
+
+        public void OnInput(ref POINTER_INFO ptr)
+        {
+            if (m_controlIsEnabled && input != null)
+                input(ref ptr);
+        }
+    }
+
+    public class UIPanel : UIPanelBase
+    {
+    }
+
+    public class UIBistateInteractivePanel : UIPanelBase
+    {
+        public enum STATE { SHOWING, HIDDEN }
+
+        public bool dismissOnOutsideClick;
+        public bool dismissOnPeerClick;
+
+        /// <summary>Showing while brought in, that is while the panel's object is active.</summary>
+        public STATE State
+        {
+            get { return gameObject.activeSelf ? STATE.SHOWING : STATE.HIDDEN; }
+        }
+
+        public bool IsShowing
+        {
+            get { return State == STATE.SHOWING; }
+        }
+
+        public void Reveal()
+        {
+            BringIn();
+        }
+
+        public void Hide()
+        {
+            Dismiss();
+        }
+    }
+
+    public class UIPanelManager : MonoBehaviour
+    {
+        readonly List<UIPanelBase> panels = new List<UIPanelBase>();
+        readonly List<UIPanelBase> history = new List<UIPanelBase>();
+        UIPanelBase current;
+
+        public UIPanelBase CurrentPanel
+        {
+            get { return current; }
+        }
+
+        /// <summary>The panels it manages: those among its children and those added.</summary>
+        List<UIPanelBase> Panels()
+        {
+            var list = new List<UIPanelBase>(panels);
+            foreach (var p in GetComponentsInChildren<UIPanelBase>())
+                if (!list.Contains(p))
+                    list.Add(p);
+            list.RemoveAll(p => p == null);
+            return list;
+        }
+
+        public void AddChild(GameObject go)
+        {
+            var p = go == null ? null : go.GetComponent<UIPanelBase>();
+            if (p != null && !panels.Contains(p))
+                panels.Add(p);
+        }
+
+        public void RemoveChild(GameObject go)
+        {
+            panels.RemoveAll(p => p == null || p.gameObject == go);
+        }
+
+        /// <summary>Dismisses the current panel and brings in the given one.</summary>
+        public void BringIn(UIPanelBase panel)
+        {
+            if (panel == null)
+                return;
+            if (current != null && current != panel)
+                current.Dismiss();
+            if (current != null && current != panel)
+                history.Add(current);
+            current = panel;
+            panel.BringIn();
+        }
+
+        public void BringIn(int panelIndex)
+        {
+            BringIn(Panels().Find(p => p.index == panelIndex));
+        }
+
+        public void BringIn(string panelName)
+        {
+            BringIn(Panels().Find(p => p.name == panelName));
+        }
+
+        public void BringInImmediate(int panelIndex)
+        {
+            BringIn(panelIndex);
+        }
+
+        public void Dismiss()
+        {
+            if (current != null)
+                current.Dismiss();
+            current = null;
+        }
+
+        /// <summary>Brings in the panel with the next index.</summary>
+        public bool MoveForward()
+        {
+            UIPanelBase next = null;
+            int from = current == null ? int.MinValue : current.index;
+            foreach (var p in Panels())
+                if (p.index > from && (next == null || p.index < next.index))
+                    next = p;
+            if (next == null)
+                return false;
+            BringIn(next);
+            return true;
+        }
+
+        /// <summary>Goes back to the panel shown before the current one.</summary>
+        public bool MoveBack()
+        {
+            if (history.Count == 0)
+                return false;
+            var back = history[history.Count - 1];
+            history.RemoveAt(history.Count - 1);
+            if (current != null)
+                current.Dismiss();
+            current = back;
+            if (back != null)
+                back.BringIn();
+            return true;
+        }
+    }
+
+    public class UIManager : MonoBehaviour
+    {
+        int locks;
+
+        public bool blockInput
+        {
+            get { return locks > 0; }
+        }
+
+        public void LockInput()
+        {
+            locks++;
+        }
+
+        public void UnlockInput()
+        {
+            if (locks > 0)
+                locks--;
+        }
+
+        /// <summary>Whether a live UIManager has the input locked.</summary>
+        public static bool InputLocked()
+        {
+            foreach (var go in EngineHost.AllObjects)
+                foreach (var m in go.GetComponents<UIManager>())
+                    if (m.blockInput)
+                        return true;
+            return false;
+        }
+    }
+}

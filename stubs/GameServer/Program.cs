@@ -1,0 +1,94 @@
+// Game server stand-in: a plain HTTP server on 127.0.0.1 that answers from a folder of JSON files (no game rules).
+using System;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Threading;
+
+namespace GameServer
+{
+	/// <summary>
+	/// POST /&lt;area&gt;/&lt;name&gt;.php answers &lt;datadir&gt;/&lt;area&gt;/&lt;name&gt;.json (<c>{}</c> where there is none);
+	/// other paths are files of &lt;datadir&gt;. Each request is printed on standard output.
+	/// </summary>
+	public static class Server
+	{
+		public static void Main(string[] args)
+		{
+			int port = args.Length > 0 ? int.Parse(args[0]) : 8642;
+			string dataDir = args.Length > 1 ? args[1] : "stubs/GameServer/data";
+			HttpListener listener = Start(port, dataDir);
+			Console.WriteLine("game server stand-in: http://127.0.0.1:" + port + "/ data " + Path.GetFullPath(dataDir));
+			Console.Out.Flush();
+			Thread.Sleep(Timeout.Infinite);
+			listener.Stop();
+		}
+
+		/// <summary>Starts listening on 127.0.0.1:port and serving dataDir on a background thread.</summary>
+		public static HttpListener Start(int port, string dataDir)
+		{
+			HttpListener listener = new HttpListener();
+			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+			listener.Start();
+			Thread thread = new Thread(() =>
+			{
+				while (listener.IsListening)
+				{
+					HttpListenerContext context;
+					try { context = listener.GetContext(); }
+					catch (Exception) { return; }
+					try { Answer(context, dataDir); }
+					catch (Exception e) { Console.WriteLine("  (" + e.Message + ")"); }
+				}
+			});
+			thread.IsBackground = true;
+			thread.Start();
+			return listener;
+		}
+
+		static void Answer(HttpListenerContext context, string dataDir)
+		{
+			HttpListenerRequest request = context.Request;
+			string body;
+			using (StreamReader reader = new StreamReader(request.InputStream, Encoding.UTF8))
+			{
+				body = reader.ReadToEnd();
+			}
+			string path = Uri.UnescapeDataString(request.Url.AbsolutePath);
+			lock (typeof(Server))
+			{
+				Console.WriteLine(request.HttpMethod + " " + request.Url.PathAndQuery + " " + body.Trim());
+				Console.Out.Flush();
+			}
+			string file = Path.GetFullPath(Path.Combine(dataDir, path.TrimStart('/')));
+			if (Directory.Exists(file)) file = Path.Combine(file, "index.html");
+			byte[] answer = null;
+			int status = 200;
+			string type;
+			if (request.HttpMethod == "POST" && path.EndsWith(".php"))
+			{
+				string json = Path.ChangeExtension(file, ".json");
+				answer = File.Exists(json) ? File.ReadAllBytes(json) : Encoding.UTF8.GetBytes("{}");
+				type = "application/json; charset=utf-8";
+			}
+			else if (file.StartsWith(Path.GetFullPath(dataDir)) && File.Exists(file))
+			{
+				answer = File.ReadAllBytes(file);
+				if (file.EndsWith(".json")) type = "application/json; charset=utf-8";
+				else if (file.EndsWith(".txt")) type = "text/plain; charset=utf-8";
+				else type = "text/html; charset=utf-8";
+			}
+			else
+			{
+				status = 404;
+				answer = Encoding.UTF8.GetBytes("not found");
+				type = "text/plain";
+			}
+			context.Response.StatusCode = status;
+			context.Response.ContentType = type;
+			context.Response.ContentLength64 = answer.Length;
+			context.Response.OutputStream.Write(answer, 0, answer.Length);
+			context.Response.Close();
+		}
+	}
+}

@@ -1,0 +1,1 @@
+<html><head><title>mail/inbox</title></head><body><h1>mail/inbox</h1><p><a href="uniwebview://webview?close=true">Close</a></p></body></html>

@@ -1,0 +1,1 @@
+<html><head><title>Terms of use</title></head><body><h1>Terms of use</h1><p><a href="uniwebview://webview?agreement_flag=true">Agree</a></p></body></html>
