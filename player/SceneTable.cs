@@ -8,7 +8,8 @@ namespace Player
 {
 	/// <summary>
 	/// The scenes the code changes to, each with the controller and companion components that the code says run
-	/// there (the scene files are not in the repository). CommonObject is in every scene but the boot one.
+	/// there (the scene files are not in the repository). CommonObject, with the TermDefinition and WebHookController
+	/// that its Awake looks for beside it, is in every scene.
 	/// </summary>
 	public static class SceneTable
 	{
@@ -91,7 +92,7 @@ namespace Player
 			{ "PanelQuest", new[] { "PanelQuestController" } },
 			{ "PushNotificationSetting", new[] { "PushNotificationSettingController" } },
 			{ "LoginBonusReport", new[] { "LoginBonusReportController" } },
-			{ "RewardSettings", new string[0] },
+			{ "RewardSettings", new[] { "RewardSettingsController" } },
 			{ "RewardCards", new[] { "RewardCardsController" } },
 			{ "ManageTerritory", new[] { "ManageTerritoryController" } },
 		};
@@ -103,10 +104,10 @@ namespace Player
 			var scenes = new Dictionary<string, SceneSetup>();
 			scenes[BootScene] = new SceneSetup
 			{
-				Roots = new[] { typeof(InitializeController), typeof(ConfigReader) },
+				Roots = new[] { typeof(InitializeController), typeof(ConfigReader), typeof(CommonObject) },
 				Setup = objects =>
 				{
-					Wire(objects);
+					Setup(objects);
 					ConfigReader config = objects[1].GetComponent<ConfigReader>();
 					config.settingData = Resources.Load(SettingData) as TextAsset;
 					config.versionData = Resources.Load(VersionData) as TextAsset;
@@ -128,12 +129,20 @@ namespace Player
 			return scenes;
 		}
 
-		/// <summary>Wires the roots and makes the one that holds the CameraController the main camera.</summary>
+		/// <summary>
+		/// Wires the roots, gives CommonObject its companions and makes the one that holds the CameraController the
+		/// main camera.
+		/// </summary>
 		static void Setup(GameObject[] objects)
 		{
 			Wire(objects);
 			foreach (GameObject go in objects)
 			{
+				if (go.GetComponent<CommonObject>() != null)
+				{
+					go.AddComponent<TermDefinition>();
+					go.AddComponent<WebHookController>();
+				}
 				if (!go.GetComponents<MonoBehaviour>().Any(c => c.GetType().Name == "CameraController")) continue;
 				go.AddComponent<Camera>();
 				go.tag = "MainCamera";

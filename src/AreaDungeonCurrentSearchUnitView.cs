@@ -72,7 +72,7 @@ public class AreaDungeonCurrentSearchUnitView : AreaDungeonView
 		}
 
 		DungeonModel dungeon = GameModel.Current.Dungeon;
-		this.unitView.DisplayUnit(dungeon.CurrentUnit, dungeon.CurrentUnitIndex);
+		this.unitView.DisplayUnit(dungeon.CurrentUnit, dungeon.CurrentUnitIndex, null);
 	}
 
 	private void OnOpenCardDetail()

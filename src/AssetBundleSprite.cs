@@ -76,7 +76,7 @@ public class AssetBundleSprite : MonoBehaviour
 		/// <summary>
 		/// イメージを読み込む
 		/// </summary>
-		public void LoadImage (string assetBundleName, string textureName, System.Action onLoadFinish)
+		public void LoadImage (string assetBundleName, string textureName, System.Action onLoadFinish = null)
 		{
 				LoadImage(assetBundleName, textureName, imageUVs, onLoadFinish);
 		}

@@ -137,10 +137,10 @@ public class AssetLoadControlUpdate : MonoBehaviour
 			return false;
 		}
 
-		// An assembly-app file already marked not found is never requested again. Other not-found
-		// files are retried.
+		// A file that keeps its loaded status and is already marked not found is never requested
+		// again. Other not-found files are retried.
 		if (LoadContentsMaster.LOAD_STATE_TYPE.NOT_FOUND == loadContentsMaster.LoadStatus
-				&& LoadContentsMaster.CONTENTS_CATEGORY.ASSEMBLY_APP == loadContentsMaster.FileType)
+				&& LoadContentsMaster.LOAD_FILE_TYPE.USE_LOADED_STATUS == loadContentsMaster.FileType)
 		{
 			return false;
 		}

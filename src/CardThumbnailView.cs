@@ -85,7 +85,7 @@ public class CardThumbnailView : CardThumbnailViewBase
 
             // Village cards count as used when any village holds this card; other cards count as
             // used when a unit contains them, or contains the main card for an assist card.
-            if (cardMasterPair.Master.CardType == CardCharacterMaster.CardTypeEnum.Village)
+            if (cardMasterPair.Master.CardType == (int)CardCharacterMaster.CardTypeEnum.Village)
             {
                 foreach (Village village in GameModel.Current.WorldMap.Village.Villages)
                 {

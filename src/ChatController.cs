@@ -80,7 +80,7 @@ public class ChatController : IChatViewEvent , IGroupChatViewEvent
         // Starting below zero means no request cooldown is running, so IsRequestWait is false.
         requestCountDown = COUNTDOWN_START_TIME;
         var setting = GameModel.Current.Master.SmallMasters.Data.ChatSettingMaster;
-        requestWaitTime = setting.RequestWaitTime;
+        requestWaitTime = (float)setting.RequestWaitTime;
         marginTimeOfJudgment = setting.MarginTimeOfJudgment;
         InitShoutSetting(setting);
         // 発言文字のゆらぎを吸収するController

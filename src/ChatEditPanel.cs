@@ -340,7 +340,7 @@ public abstract class ChatEditPanel : NGUIBase
         // The message template receives the group name as {0}.
         GameModel.Current.Dialog.ShowCloseDialog(
             TermDefinition.Instance.ConfirmationDialogTitle,
-             string.Format(msg, currentGroupChatInfo.GroupInfo.Name));
+             string.Format(msg, currentGroupChatInfo.GroupInfo.Name), null);
 
         GameModel.Current.IndicatorController.EndIndicator();
     }
@@ -363,7 +363,7 @@ public abstract class ChatEditPanel : NGUIBase
         ClosePanel();
         GameModel.Current.Dialog.ShowCloseDialog(
             TermDefinition.Instance.ConfirmationDialogTitle,
-            string.Format(TermDefinition.Instance.GroupMenuEditEndConfirmText, currentGroupChatInfo.GroupInfo.Name));
+            string.Format(TermDefinition.Instance.GroupMenuEditEndConfirmText, currentGroupChatInfo.GroupInfo.Name), null);
         GameModel.Current.IndicatorController.EndIndicator();
     }
 

@@ -756,11 +756,11 @@ public class CityController : GameEventDrivenBehavior
 		case ACTION_TYPE_BUILD_FACILITY:
 			// Only the unpaid build and extend paths hide the tutorial here.
 			HideTutorial();
-			cityModel.FacilityQueue.Build (villageId, SelectedPanelId, MasterFacilityId);
+			cityModel.FacilityQueue.Build (villageId, SelectedPanelId, MasterFacilityId, false);
 			break;
 		case ACTION_TYPE_EXTEND_FACILITY:
 			HideTutorial();
-			cityModel.FacilityQueue.Extend (villageId, SelectedPanelId);
+			cityModel.FacilityQueue.Extend (villageId, SelectedPanelId, false);
 			break;
 		case ACTION_TYPE_CHARGE_BUILD_FACILITY:
 			cityModel.FacilityQueue.Build (villageId, SelectedPanelId, MasterFacilityId, true);
@@ -781,7 +781,7 @@ public class CityController : GameEventDrivenBehavior
 				var facility = GameModel.Current.WorldMap.Village.Villages.GetById<Village> (villageId).GetFacility (SelectedPanelId);
 				// RebuildFacilityId is read with .Value and throws if the master has none.
 				var rebuildFacilityId = GameModel.Current.Master.GetFacilityMaster (facility.FacilityId).RebuildFacilityId.Value;
-				cityModel.FacilityQueue.Rebuild (villageId, SelectedPanelId, rebuildFacilityId);
+				cityModel.FacilityQueue.Rebuild (villageId, SelectedPanelId, rebuildFacilityId, false);
 				break;
 			}
 		case ACTION_TYPE_CHARGE_REBUILD_FACILITY: {

@@ -592,7 +592,7 @@ public class DeckUnitView : GameEventDrivenBehavior
 		);
     }
 
-    public void Initialize(IDeckViewEvent deckViewEventInterface, DeckControllerBase controller, DeckView deckView, bool useTroop, bool showBonusStatus, Action<Point> openMap)
+    public void Initialize(IDeckViewEvent deckViewEventInterface, DeckControllerBase controller, DeckView deckView, bool useTroop, bool showBonusStatus, Action<Point> openMap = null)
     {
         Initialize(deckViewEventInterface, controller, deckView, CardCharacter.Role.ATTACK, useTroop, showBonusStatus, TermDefinition.Instance.DragHereToCard, TermDefinition.Instance.DragHereToSupportCard, openMap);
     }

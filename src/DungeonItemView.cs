@@ -61,9 +61,9 @@ public class DungeonItemView : Solleren.TSS.Infrastructure.GameEventDrivenBehavi
 
     public bool IsCampaignDungeon
     {
-        // Any non-empty CampaignExpiredDate marks a campaign dungeon; the same test picks the name
+        // Any non-empty LimitedDungeonTerm marks a campaign dungeon; the same test picks the name
         // colour, icon and reward button in SetDataInternal.
-        get { return !string.IsNullOrEmpty(_dungeon.CampaignExpiredDate); }
+        get { return !string.IsNullOrEmpty(_dungeon.LimitedDungeonTerm); }
     }
 
     protected override void SubscribeModel(GameModel.ChildModels model)
@@ -425,14 +425,14 @@ public class DungeonItemView : Solleren.TSS.Infrastructure.GameEventDrivenBehavi
 
         // Campaign cards show the deadline and reward button and raise the name to leave room for
         // the message.
-        if (!string.IsNullOrEmpty(dungeon.CampaignExpiredDate))
+        if (!string.IsNullOrEmpty(dungeon.LimitedDungeonTerm))
         {
             // キャンペーン情報がある場合
             dungeonName.Text = campaignDungeonNameColorTag + name;
             dungeonTypeIcon.SetUVs(robberyIconUv);
 
             pos.y = 86f;
-            campaignMessage.Text = dungeon.CampaignExpiredDate;
+            campaignMessage.Text = dungeon.LimitedDungeonTerm;
             rewardButton.Hide(false);
             
             var adjustr = adjust;
@@ -469,7 +469,7 @@ public class DungeonItemView : Solleren.TSS.Infrastructure.GameEventDrivenBehavi
         }
 
         // The icon sits left of the name, so it must be placed after the name has been resized.
-        SetDungeonTypeIconPosition(!string.IsNullOrEmpty(dungeon.CampaignExpiredDate));
+        SetDungeonTypeIconPosition(!string.IsNullOrEmpty(dungeon.LimitedDungeonTerm));
 
         // 狩りの空きがない場合は cover を表示
         UpdateHuntLabelAndButton(dungeon);

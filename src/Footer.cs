@@ -7,6 +7,7 @@ using Solleren.IteratorTasks;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Models;
 using Solleren.TSS.Models.Tasks;
+using Solleren.TSS.Constant;
 using Solleren.TSS.RPC;
 using EZGUI;
 

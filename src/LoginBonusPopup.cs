@@ -72,7 +72,7 @@ public class LoginBonusPopup : MonoBehaviour
 
     public void SetData(Solleren.TSS.RPC.LoginBonus bonus)
     {
-        Message.Text = bonus.Message;
+        Message.Text = bonus.Title;
 
 
         // Campaign bonuses use the header row at pixel 256; every other type uses the row at 128.
@@ -85,9 +85,9 @@ public class LoginBonusPopup : MonoBehaviour
             Header.SetLowerLeftPixel(0, 128);
         }
 
-        if (bonus.Period != null)
+        if (bonus.Term != null)
         {
-            CampaignPeriod.Text = bonus.Period;
+            CampaignPeriod.Text = bonus.Term;
         }
         else
         {
@@ -100,14 +100,14 @@ public class LoginBonusPopup : MonoBehaviour
         for (int i = 0; i < 5; i++)
         {
             itemDay[i].SetData(bonus.Items[i]);
-            // Days before DayCount are greyed as claimed and day DayCount is enlarged as today;
-            // later days stay unchanged. For example, DayCount 2 greys days 0 and 1 and enlarges
+            // Days before LoggedInDays are greyed as claimed and day LoggedInDays is enlarged as today;
+            // later days stay unchanged. For example, LoggedInDays 2 greys days 0 and 1 and enlarges
             // day 2.
-            if (bonus.DayCount > i)
+            if (bonus.LoggedInDays > i)
             {
                 itemDay[i].AlreadyObtained();
             }
-            else if (bonus.DayCount == i)
+            else if (bonus.LoggedInDays == i)
             {
                 itemDay[i].DoubleSize();
             }

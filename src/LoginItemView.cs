@@ -13,8 +13,8 @@ public class LoginItemView : MonoBehaviour {
 
 	public void SetData(Solleren.TSS.RPC.LoginBonusItem bonus)
 	{
-		SetTexture(bonus.ImageId);
-		countTxt.Text = bonus.ItemCount.ToString();
+		SetTexture(bonus.ImageId.GetValueOrDefault());
+		countTxt.Text = bonus.Quantity.ToString();
 	}
 
 	/// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
+using Solleren.TSS.Map;
 using EZGUI;
 using UnityEngine;
 

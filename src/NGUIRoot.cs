@@ -82,11 +82,11 @@ public class NGUIRoot : MonoBehaviour
     }
 
     /// <summary>
-    /// EZGUI の当たり判定を入れ直す. enable でも NGUI 画面が開いていれば切る.
+    /// EZGUI の当たり判定を入れ直す. block なら切り, そうでなくても NGUI 画面が開いていれば切る.
     /// </summary>
-    public void RefreshEZGUIColliders(bool enable)
+    public void RefreshEZGUIColliders(bool block = true)
     {
-        var on = enable && !IsNGUIViewOpen;
+        var on = !block && !IsNGUIViewOpen;
         var root = NGUIUtility.Root;
         foreach (var collider in FindObjectsOfType<Collider>())
         {
@@ -108,7 +108,7 @@ public class NGUIRoot : MonoBehaviour
         {
             _fullScreenHandlers.Remove(handler);
         }
-        RefreshEZGUIColliders(true);
+        RefreshEZGUIColliders(false);
     }
 
     /// <summary>

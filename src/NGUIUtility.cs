@@ -370,17 +370,17 @@ public static class NGUIUtility
         obj.layer = parent.layer;
     }
 
-    public static string WrapTextWithColorTag(string text, string colorTag)
+    public static string WrapTextWithColorTag(this string text, string colorTag)
     {
         return colorTag + text + "[-]";
     }
 
-    public static string WrapTextWithUnderlineTag(string text)
+    public static string WrapTextWithUnderlineTag(this string text)
     {
         return "[u]" + text + "[/u]";
     }
 
-    public static string WrapTextWithURLTag(string text, string url)
+    public static string WrapTextWithURLTag(this string text, string url)
     {
         return string.Format("[url={0}]{1}[/url]", url, text);
     }

@@ -151,7 +151,7 @@ public class SkillSelectDialogWindow : MonoBehaviour
 		/// </summary>
 		public SkillMaster skillMst;
 
-		public ButtonStruct(string text, Action func, SkillMaster skillMst, string message)
+		public ButtonStruct(string text, Action func, SkillMaster skillMst = null, string message = null)
 		{
 			this.text = text;
 			this.func = func;

@@ -15,8 +15,8 @@ public class StrifeInformationController : EventDrivenBehavior, IStrifeViewEvent
     [SerializeField]
     private StrifeInformationView strifeInformationView = null;
     private StrifeModel strifeModel;
-    private Constants.SortState averageRateSortState = Constants.SortState.None;
-    private Constants.SortState memberNumberSortState = Constants.SortState.None;
+    private Constants.SortState averageRateSortState = Constants.SortState.Off;
+    private Constants.SortState memberNumberSortState = Constants.SortState.Off;
     
     #region Unity Events
 
@@ -77,11 +77,11 @@ public class StrifeInformationController : EventDrivenBehavior, IStrifeViewEvent
                 strifeInformationView.OpenBeforeTheStartView(strifeModel);
                 break;
 
-            case StrifeModel.StrifeStates.StrifeInProgress:
+            case StrifeModel.StrifeStates.InStrife:
                 strifeInformationView.OpenInStrifeView(strifeModel);
                 break;
 
-            case StrifeModel.StrifeStates.StrifeFinish:
+            case StrifeModel.StrifeStates.AfterStrife:
                 strifeInformationView.OpenAfterStrifeView(strifeModel.StrifeState, strifeModel.GetStrifeTeamList(), strifeModel.WarResult, strifeModel.HasFinished);
                 break;
 

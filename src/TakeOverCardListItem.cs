@@ -159,7 +159,8 @@ public class TakeOverCardListItem : MonoBehaviour
                     null,
                     OnDetailCloseCallBack,
                     null,
-                    viewStatus);
+                    viewStatus,
+                    null);
             }
         }
     }

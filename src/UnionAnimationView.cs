@@ -102,7 +102,7 @@ public class UnionAnimationView : MonoBehaviour
 	/// <param name="baseCardId">ベースカードID</param>
 	/// <param name="materialCardIds">素材カードIDリスト</param>
 	/// <param name="operatedSkillId">計算によって変化するスキルID</param>
-	public void SetData(CardModelBase cardModel, int baseCardId, IEnumerable<int> materialCardIds, int? operatedSkillId)
+	public void SetData(CardModelBase cardModel, int baseCardId, IEnumerable<int> materialCardIds, int? operatedSkillId = null)
 	{
 		this.cardModel = cardModel;
 

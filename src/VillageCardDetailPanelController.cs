@@ -129,8 +129,8 @@ public class VillageCardDetailPanelController : EventDrivenBehavior
 	public void Open(
 		CardMasterPair pair,
 		CardModelBase cardModel,
-		Action onBackButtonFunc,
-		Action onSellButtonFunc)
+		Action onBackButtonFunc = null,
+		Action onSellButtonFunc = null)
 	{
 		gameObject.SetActive(true);
 		GetComponent<NGUIRootHandler>().SetForceFullScreen(true);
@@ -345,7 +345,7 @@ public class VillageCardDetailPanelController : EventDrivenBehavior
 	void ShowSellCardWarningMessageDialog(Action removeFunc)
 	{
 		var pair = cardMasterPair;
-		var cardRarityMaster = GameModel.Current.Master.GetRarityMaster(pair.Master);
+		var cardRarityMaster = GameModel.Current.Master.GetRarityMaster(pair.Master.Rarity);
 		var warningMessage = "[#FF3C3C]";
 
 		var term = TermDefinition.Instance;

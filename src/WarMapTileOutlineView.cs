@@ -444,7 +444,7 @@ public class WarMapTileOutlineView : EventDrivenBehavior {
 		    Solleren.TSS.RPC.AllianceRelation.Alliance == mapTileData.Detail.RelationType.Value)
 		{
 			// Only a main village counts as the castle.
-			if (mapTileData.Detail.SimpleVillage.VillageType == VillageType.Main)
+			if (mapTileData.Detail.SimpleVillage.VillageType == (int)VillageType.CODE_VILLAGE_ATTRIBUTE_CASTLE)
 			{
 				return true;
 			}

@@ -283,6 +283,20 @@ namespace Solleren.IteratorTasks
         }
 
         /// <summary>
+        /// A task that runs this one and then the routine the function returns, whatever this one's outcome.
+        /// </summary>
+        public Task ContinueWith(Func<IEnumerator> routine)
+        {
+            return new Task(ContinueWithRoutine(routine));
+        }
+
+        private IEnumerator ContinueWithRoutine(Func<IEnumerator> routine)
+        {
+            yield return this;
+            yield return routine();
+        }
+
+        /// <summary>
         /// A task that runs this one and then the task the function returns, whatever this one's
         /// outcome; it ends as that second task ends.
         /// </summary>

@@ -6,17 +6,41 @@ using Solleren.TSS.Views;
 namespace Solleren.TSS.Constant
 {
 	/// <summary>
-	/// 読み取り専用の表（シーンの見出し, 地図タイルの画像の位置）
+	/// 読み取り専用の表（シーンの見出し, 地図タイルの画像の位置, 施設のアニメーション）
 	/// </summary>
 	public static class ReadOnlyMemory
 	{
 		private const string SceneTitlePath = "Masters/scene_title";
+		private const string FacilityAnimationPath = "Masters/facility_animation";
 
 		/// <summary>地図タイルの画像を並べたアトラスの列数</summary>
 		private const int SpriteColumns = 8;
 
 		private static Dictionary<string, SceneTitle> _sceneTitleTable;
 		private static Dictionary<MapTileSpriteType, Rect> _mapTileSpritePositionsTable;
+		private static Dictionary<int, FacilityAnimationParameters> _facilityAnimationParametersTable;
+
+		/// <summary>
+		/// 施設 ID ごとのアニメーションの情報（Resources のタブ区切りの表: 施設 ID, フレーム数, フレームレート）
+		/// </summary>
+		public static Dictionary<int, FacilityAnimationParameters> FacilityAnimationParametersTable
+		{
+			get
+			{
+				if (_facilityAnimationParametersTable == null)
+				{
+					var table = new Dictionary<int, FacilityAnimationParameters>();
+					foreach (var line in Resources.Load<TextAsset>(FacilityAnimationPath).text.Split('\n'))
+					{
+						var cols = line.TrimEnd('\r').Split('\t');
+						if (cols.Length == 3)
+							table[int.Parse(cols[0])] = new FacilityAnimationParameters(int.Parse(cols[1]), float.Parse(cols[2], System.Globalization.CultureInfo.InvariantCulture));
+					}
+					_facilityAnimationParametersTable = table;
+				}
+				return _facilityAnimationParametersTable;
+			}
+		}
 
 		/// <summary>
 		/// シーン名ごとの見出し（Resources のタブ区切りの表: シーン名, 見出し, 小見出し）

@@ -7,6 +7,30 @@ namespace Solleren.TSS.Constant
     /// </summary>
     public class OrderSetting
     {
+        public const int SKILL_ID = (int)CardOrderType.SkillId;
+
+        /// <summary>
+        /// タワー編成の並び替えの種類。CardOrderType の番号を使う（並べるキーの無い名前は近い種類に寄せる）
+        /// </summary>
+        public static class ElemType
+        {
+            public const int NAME = (int)CardOrderType.CardNumber;
+            public const int WEAPON_TYPE = (int)CardOrderType.AssistAbility;
+            public const int LEVEL = (int)CardOrderType.UnionCount;
+            public const int ID = (int)CardOrderType.CardNumber;
+            public const int RANK = (int)CardOrderType.Rarity;
+            public const int THEME = (int)CardOrderType.Element;
+            public const int SKILL = (int)CardOrderType.SkillId;
+            public const int ACQUISITION_DATE = (int)CardOrderType.Acquisition;
+            public const int PICKUP_DAY = (int)CardOrderType.Acquisition;
+            public const int RECOMMENDED_LEVEL = (int)CardOrderType.Recommend;
+            public const int CARD_LEVEL = (int)CardOrderType.UnionCount;
+            public const int ELEMENTAL = (int)CardOrderType.Element;
+            public const int CHARACTERISTICS = (int)CardOrderType.AbilityRank;
+            public const int GOD = (int)CardOrderType.Protect;
+            public const int DISTRIBUTION = (int)CardOrderType.Cost;
+        }
+
         public int Type { get; set; }
 
         public string Name { get; set; }
@@ -19,6 +43,31 @@ namespace Solleren.TSS.Constant
     /// </summary>
     public class SortConfig
     {
+        /// <summary>
+        /// 合成画面の並び替えの種類。値は CardOrderType の番号（並べるキーの無い名前は近い種類に寄せる）
+        /// </summary>
+        public enum SortOrderOptions
+        {
+            ID = CardOrderType.CardNumber,
+            LEVEL = CardOrderType.UnionCount,
+            HEIGHT = CardOrderType.CombatPower,
+            ATTACK = CardOrderType.Attack,
+            RARITY = CardOrderType.Rarity,
+            ELEMENT = CardOrderType.Element,
+            PHYSICAL = CardOrderType.TroopCount,
+            INTELLIGENCE = CardOrderType.ElementResistance,
+            AGILITY = CardOrderType.Speed,
+            SKILL_ID = CardOrderType.SkillId,
+            CARD_TYPE = CardOrderType.Rarity,
+            CARD_GENRE = CardOrderType.Element,
+            KINDNESS_EXP = CardOrderType.Morale,
+            LAST_MODIFIED = CardOrderType.Acquisition,
+            LAST_PASSIVE_MODIFIED = CardOrderType.AbilityRank,
+            COST = CardOrderType.Cost,
+            ARMOR_WEAPON = CardOrderType.AssistAbility,
+            SKILL_LIMIT_BREAK_RATIO = CardOrderType.SkillId,
+        }
+
         /// <summary>
         /// Only written through OrderList, so every stored array has had its names filled by
         /// CardOrder.FillSettingName.

@@ -54,3 +54,28 @@ namespace Solleren.TSS.Constant
 		public const int Defained = (int)CardOrderType.Recommend;
 	}
 }
+
+namespace Sort
+{
+	/// <summary>
+	/// ダンジョン編成の並び替えの種類（OrderSetting.Type に入れる値）。CardOrderType の番号を使う
+	/// </summary>
+	public static class SortType
+	{
+		public const int DECK = (int)CardOrderType.Recommend;
+		public const int CARD_ATTRIBUTE = (int)CardOrderType.Element;
+		public const int LEVEL = (int)CardOrderType.UnionCount;
+		public const int RARITY = (int)CardOrderType.Rarity;
+		public const int COMBAT = (int)CardOrderType.CombatPower;
+		public const int ATTACK_FIGHTTING = (int)CardOrderType.CombatPowerOfOriginal;
+		public const int DEFENCE_FIGHTING = (int)CardOrderType.Morale;
+		public const int CARD_KIND = (int)CardOrderType.CardNumber;
+		public const int HP = (int)CardOrderType.TroopCount;
+		public const int ATTACK = (int)CardOrderType.Attack;
+		public const int DEFENCE = (int)CardOrderType.ElementResistance;
+		public const int QUICKNESS = (int)CardOrderType.Speed;
+		public const int TECHNIC = (int)CardOrderType.Destroy;
+		public const int DEVELOPMENT_DEGREE = (int)CardOrderType.AbilityRank;
+		public const int ACQUISITION = (int)CardOrderType.Acquisition;
+	}
+}

@@ -9,5 +9,6 @@ namespace Solleren.TSS.Map
         CODE_VILLAGE_ATTRIBUTE_VILLAGE,     // 村
         CODE_VILLAGE_ATTRIBUTE_FORT,        // 新エリア
         CODE_VILLAGE_ATTRIBUTE_TERRITORY,   // 領地
+        Empty = -1,                         // 村の無いタイル
     }
 }

@@ -161,7 +161,7 @@ namespace Solleren.TSS.Models
 		}
 
 		/// <summary>現在の兵力</summary>
-		public virtual int GetNowTroops(int cardId, bool isForceCalc)
+		public virtual int GetNowTroops(int cardId, bool isForceCalc = false)
 		{
 			var card = Cards.GetById(cardId);
 			return card == null ? 0 : card.TroopCount;
@@ -269,6 +269,12 @@ namespace Solleren.TSS.Models
 			UpdateStatus();
 		}
 
+		/// <summary>兵力ボーナスを今の兵力で反映する</summary>
+		public void UpdateTroopBonus(CardMasterPair pair)
+		{
+			UpdateTroopBonus(pair, GetNowTroops(pair.Card.CardId));
+		}
+
 		/// <summary>指定カードの合計兵力</summary>
 		public abstract int GetTotalTroopCount(IEnumerable<int?> ids);
 
@@ -305,6 +311,13 @@ namespace Solleren.TSS.Models
 					total += card.GetCombatPower(isIncludeTroopBonus);
 			}
 			return total;
+		}
+
+		/// <summary>カード 1 枚の戦力</summary>
+		public int GetCombatPower(int cardId, bool isIncludeTroopBonus)
+		{
+			var card = Cards.GetById(cardId);
+			return card == null ? 0 : card.GetCombatPower(isIncludeTroopBonus);
 		}
 
 		/// <summary>メインカードに付いている補佐カード</summary>

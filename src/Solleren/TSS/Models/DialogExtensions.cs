@@ -198,7 +198,7 @@ namespace Solleren.TSS.Models {
     /// <param name="leftText">左ボタンの文言</param>
     /// <param name="leftAction">左ボタンを押したときの処理</param>
     public static void ShowDialog(this IDialogManager manager, string message, string rightText, Action rightAction, string leftText, Action leftAction,
-      string title, CommonDialogWindow.DialogSize dialogSize) {
+      string title = null, CommonDialogWindow.DialogSize dialogSize = CommonDialogWindow.DialogSize.Auto) {
       // A null manager makes every helper here a silent no-op, including the awaitable ones, whose
       // task then never completes.
       if (manager == null) {

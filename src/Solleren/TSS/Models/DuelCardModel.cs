@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models.Tasks;
+using Solleren.TSS.Models.Card;
 
 namespace Solleren.TSS.Models {
   /// <summary>決闘で使用するカード情報</summary>

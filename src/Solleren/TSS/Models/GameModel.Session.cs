@@ -237,9 +237,9 @@ namespace Solleren.TSS.Models
             }
         }
 
-        public int GetWorldId()
+        public string GetWorldId()
         {
-            return World != null ? World.WorldId : 0;
+            return World != null ? World.WorldId.ToString() : "0";
         }
 
         /// <summary>

@@ -666,7 +666,7 @@ namespace Solleren.TSS.Models
                 if (_assetLoader == null)
                 {
                     var url = World != null && !string.IsNullOrEmpty(World.AssetUrl) ? World.AssetUrl : HtmlBaseURL;
-                    _assetLoader = new AssetLoader(() => DataPath, () => GetWorldId().ToString(), "asset", url, DownloadBytes);
+                    _assetLoader = new AssetLoader(() => DataPath, () => GetWorldId(), "asset", url, DownloadBytes);
                 }
                 return _assetLoader;
             }

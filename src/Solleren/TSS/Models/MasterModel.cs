@@ -174,6 +174,11 @@ namespace Solleren.TSS.Models
 			return Find(ChargeItems.Data, x => x.ChargeItemId == chargeItemId);
 		}
 
+		public ChargeItemMaster GetChargeMaster(ChargeItemMaster.ItemId chargeItemId)
+		{
+			return GetChargeMaster((int)chargeItemId);
+		}
+
 		public CouponMaster GetCouponMaster(int itemId)
 		{
 			return Small == null ? null : Find(Small.CouponMaster, x => x.ItemId == itemId);
@@ -232,9 +237,10 @@ namespace Solleren.TSS.Models
 			return Small == null ? null : Find(Small.LimitedItemSetMaster, x => x.LimitedItemSetId == limitedItemSetId);
 		}
 
-		public PanelQuestMaster GetPanelQuestMaster(int id)
+		/// <summary>パネルセットのマス（番号0の女神の言葉を含む）</summary>
+		public List<PanelQuestMaster> GetPanelQuestMaster(int panelSetId)
 		{
-			return Find(PanelQuests.Data, x => x.Id == id);
+			return PanelQuests.Data == null ? new List<PanelQuestMaster>() : PanelQuests.Data.Where(x => x.PanelSetId == panelSetId).ToList();
 		}
 
 		public WarTacticsMaster GetWarTacticsMaster(int tacticsId)
@@ -242,9 +248,10 @@ namespace Solleren.TSS.Models
 			return Find(WarTactics.Data, x => x.TacticsId == tacticsId);
 		}
 
-		public WarTileDescriptionMaster GetWarTileDescriptionMaster(int tileType)
+		/// <summary>タイル種別の説明</summary>
+		public List<WarTileDescriptionMaster> GetWarTileDescriptionMaster(int tileType)
 		{
-			return Find(WarTileDescriptions.Data, x => x.TileType == tileType);
+			return WarTileDescriptions.Data == null ? new List<WarTileDescriptionMaster>() : WarTileDescriptions.Data.Where(x => x.TileType == tileType).ToList();
 		}
 
 		public TerritoryLevelMaster GetTerritoryLevelMaster(int level)
@@ -252,6 +259,11 @@ namespace Solleren.TSS.Models
 			if (Small == null || Small.TerritoryLevelMaster == null || level < 1 || level > Small.TerritoryLevelMaster.Count)
 				return null;
 			return Small.TerritoryLevelMaster[level - 1];
+		}
+
+		public CardRarityMaster GetRarityMaster(CardCharacterMaster master)
+		{
+			return master == null ? null : GetRarityMaster(master.Rarity);
 		}
 
 		public CardRarityMaster GetRarityMaster(Rarity rarity)
@@ -291,7 +303,7 @@ namespace Solleren.TSS.Models
 		}
 
 		/// <summary>カードのボイス（分類で絞る）</summary>
-		public List<VoiceMaster> GetVoiceInfoList(int cardNumber, int categoryId)
+		public List<VoiceMaster> GetVoiceInfoList(int? cardNumber, int? categoryId)
 		{
 			if (Small == null || Small.VoiceMaster == null)
 				return new List<VoiceMaster>();
@@ -314,9 +326,9 @@ namespace Solleren.TSS.Models
 
 		#region 塔
 
-		public TowerMasters GetTowerMaster()
+		public List<TowerMaster> GetTowerMaster()
 		{
-			return TowerMasters.Data;
+			return TowerMasters.Data == null ? null : TowerMasters.Data.TowerMaster;
 		}
 
 		public TowerMaster GetTowerMasterFromTowerId(int towerId)

@@ -139,7 +139,7 @@ namespace Solleren.TSS.Models
 
 		public Filter<Rarity, CardCharacterMaster> MakeRarityFilter(Func<Rarity, OrderSetting> toOrderSetting)
 		{
-			var values = new List<Rarity> { (Rarity)NoFilter };
+			var values = new List<Rarity> { Rarity.Unknown };
 			values.AddRange(PublishedCardCharacterMasters.Select(x => x.Rarity).Distinct().OrderBy(x => x));
 			return new Filter<Rarity, CardCharacterMaster>("PictureBoxRarityFilter", values, toOrderSetting, (v, x) => x.Rarity == v);
 		}

@@ -142,6 +142,7 @@ namespace Solleren.TSS.Models
 		public enum MoveType
 		{
 			Stay = 0,
+			Exploring = -1,	// 探索中 (クライアントだけの暫定表示状態)
 			ReInforcement = 301,
 			Attack = 302,
 			UnitReturn = 304,

@@ -225,8 +225,8 @@ namespace Solleren.TSS.Models
 		public string QuestState { get; set; }
 
 		/// <summary>同盟検索の条件</summary>
-		public int? MoodId { get; set; }
-		public int? ExperienceId { get; set; }
+		public int MoodId { get; set; }
+		public int ExperienceId { get; set; }
 		public string Keyword { get; set; }
 
 		public List<RecommendedAlliance> RecommendedAllianceList { get; set; }
@@ -278,10 +278,25 @@ namespace Solleren.TSS.Models
 				Quest.IsComplete = isComplete;
 		}
 
-		/// <summary>クエスト案内の文言表を読み込む（マスタの読み込みを待つ）</summary>
-		public Task getQuestNaviTextTableAsync()
+		/// <summary>
+		/// クエスト案内の文言表を読み込む. Resources の QuestNavi/text_table (1 行に Asset 名 TAB 1 ページの文言) から,
+		/// Asset 名ごとのページの文言の並びを作る.
+		/// </summary>
+		public Task<Dictionary<string, List<string>>> getQuestNaviTextTableAsync()
 		{
-			return Game.Master.LoadMasters();
+			var table = new Dictionary<string, List<string>>();
+			var asset = UnityEngine.Resources.Load<UnityEngine.TextAsset>("QuestNavi/text_table");
+			foreach (var line in asset.text.Split(new[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				var item = line.Split(new[] { '\t' }, 2);
+				if (item.Length != 2)
+					continue;
+				List<string> pages;
+				if (!table.TryGetValue(item[0], out pages))
+					table[item[0]] = pages = new List<string>();
+				pages.Add(item[1]);
+			}
+			return Task.Return(table);
 		}
 
 		/// <summary>チュートリアルの完了をサーバーから読み直す</summary>

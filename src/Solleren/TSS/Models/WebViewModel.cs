@@ -63,7 +63,7 @@ namespace Solleren.TSS.Models
 		}
 
 		// WebView系の画面を開く＋次画面も「戻る」ボタンを付ける
-		public void OpenWebViewWithCloseButton(string phpPath, Dictionary<string, string> query, Action onOpenPage)
+		public void OpenWebViewWithCloseButton(string phpPath, Dictionary<string, string> query = null, Action onOpenPage = null)
 		{
 			OpenWebView (phpPath, query, onOpenPage, () => GameModel.Current.SceneChanger.Back ());
 		}
@@ -99,7 +99,7 @@ namespace Solleren.TSS.Models
 		}
 
 		// WebView系の画面を開く
-		public void OpenWebView(string phpPath, Dictionary<string, string> query, Action onOpenPage)
+		public void OpenWebView(string phpPath, Dictionary<string, string> query = null, Action onOpenPage = null)
 		{
 			OpenWebView (phpPath, query, onOpenPage, null);
 		}

@@ -15,7 +15,7 @@ namespace Solleren.TSS.RPC
         {
         }
 
-        public ChatGroupInfo(int identifierId, string name, ChatDispGroupType dispGroupType, bool canShout, int? remainRemarkNum)
+        public ChatGroupInfo(int identifierId, string name, ChatDispGroupType dispGroupType, bool canShout, int? remainRemarkNum = null)
         {
             this.IdentifierId = identifierId;
             this.Name = name;

@@ -1376,6 +1376,10 @@ namespace Solleren.TSS.RPC
             if (jsonData.TryGetValue("items", out buf))
                 item.Items = Create(buf, (List<LoginBonusItem>)null);
 
+            // ボーナスの種類
+            if (jsonData.TryGetValue("bonus_type", out buf))
+                item.BonusType = (int)buf;
+
             return item;
         }
         #endregion

@@ -25,6 +25,7 @@ namespace Solleren.TSS.RPC
 		public string Term { get; set; }
 		public int LoggedInDays { get; set; }
 		public List<LoginBonusItem> Items { get; set; }
+		public int BonusType { get; set; }
 		
 		public override string ToString()
 		{

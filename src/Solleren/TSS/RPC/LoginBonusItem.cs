@@ -6,6 +6,11 @@ namespace Solleren.TSS.RPC
 {
 	public class LoginBonusItem : IJsonLoadable<LoginBonusItem>
 	{
+		/// <summary>
+		/// ImageId の値. 並びはアイコン画像の並び.
+		/// </summary>
+		public enum ImageType { Unknown, Gold, Mana, Crystal, GachaTicket, FP, PP, Medal }
+
 		public LoginBonusItem() {}
 	
 		public LoginBonusItem(string itemName, int? imageId, LoginBonusItemState itemState, int goalDays, int? cardNumber, List<Skill> skills, int quantity)

@@ -78,7 +78,9 @@ namespace Solleren.TSS.RPC
         WorldGroup,
         WorldTopicGroup,
         PrivateChatGroup,
-        LegionFortFallInfoGroup
+        LegionFortFallInfoGroup,
+        /// <summary>同盟内のグループチャット（AllianceGroup の別名）</summary>
+        GroupChat = AllianceGroup
     }
 
     public enum ChatLinkType
@@ -195,6 +197,7 @@ namespace Solleren.TSS.RPC
     /// </summary>
     public enum Rarity
     {
+        Unknown = -1,
         Common = 1,
         Uncommon,
         Rare,

@@ -157,7 +157,7 @@ public class Unit : IEntityItem, IJsonLoadable<Unit>
     /// 空かどうか
     /// </summary>
     /// <param name="role">Role.</param>
-    public bool IsEmpty(CardCharacter.Role? role)
+    public bool IsEmpty(CardCharacter.Role? role = null)
     {
         // With null role all six slots must be empty.
         return this.GetCardIds(role).All(x => x == null);
@@ -256,7 +256,7 @@ public class Unit : IEntityItem, IJsonLoadable<Unit>
     /// <summary>
     /// カードIDsを取得する
     /// </summary>
-    public int?[] GetCardIds(CardCharacter.Role? cardRole)
+    public int?[] GetCardIds(CardCharacter.Role? cardRole = null)
     {
         if (cardRole != null)
         {

@@ -222,7 +222,7 @@ namespace Solleren.TSS.ViewModels
 			}
 		}
 
-		public void SetBaseCardOnOrderChanged(CardCharacter baseCard, bool isRecycle)
+		public void SetBaseCardOnOrderChanged(CardCharacter baseCard, bool isRecycle = false)
 		{
 			_baseCard = baseCard;
 			OnOrderChanged(isRecycle);
