@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	/// <summary>The game server stand-in on a free loopback port, with its data folder; its request log is kept.</summary>
+	public sealed class ServerFixture : IDisposable
+	{
+		public readonly int Port;
+		public readonly List<string> Requests = new List<string>();
+		readonly Process process;
+
+		public ServerFixture()
+		{
+			var probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			string dir = AppContext.BaseDirectory;
+			var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
+			start.ArgumentList.Add(Path.Combine(dir, "GameServer.dll"));
+			start.ArgumentList.Add(Port.ToString());
+			start.ArgumentList.Add(Path.Combine(dir, "ServerData"));
+			process = Process.Start(start);
+			process.OutputDataReceived += (sender, e) => { if (e.Data != null) lock (Requests) Requests.Add(e.Data); };
+			process.BeginOutputReadLine();
+			Wait(() => { lock (Requests) return Requests.Count > 0; }, 20, false);
+		}
+
+		/// <summary>A copy of the player's Resources folder whose config points at this server.</summary>
+		public string Resources()
+		{
+			string from = Path.Combine(AppContext.BaseDirectory, "Resources");
+			string to = Path.Combine(Path.GetTempPath(), "tests-resources-" + Port);
+			foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+			{
+				string target = Path.Combine(to, Path.GetRelativePath(from, file));
+				Directory.CreateDirectory(Path.GetDirectoryName(target));
+				File.WriteAllText(target, File.ReadAllText(file).Replace("127.0.0.1:8642", "127.0.0.1:" + Port));
+			}
+			return to;
+		}
+
+		public bool Asked(string path)
+		{
+			lock (Requests) return Requests.Any(r => r.StartsWith("POST ") && r.Split(' ')[1].EndsWith(path));
+		}
+
+		/// <summary>Boots the game with no saved data, as a new install does, and waits for the ForceLogin scene.</summary>
+		public void Boot()
+		{
+			string data = Path.Combine(Path.GetTempPath(), "tests-player-data-" + Port);
+			if (Directory.Exists(data)) Directory.Delete(data, true);
+			lock (Requests) Requests.Clear();
+			Player.Program.Boot(Resources(), data);
+			Assert.True(Wait(() => EngineHost.CurrentScene == "ForceLogin" && Asked("/admin_tools/force_login_world.php"), 60),
+				"scene " + EngineHost.CurrentScene);
+		}
+
+		/// <summary>A player's command (tap, type, open, back, wait), as typed at the player's prompt.</summary>
+		public void Run(string command)
+		{
+			Player.Program.Run(command);
+		}
+
+		/// <summary>Runs frames (or sleeps) until the condition holds or the seconds run out.</summary>
+		public static bool Wait(Func<bool> condition, int seconds, bool frames = true)
+		{
+			var clock = Stopwatch.StartNew();
+			while (!condition())
+			{
+				if (clock.Elapsed.TotalSeconds > seconds) return false;
+				if (frames) Player.Program.Frames(1);
+				Thread.Sleep(10);
+			}
+			return true;
+		}
+
+		public void Dispose()
+		{
+			process.Kill();
+			process.Dispose();
+		}
+	}
+}
