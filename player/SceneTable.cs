@@ -9,7 +9,8 @@ namespace Player
 	/// <summary>
 	/// The scenes the code changes to, each with the controller and companion components that the code says run
 	/// there (the scene files are not in the repository). CommonObject, with the TermDefinition and WebHookController
-	/// that its Awake looks for beside it, is in every scene.
+	/// that its Awake looks for beside it, is in every scene. The boot scene also holds the SoundManager, which keeps
+	/// itself across scenes (nothing else creates it).
 	/// </summary>
 	public static class SceneTable
 	{
@@ -97,14 +98,22 @@ namespace Player
 			{ "ManageTerritory", new[] { "ManageTerritoryController" } },
 		};
 
+		/// <summary>Scenes before a world is entered: their CommonObject has no footer (its FooterPrefab is left empty).</summary>
+		static readonly HashSet<string> noFooter = new HashSet<string>
+		{
+			BootScene, "ForceLogin", "Title", "Option", "ClearUserLog", "Opening", "WorldSelection", "WorldSwitching", "UserRegistration",
+			"TakeOverWorld", "TakeOverAdvancedWorld", "TakeOverCards", "TakeOverConfirmation", "TakeOverUserRegistration",
+		};
+
 		/// <summary>Builds the engine's scene table.</summary>
 		public static Dictionary<string, SceneSetup> Build()
 		{
 			Assembly game = typeof(InitializeController).Assembly;
+			EngineHost.Filled = Layout;
 			var scenes = new Dictionary<string, SceneSetup>();
 			scenes[BootScene] = new SceneSetup
 			{
-				Roots = new[] { typeof(InitializeController), typeof(ConfigReader), typeof(CommonObject) },
+				Roots = new[] { typeof(InitializeController), typeof(ConfigReader), typeof(CommonObject), typeof(SoundManager) },
 				Setup = objects =>
 				{
 					Setup(objects);
@@ -113,6 +122,10 @@ namespace Player
 					config.versionData = Resources.Load(VersionData) as TextAsset;
 					config.partyTrackSetting = Resources.Load(PartyTrackSetting) as TextAsset;
 					config.googleAnalyticsSetting = Resources.Load(GoogleAnalyticsSetting) as TextAsset;
+					// The SoundManager's channel template: a child "SoundComponent" with an AudioSource.
+					GameObject channel = new GameObject("SoundComponent");
+					channel.transform.parent = objects[3].transform;
+					channel.AddComponent<AudioSource>();
 				}
 			};
 			foreach (var scene in roots)
@@ -130,23 +143,139 @@ namespace Player
 		}
 
 		/// <summary>
-		/// Wires the roots, gives CommonObject its companions and makes the one that holds the CameraController the
-		/// main camera.
+		/// Wires the roots, gives CommonObject its companions (and its footer only in a scene that has one), adds the
+		/// scene's camera (MainCamera) and EZGUI's manager (UIManager), and makes the one that holds the CameraController the main camera.
 		/// </summary>
 		static void Setup(GameObject[] objects)
 		{
 			Wire(objects);
+			GameObject sceneCamera = new GameObject("MainCamera");
+			sceneCamera.AddComponent<Camera>();
+			sceneCamera.tag = "MainCamera";
+			new GameObject("UIManager").AddComponent<EZGUI.UIManager>();
 			foreach (GameObject go in objects)
 			{
 				if (go.GetComponent<CommonObject>() != null)
 				{
 					go.AddComponent<TermDefinition>();
 					go.AddComponent<WebHookController>();
+					FieldInfo footer = typeof(CommonObject).GetField("FooterPrefab", BindingFlags.Instance | BindingFlags.NonPublic);
+					if (noFooter.Contains(EngineHost.CurrentScene) && footer.GetValue(go.GetComponent<CommonObject>()) is GameObject prefab)
+					{
+						footer.SetValue(go.GetComponent<CommonObject>(), null);
+						UnityEngine.Object.DestroyImmediate(prefab);
+					}
+					// the footer prefab's asset name: NewInfoController finds its clone as "Footer(Clone)"
+					else if (footer.GetValue(go.GetComponent<CommonObject>()) is GameObject footerPrefab) footerPrefab.name = "Footer";
 				}
+				// the lot screen (prefab NGUI/Lot/Lot): each lot card prefab holds its view (whose icon is a sprite of its own)
+				if (go.GetComponent<LotController>() != null)
+				{
+					Transform lots = ((GameObject)Resources.Load("NGUI/Lot/Lot")).GetComponent<LotView>().GetComponentInChildren<LotListView>(true).transform;
+					foreach (Type view in new[] { typeof(LuckyBagLotListItemView), typeof(SpecialLotListItemView), typeof(BoxLotListItemView), typeof(GoldLotListItemView), typeof(TicketLotListItemView), typeof(LiteLotListItemView) })
+						lots.Find(char.ToLower(view.Name[0]) + view.Name.Substring(1).Replace("View", "Prefab")).GetComponent(view);
+					// the page dots' prefab is not one of the dots that their row clears
+					lots.Find("lotPageListView/lotPageListItemPrefab").parent = lots;
+				}
+				// DeckTutorialController finds the deck view by the name the scene file gave it
+				foreach (CardDeckView view in go.GetComponentsInChildren<CardDeckView>(true)) view.name = "CardDeckView";
+				// the deck screen's sort and filter act on the controller's deck view; the village units' deck has no
+				// formation (a duel deck's thing): its scene leaves those buttons empty
+				if (go.GetComponent<DeckController>() is DeckController deck)
+				{
+					Set(deck.cardDeckView, "deckViewGameObject", ((Component)Get(deck, "deckView")).gameObject);
+					Set((Component)Get(deck, "deckUnitView"), "formationChangeButton", null);
+					Set((Component)Get(deck, "deckUnitView"), "formationEffectDetailButton", null);
+				}
+				// a deck view's filter dialog filters that view's card list; the list's no-hit text sits in the balloon it hides
+				foreach (DeckView view in go.GetComponentsInChildren<DeckView>(true))
+				{
+					CardListView list = ((GameObject)Get(view, "cardListViewGameObject")).GetComponent<CardListView>();
+					Set(((Component)Get(view, "filterDialogPanel")).GetComponent<FilterDialogWindow>(), "cardListView", list);
+					var text = (Component)Get(list, "noHitBalloonText");
+					if (text != null && text.transform.parent == list.transform) text.transform.parent = new GameObject("noHitBalloon") { transform = { parent = list.transform } }.transform;
+				}
+				// CityController tells the outline's detail button by its name in the scene file
+				if (go.GetComponent<CityController>() is CityController city)
+				{
+					var panel = (Component)typeof(CityController).GetField("facilityOutlinePanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(city);
+					var outline = panel.GetComponent<FacilityOutlineView>();
+					((EZGUI.UIButton)typeof(FacilityOutlineView).GetField("detailButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(outline)).name = CityController.UI_NAME_FACILITY_DETAIL_BUTTON;
+				}
+				// DuelTutorialController finds the duel view by its scene name
+				foreach (DuelView view in go.GetComponentsInChildren<DuelView>(true)) view.name = "DuelView";
+				foreach (DeckUnitView view in go.GetComponentsInChildren<DeckUnitView>(true))
+				{
+					// the deck unit view takes itself for the chain duel's when its unit label is set: only that scene sets it
+					FieldInfo label = typeof(DeckUnitView).GetField("currentUnitChangeLabel", BindingFlags.Instance | BindingFlags.NonPublic);
+					if (EngineHost.CurrentScene != "ChainDuelDeck" && label.GetValue(view) is Component made && made.transform.parent == view.transform)
+					{
+						label.SetValue(view, null);
+						UnityEngine.Object.DestroyImmediate(made.gameObject);
+					}
+				}
+				// the map tile prefab's sprite is 64 pixels high (MapWholeView.TileCenterY is 19/64 of it); the map is laid out from it
+				foreach (MapWholeView view in go.GetComponentsInChildren<MapWholeView>(true))
+					((GameObject)typeof(MapWholeView).GetField("mapTile", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view)).AddComponent<EZGUI.SimpleSprite>().height = 64f;
 				if (!go.GetComponents<MonoBehaviour>().Any(c => c.GetType().Name == "CameraController")) continue;
 				go.AddComponent<Camera>();
 				go.tag = "MainCamera";
+				sceneCamera.tag = "Untagged";
 			}
+		}
+
+		/// <summary>
+		/// What the scene or prefab data lays out in lists: the slots of arrays that the code sizes, one formation belt
+		/// per formation position (advanced, middle, rear guard), one button, picture and background per tower boss card (three).
+		/// </summary>
+		static void Layout(Component c)
+		{
+			// an array of objects that the code sizes: the scene fills each of its slots
+			for (Type t = c.GetType(); t != null && t.Assembly == c.GetType().Assembly; t = t.BaseType)
+				foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (field.FieldType.IsArray && (field.FieldType.GetElementType() == typeof(GameObject) || typeof(Component).IsAssignableFrom(field.FieldType.GetElementType()))
+						&& field.GetValue(c) is Array slots && slots.Length > 0)
+						SceneList(c, field.Name, slots.Length);
+			if (c is DuelView) SceneList(c, "formationBelts", 3);
+			if (c is DeckUnitView) SceneList(c, "formationGuardBelts", 3);
+			if (c is TowerFloorDetailView)
+				foreach (string name in new[] { "npcCardCharacterTexture", "buttons", "grayBackGround", "imageLoadingIcon" }) SceneList(c, name, 3);
+		}
+
+		/// <summary>
+		/// Fills a list or array field of objects that the scene file lays out (count of them) with new children, each
+		/// holding the element type (a sprite map with its sprite), where the field is still empty.
+		/// </summary>
+		static void SceneList(Component owner, string name, int count)
+		{
+			FieldInfo field = owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType.GetGenericArguments()[0];
+			var list = field.GetValue(owner) as System.Collections.IList;
+			Array array = field.FieldType.IsArray && (list == null || list.Count < count) ? Array.CreateInstance(type, count) : null;
+			if (array != null) { if (list != null) list.CopyTo(array, 0); field.SetValue(owner, array); list = array; }
+			for (int i = 0; i < count; i++)
+			{
+				if (i < list.Count && list[i] != null) continue;
+				var child = new GameObject(name + i);
+				child.transform.SetParent(owner.transform, false);
+				object item = type == typeof(GameObject) ? (object)child : child.AddComponent(type);
+				if (item is CommonSpriteMapBase) child.AddComponent<EZGUI.SimpleSprite>();
+				if (i < list.Count) list[i] = item; else list.Add(item);
+			}
+		}
+
+		static object Get(object owner, string name)
+		{
+			return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
+		}
+
+		/// <summary>Sets a field as the scene file does (another object, or empty), dropping the child object the engine made for it.</summary>
+		static void Set(Component owner, string name, object value)
+		{
+			object old = Get(owner, name);
+			if (old is Component c && c.gameObject != value) UnityEngine.Object.DestroyImmediate(c.gameObject);
+			else if (old is GameObject g && g != value) UnityEngine.Object.DestroyImmediate(g);
+			owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(owner, value);
 		}
 
 		/// <summary>

@@ -71,6 +71,10 @@ public abstract class MapControllerBase : EventDrivenBehavior
 		Villages = villages;
 
 		map.Initialize(cameraSize);
+		_apiCaller = new IntervalUpdater(RequestMap, MapRequestInterval);
+		SetCameraPosition(model.CurrentTilePoint);
+		// The first fetch is made at once: the world map model builds its map data on it.
+		RequestMap();
 		map.SetMapData(model.MapData);
 		AddDisposable(() => map.RemoveMap());
 
@@ -87,11 +91,7 @@ public abstract class MapControllerBase : EventDrivenBehavior
 
 		RegisterMapController();
 
-		_apiCaller = new IntervalUpdater(RequestMap, MapRequestInterval);
-		SetCameraPosition(model.CurrentTilePoint);
 		map.SetTileDisplayMode(cachedDisplayMode);
-		// The first fetch is made on the next frame.
-		_apiCaller.ResetJustBeforeInterval();
 	}
 
 	/// <summary>

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -14,13 +15,18 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>The game server stand-in on a free loopback port, with its data folder; its request log is kept.</summary>
-	public sealed class ServerFixture : IDisposable
+	public class ServerFixture : IDisposable
 	{
 		public readonly int Port;
 		public readonly List<string> Requests = new List<string>();
 		readonly Process process;
 
-		public ServerFixture()
+		public ServerFixture() : this("ServerData")
+		{
+		}
+
+		/// <summary>A server answering from a data folder of the tests' own (tests/data/..., copied beside the tests).</summary>
+		protected ServerFixture(string dataFolder)
 		{
 			var probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
@@ -30,7 +36,7 @@ namespace Tests
 			var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
 			start.ArgumentList.Add(Path.Combine(dir, "GameServer.dll"));
 			start.ArgumentList.Add(Port.ToString());
-			start.ArgumentList.Add(Path.Combine(dir, "ServerData"));
+			start.ArgumentList.Add(Path.Combine(dir, dataFolder));
 			process = Process.Start(start);
 			process.OutputDataReceived += (sender, e) => { if (e.Data != null) lock (Requests) Requests.Add(e.Data); };
 			process.BeginOutputReadLine();
@@ -61,10 +67,32 @@ namespace Tests
 		{
 			string data = Path.Combine(Path.GetTempPath(), "tests-player-data-" + Port);
 			if (Directory.Exists(data)) Directory.Delete(data, true);
+			// As a new start of the app, in a new process: no objects, no saved data in memory, no game model.
+			EngineHost.Shutdown();
+			if (EngineHost.DataPath != null) PlayerPrefs.DeleteAll();
+			typeof(Solleren.TSS.Models.GameModel).GetField("_current", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			lock (Requests) Requests.Clear();
 			Player.Program.Boot(Resources(), data);
 			Assert.True(Wait(() => EngineHost.CurrentScene == "ForceLogin" && Asked("/admin_tools/force_login_world.php"), 60),
 				"scene " + EngineHost.CurrentScene);
+		}
+
+		/// <summary>
+		/// Boots and logs in as /work/notes/LOGIN-READY.md tells: at ForceLogin `tap loginButton` (the first world and user of
+		/// the server's lists); the campaign page (shown when the login's campaign date is new) is closed with its panel's
+		/// `tap closeButton`; waits for the City scene.
+		/// </summary>
+		public void LoginToCity()
+		{
+			Boot();
+			// the world list's answer selects the world that the login enters
+			Assert.True(Wait(() => !EZGUI.UIManager.InputLocked() && Solleren.TSS.Models.GameModel.Current.World != null, 30), "no world at ForceLogin");
+			Run("tap loginButton");
+			Assert.True(Wait(() => EngineHost.CurrentScene == "City" || (EngineHost.CurrentScene == "Campaign"
+				&& EngineHost.Find("closeButton") != null && !EZGUI.UIManager.InputLocked()), 60), "scene " + EngineHost.CurrentScene);
+			if (EngineHost.CurrentScene == "Campaign") Run("tap closeButton");
+			Assert.True(Wait(() => EngineHost.CurrentScene == "City" && !EZGUI.UIManager.InputLocked(), 60), "scene " + EngineHost.CurrentScene);
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType<CityController>());
 		}
 
 		/// <summary>A player's command (tap, type, open, back, wait), as typed at the player's prompt.</summary>

@@ -21,11 +21,11 @@ namespace EZGUI
     public delegate void EZInputDelegate(ref POINTER_INFO ptr);
     public delegate void EZValueChangedDelegate(IUIObject obj);
 
-    public interface IUIObject
+    public interface IUIObject : IEZDragDrop
     {
         GameObject gameObject { get; }
         Transform transform { get; }
-        object Data { get; set; }
+        new object Data { get; set; }
         bool controlIsEnabled { get; set; }
         void SetInputDelegate(EZInputDelegate del);
         void AddInputDelegate(EZInputDelegate del);

@@ -154,8 +154,24 @@ public class UIScrollView : MonoBehaviour
     Bounds mBounds;
     bool mCalculatedBounds;
 
+    UIProgressBar mVertical;
+
     public UIProgressBar horizontalScrollBar { get; set; }
-    public UIProgressBar verticalScrollBar { get; set; }
+    /// <summary>The prefab's vertical scroll bar: a child made the first time it is asked for, as the scene has one.</summary>
+    public UIProgressBar verticalScrollBar
+    {
+        get
+        {
+            if (mVertical == null)
+            {
+                var go = new GameObject("verticalScrollBar");
+                go.transform.parent = transform;
+                mVertical = go.AddComponent<UIProgressBar>();
+            }
+            return mVertical;
+        }
+        set { mVertical = value; }
+    }
 
     public UIPanel panel
     {
@@ -286,6 +302,9 @@ public class UICenterOnChild : MonoBehaviour
         if (target == null)
             return;
         mCenteredObject = target.gameObject;
+        // the centred object is told at once; onFinished follows when the spring ends
+        if (onCenter != null)
+            onCenter(mCenteredObject);
         var scroll = NGUITools.FindInParents<UIScrollView>(gameObject);
         if (scroll != null)
         {
@@ -294,8 +313,6 @@ public class UICenterOnChild : MonoBehaviour
         }
         else if (onFinished != null)
             onFinished();
-        if (onCenter != null)
-            onCenter(mCenteredObject);
     }
 }
 

@@ -11,7 +11,8 @@ namespace UnityEngine
         public static readonly List<string> Calls = new List<string>();
 
         readonly Dictionary<string, object> fields = new Dictionary<string, object>();
-        static readonly Dictionary<string, object> staticFields = new Dictionary<string, object>();
+        // The device is an Android 4.4 one (API level 19).
+        static readonly Dictionary<string, object> staticFields = new Dictionary<string, object> { { "android.os.Build$VERSION.SDK_INT", 19 } };
 
         public AndroidJavaObject(string className, params object[] args)
         {

@@ -323,7 +323,8 @@ namespace UnityEngine
         public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
         public Object[] LoadAllAssets() { return new Object[0]; }
         public Object[] LoadAllAssets(Type type) { return new Object[0]; }
-        public T[] LoadAllAssets<T>() where T : Object { return new T[0]; }
+        // the missing art of a bundle is one blank asset of the kind asked for (a guide bundle: one blank page)
+        public T[] LoadAllAssets<T>() where T : Object { return new[] { (T)LoadAsset(name, typeof(T)) }; }
         public AssetBundleRequest LoadAssetAsync(string name, Type type)
         {
             return new AssetBundleRequest { m_Asset = LoadAsset(name, type), m_IsDone = true };

@@ -192,6 +192,8 @@ namespace UnityEngine
         {
             get
             {
+                // The loaded scene's own camera comes before one kept across scenes (DontDestroyOnLoad).
+                Camera kept = null;
                 foreach (GameObject go in EngineHost.AllObjects)
                 {
                     if (!go.activeInHierarchy) continue;
@@ -199,10 +201,12 @@ namespace UnityEngine
                     {
                         Camera cam = c as Camera;
                         if ((object)cam == null || !cam.enabled) continue;
-                        if (go.tag == "MainCamera") return cam;
+                        if (go.tag != "MainCamera") continue;
+                        if (!go.transform.root.gameObject.dontDestroyOnLoad) return cam;
+                        if ((object)kept == null) kept = cam;
                     }
                 }
-                return null;
+                return kept;
             }
         }
 

@@ -33,6 +33,9 @@ namespace UnityEngine
         public static string ResourcesPath = "Resources";
         public static string DataPath = "Data";
         public static float FrameTime = 1f / 30f;
+        // Called with each component whose fields were just filled (scene roots, placeholder prefabs' components):
+        // the host lays out there what the missing scene or prefab data holds (e.g. lists of sub-objects).
+        public static Action<Component> Filled;
 
         // What the program asked of the device: URLs it opened, and whether it quit.
         public static readonly List<string> OpenedUrls = new List<string>();
@@ -67,6 +70,16 @@ namespace UnityEngine
         }
 
         // ---------------- scenes ----------------
+
+        /// <summary>Ends the app as a device does before a new start: every object goes, those kept across scenes too.</summary>
+        public static void Shutdown()
+        {
+            foreach (GameObject root in roots.ToArray()) DestroyNow(root);
+            coroutines.Clear();
+            invokes.Clear();
+            destroyQueue.Clear();
+            pendingScene = null;
+        }
 
         public static void LoadScene(string name)
         {
@@ -289,43 +302,52 @@ namespace UnityEngine
         // The new children are blank placeholders: what the missing scene data would have put on them is added when asked for.
         const int MaxFillDepth = 16;
 
-        static void FillFields(Component c)
+        // The fields of a [Serializable] class held in a field of c (target) are filled the same way, on c's object.
+        static void FillFields(Component c, object target = null, int nest = 0)
         {
             int depth = 0;
             for (Transform t = c.transform; (object)t != null; t = t.m_Parent) depth++;
             if (depth > MaxFillDepth) return;
-            foreach (FieldInfo f in Serialization.GameFields(c.GetType()))
+            target = target ?? c;
+            foreach (FieldInfo f in Serialization.GameFields(target.GetType()))
             {
                 if (f.IsDefined(typeof(HideInInspector), true)) continue;
                 Type ft = f.FieldType;
+                object value = f.GetValue(target);
+                if (nest < 4 && value != null && !(value is Object) && value.GetType().IsDefined(typeof(SerializableAttribute), false)
+                    && !value.GetType().Assembly.GetName().Name.StartsWith("System")) FillFields(c, value, nest + 1);
+                // a material asset that the scene data names: missing art, a blank one
+                if (ft == typeof(Material) && value == null) f.SetValue(target, new Material((Shader)null));
                 if (ft != typeof(GameObject) && !typeof(Component).IsAssignableFrom(ft)) continue;
-                if (Object.IsAlive(f.GetValue(c) as Object)) continue;
+                if (Object.IsAlive(value as Object)) continue;
                 if (ft == typeof(GameObject))
                 {
                     GameObject child = NewChild(c.gameObject, f.Name);
                     child.placeholder = true;
-                    f.SetValue(c, child);
+                    f.SetValue(target, child);
                     continue;
                 }
                 if (ft == typeof(Transform))
                 {
                     GameObject child = NewChild(c.gameObject, f.Name);
                     child.placeholder = true;
-                    f.SetValue(c, child.transform);
+                    f.SetValue(target, child.transform);
                     continue;
                 }
                 Component existing = null;
-                for (Transform t = c.transform; (object)t != null && (object)existing == null; t = t.m_Parent)
+                // a field named ...Prefab holds a prefab to copy: never the object itself or one of its parents
+                for (Transform t = f.Name.EndsWith("Prefab") ? null : c.transform; (object)t != null && (object)existing == null; t = t.m_Parent)
                     existing = t.gameObject.components.FirstOrDefault(x => ft.IsInstanceOfType(x));
-                if ((object)existing != null) { f.SetValue(c, existing); continue; }
+                if ((object)existing != null) { f.SetValue(target, existing); continue; }
                 Type concrete = Concrete(ft);
                 if (concrete == null) continue;
                 GameObject go = NewChild(c.gameObject, f.Name);
                 go.placeholder = true;
                 Component added = AddComponent(go, concrete, false);
-                f.SetValue(c, added);
+                f.SetValue(target, added);
                 foreach (Component nc in go.components.ToArray()) FillFields(nc);
             }
+            if (nest == 0 && Filled != null) Filled(c);
         }
 
         static GameObject NewChild(GameObject parent, string name)

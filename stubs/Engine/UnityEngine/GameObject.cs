@@ -129,6 +129,12 @@ namespace UnityEngine
                 foreach (Component c in t.gameObject.components)
                     if (type.IsInstanceOfType(c) && !c.destroyed) found.Add(c);
             }
+            // Copies of a blank prefab placed under this object hold what the prefab would have held: T on each.
+            if (found.Count == 0 && EngineHost.CanAdd(type))
+                foreach (Transform t in m_Transform.Cast<Transform>().ToList())
+                    if (t.gameObject.placeholder && t.gameObject.name.EndsWith("(Clone)") && t.gameObject.components.All(c => c is Transform)
+                        && (includeInactive || t.gameObject.activeInHierarchy))
+                        found.Add(EngineHost.AddComponent(t.gameObject, type, true));
             return found.ToArray();
         }
 

@@ -195,6 +195,14 @@ namespace UnityEngine
                 Transform next = null;
                 foreach (Transform child in current.m_Children)
                     if (child.gameObject.name == part) { next = child; break; }
+                // A blank placeholder holds the children its missing prefab would have: made when asked for.
+                if ((object)next == null && current.gameObject.placeholder)
+                {
+                    GameObject made = new GameObject(part);
+                    made.placeholder = true;
+                    made.transform.SetParent(current, false);
+                    next = made.transform;
+                }
                 if ((object)next == null) return null;
                 current = next;
             }

@@ -70,6 +70,31 @@ namespace Solleren.TSS.Constant
 					return card.GetCombatPower(true);
 				case CardOrderType.CombatPowerOfOriginal:
 					return card.GetCombatPower(false);
+				case CardOrderType.Attack:
+					return card.GetCardParameter(CardCharacterMaster.CardParameter.ATTACK, true);
+				case CardOrderType.AttackOfOriginal:
+					return card.GetCardParameter(CardCharacterMaster.CardParameter.ATTACK, false);
+				case CardOrderType.Move:
+					return card.GetCardParameter(CardCharacterMaster.CardParameter.MOVE, true);
+				case CardOrderType.MoveOfOriginal:
+					return card.GetCardParameter(CardCharacterMaster.CardParameter.MOVE, false);
+				case CardOrderType.Destroy:
+					return card.GetCardParameter(CardCharacterMaster.CardParameter.DESTROY, true);
+				case CardOrderType.DestroyOfOriginal:
+					return card.GetCardParameter(CardCharacterMaster.CardParameter.DESTROY, false);
+				case CardOrderType.Speed:
+					return card.GetCardParameter(CardCharacterMaster.CardParameter.SPEED, true);
+				case CardOrderType.Recommend:
+					// おすすめ順: 今の兵力での戦力が高いものを先に
+					return -card.GetTroopBonusCombatPower(model.GetNowTroops(card.CardId, false));
+				case CardOrderType.AbilityRank:
+					var ability = card.GetAbilityMaster();
+					return ability == null ? 0 : ability.AbilityRank;
+				case CardOrderType.ElementResistance:
+					return card.ElementResistance == null ? 0 : card.ElementResistance.Sum(r => r ?? 0);
+				case CardOrderType.AssistAbility:
+					// アビリティの種類順, アビリティの無いカードは後に
+					return card.AssistAbility == null ? int.MaxValue : card.AssistAbility.AssistAbilityId;
 				case CardOrderType.Morale:
 					return model.GetNowMorale(card.CardId, false);
 				case CardOrderType.CardNumber:
@@ -110,6 +135,16 @@ namespace Solleren.TSS.Constant
 				case CardOrderType.TroopCount: setting.Name = d ? t.SortOrderTroopCountTextDown : t.SortOrderTroopCountTextUp; break;
 				case CardOrderType.CombatPower: setting.Name = d ? t.SortOrderCombatPowerTextDown : t.SortOrderCombatPowerTextUp; break;
 				case CardOrderType.CombatPowerOfOriginal: setting.Name = d ? t.SortOrderCombatPowerOfOriginalTextDown : t.SortOrderCombatPowerOfOriginalTextUp; break;
+				case CardOrderType.Attack: setting.Name = d ? t.SortOrderAttackTextDown : t.SortOrderAttackTextUp; break;
+				case CardOrderType.AttackOfOriginal: setting.Name = d ? t.SortOrderAttackOfOriginalTextDown : t.SortOrderAttackOfOriginalTextUp; break;
+				case CardOrderType.Move: setting.Name = d ? t.SortOrderMoveTextDown : t.SortOrderMoveTextUp; break;
+				case CardOrderType.MoveOfOriginal: setting.Name = d ? t.SortOrderMoveOfOriginalTextDown : t.SortOrderMoveOfOriginalTextUp; break;
+				case CardOrderType.Destroy: setting.Name = d ? t.SortOrderDestroyDown : t.SortOrderDestroyUp; break;
+				case CardOrderType.DestroyOfOriginal: setting.Name = d ? t.SortOrderDestroyOfOriginalDown : t.SortOrderDestroyOfOriginalUp; break;
+				case CardOrderType.AbilityRank: setting.Name = d ? t.SortOrderAbilityRankDown : t.SortOrderAbilityRankUp; break;
+				case CardOrderType.ElementResistance: setting.Name = d ? t.SortOrderElementResistanceDown : t.SortOrderElementResistanceUp; break;
+				case CardOrderType.Speed: setting.Name = t.SortOrderSpeedUp; break;
+				case CardOrderType.AssistAbility: setting.Name = t.SortOrderAssistAbilityText; break;
 				case CardOrderType.Morale: setting.Name = d ? t.SortOrderMoraleDown : t.SortOrderMoraleUp; break;
 				case CardOrderType.Recommend: setting.Name = t.SortOrderRecommendText; break;
 				case CardOrderType.SkillId: setting.Name = d ? t.SortOrderSkillIdDown : t.SortOrderSkillIdUp; break;

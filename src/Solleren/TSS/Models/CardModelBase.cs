@@ -263,10 +263,10 @@ namespace Solleren.TSS.Models
 			return GetNowTroops(cardId, false) < GetMaxTroopCount(cardId);
 		}
 
-		/// <summary>兵力ボーナスを反映する（兵力に応じた能力値は表示側で求めるので既定では通知のみ）</summary>
+		/// <summary>兵力ボーナスを反映する（兵力に応じた能力値は表示側で求めるので既定では何もしない。
+		/// 表示側は CardStatusUpdated を受けてここを呼ぶので、ここから通知はしない）</summary>
 		public virtual void UpdateTroopBonus(CardMasterPair pair, int troopCount)
 		{
-			UpdateStatus();
 		}
 
 		/// <summary>兵力ボーナスを今の兵力で反映する</summary>

@@ -278,8 +278,8 @@ namespace Solleren.TSS.Models
         /// </summary>
         public Task<UserLoginWorldResponse> LoginWorld(int worldId)
         {
-            return Api.UserLoginWorldAsync(ContractVersion.Version, LoginInfo.LoginToken, worldId,
-                    SystemBinding.GetDeviceName(), LoginInfo.DeviceToken, IsOfferEnabled)
+            return WithMasters(Api.UserLoginWorldAsync(ContractVersion.Version, LoginInfo.LoginToken, worldId,
+                    SystemBinding.GetDeviceName(), LoginInfo.DeviceToken, IsOfferEnabled))
                 .OnComplete(t =>
                 {
                     if (t.Error != null)
@@ -307,12 +307,23 @@ namespace Solleren.TSS.Models
         }
 
         /// <summary>
+        /// ログインの応答の後でワールドのマスタを読み込み, 読み終えてから応答を返す
+        /// (ログイン状態を反映する時, 資源の計算などがマスタを使う)
+        /// </summary>
+        Task<T> WithMasters<T>(Task<T> login)
+        {
+            return login.ContinueWithTask(() => login.Error != null ? login : Master.LoadMasters().Select(() => login.Result));
+        }
+
+        /// <summary>
         /// ログイン済みの状態を各モデルに反映する
         /// </summary>
         void OnLoggedIn(LoginUserInfo info, string birthdate, string totalPurchaseAmount)
         {
             LoginInfo.IsLogin = true;
             ApplyLoginUserInfo(info);
+            // 所持クーポン (ショップ・時短の確認ダイアログが読む)
+            StartTask(User.GetCouponInfoAsync());
 
             DateTime date;
             if (DateTime.TryParse(birthdate, out date))
@@ -369,8 +380,8 @@ namespace Solleren.TSS.Models
         /// </summary>
         public Task<ForceLoginResponse> ForceLogin(int worldId, int userId, bool isNotStealth, string adminName, string adminPasswd, string adminUnixtimestamp, string adminHash)
         {
-            return Api.ForceLoginAsync(ContractVersion.Version, userId, SystemBinding.GetDeviceName(), LoginInfo.DeviceToken,
-                    isNotStealth, adminName, adminPasswd, adminUnixtimestamp, adminHash)
+            return WithMasters(Api.ForceLoginAsync(ContractVersion.Version, userId, SystemBinding.GetDeviceName(), LoginInfo.DeviceToken,
+                    isNotStealth, adminName, adminPasswd, adminUnixtimestamp, adminHash))
                 .OnComplete(t =>
                 {
                     if (t.Error != null)
@@ -386,8 +397,8 @@ namespace Solleren.TSS.Models
         /// </summary>
         public Task<UserRegistResponse> RegisterUser(int cardNumber, int worldId, int? legionId, int directionId, string deviceName, string firstOwnerId, string yabageTransferCode)
         {
-            return Api.UserRegistAsync(LoginInfo.LoginToken, cardNumber, worldId, legionId, directionId, deviceName,
-                    LoginInfo.DeviceToken, firstOwnerId, yabageTransferCode)
+            return WithMasters(Api.UserRegistAsync(LoginInfo.LoginToken, cardNumber, worldId, legionId, directionId, deviceName,
+                    LoginInfo.DeviceToken, firstOwnerId, yabageTransferCode))
                 .OnComplete(t =>
                 {
                     if (t.Error == null)
@@ -409,8 +420,8 @@ namespace Solleren.TSS.Models
         public Task<TakeOverUserRegistResponse> TakeOverRegisterUser(int worldId, int selectWorldId, int directionId, string deviceName, List<int?> subWorldIds, List<TakingOverSubWorldCards> subWorldCards, UserRegistrationModel registrationModel)
         {
             var cards = subWorldCards == null ? null : subWorldCards.Select(x => x.ToString()).ToList();
-            return Api.TakeOverUserRegistAsync(LoginInfo.LoginToken, worldId, selectWorldId, directionId, deviceName,
-                    LoginInfo.DeviceToken, subWorldIds, cards)
+            return WithMasters(Api.TakeOverUserRegistAsync(LoginInfo.LoginToken, worldId, selectWorldId, directionId, deviceName,
+                    LoginInfo.DeviceToken, subWorldIds, cards))
                 .OnComplete(t =>
                 {
                     if (t.Error == null)
@@ -441,10 +452,11 @@ namespace Solleren.TSS.Models
         {
             LoginInfo.IsLogin = false;
             LoginInfo.IsHistoryMode = false;
+            // 新しいモデルを受け取る画面 (Footer など) はまだワールドを読むので, ワールドを捨てる前に作り直す
+            CreateChildModels();
             World = null;
             GameWorlds = null;
             WorldSettingMasters = null;
-            CreateChildModels();
         }
 
         #endregion

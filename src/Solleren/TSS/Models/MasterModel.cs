@@ -477,11 +477,16 @@ namespace Solleren.TSS.Models
 		private MapOutline CreateMapOutline(int mapSize, string cacheId, Func<int, int, Task<string>> loader)
 		{
 			return new MapOutline(mapSize, (ix, iy) =>
-				new MapOutlinePanelLoader(
+			{
+				// 区画は最初に要った時に読み始める
+				var task = new MapOutlinePanelLoader(
 					() => Game.DataPath,
 					() => Game.World == null ? string.Empty : Game.World.WorldId.ToString(),
 					cacheId + "_" + ix + "_" + iy,
-					() => loader(ix, iy)).Load(MasterVersion));
+					() => loader(ix, iy)).Load(MasterVersion);
+				Game.StartTask(task);
+				return task;
+			});
 		}
 
 		/// <summary>通常の地図の概略（最初に要った時に作る）</summary>

@@ -42,6 +42,9 @@ namespace Solleren.TSS.Models
 		private Quest _keyQuest;
 		private Quest _quest;
 		private NewInfoNotification _newInfo;
+		private bool _isTutorial;
+		/// <summary>チュートリアルを終えてから, まだ完了時の処理をしていない</summary>
+		private bool _isTutorialCompleted;
 		private int _newInfoNotificationDialogDelay;
 
 		public UserModel(GameModel game) : base(game)
@@ -96,7 +99,16 @@ namespace Solleren.TSS.Models
 		public SimpleUser SimpleUser { get; set; }
 		public Alliance Alliance { get; set; }
 		public AlliancePost AlliancePostType { get; set; }
-		public bool IsTutorial { get; set; }
+		public bool IsTutorial
+		{
+			get { return _isTutorial; }
+			set
+			{
+				if (_isTutorial && !value)
+					_isTutorialCompleted = true;
+				_isTutorial = value;
+			}
+		}
 		public Quest Quest
 		{
 			get { return _quest; }
@@ -305,10 +317,12 @@ namespace Solleren.TSS.Models
 			Game.Synchronize();
 		}
 
-		/// <summary>チュートリアル完了時の既定の処理：同期してクエスト案内に進む</summary>
+		/// <summary>チュートリアル完了時の既定の処理：チュートリアルを終えていれば, 一度だけ同期して状態を読み直す</summary>
 		public void DefaultTutorialCompletedCallback()
 		{
-			IsTutorial = false;
+			if (!_isTutorialCompleted)
+				return;
+			_isTutorialCompleted = false;
 			Game.Synchronize();
 		}
 

@@ -1,0 +1,148 @@
+using System;
+using System.Linq;
+using Solleren.TSS.Models;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class CityTests : IClassFixture<ServerFixture>
+	{
+		readonly ServerFixture server;
+
+		public CityTests(ServerFixture server)
+		{
+			this.server = server;
+		}
+
+		/// <summary>
+		/// Logs in and reaches City (LOGIN-READY.md), or, when a login of an earlier test is still on (the game model
+		/// outlives a boot in this process), goes back to City with the footer's City button; waits for the facilities.
+		/// </summary>
+		void ToCity()
+		{
+			server.LoginToCity();
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "City" && !EZGUI.UIManager.InputLocked()
+				&& UnityEngine.Object.FindObjectsOfType<FacilityView>().Length > 0, 30), "scene " + EngineHost.CurrentScene);
+			server.Run("wait 30");
+			lock (server.Requests) server.Requests.Clear();
+		}
+
+		/// <summary>The active object of that name under the given scene root.</summary>
+		static GameObject Under(string root, string name)
+		{
+			return EngineHost.AllObjects.FirstOrDefault(go => go.name == name && go.activeInHierarchy && go.transform.root.name == root);
+		}
+
+		static void Tap(GameObject go)
+		{
+			Assert.NotNull(go);
+			EngineHost.Tap(go);
+			Player.Program.Frames(30);
+		}
+
+		static GameObject FacilityButton(int panelId)
+		{
+			FacilityView view = UnityEngine.Object.FindObjectsOfType<FacilityView>().First(v => v.PanelId == panelId);
+			return view.transform.Find("facilityButton").gameObject;
+		}
+
+		/// <summary>A link of the quest page (quest/index.php): the game's own origin carries the hooks in its query.</summary>
+		string Page(string query)
+		{
+			return "http://127.0.0.1:" + server.Port + "/quest/index.php?" + query;
+		}
+
+		string Asked(string path)
+		{
+			lock (server.Requests) return server.Requests.LastOrDefault(r => r.StartsWith("POST " + path));
+		}
+
+		[Fact]
+		public void FooterCityButtonReentersCityWhichAsksTheLoginBonusAndShowsTheVillage()
+		{
+			ToCity();
+
+			server.Run("tap CityButton");
+			Assert.True(ServerFixture.Wait(() => server.Asked("/login_bonus/get_login_bonus_list.php")
+				&& UnityEngine.Object.FindObjectsOfType<FacilityView>().Length > 0, 30));
+			// the village of world_login.json: panel 1 the castle, panel 2 the gold mine at level 1, the rest empty
+			FacilityView[] views = UnityEngine.Object.FindObjectsOfType<FacilityView>();
+			Assert.Equal(26, views.Length);
+			Assert.Equal(200, FacilityViewModel.GetFacilityId(1));
+			Assert.Equal("1", FacilityViewModel.GetFacilityLevel(2));
+			Assert.Equal(0, FacilityViewModel.GetFacilityId(3));
+		}
+
+		[Fact]
+		public void ExtendingAFacilitySendsTheBuildAndQueuesIt()
+		{
+			ToCity();
+
+			Tap(FacilityButton(2));
+			Tap(Under("CityController", "extensionButton"));
+			// the confirmation's first button (Accept) is the right one
+			Tap(EngineHost.Find("rightButton"));
+			ServerFixture.Wait(() => server.Asked("/facility/build.php"), 10);
+
+			string request = Asked("/facility/build.php");
+			Assert.Contains("\"village_id\":1", request);
+			Assert.Contains("\"panel_id\":2", request);
+			Assert.DoesNotContain("\"facility_id\"", request);
+			// the server's queue item (build.json) is kept and its resources replace the local estimate
+			Assert.True(ServerFixture.Wait(() => GameModel.Current.City.FacilityQueue.Any(q => q.QueueId == 1 && q.PanelId == 2), 5));
+			Assert.Equal(800, GameModel.Current.City.ResourceStatus.CurrentResource.Money);
+		}
+
+		[Fact]
+		public void QuestPageLinkOpensThePanelQuestBoardFromTheServersList()
+		{
+			ToCity();
+			server.Run("tap QuestButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Quest" && !EZGUI.UIManager.InputLocked(), 20), "scene " + EngineHost.CurrentScene);
+
+			server.Run("open " + Page("change_scene=PanelQuest"));
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "PanelQuest" && server.Asked("/panel_quest/get_panel_quest_list.php"), 20),
+				"scene " + EngineHost.CurrentScene);
+			ServerFixture.Wait(() => UnityEngine.Object.FindObjectsOfType<PanelQuestItemView>().Length > 0, 10);
+			// panel set 1 of panel_quest_master.json: the goddess's line (number 0) and nine missions
+			Assert.Equal(9, UnityEngine.Object.FindObjectsOfType<PanelQuestItemView>().Length);
+			Assert.Contains("\"Clear the missions to fill the panel.\"", EngineHost.Screen());
+		}
+
+		[Fact]
+		public void DestroyingAFacilityFromItsDetailSendsTheRemoval()
+		{
+			ToCity();
+
+			// panel 6: the mana spring (world_login.json)
+			Tap(FacilityButton(6));
+			Tap(Under("CityController", CityController.UI_NAME_FACILITY_DETAIL_BUTTON));
+			Tap(Under("CityController", "destructionButton"));
+			Tap(EngineHost.Find("rightButton"));
+			ServerFixture.Wait(() => server.Asked("/facility/remove.php"), 10);
+
+			string request = Asked("/facility/remove.php");
+			Assert.Contains("\"village_id\":1", request);
+			Assert.Contains("\"panel_id\":6", request);
+			Assert.True(ServerFixture.Wait(() => GameModel.Current.City.FacilityQueue.Any(q => q.QueueId == 2 && q.OperationKindId == 203), 5));
+		}
+
+		[Fact]
+		public void FooterQuestButtonOpensTheQuestPageWhoseQuestNavigatesTheFooter()
+		{
+			ToCity();
+
+			server.Run("tap QuestButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Quest", 20), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => { lock (server.Requests) return server.Requests.Any(r => r.StartsWith("GET /quest/index.php?TSSID=")); }, 10));
+
+			// the page's quest (quest/index.php) points at the Deck scene: the footer's frame moves onto the Deck button
+			server.Run("open " + Page("quest_data=%7B%22quest_id%22%3A1%2C%22is_complete%22%3Afalse%2C%22asset%22%3Anull%2C%22navigate_scene_name%22%3A%22Deck%22%2C%22key_quest%22%3Anull%7D"));
+			Assert.Equal("Deck", GameModel.Current.User.Quest.NavigateSceneName);
+			GameObject frame = EngineHost.AllObjects.First(go => go.name == "navigationFrame");
+			Assert.True(frame.activeInHierarchy);
+			Assert.Equal("DeckButton", frame.transform.parent.name);
+		}
+	}
+}

@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Solleren.TSS.Models;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>Settings, help and the rest: help, news, web pages, push notification settings, the back key, web hooks.</summary>
+	public class MiscTests : IClassFixture<ServerFixture>
+	{
+		readonly ServerFixture server;
+
+		public MiscTests(ServerFixture server)
+		{
+			this.server = server;
+		}
+
+		int Count(string method, string path)
+		{
+			lock (server.Requests) return server.Requests.Count(r => r.StartsWith(method + " ") && r.Split(' ')[1] == path);
+		}
+
+		string LastRequest(string start)
+		{
+			lock (server.Requests) return server.Requests.LastOrDefault(r => r.StartsWith(start));
+		}
+
+		void Tap(string name, string scene)
+		{
+			server.Run("tap " + name);
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == scene && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			server.Run("wait 10");
+		}
+
+		/// <summary>A link tapped in the web view: a page of the game's own server, with the hook's query.</summary>
+		void OpenLink(string pathAndQuery)
+		{
+			server.Run("open " + GameModel.Current.HtmlBaseURL + pathAndQuery);
+		}
+
+		[Fact]
+		public void HelpAndNewsOpenTheirPages()
+		{
+			server.LoginToCity();
+			Tap("HelpButton", "Help");
+			Assert.Equal(1, Count("GET", "/help/?TSSID=" + GameModel.Current.User.TssID));
+			Assert.Contains("web " + GameModel.Current.HtmlBaseURL + "/help/?TSSID=", EngineHost.Screen());
+
+			// a help link of another screen opens that page instead, once
+			Tap("CityButton", "City");
+			GameModel.Current.TargetHelpURL = GameModel.Current.HtmlBaseURL + "/help/detail.php?id=3";
+			Tap("HelpButton", "Help");
+			Assert.Equal(1, Count("GET", "/help/detail.php?id=3"));
+			Assert.Contains("help/detail", EngineHost.Screen());
+			Assert.Null(GameModel.Current.TargetHelpURL);
+
+			Tap("InGameNewsButton", "InGameNews");
+			Assert.Equal(1, Count("GET", "/tips/index?TSSID=" + GameModel.Current.User.TssID));
+		}
+
+		[Fact]
+		public void WebViewPageWithCloseButtonGoesBack()
+		{
+			server.LoginToCity();
+			GameModel.Current.WebView.OpenWebViewWithCloseButton("/help/detail.php", new Dictionary<string, string> { { "id", "4" } });
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WebView" && !EZGUI.UIManager.InputLocked(), 30));
+			server.Run("wait 10");
+			Assert.Equal(1, Count("GET", "/help/detail.php?id=4&TSSID=" + GameModel.Current.User.TssID));
+			Assert.Contains("help/detail", EngineHost.Screen());
+
+			Tap("closeButton", "City");
+		}
+
+		[Fact]
+		public void PushNotificationSettingsSaveTheToggledCategory()
+		{
+			server.LoginToCity();
+			GameModel.Current.SceneChanger.Change("PushNotificationSetting");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "PushNotificationSetting" && !EZGUI.UIManager.InputLocked(), 30));
+			server.Run("wait 10");
+			Assert.True(server.Asked("/notification/get_push_notification.php"));
+			string screen = EngineHost.Screen();
+			Assert.Contains("\"Construction\"", screen);
+			Assert.Contains("\"Attack\"", screen);
+
+			// the second category's toggle (the first row is the switch for all)
+			var toggles = EngineHost.AllObjects.Where(o => o.name == "toggleButton" && o.activeInHierarchy).ToList();
+			Assert.Equal(3, toggles.Count);
+			EngineHost.Tap(toggles[2]);
+			server.Run("tap saveButton");
+			server.Run("tap rightButton");
+			Assert.True(server.Asked("/notification/set_push_notification.php"));
+			string body = LastRequest("POST /notification/set_push_notification.php");
+			Assert.Contains("{\"id\":1,\"name\":\"Construction\",\"description\":\"When a building is finished\",\"notify\":true}", body);
+			Assert.Contains("\"id\":2,", body);
+			Assert.Contains("\"notify\":false", body);
+			Assert.Contains("PushNotificationSettingSavedDialogDescription", EngineHost.Screen());
+		}
+
+		[Fact]
+		public void BackKeyGoesBackInTheWebViewOrToThePreviousScene()
+		{
+			server.LoginToCity();
+			Tap("MapButton", "Map");
+			server.Run("back");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "City", 30), "scene " + EngineHost.CurrentScene);
+
+			// in a web page the key goes back a page, and stays on the scene
+			Tap("HelpButton", "Help");
+			OpenLink("/help/detail.php?id=5");
+			Assert.Contains("help/detail", EngineHost.Screen());
+			server.Run("back");
+			Assert.Equal(2, Count("GET", "/help/?TSSID=" + GameModel.Current.User.TssID));
+			Assert.Equal("Help", EngineHost.CurrentScene);
+		}
+
+		[Fact]
+		public void WebHooksReachTheGame()
+		{
+			server.LoginToCity();
+			Tap("HelpButton", "Help");
+
+			// synchronize_flag: one synchronize (and the coupons after it)
+			int synchronized = Count("POST", "/startup/synchronize.php");
+			int coupons = Count("POST", "/item/get_user_coupon.php");
+			OpenLink("/help/?synchronize_flag=1");
+			server.Run("wait 10");
+			Assert.Equal(synchronized + 1, Count("POST", "/startup/synchronize.php"));
+			Assert.Equal(coupons + 1, Count("POST", "/item/get_user_coupon.php"));
+
+			// user_point: the user's points from the page's JSON
+			OpenLink("/help/?user_point=" + Uri.EscapeDataString("{\"sp\":7,\"purchase_cp\":12}"));
+			Assert.Equal(7, GameModel.Current.User.UserPoint.Sp);
+			Assert.Equal(12, GameModel.Current.User.UserPoint.PurchaseCp);
+
+			// HOOK_TYPE=CardListUpdate: the card list is loaded again when next used
+			Assert.True(GameModel.Current.Card.Cards.IsValid);
+			OpenLink("/help/?HOOK_TYPE=CardListUpdate");
+			Assert.False(GameModel.Current.Card.Cards.IsValid);
+
+			// close: the web view closes
+			OpenLink("/help/?close=true");
+			Assert.DoesNotContain("web ", EngineHost.Screen());
+
+			// change_scene, back: scene changes
+			Tap("HelpButton", "Help");
+			OpenLink("/help/?change_scene=Map");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Map", 30), "scene " + EngineHost.CurrentScene);
+			Tap("HelpButton", "Help");
+			OpenLink("/help/?back=true");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Map", 30), "scene " + EngineHost.CurrentScene);
+
+			// a profile link opens that user's profile over the page
+			Tap("HelpButton", "Help");
+			OpenLink("/profile/user.php?id=5");
+			Assert.Contains("{\"user_id\":5}", LastRequest("POST /profile/get_user_profile.php"));
+			Assert.Equal("Help", EngineHost.CurrentScene);
+		}
+	}
+}

@@ -1,0 +1,100 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>The shop area: lot (gacha), shop, CP purchase, not-enough-CP window, medal shop.</summary>
+	public class ShopTests : IClassFixture<ServerFixture>
+	{
+		readonly ServerFixture server;
+
+		public ShopTests(ServerFixture server)
+		{
+			this.server = server;
+		}
+
+		/// <summary>Taps an object and waits for the screen to take input again.</summary>
+		void Tap(string name)
+		{
+			Assert.NotNull(EngineHost.Find(name));
+			server.Run("tap " + name);
+			ServerFixture.Wait(() => !EZGUI.UIManager.InputLocked(), 20);
+		}
+
+		/// <summary>Logs in and opens a footer scene.</summary>
+		void Open(string button, string scene)
+		{
+			server.LoginToCity();
+			Tap(button);
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == scene && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+		}
+
+		string Request(string path)
+		{
+			lock (server.Requests) return server.Requests.LastOrDefault(r => r.StartsWith("POST " + path));
+		}
+
+		[Fact]
+		public void LotShowsTheServersLotAndAFreeDrawShowsTheDrawnCard()
+		{
+			Open("LotButton", "Lot");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Find("1_liteLotListItemPrefab(Clone)/drawLotButton") != null, 10), EngineHost.Screen());
+			Assert.Contains("title \"Lite Lot\"", EngineHost.Screen());
+
+			Tap("1_liteLotListItemPrefab(Clone)/drawLotButton");
+
+			Assert.True(ServerFixture.Wait(() => server.Asked("/lot/draw.php"), 10));
+			Assert.Contains("\"lot_id\":1", Request("/lot/draw.php"));
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("cardName \"Soldier\""), 10), EngineHost.Screen());
+		}
+
+		[Fact]
+		public void ShopItemDearerThanTheCpHeldOpensTheNotEnoughCpWindowWhichLeadsToChargeCp()
+		{
+			Open("ShopButton", "Shop");
+			Assert.Contains("itemName \"Gold Bonus (30 days)\"", EngineHost.Screen());
+
+			Tap("purchaseButton(Clone)");
+			Assert.Contains("lPrice \"50CP\"", EngineHost.Screen());
+			Tap("lButton");
+
+			Assert.NotNull(EngineHost.Find("ShopNotEnoughCPPopupWindow (Prefab)"));
+			Assert.False(server.Asked("/charge/buy_item.php"));
+			Tap("ShopNotEnoughCPPopupWindow (Prefab)/purchaseButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "ChargeCP", 20), "scene " + EngineHost.CurrentScene);
+		}
+
+		[Fact]
+		public void ChargeCpAsksTheStoreWhichAnswersUnpaidSoNoCpIsCharged()
+		{
+			Open("ShopButton", "Shop");
+			Tap("purchaseCPButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "ChargeCP" && EngineHost.Find("purchaseButtonPrefab(Clone)") != null, 30), EngineHost.Screen());
+			Assert.Contains("chargePoint \"[#FFBE00]100CP\"", EngineHost.Screen());
+			lock (AndroidJavaObject.Calls) AndroidJavaObject.Calls.Clear();
+
+			Tap("purchaseButtonPrefab(Clone)");
+			Tap("CommonDialog (Prefab)/rightButton");
+			ServerFixture.Wait(() => false, 2);
+
+			lock (AndroidJavaObject.Calls) Assert.Contains(AndroidJavaObject.Calls, c => c.Contains("requestBilling(cp_100)"));
+			Assert.False(server.Asked("/charge/charge_cp_for_googleplay.php"));
+			Assert.Equal(0, Solleren.TSS.Models.GameModel.Current.User.UserPoint.Cp);
+		}
+
+		[Fact]
+		public void MedalShopListsPrizesAndRefusesAnExchangeBeyondTheMedalsHeld()
+		{
+			Open("ShopButton", "Shop");
+			Tap("medalShopButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "MedalShop" && server.Asked("/medal/get_medalprize_list.php"), 30), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("prizeName \"Gold Lot Ticket\""), 10), EngineHost.Screen());
+
+			Tap("exchangeButton");
+
+			Assert.Contains("ShortageMedalExchangeMessage", EngineHost.Screen());
+			Assert.False(server.Asked("/medal/exchange_medalprize.php"));
+		}
+	}
+}
