@@ -42,7 +42,7 @@ namespace Player
 			{ "Activation", new[] { "ActivationController" } },
 			{ "Campaign", new[] { "CampaignController" } },
 			{ "City", new[] { "CityController", "CityTutorialController", "NewInfoController", "CameraController" } },
-			{ "Map", new[] { "WorldMapController" } },
+			{ "Map", new[] { "WorldMapController", "MapSidePanelController" } },
 			{ "Deck", new[] { "DeckController", "DeckTutorialController" } },
 			{ "VillageDeck", new[] { "VillageDeckController" } },
 			{ "AssistDeck", new[] { "AssistDeckController" } },
@@ -66,7 +66,7 @@ namespace Player
 			{ "TowerDeck", new[] { "TowerDeckController" } },
 			{ "WarInformation", new[] { "WarInformationController" } },
 			{ "StrifeInformation", new[] { "StrifeInformationController" } },
-			{ "WarMap", new[] { "WarMapController" } },
+			{ "WarMap", new[] { "WarMapController", "WarSidePanelController" } },
 			{ "WarDeck", new[] { "WarDeckController" } },
 			{ "WarCardSelector", new[] { "WarCardSelectorController" } },
 			{ "WarRecord", new[] { "WarRecordController" } },
@@ -177,6 +177,21 @@ namespace Player
 					// the page dots' prefab is not one of the dots that their row clears
 					lots.Find("lotPageListView/lotPageListItemPrefab").parent = lots;
 				}
+				// a deck view shares its object with the unit view (or the union's deck view) that it asks its own object
+				// for (and its card drag view), an object of the scene (not a blank one); the card deck views' deckViewGameObject is that object
+				foreach (MonoBehaviour owner in go.GetComponents<MonoBehaviour>())
+					foreach (string name in new[] { "deckUnitView", "unionDeckView" })
+						if (owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) is FieldInfo field && field.GetValue(owner) is MonoBehaviour unit)
+						{
+							var holder = new GameObject(name);
+							holder.transform.parent = go.transform;
+							holder.AddComponent<CardDragView>();
+							DeckView shared = holder.AddComponent<DeckView>();
+							Set(owner, name, holder.AddComponent(unit.GetType()));
+							if (owner.GetType().GetField("deckView", BindingFlags.Instance | BindingFlags.NonPublic) != null) Set(owner, "deckView", shared);
+							foreach (MonoBehaviour b in go.GetComponentsInChildren<MonoBehaviour>(true))
+								if (b.GetType().GetField("deckViewGameObject", BindingFlags.Instance | BindingFlags.NonPublic) != null) Set(b, "deckViewGameObject", holder);
+						}
 				// DeckTutorialController finds the deck view by the name the scene file gave it
 				foreach (CardDeckView view in go.GetComponentsInChildren<CardDeckView>(true)) view.name = "CardDeckView";
 				// the deck screen's sort and filter act on the controller's deck view; the village units' deck has no
@@ -186,6 +201,18 @@ namespace Player
 					Set(deck.cardDeckView, "deckViewGameObject", ((Component)Get(deck, "deckView")).gameObject);
 					Set((Component)Get(deck, "deckUnitView"), "formationChangeButton", null);
 					Set((Component)Get(deck, "deckUnitView"), "formationEffectDetailButton", null);
+				}
+				// nor has the tower's unit
+				if (go.GetComponent<TowerDeckController>() is TowerDeckController tower)
+				{
+					Set((Component)Get(tower, "deckUnitView"), "formationChangeButton", null);
+					Set((Component)Get(tower, "deckUnitView"), "formationEffectDetailButton", null);
+				}
+				// nor has the dungeon units' deck
+				if (go.GetComponent<DungeonDeckController>() is DungeonDeckController dungeonDeck)
+				{
+					Set((Component)Get(dungeonDeck, "deckUnitView"), "formationChangeButton", null);
+					Set((Component)Get(dungeonDeck, "deckUnitView"), "formationEffectDetailButton", null);
 				}
 				// a deck view's filter dialog filters that view's card list; the list's no-hit text sits in the balloon it hides
 				foreach (DeckView view in go.GetComponentsInChildren<DeckView>(true))
@@ -201,6 +228,27 @@ namespace Player
 					var panel = (Component)typeof(CityController).GetField("facilityOutlinePanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(city);
 					var outline = panel.GetComponent<FacilityOutlineView>();
 					((EZGUI.UIButton)typeof(FacilityOutlineView).GetField("detailButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(outline)).name = CityController.UI_NAME_FACILITY_DETAIL_BUTTON;
+					// the construction list's item prefab: a list item holding the construction button that CityController tells by its name
+					var listItem = (Component)Get(((Component)Get(city, "constructionPanel")).GetComponent<ConstructionMenuView>(), "ConstructionListItem");
+					listItem.gameObject.AddComponent<EZGUI.UIListItemContainer>();
+					var button = new GameObject(CityController.UI_NAME_FACILITY_CONSTRUCTION_BUTTON);
+					button.transform.SetParent(listItem.transform, false);
+					button.AddComponent<UIButton>();
+				}
+				// the registration's views are the panels of its panel manager (each with its UIPanel, out until brought in);
+				// the location and legion views share the scene's panel manager and goddess speech
+				if (go.GetComponent<RegisterNewWorldController>() is RegisterNewWorldController register)
+					Panels((Component)Get(register, "panelManager"), (Component)Get(register, "goddessSpeech"),
+						new[] { "goddessSpeech", "locationSelectView", "transferCodeView", "legionSelectView" }.Select(name => (Component)Get(register, name)).ToArray());
+				// the recommended world's window is shown only to a new player (the scene holds it hidden)
+				if (go.GetComponent<WorldSelectionController>() is WorldSelectionController selection)
+					((Component)Get(selection, "recommendedWorldView")).gameObject.SetActive(false);
+				// the take-over's registration finds its panel manager by its name in the scene
+				if (go.GetComponent<TakeOverUserRegistrationController>() is TakeOverUserRegistrationController takeOver)
+				{
+					var location = (Component)Get(takeOver, "locationSelectView");
+					var goddess = (Component)Get(location, "goddessSpeechView");
+					Panels(new GameObject("UIPanelManager").AddComponent<EZGUI.UIPanelManager>(), goddess, location, goddess);
 				}
 				// DuelTutorialController finds the duel view by its scene name
 				foreach (DuelView view in go.GetComponentsInChildren<DuelView>(true)) view.name = "DuelView";
@@ -214,9 +262,20 @@ namespace Player
 						UnityEngine.Object.DestroyImmediate(made.gameObject);
 					}
 				}
-				// the map tile prefab's sprite is 64 pixels high (MapWholeView.TileCenterY is 19/64 of it); the map is laid out from it
+				// the map tile prefab's sprite is 64 pixels high (MapWholeView.TileCenterY is 19/64 of it); the map is laid out from it;
+				// MapSearchAxisPanel finds the tile view by its scene name
 				foreach (MapWholeView view in go.GetComponentsInChildren<MapWholeView>(true))
 					((GameObject)typeof(MapWholeView).GetField("mapTile", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view)).AddComponent<EZGUI.SimpleSprite>().height = 64f;
+				foreach (MapWholeView view in go.GetComponentsInChildren<MapWholeView>(true)) view.name = "MapWholeView";
+				// the side panels' mapWholeView is the map controller's tile view (a plain object reference in the scene file)
+				if (go.GetComponent<MapSidePanelController>() is MapSidePanelController side && objects.Select(o => o.GetComponent<MapControllerBase>()).FirstOrDefault(m => m != null) is MapControllerBase mapController)
+					Set(side, "mapWholeView", ((Component)Get(mapController, "map")).gameObject);
+				if (go.GetComponent<WarSidePanelController>() is WarSidePanelController warSide && objects.Select(o => o.GetComponent<MapControllerBase>()).FirstOrDefault(m => m != null) is MapControllerBase warMapController)
+				{
+					Set(warSide, "mapWholeView", Get(warMapController, "map"));
+					// the war side panel's panels are brought in by the panel manager beside it
+					warSide.gameObject.AddComponent<EZGUI.UIPanelManager>();
+				}
 				if (!go.GetComponents<MonoBehaviour>().Any(c => c.GetType().Name == "CameraController")) continue;
 				go.AddComponent<Camera>();
 				go.tag = "MainCamera";
@@ -226,7 +285,8 @@ namespace Player
 
 		/// <summary>
 		/// What the scene or prefab data lays out in lists: the slots of arrays that the code sizes, one formation belt
-		/// per formation position (advanced, middle, rear guard), one button, picture and background per tower boss card (three).
+		/// per formation position (advanced, middle, rear guard), one button, picture and background per tower boss card (three),
+		/// the hunt time buttons; and the parts of the profile prefab that its views find by name.
 		/// </summary>
 		static void Layout(Component c)
 		{
@@ -236,8 +296,39 @@ namespace Player
 					if (field.FieldType.IsArray && (field.FieldType.GetElementType() == typeof(GameObject) || typeof(Component).IsAssignableFrom(field.FieldType.GetElementType()))
 						&& field.GetValue(c) is Array slots && slots.Length > 0)
 						SceneList(c, field.Name, slots.Length);
+			// the placeholder that PrefabPlaceholder adds to its prefab's instance is added by code: it refers to no prefab
+			if (c is PrefabPlaceholder && c.GetComponents<Prefab>().Length > 0)
+			{
+				if (Get(c, "prefab") is Component made && made.gameObject != c.gameObject) UnityEngine.Object.DestroyImmediate(made.gameObject);
+				typeof(PrefabPlaceholder).GetField("prefab", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(c, null);
+			}
+			// the coordinate search's fields take numbers only
+			if (c is MapSearchAxisPanel)
+				foreach (string name in new[] { "inputTextX", "inputTextY" }) typeof(CommonUITextField).GetField("numberOnly", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Get(c, name), true);
 			if (c is DuelView) SceneList(c, "formationBelts", 3);
 			if (c is DeckUnitView) SceneList(c, "formationGuardBelts", 3);
+			// a chain duel's entry: one row per deck of the chain (three), each with its deck's cards and formation positions
+			if (c is ChainDuelEntryUnitView) SceneList(c, "entryUnitList", 3);
+			if (c is ChainDuelEntryUnitItem) { SceneList(c, "cardImageList", 3); SceneList(c, "formationLabelViews", 3); }
+			// the arousal effect's legend texts: one is the plainest the effect can fade
+			if (c is CardArousalEffectView)
+			{
+				SceneList(c, "awakeningTextsForLegend", 1);
+				foreach (GameObject text in (List<GameObject>)Get(c, "awakeningTextsForLegend")) { if (text.GetComponents<Renderer>().Length == 0) text.AddComponent<MeshRenderer>(); if (text.GetComponents<EZGUI.SimpleSprite>().Length == 0) text.AddComponent<EZGUI.SimpleSprite>(); }
+			}
+			// the hunt time dialog's buttons, one per hunt length a dungeon offers (the count is not in the code: four)
+			if (c is HuntTimeSelectionView) SceneList(c, "selectButtons", 4);
+			// the profile prefab's parts that its contents find by name: the castle and alliance boxes, the ranking
+			// boxes, the bottom contents, the scroll view's and the comment text's backgrounds
+			if (c is ProfileView)
+			{
+				var contents = (Component)Get(c, "contentsView");
+				Area(contents, "CastleAndAlliance", "castleView", "allianceView");
+				Area(contents, "RankingArea", "rankingView", "rankView");
+				((Component)Get(c, "bottomContentsView")).name = "BottomContentsView";
+				((Component)Get(c, "scrollViewBackground")).name = "ScrollBackground";
+				((Component)Get(Get(contents, "commentView"), "commentTextAreaBg")).name = "CommentTextBackground";
+			}
 			if (c is TowerFloorDetailView)
 				foreach (string name in new[] { "npcCardCharacterTexture", "buttons", "grayBackGround", "imageLoadingIcon" }) SceneList(c, name, 3);
 		}
@@ -262,6 +353,30 @@ namespace Player
 				if (item is CommonSpriteMapBase) child.AddComponent<EZGUI.SimpleSprite>();
 				if (i < list.Count) list[i] = item; else list.Add(item);
 			}
+		}
+
+		/// <summary>Makes the views panels of the manager (each with its UIPanel, out until brought in); a location or legion view's manager and goddess speech are the scene's.</summary>
+		static void Panels(Component manager, Component goddess, params Component[] views)
+		{
+			foreach (Component view in views)
+			{
+				if (view.GetComponent<EZGUI.UIPanel>() == null) view.gameObject.AddComponent<EZGUI.UIPanel>();
+				view.transform.SetParent(manager.transform, false);
+				view.gameObject.SetActive(false);
+				if (view is LocationSelectView || view is LegionSelectView)
+				{
+					Set(view, "panelManager", manager);
+					if (Get(view, "goddessSpeechView") != goddess) Set(view, "goddessSpeechView", goddess);
+				}
+			}
+		}
+
+		/// <summary>Puts the views in the named fields of owner under one new child of it, the area the prefab gives them.</summary>
+		static void Area(Component owner, string name, params string[] fields)
+		{
+			var area = new GameObject(name);
+			area.transform.SetParent(owner.transform, false);
+			foreach (string field in fields) ((Component)Get(owner, field)).transform.SetParent(area.transform, false);
 		}
 
 		static object Get(object owner, string name)

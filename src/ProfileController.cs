@@ -118,11 +118,12 @@ public class ProfileController : MonoBehaviour, IProfileViewEvent
 			{
 				game.IndicatorController.EndIndicator();
 				blackListData = b.Error == null ? b.Result : null;
-				view.RefreshView(profileData, blackListData, resetPosition);
+				// the view is shown first: its contents find their parts by name among the active objects
 				if (onLoaded != null)
 				{
 					onLoaded();
 				}
+				view.RefreshView(profileData, blackListData, resetPosition);
 			});
 		});
 	}

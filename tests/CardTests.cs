@@ -94,5 +94,63 @@ namespace Tests
 			Assert.Contains("AlphamericText \"[#E495FF]80\"", screen);
 			Assert.Contains("skillName \"Slash Lv1\"", screen);
 		}
+
+		[Fact]
+		public void SellAsksWithThePriceOfTheCardsRarityAndSendsTheCard()
+		{
+			Open("Deck");
+			EngineHost.Tap(ListCard(3).GetComponentsInChildren<EZGUI.UIButton>().First(b => b.name == "thumbnailButton").gameObject);
+			server.Run("wait 10");
+			server.Run("tap sellCardButton");
+			server.Run("wait 10");
+			// card 3 is of rarity 3: the rarity master's price, 300 SP
+			Assert.Contains("RightArrow [#FF3C3C]300\"", EngineHost.Screen());
+
+			server.Run("tap rightButton");
+
+			Assert.True(ServerFixture.Wait(() => server.Asked("/card/remove.php"), 10));
+			lock (server.Requests) Assert.Contains(server.Requests, r => r.StartsWith("POST /card/remove.php") && r.Contains("[3]"));
+			server.Run("wait 10");
+			Assert.Contains("SellCardCompletedMessage", EngineHost.Screen());
+		}
+
+		[Fact]
+		public void DuelDeckListsThePlayersCards()
+		{
+			Open("Duel");
+			server.Run("tap deckButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "DuelDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			server.Run("wait 30");
+
+			// the duel deck's list is the deck view's own: every card of the player's (by acquisition)
+			Assert.Equal("1,2,3", ListOrder());
+		}
+
+		[Fact]
+		public void UnionFusesTheDraggedMaterialIntoTheBaseCard()
+		{
+			Open("Union");
+			var deckView = UnityEngine.Object.FindObjectOfType<DeckView>();
+			// the player's drags: card 1 onto the base slot, card 2 onto the material slot
+			deckView.CardListDragStart(ListCard(1).gameObject);
+			deckView.GetCardListDragCard().transform.position = new Vector3(-110, -108, -20);
+			server.Run("wait 10");
+			deckView.CardListDragStart(ListCard(2).gameObject);
+			deckView.GetCardListDragCard().transform.position = new Vector3(2, -108, -20);
+			server.Run("wait 10");
+			Assert.Contains("materialCardNumText \"Material 1/10\"", EngineHost.Screen());
+			server.Run("tap unionButton");
+			server.Run("wait 10");
+			// the confirm window's own union button
+			EngineHost.Tap(EngineHost.Find("calcButton").transform.parent.Find("unionButton").gameObject);
+			server.Run("wait 10");
+			// the warning that the material's troops are lost: accept
+			Assert.Contains("UnionInPossessionTroopsWarningMessage", EngineHost.Screen());
+			EngineHost.Tap(EngineHost.Find("columnMessage").transform.parent.Find("acceptButton").gameObject);
+			server.Run("wait 30");
+
+			lock (server.Requests) Assert.Contains(server.Requests, r => r.StartsWith("POST /union/levelup.php") && r.Contains("\"base_card_id\":1,\"material_card_id\":[2]"));
+		}
+
 	}
 }

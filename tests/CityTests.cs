@@ -144,5 +144,40 @@ namespace Tests
 			Assert.True(frame.activeInHierarchy);
 			Assert.Equal("DeckButton", frame.transform.parent.name);
 		}
+
+		[Fact]
+		public void BuildingOnAnEmptyPanelSendsTheBuild()
+		{
+			ToCity();
+
+			// panel 3 is empty (world_login.json): the construction list opens; its first item's button opens the detail
+			Tap(FacilityButton(3));
+			GameObject[] items = EngineHost.AllObjects.Where(go => go.name == CityController.UI_NAME_FACILITY_CONSTRUCTION_BUTTON
+				&& go.activeInHierarchy && go.transform.parent.name.EndsWith("(Clone)")).ToArray();
+			Tap(items[0]);
+			int facilityId = UnityEngine.Object.FindObjectOfType<CityController>().MasterFacilityId;
+			Assert.NotEqual(0, facilityId);
+			Tap(Under("CityController", "constructionButton"));
+			Tap(EngineHost.Find("rightButton"));
+			ServerFixture.Wait(() => server.Asked("/facility/build.php"), 10);
+
+			string request = Asked("/facility/build.php");
+			Assert.Contains("\"panel_id\":3", request);
+			Assert.Contains("\"facility_id\":" + facilityId, request);
+		}
+
+		[Fact]
+		public void QuestCompleteLinkMovesTheFootersFrameOntoTheQuestButton()
+		{
+			ToCity();
+			server.Run("tap QuestButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Quest" && !EZGUI.UIManager.InputLocked(), 20), "scene " + EngineHost.CurrentScene);
+			server.Run("open " + Page("quest_data=%7B%22quest_id%22%3A1%2C%22is_complete%22%3Afalse%2C%22asset%22%3Anull%2C%22navigate_scene_name%22%3A%22Deck%22%2C%22key_quest%22%3Anull%7D"));
+
+			server.Run("open " + Page("is_quest_complete=1"));
+			Assert.True(GameModel.Current.User.Quest.IsComplete);
+			GameObject frame = EngineHost.AllObjects.First(go => go.name == "navigationFrame");
+			Assert.Equal("QuestButton", frame.transform.parent.name);
+		}
 	}
 }

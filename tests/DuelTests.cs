@@ -110,5 +110,125 @@ namespace Tests
 			server.Run("tap CityButton");
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "City", 30), "scene " + EngineHost.CurrentScene);
 		}
+
+		[Fact]
+		public void TowerChallengePlaysTheBattleAndOpensItsReport()
+		{
+			WithData("tower/get_tower_unit.json", File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ServerData", "tower", "get_tower_unit.json"))
+				.Replace("\"front_card_id\": null", "\"front_card_id\": 1"), () =>
+			{
+				Open("TowerButton", "Tower");
+				server.Run("tap huntButton");
+				server.Run("tap challengeButton");
+				Assert.True(ServerFixture.Wait(() => UnityEngine.Object.FindObjectOfType<TowerUnitView>() != null, 30));
+				var unitView = UnityEngine.Object.FindObjectOfType<TowerUnitView>();
+				EngineHost.Tap(unitView.GetComponentsInChildren<Transform>().First(t => t.name == "challengeButton").gameObject);
+				server.Run("wait 10");
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+
+				Assert.True(ServerFixture.Wait(() => server.Asked("/tower/get_tower_report.php"), 30), EngineHost.Screen());
+				lock (server.Requests)
+					Assert.Contains(server.Requests, r => r.StartsWith("POST /tower/challenge_tower.php") && r.Contains("\"floor_id\":1"));
+				Assert.True(ServerFixture.Wait(() => Line("title") != null && Line("title").Contains("\"Floor 1\""), 30), EngineHost.Screen());
+				// the playback ends (skipped with its close button): the report's detail page opens and the tower is read again
+				server.Run("tap effectSkipButton");
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => { lock (server.Requests) return server.Requests.Count(r => r.StartsWith("POST /tower/get_tower_info.php")) > 1; }, 60), EngineHost.Screen());
+				lock (server.Requests)
+					Assert.Contains(server.Requests, r => r.Contains("/pve_report/detail") && r.Contains("report_id=1"));
+			});
+		}
+
+		/// <summary>The duel info of the server's data with a special duel held (league or chain).</summary>
+		static string DuelInfo(string key, string json)
+		{
+			string info = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ServerData", "pvp", "duel_info.json"));
+			if (key == "league_duel") info = info.Replace("\"league_duel_visible\": false", "\"league_duel_visible\": true");
+			return info.Replace("\"" + key + "\": null", "\"" + key + "\": " + json);
+		}
+
+		[Fact]
+		public void LeagueDuelShowsTheTeamAndOpensTheOrderChange()
+		{
+			string league = "{\"league_id\": 1, \"league_title\": \"League\", \"league_period\": \"04/01-04/07\", \"team_name\": \"Team A\", "
+				+ "\"next_duel_time\": \"2017-04-02 00:00:00\", \"record_win\": 0, \"record_lose\": 0, \"remain_match_count\": 3, \"team_rank\": 1, "
+				+ "\"team_members\": [{\"user_id\": 2, \"grade\": 1, \"name\": \"Player\", \"combat_power\": 10, \"card_numbers\": [], \"is_leader\": true}]}";
+			WithData("pvp/duel_info.json", DuelInfo("league_duel", league), () =>
+			{
+				Open("DuelButton", "Duel");
+				Assert.Contains("LeagueDuel", Line("specialDuelButton"));
+				server.Run("tap specialDuelButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "LeagueDuel" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				Assert.True(server.Asked("/pvp/league_duel_member_info.php"));
+				Assert.Contains("\"Team A\"", Line("teamName"));
+				Assert.Contains("\"League\"", Line("leagueTitle"));
+
+				// the leader is told that the order can change; the order screen shows the team
+				server.Run("tap CommonDialog (Prefab)/centerButton");
+				server.Run("tap duelOrderButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "LeagueDuelChangeOrder" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				Assert.Contains("\"Team A\"", Line("viewHeaderText"));
+			});
+		}
+
+		[Fact]
+		public void ChainDuelListsItsDecksAndOpensTheChainDeck()
+		{
+			string deck = "{\"card_id\": [null, null, null], \"formation_id\": 1}";
+			string chain = "{\"banner_image_name\": \"\", \"next_duel_time\": \"2017-04-02 00:00:00\", \"next_match_time\": \"2017-04-02 00:00:00\", "
+				+ "\"record_win\": 0, \"record_lose\": 0, \"remain_match_count\": 3, \"rating\": 1000, \"rank\": 0, \"decks\": [" + deck + ", " + deck + ", " + deck + "], "
+				+ "\"next_opponent\": null, \"card_was_lost\": false, \"order_names\": [\"First\", \"Second\", \"Third\"], \"chain_duel_report\": [], "
+				+ "\"card_rarity_collabo_point_bonus_list\": [], \"collabo_bonus_unit_flags\": [null, null, null]}";
+			WithData("pvp/duel_info.json", DuelInfo("chain_duel", chain), () =>
+			{
+				Open("DuelButton", "Duel");
+				server.Run("tap specialDuelButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "ChainDuel" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				string screen = EngineHost.Screen();
+				Assert.Contains("\"First\"", screen);
+				Assert.Contains("\"Third\"", screen);
+				Assert.Contains("\"NonDuelEntry\"", Line("entryStateLabel"));
+
+				server.Run("tap deckButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "ChainDuelDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				lock (server.Requests)
+					Assert.Contains(server.Requests, r => r.StartsWith("POST /pvp/pvpcard_character.php") && r.Contains("\"is_chain_duel\":true"));
+				Assert.Contains("3/3", Line("CardCountText"));
+				server.Run("tap exitButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "ChainDuel", 30), "scene " + EngineHost.CurrentScene);
+			});
+		}
+
+		[Fact]
+		public void EnteredDuelOpensThePlayTablePage()
+		{
+			string info = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ServerData", "pvp", "duel_info.json"));
+			WithData("pvp/duel_info.json", info.Replace("\"card_id\": [null, null, null]", "\"card_id\": [1, null, null]"), () =>
+			{
+				Open("DuelButton", "Duel");
+				Assert.DoesNotContain("(disabled)", Line("playTableButton"));
+				server.Run("tap playTableButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "DuelPlayTable", 30), "scene " + EngineHost.CurrentScene);
+				Assert.True(ServerFixture.Wait(() => { lock (server.Requests) return server.Requests.Any(r => r.StartsWith("GET /pvp/tournament.php?TSSID=")); }, 30));
+			});
+		}
+
+		[Fact]
+		public void TowerDeckEditsTheChallengeUnitAndComesBack()
+		{
+			Open("TowerButton", "Tower");
+			server.Run("tap huntButton");
+			server.Run("tap challengeButton");
+			Assert.True(ServerFixture.Wait(() => UnityEngine.Object.FindObjectOfType<TowerUnitView>() != null, 30));
+			var unitView = UnityEngine.Object.FindObjectOfType<TowerUnitView>();
+			EngineHost.Tap(unitView.GetComponentsInChildren<Transform>().First(t => t.name == "deckButton").gameObject);
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "TowerDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => Line("CardCountText").Contains("3/3"), 10), Line("CardCountText"));
+
+			server.Run("wait 30");
+			lock (server.Requests) server.Requests.Clear();
+			server.Run("tap exitButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Tower" && server.Asked("/tower/get_tower_unit.php"), 30), "scene " + EngineHost.CurrentScene);
+		}
 	}
 }

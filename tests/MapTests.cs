@@ -41,6 +41,58 @@ namespace Tests
 		}
 
 		[Fact]
+		public void CoordinateSearchMovesTheMapToTheTypedTile()
+		{
+			FromFooter("MapButton", "Map");
+			// the side panel's position button opens the coordinate search on the tile in view
+			server.Run("tap positionButtonPrefab(Clone)");
+			server.Run("type inputTextX 12");
+			server.Run("type inputTextY 9");
+			server.Run("tap moveAxisButton");
+			Assert.Equal(new Point(12, 9), GameModel.Current.WorldMap.CurrentTilePoint);
+			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/map/map.php") && r.Contains("\"map_x\":12,\"map_y\":9")), 30));
+		}
+
+		[Fact]
+		public void WarCardSelectorListsTheWarCardsAndSavesTheDeck()
+		{
+			FromFooter("WarInformationButton", "WarInformation");
+			server.Run("tap warDeckButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WarCardSelector", 60), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => server.Asked("/war/get_deck_building_cards.php") && server.Asked("/war/get_deck.php"), 30));
+			server.Run("wait 30");
+			// the three cards that the server offers for the war deck are listed
+			Assert.Equal(3, EngineHost.Screen().Split('\n').Count(l => l.Contains("thumbnailButton")));
+			server.Run("tap finishButton");
+			Assert.True(ServerFixture.Wait(() => server.Asked("/war/set_deck.php"), 30));
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WarInformation", 60), "scene " + EngineHost.CurrentScene);
+		}
+
+		[Fact]
+		public void BestRecordOpensTheWarRecordPage()
+		{
+			FromFooter("WarInformationButton", "WarInformation");
+			server.Run("tap bestRecordButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WarRecord", 60), "scene " + EngineHost.CurrentScene);
+			// the result panel's best record button opens the personal record page
+			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.StartsWith("GET /war/best_record?")), 30));
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("war/best_record"), 30), EngineHost.Screen());
+		}
+
+		[Fact]
+		public void StrifeButtonOpensStrifeInformation()
+		{
+			FromFooter("WarInformationButton", "WarInformation");
+			server.Run("tap strifeButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "StrifeInformation", 60), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => server.Asked("/strife/strife_info.php"), 30));
+			server.Run("wait 30");
+			// the strife in entry: its match state comes from strife_info's current match
+			Assert.Equal(StrifeModel.StrifeStates.InEntry, GameModel.Current.Strife.StrifeState);
+			Assert.NotNull(EngineHost.Find("strifeMapButton"));
+		}
+
+		[Fact]
 		public void WarInformationLeadsToTheWarMapOnTheWarVillage()
 		{
 			FromFooter("WarInformationButton", "WarInformation");

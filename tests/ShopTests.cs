@@ -66,6 +66,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void OfferFromTheNotEnoughCpWindowNeedsTheFirstOwnerIdWhichAForceLoginLacks()
+		{
+			Open("ShopButton", "Shop");
+			Tap("purchaseButton(Clone)");
+			Tap("lButton");
+			Tap("ShopNotEnoughCPPopupWindow (Prefab)/offerButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Offer" && !EZGUI.UIManager.InputLocked(), 20), "scene " + EngineHost.CurrentScene);
+
+			Tap("RewardBtn");
+
+			Assert.Contains(TermDefinition.Instance.RackOfInformationAndGoToTitle, EngineHost.Screen());
+			Assert.False(server.Asked("/charge/transfer_offer_reward.php"));
+		}
+
+		[Fact]
 		public void ChargeCpAsksTheStoreWhichAnswersUnpaidSoNoCpIsCharged()
 		{
 			Open("ShopButton", "Shop");

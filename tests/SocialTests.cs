@@ -80,14 +80,75 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Report" && EngineHost.Screen().Contains("report/list?TSSID=session-2"), 30));
 		}
 
+		/// <summary>Logs in, opens the dungeons, picks the first dungeon's first hunt time and waits for the unit panel.</summary>
+		void OpenDungeonUnitPanel()
+		{
+			server.LoginToCity();
+			Footer("Dungeon");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"Cave\""), 20));
+			server.Run("tap huntButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("selectButtons0 [UIButton: 30 min]"), 20));
+			server.Run("tap selectButtons0");
+			// the unit panel shows the dungeon unit's front card, read from the dungeon's own card list
+			Assert.True(ServerFixture.Wait(() => server.Asked("/dungeon/get_dungeon_card_character.php") && EngineHost.Screen().Contains("combatPowerTextSprite \"[#24162A]100\""), 20));
+		}
+
 		[Fact]
-		public void ProfileAsksForThePlayersOwnProfileAndBlackList()
+		public void DungeonHuntSendsTheChosenTimeAndUnit()
+		{
+			OpenDungeonUnitPanel();
+			// the hunt is sent only once the player accepts the confirmation
+			server.Run("tap DungeonUnitSelectionPanel (Prefab)/huntButton");
+			Assert.False(server.Asked("/dungeon/hunt.php"));
+			server.Run("tap CommonDialog (Prefab)/rightButton");
+			Assert.True(ServerFixture.Wait(() => Asked(server, "/dungeon/hunt.php", "\"dungeon_id\":1,\"unit_id\":1,\"hunt_time_id\":1"), 20));
+		}
+
+		[Fact]
+		public void DungeonDeckOpensFromTheUnitPanelAndReturns()
+		{
+			OpenDungeonUnitPanel();
+			server.Run("tap changeCardSceneButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "DungeonDeck" && EngineHost.Screen().Contains("exitButton [UIButton: Done]"), 30), "scene " + EngineHost.CurrentScene);
+			server.Run("tap exitButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Dungeon", 30), "scene " + EngineHost.CurrentScene);
+		}
+
+		[Fact]
+		public void DungeonRewardsOpenTheDungeonsRewardPage()
+		{
+			server.LoginToCity();
+			Footer("Dungeon");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"Cave\""), 20));
+			server.Run("tap rewardListButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "DungeonRewards" && EngineHost.Screen().Contains("dungeon/limited_info?TSSID=session-2&id=1"), 30), "scene " + EngineHost.CurrentScene);
+		}
+
+		[Fact]
+		public void ProfileShowsTheServersProfileAndOpensTheBlackList()
 		{
 			server.LoginToCity();
 			server.Run("tap ProfileButton");
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Profile", 30), "scene " + EngineHost.CurrentScene);
-			Assert.True(ServerFixture.Wait(() => Asked(server, "/profile/get_user_profile.php", "\"user_id\":2"), 20));
-			Assert.True(ServerFixture.Wait(() => server.Asked("/profile/get_black_list.php"), 20));
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Profile" && EngineHost.Screen().Contains("playerNameLabel \"Player\""), 30), "scene " + EngineHost.CurrentScene);
+			Assert.True(Asked(server, "/profile/get_user_profile.php", "\"user_id\":2") && server.Asked("/profile/get_black_list.php"));
+			Assert.Contains("populationLabel \"100\"", EngineHost.Screen());
+			server.Run("tap manageBlackListButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "BlackList" && EngineHost.Screen().Contains("blackListMemberMaxLabel \"10\""), 30), "scene " + EngineHost.CurrentScene);
+		}
+
+		[Fact]
+		public void AllianceRecruitmentProfileOpensFromTheAlliancePageAndIsSavedShown()
+		{
+			server.LoginToCity();
+			Footer("Alliance");
+			server.Run("open " + "http://127.0.0.1:" + server.Port + "/alliance/manage.php?hook=1&change_scene=RecommendedAllianceProfile");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "RecommendedAllianceProfile" && EngineHost.Screen().Contains("selectedMoodNameLabel \"Friendly\""), 30), "scene " + EngineHost.CurrentScene);
+			// showing the profile is confirmed, then saved with the change button (confirmed again)
+			server.Run("tap displayButton");
+			server.Run("tap CommonDialog (Prefab)/rightButton");
+			server.Run("tap changeButton");
+			server.Run("tap CommonDialog (Prefab)/rightButton");
+			Assert.True(ServerFixture.Wait(() => Asked(server, "/alliance/set_recommended_alliance_profile.php", "\"is_show\":true"), 20));
 		}
 	}
 }

@@ -126,6 +126,10 @@ namespace EZGUI
                 return;
             OnPointer(ref ptr);
             events.Input(ref ptr, scriptWithMethodToInvoke, methodToInvoke, whenToInvoke);
+            // a control in a list item hands its input on to the item (whose delegates find the control in ptr.targetObj)
+            var container = transform.parent == null ? null : transform.parent.GetComponent<UIListItemContainer>();
+            if (container != null)
+                container.OnInput(ref ptr);
         }
 
         protected bool HostUsable()

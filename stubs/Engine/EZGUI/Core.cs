@@ -91,7 +91,8 @@ namespace EZGUI
                 ptr.evt = evt;
                 ptr.type = POINTER_INFO.POINTER_TYPE.TOUCHPAD;
                 ptr.targetObj = control;
-                ptr.devicePos = control.transform.position;
+                // a tap lands on the control's point of the screen (as the main camera shows it)
+                ptr.devicePos = Camera.main != null ? Camera.main.WorldToScreenPoint(control.transform.position) : control.transform.position;
                 ptr.origPos = ptr.devicePos;
                 control.OnInput(ref ptr);
             }

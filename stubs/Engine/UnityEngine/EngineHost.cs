@@ -171,6 +171,9 @@ namespace UnityEngine
                     mb.started = true;
                     CallMessage(mb, "Start");
                 }
+                // one fixed step a frame (the fixed time step is the frame's)
+                foreach (MonoBehaviour mb in LiveBehaviours())
+                    if (mb.enableCalled && mb.started && !mb.destroyed) CallMessage(mb, "FixedUpdate");
                 foreach (MonoBehaviour mb in LiveBehaviours())
                     if (mb.enableCalled && mb.started && !mb.destroyed) CallMessage(mb, "Update");
 
@@ -335,8 +338,8 @@ namespace UnityEngine
                     continue;
                 }
                 Component existing = null;
-                // a field named ...Prefab holds a prefab to copy: never the object itself or one of its parents
-                for (Transform t = f.Name.EndsWith("Prefab") ? null : c.transform; (object)t != null && (object)existing == null; t = t.m_Parent)
+                // a field named ...Prefab (or prefab) holds a prefab to copy: never the object itself or one of its parents
+                for (Transform t = f.Name.EndsWith("Prefab", StringComparison.OrdinalIgnoreCase) ? null : c.transform; (object)t != null && (object)existing == null; t = t.m_Parent)
                     existing = t.gameObject.components.FirstOrDefault(x => ft.IsInstanceOfType(x));
                 if ((object)existing != null) { f.SetValue(target, existing); continue; }
                 Type concrete = Concrete(ft);

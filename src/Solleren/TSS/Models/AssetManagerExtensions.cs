@@ -31,7 +31,9 @@ namespace Solleren.TSS.Models
 
 		public static void GetTextures(this AssetLoader loader, string assetBundleName, Action<Texture[]> callback)
 		{
-			callback(Resources.LoadAll<Texture2D>("Textures/" + assetBundleName));
+			// 絵の無いバンドル(素材なし)は空の仮テクスチャ1枚
+			Texture[] textures = Resources.LoadAll<Texture2D>("Textures/" + assetBundleName);
+			callback(textures.Length > 0 ? textures : new Texture[] { Load<Texture2D>("Textures/" + assetBundleName) });
 		}
 
 		public static void GetCardThumbnail(this AssetLoader loader, int cardNumber, Action<Texture> callback)

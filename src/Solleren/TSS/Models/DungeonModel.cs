@@ -113,11 +113,11 @@ namespace Solleren.TSS.Models
 		}
 
 		/// <summary>
-		/// ダンジョン情報をサーバから取得して一覧, キュー, 部隊, 報告を置き換える
+		/// ダンジョン情報をサーバから取得して一覧, キュー, 部隊, 報告を置き換える (部隊のカードがまだなければ先に読む)
 		/// </summary>
 		public Task<GetDungeonResponse> GetDungeonAsync()
 		{
-			var task = Game.Api.GetDungeonAsync().OnComplete(t =>
+			var task = new Task(Card.Cards.LoadIfInvalid()).ContinueWithTask(() => Game.Api.GetDungeonAsync()).OnComplete(t =>
 			{
 				if (t.Error != null)
 					return;

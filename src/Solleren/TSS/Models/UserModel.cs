@@ -286,8 +286,10 @@ namespace Solleren.TSS.Models
 
 		public void SetQuestIsComplete(bool isComplete)
 		{
-			if (Quest != null)
-				Quest.IsComplete = isComplete;
+			if (Quest == null)
+				return;
+			Quest.IsComplete = isComplete;
+			Quest = Quest;
 		}
 
 		/// <summary>
