@@ -49,8 +49,10 @@ namespace Tests
 			Assert.True(server.Asked("/pvp/duel_info.php") && server.Asked("/pvp/pvpcard_character.php"));
 			Assert.Contains("CP x1", Line("rewardText"));
 			Assert.Contains("2017-04-02 00:00:00", Line("nextDuelTimeText"));
-			// not entered: the play table stays shut
+			// not entered: the play table stays shut, and a tap on it does nothing
 			Assert.Contains("(disabled)", Line("playTableButton"));
+			server.Run("tap playTableButton");
+			Assert.Equal("Duel", EngineHost.CurrentScene);
 
 			server.Run("tap deckButton");
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "DuelDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
