@@ -155,6 +155,12 @@ public abstract class MapControllerBase : EventDrivenBehavior
 	private void OnGetMapCompleted(bool isSuccess)
 	{
 		GetMapCompleted(isSuccess, lastRequestedCenter ?? MapModel.CurrentTilePoint);
+		// Another scene asked for this tile's outline (WorldMapController.ShowMap): open it once the tiles are in.
+		if (isSuccess && MapModel.IsOutlineViewShow)
+		{
+			MapModel.IsOutlineViewShow = false;
+			ShowOutlineView(MapModel.CurrentTilePoint);
+		}
 	}
 
 	/// <summary>

@@ -41,6 +41,17 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ShowMapFromAnotherSceneOpensTheTilesOutline()
+		{
+			server.LoginToCity();
+			// as the deck's dispatch information, chat and profile do
+			WorldMapController.ShowMap(12, 8);
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Map" && server.Asked("/map/map.php"), 60), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => UnityEngine.Object.FindObjectsOfType<WorldMapTileOutlineView>().Any(v => v.gameObject.activeInHierarchy), 30), EngineHost.Screen());
+			Assert.Equal(new Point(12, 8), GameModel.Current.WorldMap.CurrentTilePoint);
+		}
+
+		[Fact]
 		public void CoordinateSearchMovesTheMapToTheTypedTile()
 		{
 			FromFooter("MapButton", "Map");
