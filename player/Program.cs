@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -6,7 +7,8 @@ namespace Player
 {
 	/// <summary>
 	/// The host's part: starts the engine stand-in on the boot scene, as a device does, and reads commands on
-	/// standard input: tap &lt;object&gt;, type &lt;object&gt; &lt;text&gt;, open &lt;url&gt;, back, wait &lt;frames&gt;, screen, quit.
+	/// standard input: tap &lt;object&gt;, drag &lt;object&gt; &lt;object or x,y&gt;, type &lt;object&gt; &lt;text&gt;, open &lt;url&gt;, back,
+	/// wait &lt;frames&gt;, screen, quit.
 	/// </summary>
 	public static class Program
 	{
@@ -52,6 +54,10 @@ namespace Player
 					case "tap":
 						EngineHost.Tap(Find(rest));
 						break;
+					case "drag":
+						string[] ends = rest.Split(new[] { ' ' }, 2);
+						Drag(Find(ends[0]), ends.Length > 1 ? ends[1].Trim() : string.Empty);
+						break;
 					case "type":
 						string[] parts = rest.Split(new[] { ' ' }, 2);
 						EngineHost.Type(Find(parts[0]), parts.Length > 1 ? parts[1] : string.Empty);
@@ -72,7 +78,7 @@ namespace Player
 					case "quit":
 						return false;
 					default:
-						Console.WriteLine("commands: tap <object>, type <object> <text>, open <url>, back, wait <frames>, screen, quit");
+						Console.WriteLine("commands: tap <object>, drag <object> <object or x,y>, type <object> <text>, open <url>, back, wait <frames>, screen, quit");
 						frames = 0;
 						break;
 				}
@@ -95,6 +101,20 @@ namespace Player
 				catch (Exception e) { Console.WriteLine(e); }
 			}
 			if (EngineHost.CurrentScene != scene) Console.WriteLine("scene " + EngineHost.CurrentScene);
+		}
+
+		/// <summary>A finger pressed on the object and lifted over another object, or at a point of the screen ("x,y" in pixels).</summary>
+		static void Drag(GameObject from, string to)
+		{
+			string[] xy = to.Split(',');
+			float x, y;
+			if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+				EngineHost.Drag(from, new Vector3(x, y, 0f), null);
+			else
+			{
+				GameObject over = Find(to);
+				EngineHost.Drag(from, EngineHost.ScreenPoint(over), over);
+			}
 		}
 
 		static GameObject Find(string name)

@@ -144,13 +144,16 @@ namespace Player
 
 		/// <summary>
 		/// Wires the roots, gives CommonObject its companions (and its footer only in a scene that has one), adds the
-		/// scene's camera (MainCamera) and EZGUI's manager (UIManager), and makes the one that holds the CameraController the main camera.
+		/// scene's camera (MainCamera, EZGUI's orthographic one) and EZGUI's manager (UIManager), and makes the one that holds the CameraController the main camera.
 		/// </summary>
 		static void Setup(GameObject[] objects)
 		{
 			Wire(objects);
 			GameObject sceneCamera = new GameObject("MainCamera");
-			sceneCamera.AddComponent<Camera>();
+			// EZGUI's camera: orthographic, the 320 points of the screen's height across (a point a world unit)
+			Camera uiCamera = sceneCamera.AddComponent<Camera>();
+			uiCamera.orthographic = true;
+			uiCamera.orthographicSize = 160f;
 			sceneCamera.tag = "MainCamera";
 			new GameObject("UIManager").AddComponent<EZGUI.UIManager>();
 			foreach (GameObject go in objects)
@@ -281,6 +284,9 @@ namespace Player
 				go.tag = "MainCamera";
 				sceneCamera.tag = "Untagged";
 			}
+			// a scene where cards are dragged holds the input proxy that the card drag follows the finger with
+			if (UnityEngine.Object.FindObjectOfType<CardDragView>() != null && UnityEngine.Object.FindObjectOfType<InputProxy>() == null)
+				new GameObject("InputProxy").AddComponent<InputProxy>();
 		}
 
 		/// <summary>

@@ -92,10 +92,38 @@ namespace EZGUI
                 ptr.type = POINTER_INFO.POINTER_TYPE.TOUCHPAD;
                 ptr.targetObj = control;
                 // a tap lands on the control's point of the screen (as the main camera shows it)
-                ptr.devicePos = Camera.main != null ? Camera.main.WorldToScreenPoint(control.transform.position) : control.transform.position;
+                ptr.devicePos = EngineHost.ScreenPoint(control.gameObject);
                 ptr.origPos = ptr.devicePos;
                 control.OnInput(ref ptr);
             }
+        }
+
+        /// <summary>A step of the host's finger on an object, as EZGUI's manager hands a touch to the controls it was pressed on:
+        /// PRESS, DRAG while it moves, RELEASE on lifting it over them (RELEASE_OFF elsewhere); the list they sit in
+        /// scrolls with the drag. Nothing while a UIManager has the input locked.</summary>
+        public static void Finger(GameObject on, Touch touch, Vector3 pressedAt, GameObject over)
+        {
+            if (UIManager.InputLocked())
+                return;
+            var ptr = new POINTER_INFO();
+            ptr.evt = touch.phase == TouchPhase.Began ? POINTER_INFO.INPUT_EVENT.PRESS : touch.phase != TouchPhase.Ended ? POINTER_INFO.INPUT_EVENT.DRAG
+                : over == on ? POINTER_INFO.INPUT_EVENT.RELEASE : POINTER_INFO.INPUT_EVENT.RELEASE_OFF;
+            ptr.type = POINTER_INFO.POINTER_TYPE.TOUCHPAD;
+            ptr.devicePos = new Vector3(touch.position.x, touch.position.y, pressedAt.z);
+            ptr.origPos = pressedAt;
+            ptr.inputDelta = EngineHost.WorldPoint(ptr.devicePos) - EngineHost.WorldPoint(ptr.devicePos - (Vector3)touch.deltaPosition);
+            foreach (var c in on.GetComponents<Component>())
+            {
+                var control = c as IUIObject;
+                var sprite = c as SpriteRoot;
+                if (control == null || !on.activeInHierarchy || !control.controlIsEnabled || (sprite != null && sprite.IsHidden()))
+                    continue;
+                ptr.targetObj = control;
+                control.OnInput(ref ptr);
+            }
+            var list = on.GetComponentInParent<UIScrollList>();
+            if (list != null)
+                list.OnFingerInput(ref ptr);
         }
     }
 

@@ -197,6 +197,7 @@ namespace EZGUI
         protected float extraEndSpacingActual;
         protected float contentExtents;
         protected float scrollPos;
+        float scrolled;
         protected bool m_controlIsEnabled = true;
         IUIListObject snappedItem;
         ItemSnappedDelegate snapped;
@@ -366,17 +367,17 @@ namespace EZGUI
             while (items.Count > 0)
                 RemoveItem(items.Count - 1, destroy);
             scrollPos = 0f;
+            scrolled = 0f;
         }
 
-        /// <summary>Numbers the items in order and works out the length of the content.</summary>
+        /// <summary>Numbers the items in order, works out the length of the content and puts the items in their places.</summary>
         public void RepositionItems()
         {
             float extents = 0f;
             for (int i = 0; i < items.Count; i++)
             {
                 items[i].Index = i;
-                var size = items[i].BottomRightEdge - items[i].TopLeftEdge;
-                extents += (orientation == ORIENTATION.VERTICAL ? Math.Abs(size.y) : Math.Abs(size.x)) + (i > 0 ? itemSpacingActual : 0f);
+                extents += Extent(i) + (i > 0 ? itemSpacingActual : 0f);
             }
             if (spacingAtEnds)
                 extents += itemSpacingActual * 2f;
@@ -384,6 +385,7 @@ namespace EZGUI
             float change = extents - contentExtents;
             UpdateContentExtents(change);
             contentExtents = extents;
+            ScrollBy(0f);
         }
 
         protected virtual void UpdateContentExtents(float change)
@@ -393,13 +395,64 @@ namespace EZGUI
             amtOfPlay = Math.Max(0f, contentExtents - view);
         }
 
-        public void ScrollListTo(float pos)
+        /// <summary>An item's length along the list (a blank item, with no sprite to size it, fills the view).</summary>
+        float Extent(int index)
         {
-            scrollPos = Mathf.Clamp01(pos);
+            var size = items[index].BottomRightEdge - items[index].TopLeftEdge;
+            float extent = Math.Abs(orientation == ORIENTATION.VERTICAL ? size.y : size.x);
+            return extent > 0f ? extent : orientation == ORIENTATION.VERTICAL ? viewableAreaActual.y : viewableAreaActual.x;
+        }
+
+        /// <summary>How far along the list each item lies from the first one.</summary>
+        float[] Along()
+        {
+            var along = new float[items.Count];
+            for (int i = 1; i < items.Count; i++)
+                along[i] = along[i - 1] + Extent(i - 1) + itemSpacingActual;
+            return along;
+        }
+
+        /// <summary>How far the list scrolls: to its last item when it snaps, else to the end of the content.</summary>
+        float MaxScroll(float[] along)
+        {
+            return snap ? (along.Length > 0 ? along[along.Length - 1] : 0f) : amtOfPlay;
+        }
+
+        /// <summary>Scrolls the list by the distance (clamped to its ends) and puts the items in their places: one after
+        /// another from the list's point, in its direction, moved back by the scroll.</summary>
+        void ScrollBy(float distance)
+        {
+            var along = Along();
+            float max = MaxScroll(along);
+            scrolled = Mathf.Clamp(scrolled + distance, 0f, max);
+            scrollPos = max > 0f ? scrolled / max : 0f;
             if (slider != null)
                 slider.Value = scrollPos;
+            float sign = direction == DIRECTION.TtoB_LtoR ? 1f : -1f;
+            for (int i = 0; i < items.Count; i++)
+            {
+                float d = (along[i] - scrolled) * sign;
+                var t = items[i].transform;
+                t.localPosition = orientation == ORIENTATION.VERTICAL ? new Vector3(0f, -d, t.localPosition.z) : new Vector3(d, 0f, t.localPosition.z);
+            }
+        }
+
+        /// <summary>The item nearest the list's point.</summary>
+        int Nearest()
+        {
+            var along = Along();
+            int nearest = 0;
+            for (int i = 1; i < items.Count; i++)
+                if (Math.Abs(along[i] - scrolled) < Math.Abs(along[nearest] - scrolled))
+                    nearest = i;
+            return nearest;
+        }
+
+        public void ScrollListTo(float pos)
+        {
+            ScrollBy(Mathf.Clamp01(pos) * MaxScroll(Along()) - scrolled);
             if (snap && items.Count > 0)
-                Snap(items[(int)Math.Round(scrollPos * (items.Count - 1))]);
+                Snap(items[Nearest()]);
         }
 
         public void ScrollToItem(IUIListObject item, float scrollTime)
@@ -407,15 +460,25 @@ namespace EZGUI
             int i = items.IndexOf(item);
             if (i < 0)
                 return;
-            scrollPos = items.Count > 1 ? (float)i / (items.Count - 1) : 0f;
-            if (slider != null)
-                slider.Value = scrollPos;
+            ScrollBy(Along()[i] - scrolled);
             Snap(item);
         }
 
         public void ScrollToItem(int index, float scrollTime)
         {
             ScrollToItem(GetItem(index), scrollTime);
+        }
+
+        /// <summary>A finger dragging one of the list's controls: the items follow it along the list (when touchScroll
+        /// is on); on lifting it a snapping list snaps to the item nearest its point.</summary>
+        public void OnFingerInput(ref POINTER_INFO ptr)
+        {
+            if (!m_controlIsEnabled || !touchScroll || items.Count == 0)
+                return;
+            if (ptr.evt == POINTER_INFO.INPUT_EVENT.DRAG)
+                ScrollBy((orientation == ORIENTATION.VERTICAL ? ptr.inputDelta.y : -ptr.inputDelta.x) * (direction == DIRECTION.TtoB_LtoR ? 1f : -1f));
+            else if (snap && (ptr.evt == POINTER_INFO.INPUT_EVENT.RELEASE || ptr.evt == POINTER_INFO.INPUT_EVENT.RELEASE_OFF))
+                ScrollToItem(Nearest(), 0f);
         }
 
         void Snap(IUIListObject item)

@@ -148,6 +148,12 @@ public class UIGrid : UIWidgetContainer
 public class UIScrollView : MonoBehaviour
 {
     public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+    public delegate void OnDragNotification();
+
+    /// <summary>Called when a finger that dragged the view is lifted (UICenterOnChild recentres on it).</summary>
+    public OnDragNotification onDragFinished;
+    Vector3 mLastWorld;
+    bool mPressed;
 
     public Movement movement = Movement.Horizontal;
     public UIWidget.Pivot contentPivot = UIWidget.Pivot.TopLeft;
@@ -222,6 +228,27 @@ public class UIScrollView : MonoBehaviour
         InvalidateBounds();
     }
 
+    /// <summary>A finger pressed on (or lifted from) the view's content; lifting it ends the drag.</summary>
+    public void Press(bool pressed)
+    {
+        mPressed = pressed;
+        mLastWorld = UICamera.lastWorldPosition;
+        if (!pressed && onDragFinished != null)
+            onDragFinished();
+    }
+
+    /// <summary>The content follows the finger (the world point NGUI's camera last saw it at).</summary>
+    public void Drag()
+    {
+        if (!mPressed)
+            return;
+        var now = UICamera.lastWorldPosition;
+        var parent = transform.parent;
+        var moved = parent == null ? now - mLastWorld : parent.InverseTransformPoint(now) - parent.InverseTransformPoint(mLastWorld);
+        mLastWorld = now;
+        MoveRelative(new Vector3(moved.x, moved.y, 0f));
+    }
+
     /// <summary>Moves the content by the given amount; the panel's clip offset moves the other way.</summary>
     public void MoveRelative(Vector3 relative)
     {
@@ -232,9 +259,28 @@ public class UIScrollView : MonoBehaviour
     }
 }
 
+/// <summary>Hands a finger's press and drag on its object to the scroll view (the one it lies in, unless set).</summary>
 public class UIDragScrollView : MonoBehaviour
 {
-    public UIScrollView scrollView { get; set; }
+    UIScrollView mScroll;
+
+    public UIScrollView scrollView
+    {
+        get { return mScroll != null ? mScroll : (mScroll = NGUITools.FindInParents<UIScrollView>(gameObject)); }
+        set { mScroll = value; }
+    }
+
+    void OnPress(bool pressed)
+    {
+        if (scrollView != null)
+            scrollView.Press(pressed);
+    }
+
+    void OnDrag(Vector2 delta)
+    {
+        if (scrollView != null)
+            scrollView.Drag();
+    }
 }
 
 /// <summary>Moves a panel to a position; the stand-in gets there on the next frame.</summary>
@@ -286,15 +332,36 @@ public class UICenterOnChild : MonoBehaviour
         get { return mCenteredObject; }
     }
 
-    /// <summary>Centers again on the current child, or on the first active child.</summary>
+    /// <summary>Listens for the end of its scroll view's drags, to recentre then.</summary>
+    void OnEnable()
+    {
+        var scroll = NGUITools.FindInParents<UIScrollView>(gameObject);
+        if (scroll != null)
+            scroll.onDragFinished = Recenter;
+    }
+
+    /// <summary>Centers on the active child nearest the scroll view's centre.</summary>
     public void Recenter()
     {
-        Transform target = mCenteredObject != null && mCenteredObject.transform.parent == transform ? mCenteredObject.transform : null;
-        for (int i = 0; target == null && i < transform.childCount; i++)
-            if (transform.GetChild(i).gameObject.activeSelf)
-                target = transform.GetChild(i);
+        var scroll = NGUITools.FindInParents<UIScrollView>(gameObject);
+        var center = scroll == null ? transform.position : Center(scroll);
+        Transform target = null;
+        for (int i = 0; i < transform.childCount; i++)
+        {
+            var child = transform.GetChild(i);
+            if (child.gameObject.activeSelf && (target == null || Vector3.Distance(child.position, center) < Vector3.Distance(target.position, center)))
+                target = child;
+        }
         if (target != null)
             CenterOn(target);
+    }
+
+    /// <summary>The scroll view's centre in the world: its panel's clip centre, which stays put as the content scrolls.</summary>
+    static Vector3 Center(UIScrollView scroll)
+    {
+        var panel = scroll.panel;
+        var region = panel == null ? Vector4.zero : panel.finalClipRegion;
+        return scroll.transform.TransformPoint(new Vector3(region.x, region.y, 0f));
     }
 
     public void CenterOn(Transform target)
@@ -308,7 +375,10 @@ public class UICenterOnChild : MonoBehaviour
         var scroll = NGUITools.FindInParents<UIScrollView>(gameObject);
         if (scroll != null)
         {
-            var sp = SpringPanel.Begin(scroll.gameObject, scroll.transform.localPosition - target.localPosition, springStrength);
+            var parent = scroll.transform.parent;
+            var center = Center(scroll);
+            var offset = parent == null ? center - target.position : parent.InverseTransformPoint(center) - parent.InverseTransformPoint(target.position);
+            var sp = SpringPanel.Begin(scroll.gameObject, scroll.transform.localPosition + new Vector3(offset.x, offset.y, 0f), springStrength);
             sp.onFinished = onFinished;
         }
         else if (onFinished != null)

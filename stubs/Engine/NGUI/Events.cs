@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -197,6 +198,47 @@ public static class NGUIHost
             go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
         if (go.activeInHierarchy)
             go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        UICamera.currentTouchObject = null;
+    }
+
+    static bool dragged;
+
+    /// <summary>A step of the host's finger on an object, as NGUI's camera sends a touch's messages to what it is on:
+    /// OnPress(true); OnDragStart and OnDrag(delta) while it moves; on lifting OnDragEnd, OnPress(false), and OnDrop(object)
+    /// to what it is lifted over, or OnClick when it never moved. An object in a scroll view drags the view (its prefab's
+    /// UIDragScrollView, made here when the blank prefab lacks one).</summary>
+    public static void Finger(GameObject go, Touch touch, Vector3 pressedAt, GameObject over)
+    {
+        if (!go.activeInHierarchy || InputLocked())
+            return;
+        var at = new Vector3(touch.position.x, touch.position.y, pressedAt.z);
+        UICamera.lastWorldPosition = EngineHost.WorldPoint(at);
+        UICamera.lastHit = new RaycastHit { point = UICamera.lastWorldPosition, collider = go.GetComponents<Collider>().FirstOrDefault() };
+        UICamera.currentTouchObject = go;
+        if (touch.phase == TouchPhase.Began)
+        {
+            dragged = false;
+            if (NGUITools.FindInParents<UIScrollView>(go) != null && go.GetComponents<UIDragScrollView>().Length == 0)
+                go.AddComponent<UIDragScrollView>();
+            go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        }
+        else if (touch.phase != TouchPhase.Ended)
+        {
+            if (!dragged)
+                go.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
+            dragged = true;
+            go.SendMessage("OnDrag", touch.deltaPosition, SendMessageOptions.DontRequireReceiver);
+        }
+        else
+        {
+            if (dragged)
+                go.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
+            go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+            if (dragged && over != null && over != go)
+                over.SendMessage("OnDrop", go, SendMessageOptions.DontRequireReceiver);
+            else if (!dragged && go.activeInHierarchy)
+                go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        }
         UICamera.currentTouchObject = null;
     }
 

@@ -51,12 +51,10 @@ public static class NGUITools
 
     public static T FindInParents<T>(GameObject go) where T : Component
     {
+        // the components the objects hold (a blank placeholder is not given one)
         for (var t = go == null ? null : go.transform; t != null; t = t.parent)
-        {
-            var comp = t.GetComponent<T>();
-            if (comp != null)
+            foreach (var comp in t.GetComponents<T>())
                 return comp;
-        }
         return null;
     }
 

@@ -163,6 +163,7 @@ namespace UnityEngine
             {
                 Input.BeginFrame();
                 Time.Advance(FrameTime);
+                FingerStep();
                 WWW.WaitForRequests();
 
                 foreach (MonoBehaviour mb in LiveBehaviours())
@@ -664,27 +665,37 @@ namespace UnityEngine
 
         // ---------------- the host's side ----------------
 
-        // An active object by name, or by path "a/b/c" (its last parts suffice).
+        // An active object by name, or by path "a/b/c" (its last parts suffice); "...#2" is the second active one that matches.
         public static GameObject Find(string nameOrPath)
         {
             if (string.IsNullOrEmpty(nameOrPath)) return null;
+            int hash = nameOrPath.LastIndexOf('#');
+            int n;
+            if (hash <= 0 || !int.TryParse(nameOrPath.Substring(hash + 1), out n)) n = 1;
+            else nameOrPath = nameOrPath.Substring(0, hash);
             string[] parts = nameOrPath.Trim('/').Split('/');
             foreach (GameObject go in AllObjects)
-                if (go.activeInHierarchy && Transform.PathMatches(go.transform, parts, false)) return go;
+                if (go.activeInHierarchy && Transform.PathMatches(go.transform, parts, false) && --n == 0) return go;
             return null;
         }
 
-        // One line per active object that shows a text or a control, or is a scene root.
+        // One line per active object that shows a text or a control, or is a scene root; hidden ones are left out.
+        // Where several active objects share a name, each line ends with what to type for it: (name#1), (name#2) ...
         public static string Screen()
         {
             StringBuilder sb = new StringBuilder();
+            Dictionary<string, int> count = new Dictionary<string, int>();
+            foreach (GameObject go in AllObjects)
+                if (go.activeInHierarchy) count[go.name] = count.TryGetValue(go.name, out int n) ? n + 1 : 1;
+            Dictionary<string, int> seen = new Dictionary<string, int>();
             foreach (GameObject go in AllObjects)
             {
                 if (!go.activeInHierarchy) continue;
+                seen[go.name] = seen.TryGetValue(go.name, out int k) ? k + 1 : 1;
                 List<string> parts = new List<string>();
                 foreach (Component c in go.components)
                 {
-                    if (c.destroyed) continue;
+                    if (c.destroyed || IsHidden(c)) continue;
                     IHostControl control = c as IHostControl;
                     IHostText text = c as IHostText;
                     if (control != null)
@@ -704,9 +715,17 @@ namespace UnityEngine
                 for (Transform t = go.transform.parent; (object)t != null; t = t.parent) depth++;
                 sb.Append(new string(' ', depth * 2)).Append(go.name);
                 foreach (string p in parts) sb.Append(' ').Append(p);
+                if (count[go.name] > 1) sb.Append(" (").Append(go.name).Append('#').Append(seen[go.name]).Append(')');
                 sb.Append('\n');
             }
             return sb.ToString();
+        }
+
+        // A sprite, label or control that its UI library hides (EZGUI's Hide) is not on the screen.
+        static bool IsHidden(Component c)
+        {
+            MethodInfo m = c.GetType().GetMethod("IsHidden", BindingFlags.Instance | BindingFlags.Public, null, System.Type.EmptyTypes, null);
+            return m != null && m.ReturnType == typeof(bool) && (bool)m.Invoke(c, null);
         }
 
         static string SafeText(IHostText t)
@@ -745,9 +764,17 @@ namespace UnityEngine
         // Input.GetKeyDown(key)/GetKey/GetKeyUp are true during the next frame.
         public static void PressKey(KeyCode key) { Input.Press(key); }
 
+        // A tap on the object's controls; on an object with none (a map tile, a sprite), a finger pressed and lifted at its point.
         public static void Tap(GameObject go)
         {
             if ((object)go == null) return;
+            if (!go.components.Any(c => c is IHostControl && !c.destroyed))
+            {
+                Vector3 at = ScreenPoint(go);
+                Finger(go, go, at, TouchPhase.Began);
+                Input.Finger(TouchPhase.Ended, at);
+                return;
+            }
             foreach (Component c in go.components.ToArray())
             {
                 IHostControl control = c as IHostControl;
@@ -760,6 +787,64 @@ namespace UnityEngine
                 {
                     Debug.LogException(e);
                 }
+            }
+        }
+
+        // ---------------- the host's finger ----------------
+
+        // Frames a drag takes from press to lift (over a third of a second: not a flick).
+        const int DragSteps = 12;
+        static GameObject fingerOn;
+        static GameObject fingerOver;
+        static Vector3 fingerFrom;
+
+        // Where the object shows on the screen: the scene camera's (the main camera's) view of it, in pixels, z its depth.
+        public static Vector3 ScreenPoint(GameObject go)
+        {
+            Camera cam = Camera.main;
+            return (object)cam != null ? cam.WorldToScreenPoint(go.transform.position) : go.transform.position;
+        }
+
+        // The point of the world that shows at a screen point (z the depth).
+        public static Vector3 WorldPoint(Vector3 screen)
+        {
+            Camera cam = Camera.main;
+            return (object)cam != null ? cam.ScreenToWorldPoint(screen) : screen;
+        }
+
+        // A finger pressed on the object, moved a step a frame to the screen point (over the object 'over', if one is named) and lifted there.
+        public static void Drag(GameObject go, Vector3 to, GameObject over)
+        {
+            if ((object)go == null) return;
+            Vector3 from = ScreenPoint(go);
+            to.z = from.z;
+            Finger(go, over, from, TouchPhase.Began);
+            for (int i = 1; i <= DragSteps; i++) Input.Finger(TouchPhase.Moved, Vector3.Lerp(from, to, (float)i / DragSteps));
+            Input.Finger(TouchPhase.Ended, to);
+        }
+
+        static void Finger(GameObject on, GameObject over, Vector3 at, TouchPhase phase)
+        {
+            while (Input.FingerBusy) Frame();
+            fingerOn = on;
+            fingerOver = over;
+            fingerFrom = at;
+            Input.Finger(phase, at);
+        }
+
+        // The UI libraries' event systems hand this frame's step of the finger to what it was pressed on, as the libraries do with a touch.
+        static void FingerStep()
+        {
+            Touch[] touches = Input.touches;
+            if (touches.Length == 0 || (object)fingerOn == null || fingerOn.destroyed) return;
+            try
+            {
+                EZGUI.ControlEvents.Finger(fingerOn, touches[0], fingerFrom, fingerOver);
+                NGUIHost.Finger(fingerOn, touches[0], fingerFrom, fingerOver);
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
             }
         }
 

@@ -161,11 +161,12 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; set; } = 640;
-        public static int height { get; set; } = 1136;
+        // a landscape device, as the game is laid out (568 x 320 points at two pixels a point)
+        public static int width { get; set; } = 1136;
+        public static int height { get; set; } = 640;
         public static float dpi { get; set; } = 320f;
         public static bool fullScreen { get; set; } = true;
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
+        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
         public static int sleepTimeout { get; set; }
         public static bool autorotateToPortrait { get; set; }
         public static bool autorotateToPortraitUpsideDown { get; set; }
@@ -200,14 +201,30 @@ namespace UnityEngine
     {
         static readonly HashSet<KeyCode> pending = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> current = new HashSet<KeyCode>();
+        // The host's finger: one step of it a frame (pressed, moved ..., lifted), seen as touch 0 and as the mouse's left button.
+        static readonly Queue<Touch> steps = new Queue<Touch>();
+        static Touch[] touching = new Touch[0];
+        static Vector2 fingerAt;
 
         internal static void Press(KeyCode key) { pending.Add(key); }
+
+        internal static void Finger(TouchPhase phase, Vector2 position) { steps.Enqueue(new Touch { phase = phase, position = position, rawPosition = position }); }
+
+        internal static bool FingerBusy { get { return steps.Count > 0; } }
 
         internal static void BeginFrame()
         {
             current.Clear();
             foreach (KeyCode k in pending) current.Add(k);
             pending.Clear();
+            touching = new Touch[0];
+            if (steps.Count == 0) return;
+            Touch t = steps.Dequeue();
+            t.deltaPosition = t.phase == TouchPhase.Began ? Vector2.zero : t.position - fingerAt;
+            t.deltaTime = Time.deltaTime;
+            t.tapCount = 1;
+            fingerAt = t.position;
+            touching = new[] { t };
         }
 
         internal static void EndFrame() { current.Clear(); }
@@ -228,20 +245,23 @@ namespace UnityEngine
         public static bool anyKeyDown { get { return current.Count > 0; } }
         public static string inputString { get { return ""; } }
 
-        public static Vector3 mousePosition { get; set; }
+        static bool Touching(int button, Func<TouchPhase, bool> phase) { return button == 0 && touching.Length > 0 && phase(touching[0].phase); }
+
+        // The touch screen's finger as the mouse (Unity simulates the mouse with touches).
+        public static Vector3 mousePosition { get { return fingerAt; } }
         public static Vector2 mouseScrollDelta { get { return Vector2.zero; } }
         public static bool mousePresent { get { return false; } }
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
+        public static bool GetMouseButton(int button) { return Touching(button, p => p != TouchPhase.Ended); }
+        public static bool GetMouseButtonDown(int button) { return Touching(button, p => p == TouchPhase.Began); }
+        public static bool GetMouseButtonUp(int button) { return Touching(button, p => p == TouchPhase.Ended); }
 
-        public static int touchCount { get { return 0; } }
-        public static Touch[] touches { get { return new Touch[0]; } }
-        public static Touch GetTouch(int index) { return new Touch(); }
+        public static int touchCount { get { return touching.Length; } }
+        public static Touch[] touches { get { return (Touch[])touching.Clone(); } }
+        public static Touch GetTouch(int index) { return touching[index]; }
         public static bool multiTouchEnabled { get; set; }
         public static bool touchSupported { get { return true; } }
         public static Vector3 acceleration { get { return Vector3.zero; } }
-        public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.Portrait; } }
+        public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.LandscapeLeft; } }
         public static bool imeIsSelected { get { return false; } }
         public static string compositionString { get { return ""; } }
         public static void ResetInputAxes() { }
