@@ -311,6 +311,15 @@ namespace Player
 			// the coordinate search's fields take numbers only
 			if (c is MapSearchAxisPanel)
 				foreach (string name in new[] { "inputTextX", "inputTextY" }) typeof(CommonUITextField).GetField("numberOnly", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Get(c, name), true);
+			// the lot categories' grid stacks them downwards (the code gives its cells a height and no width)
+			if (c is LotCategoryListView) ((UIGrid)Get(c, "grid")).arrangement = UIGrid.Arrangement.Vertical;
+			// the mini map's GUI camera is EZGUI's (orthographic, as the scene's); its frame is twice its pin's limits across
+			if (c is MiniMapView)
+			{
+				((Camera)Get(c, "GUICamera")).orthographic = true;
+				((Camera)Get(c, "GUICamera")).orthographicSize = 160f;
+				((GameObject)Get(c, "frameObject")).GetComponent<EZGUI.SimpleSprite>().SetSize(140f, 100f);
+			}
 			if (c is DuelView) SceneList(c, "formationBelts", 3);
 			if (c is DeckUnitView) SceneList(c, "formationGuardBelts", 3);
 			// a chain duel's entry: one row per deck of the chain (three), each with its deck's cards and formation positions

@@ -59,8 +59,10 @@ namespace EZGUI
                         var go = new GameObject("Text");
                         go.transform.parent = transform;
                         m_spriteText = go.AddComponent<SpriteText>();
-                        m_spriteText.Text = m_text;
                     }
+                    // the label the code set before shows on it
+                    if (m_text != "")
+                        m_spriteText.Text = m_text;
                 }
                 return m_spriteText;
             }
@@ -127,9 +129,9 @@ namespace EZGUI
             OnPointer(ref ptr);
             events.Input(ref ptr, scriptWithMethodToInvoke, methodToInvoke, whenToInvoke);
             // a control in a list item hands its input on to the item (whose delegates find the control in ptr.targetObj)
-            var container = transform.parent == null ? null : transform.parent.GetComponent<UIListItemContainer>();
-            if (container != null)
-                container.OnInput(ref ptr);
+            if (transform.parent != null)
+                foreach (var container in transform.parent.GetComponents<UIListItemContainer>())
+                    container.OnInput(ref ptr);
         }
 
         protected bool HostUsable()
@@ -174,9 +176,11 @@ namespace EZGUI
             }
         }
 
+        /// <summary>Puts the button in the state; in the DISABLED state it takes no input (as controlIsEnabled false).</summary>
         public virtual void SetControlState(CONTROL_STATE s)
         {
             m_ctrlState = s;
+            m_controlIsEnabled = s != CONTROL_STATE.DISABLED;
         }
 
         protected override void OnPointer(ref POINTER_INFO ptr)

@@ -111,7 +111,7 @@ namespace EZGUI
             ptr.type = POINTER_INFO.POINTER_TYPE.TOUCHPAD;
             ptr.devicePos = new Vector3(touch.position.x, touch.position.y, pressedAt.z);
             ptr.origPos = pressedAt;
-            ptr.inputDelta = EngineHost.WorldPoint(ptr.devicePos) - EngineHost.WorldPoint(ptr.devicePos - (Vector3)touch.deltaPosition);
+            ptr.inputDelta = EngineHost.WorldPoint(on, ptr.devicePos) - EngineHost.WorldPoint(on, ptr.devicePos - (Vector3)touch.deltaPosition);
             foreach (var c in on.GetComponents<Component>())
             {
                 var control = c as IUIObject;

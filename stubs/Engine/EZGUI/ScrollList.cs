@@ -42,8 +42,10 @@ namespace EZGUI
                         var go = new GameObject("Text");
                         go.transform.parent = transform;
                         m_spriteText = go.AddComponent<SpriteText>();
-                        m_spriteText.Text = m_text;
                     }
+                    // the label the code set before shows on it
+                    if (m_text != "")
+                        m_spriteText.Text = m_text;
                 }
                 return m_spriteText;
             }

@@ -375,6 +375,7 @@ public class UICenterOnChild : MonoBehaviour
         var scroll = NGUITools.FindInParents<UIScrollView>(gameObject);
         if (scroll != null)
         {
+            scroll.onDragFinished = Recenter;
             var parent = scroll.transform.parent;
             var center = Center(scroll);
             var offset = parent == null ? center - target.position : parent.InverseTransformPoint(center) - parent.InverseTransformPoint(target.position);

@@ -212,7 +212,7 @@ public static class NGUIHost
         if (!go.activeInHierarchy || InputLocked())
             return;
         var at = new Vector3(touch.position.x, touch.position.y, pressedAt.z);
-        UICamera.lastWorldPosition = EngineHost.WorldPoint(at);
+        UICamera.lastWorldPosition = EngineHost.WorldPoint(go, at);
         UICamera.lastHit = new RaycastHit { point = UICamera.lastWorldPosition, collider = go.GetComponents<Collider>().FirstOrDefault() };
         UICamera.currentTouchObject = go;
         if (touch.phase == TouchPhase.Began)

@@ -89,6 +89,8 @@ public static class NGUITools
         cam.layer = layer;
         var camera = cam.AddComponent<Camera>();
         camera.orthographic = !advanced3D;
+        // the root's two world units across the screen's height (the root is scaled to that)
+        camera.orthographicSize = 1f;
         cam.AddComponent<UICamera>();
         return panel;
     }

@@ -798,17 +798,28 @@ namespace UnityEngine
         static GameObject fingerOver;
         static Vector3 fingerFrom;
 
-        // Where the object shows on the screen: the scene camera's (the main camera's) view of it, in pixels, z its depth.
+        // The camera that shows the object: the GUI camera of the part of the scene it lies in (an orthographic camera that
+        // one of its parents holds, as an NGUI root or a GUI view does), else the scene's (main) camera.
+        static Camera CameraFor(GameObject go)
+        {
+            for (Transform t = go.transform; (object)t != null; t = t.parent)
+                foreach (Transform child in t)
+                    foreach (Camera cam in child.gameObject.components.OfType<Camera>())
+                        if (cam.orthographic && cam.enabled && !cam.destroyed) return cam;
+            return Camera.main;
+        }
+
+        // Where the object shows on the screen, in pixels (z its depth), through the camera that shows it.
         public static Vector3 ScreenPoint(GameObject go)
         {
-            Camera cam = Camera.main;
+            Camera cam = CameraFor(go);
             return (object)cam != null ? cam.WorldToScreenPoint(go.transform.position) : go.transform.position;
         }
 
-        // The point of the world that shows at a screen point (z the depth).
-        public static Vector3 WorldPoint(Vector3 screen)
+        // The point of the world that shows at a screen point (z the depth), through the camera that shows the object.
+        public static Vector3 WorldPoint(GameObject go, Vector3 screen)
         {
-            Camera cam = Camera.main;
+            Camera cam = CameraFor(go);
             return (object)cam != null ? cam.ScreenToWorldPoint(screen) : screen;
         }
 
