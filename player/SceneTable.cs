@@ -284,8 +284,8 @@ namespace Player
 				go.tag = "MainCamera";
 				sceneCamera.tag = "Untagged";
 			}
-			// a scene where cards are dragged holds the input proxy that the card drag follows the finger with
-			if (UnityEngine.Object.FindObjectOfType<CardDragView>() != null && UnityEngine.Object.FindObjectOfType<InputProxy>() == null)
+			// the game's touch reader, which card drags and deck views find with InputProxy.GetInstance() (City's camera holds its own)
+			if (UnityEngine.Object.FindObjectOfType<InputProxy>() == null)
 				new GameObject("InputProxy").AddComponent<InputProxy>();
 		}
 

@@ -24,11 +24,6 @@ namespace Tests
 			server.Run("wait 30");
 		}
 
-		static CardThumbnailView ListCard(int cardId)
-		{
-			return UnityEngine.Object.FindObjectsOfType<CardThumbnailView>().First(v => (object)v.transform.parent != null && v.transform.parent.GetComponent<CardPanel>() != null && v.CardId == cardId);
-		}
-
 		/// <summary>The combat power texts of the card list, in the list's order.</summary>
 		static string ListOrder()
 		{
@@ -65,12 +60,8 @@ namespace Tests
 		public void DeckTakesADraggedCardIntoTheUnitAndSavesItOnDone()
 		{
 			Open("Deck");
-			var deckView = UnityEngine.Object.FindObjectOfType<DeckView>();
-			var unitView = UnityEngine.Object.FindObjectOfType<DeckUnitView>();
-			// the player's drag: card 2 from the list, let go over the unit's second slot
-			deckView.CardListDragStart(ListCard(2).gameObject);
-			deckView.GetCardListDragCard().transform.position = unitView.GetDeckPos(1);
-			server.Run("wait 10");
+			// card 2 (the list's second) dragged onto the unit's second slot, at (-28, -108) of the 568 x 320 layout
+			server.Run("drag thumbnailButton#2 512,104");
 			Assert.Contains("Value \"[#675B6B]3[#675B6B]/10\"", EngineHost.Screen());
 
 			server.Run("tap exitButton");
@@ -84,8 +75,7 @@ namespace Tests
 		public void CardDetailShowsTheTappedCardsParametersFromTheServer()
 		{
 			Open("Deck");
-			EngineHost.Tap(ListCard(3).GetComponentsInChildren<EZGUI.UIButton>().First(b => b.name == "thumbnailButton").gameObject);
-			server.Run("wait 10");
+			server.Run("tap thumbnailButton#3");
 
 			Assert.NotNull(EngineHost.Find("CardDetailPanel"));
 			string screen = EngineHost.Screen();
@@ -99,8 +89,7 @@ namespace Tests
 		public void SellAsksWithThePriceOfTheCardsRarityAndSendsTheCard()
 		{
 			Open("Deck");
-			EngineHost.Tap(ListCard(3).GetComponentsInChildren<EZGUI.UIButton>().First(b => b.name == "thumbnailButton").gameObject);
-			server.Run("wait 10");
+			server.Run("tap thumbnailButton#3");
 			server.Run("tap sellCardButton");
 			server.Run("wait 10");
 			// card 3 is of rarity 3: the rarity master's price, 300 SP
@@ -130,23 +119,16 @@ namespace Tests
 		public void UnionFusesTheDraggedMaterialIntoTheBaseCard()
 		{
 			Open("Union");
-			var deckView = UnityEngine.Object.FindObjectOfType<DeckView>();
-			// the player's drags: card 1 onto the base slot, card 2 onto the material slot
-			deckView.CardListDragStart(ListCard(1).gameObject);
-			deckView.GetCardListDragCard().transform.position = new Vector3(-110, -108, -20);
-			server.Run("wait 10");
-			deckView.CardListDragStart(ListCard(2).gameObject);
-			deckView.GetCardListDragCard().transform.position = new Vector3(2, -108, -20);
-			server.Run("wait 10");
+			// card 1 dragged onto the base slot (-110, -108), card 2 onto the material slot (2, -108)
+			server.Run("drag thumbnailButton#1 348,104");
+			server.Run("drag thumbnailButton#2 572,104");
 			Assert.Contains("materialCardNumText \"Material 1/10\"", EngineHost.Screen());
 			server.Run("tap unionButton");
-			server.Run("wait 10");
 			// the confirm window's own union button
-			EngineHost.Tap(EngineHost.Find("calcButton").transform.parent.Find("unionButton").gameObject);
-			server.Run("wait 10");
+			server.Run("tap unionButton#2");
 			// the warning that the material's troops are lost: accept
 			Assert.Contains("UnionInPossessionTroopsWarningMessage", EngineHost.Screen());
-			EngineHost.Tap(EngineHost.Find("columnMessage").transform.parent.Find("acceptButton").gameObject);
+			server.Run("tap acceptButton#2");
 			server.Run("wait 30");
 
 			lock (server.Requests) Assert.Contains(server.Requests, r => r.StartsWith("POST /union/levelup.php") && r.Contains("\"base_card_id\":1,\"material_card_id\":[2]"));

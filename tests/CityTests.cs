@@ -74,6 +74,29 @@ namespace Tests
 			Assert.Equal(0, FacilityViewModel.GetFacilityId(3));
 		}
 
+		/// <summary>The castle's panel, at the left of the landscape screen, opens the castle's outline.</summary>
+		[Fact]
+		public void TappingTheCastleOpensItsOutline()
+		{
+			ToCity();
+			server.Run("tap facilityButton#1");
+			Assert.Contains("title \"Castle - Lv.1\"", EngineHost.Screen());
+		}
+
+		/// <summary>A world in its pre-open days disables the footer's Duel, Dungeon, Quest, WarInformation and Tower: a tap on Duel stays in City.</summary>
+		[Fact]
+		public void PreOpenWorldsFooterIgnoresATapOnDuel()
+		{
+			ServerFixture.WithServerData("admin_tools/force_login_world.json", list => list["game_world"][0]["is_pre_open_limited_mode"] = true, () =>
+			{
+				ToCity();
+				Assert.Contains("DuelButton [UIListItem: Duel] (disabled)", EngineHost.Screen());
+				server.Run("tap DuelButton");
+				server.Run("wait 30");
+				Assert.Equal("City", EngineHost.CurrentScene);
+			});
+		}
+
 		[Fact]
 		public void ExtendingAFacilitySendsTheBuildAndQueuesIt()
 		{

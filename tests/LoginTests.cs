@@ -152,7 +152,7 @@ namespace Tests
 		[Fact]
 		public void RegisterInANewWorld()
 		{
-			WithServerData("startup/game_world.json", list => NewWorld(list, false), () =>
+			ServerFixture.WithServerData("startup/game_world.json", list => NewWorld(list, false), () =>
 			{
 				TitleToWorldSelection();
 				Assert.Contains("worldName \"World 2\"", EngineHost.Screen());
@@ -172,10 +172,26 @@ namespace Tests
 			});
 		}
 
+		/// <summary>The world list snaps to the world that a drag leaves where the current one was: the first world, then entered.</summary>
+		[Fact]
+		public void DraggingTheWorldListSelectsTheWorldItStopsAt()
+		{
+			ServerFixture.WithServerData("startup/game_world.json", list => NewWorld(list, false), () =>
+			{
+				TitleToWorldSelection();
+				Assert.Contains("worldName \"World 2\"", EngineHost.Screen());
+				Step("drag worldListItemPrefab(Clone)#1 worldListItemPrefab(Clone)#2");
+				Assert.Contains("worldName \"World 1\"", EngineHost.Screen());
+				Step("tap startButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Campaign" || EngineHost.CurrentScene == "City", 60), "scene " + EngineHost.CurrentScene);
+				Assert.Equal(1, PlayerPrefs.GetInt("LoginWorldId"));
+			});
+		}
+
 		[Fact]
 		public void AgreementAtFirstLoginLeadsThroughTheOpeningToWorldSelection()
 		{
-			WithServerData("startup/game_login.json", login => login["agreement_flg"] = false, () =>
+			ServerFixture.WithServerData("startup/game_login.json", login => login["agreement_flg"] = false, () =>
 			{
 				server.Boot();
 				Step("tap backButton");
@@ -213,7 +229,7 @@ namespace Tests
 		[Fact]
 		public void ANewPlayerIsRecommendedAWorldAndRegistersThere()
 		{
-			WithServerData("startup/game_world.json", list =>
+			ServerFixture.WithServerData("startup/game_world.json", list =>
 			{
 				list["game_world"][0]["regist_flg"] = false;
 				list["game_world"][0]["recommended_world_flg"] = true;
@@ -235,7 +251,7 @@ namespace Tests
 		[Fact]
 		public void TakeOverWorldRegistersWithTheTakenOverWorld()
 		{
-			WithServerData("startup/game_world.json", list => NewWorld(list, true), () =>
+			ServerFixture.WithServerData("startup/game_world.json", list => NewWorld(list, true), () =>
 			{
 				TitleToWorldSelection();
 				Step("tap registButton");
@@ -270,24 +286,6 @@ namespace Tests
 			second["taking_over_flg"] = takingOver;
 			second["before_regist_flg"] = takingOver;
 			list["game_world"].Add(second);
-		}
-
-		/// <summary>Runs a test with a file of the server's data changed (the test's copy), put back after.</summary>
-		static void WithServerData(string file, Action<LitJson.JsonData> change, Action test)
-		{
-			string path = Path.Combine(AppContext.BaseDirectory, "ServerData", file);
-			string saved = File.ReadAllText(path);
-			try
-			{
-				var data = LitJson.JsonMapper.ToObject(saved);
-				change(data);
-				File.WriteAllText(path, data.ToJson());
-				test();
-			}
-			finally
-			{
-				File.WriteAllText(path, saved);
-			}
 		}
 	}
 }

@@ -65,6 +65,18 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DraggingTheMiniMapPinPicksTheTileToMoveTo()
+		{
+			FromFooter("MapButton", "Map");
+			server.Run("tap positionButtonPrefab(Clone)");
+			// the pin (on tile 10, 10) dragged 32 pixels right and 10 up: its head goes to tile 36, -14
+			server.Run("drag mapPin 600,330");
+			Assert.Contains("inputTextX [UITextField: 36]", EngineHost.Screen());
+			server.Run("tap moveAxisButton");
+			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/map/map.php") && r.Contains("\"map_x\":36,\"map_y\":-14")), 30));
+		}
+
+		[Fact]
 		public void WarCardSelectorListsTheWarCardsAndSavesTheDeck()
 		{
 			FromFooter("WarInformationButton", "WarInformation");

@@ -114,6 +114,24 @@ namespace Tests
 			return true;
 		}
 
+		/// <summary>Runs a test with a file of the server's data changed (the test's copy), put back after.</summary>
+		public static void WithServerData(string file, Action<LitJson.JsonData> change, Action test)
+		{
+			string path = Path.Combine(AppContext.BaseDirectory, "ServerData", file);
+			string saved = File.ReadAllText(path);
+			try
+			{
+				var data = LitJson.JsonMapper.ToObject(saved);
+				change(data);
+				File.WriteAllText(path, data.ToJson());
+				test();
+			}
+			finally
+			{
+				File.WriteAllText(path, saved);
+			}
+		}
+
 		public void Dispose()
 		{
 			process.Kill();

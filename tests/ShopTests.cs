@@ -49,6 +49,29 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("cardName \"Soldier\""), 10), EngineHost.Screen());
 		}
 
+		/// <summary>The lot categories centre on the one a drag leaves in the middle: the gold lot's, whose lots show.</summary>
+		[Fact]
+		public void DraggingTheLotCategoriesToTheGoldLotShowsItsLots()
+		{
+			ServerFixture.WithServerData("lot/lot_info.json", info =>
+			{
+				info["lot_info"]["lot_category"].Add(4);
+				info["lot_info"]["gold_lot_info"] = LitJson.JsonMapper.ToObject("[{\"lot_group_id\": 2, \"image_url\": \"lot_gold_1\", \"gold_ticket\": 0, \"lot\": [{\"lot_id\": 3, \"price\": 300, \"lot_price_type\": 2, \"continue_drawable_max_count\": 1}]}]");
+			}, () => ServerFixture.WithServerData("master/lineup_master.json", lineup =>
+			{
+				var gold = LitJson.JsonMapper.ToObject(lineup["lineup_mst"][0].ToJson());
+				gold["lot_group_id"] = 2;
+				gold["name"] = "Gold Lot";
+				lineup["lineup_mst"].Add(gold);
+			}, () =>
+			{
+				Open("LotButton", "Lot");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("title \"Lite Lot\""), 10), EngineHost.Screen());
+				server.Run("drag 2_lotCategoryListItemPrefab(Clone) 1_lotCategoryListItemPrefab(Clone)");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("title \"Gold Lot\""), 10), EngineHost.Screen());
+			}));
+		}
+
 		[Fact]
 		public void ShopItemDearerThanTheCpHeldOpensTheNotEnoughCpWindowWhichLeadsToChargeCp()
 		{
