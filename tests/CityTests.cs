@@ -179,5 +179,26 @@ namespace Tests
 			GameObject frame = EngineHost.AllObjects.First(go => go.name == "navigationFrame");
 			Assert.Equal("QuestButton", frame.transform.parent.name);
 		}
+
+		[Fact]
+		public void ExtendedHomeVillageBringsItsAdviceToCity()
+		{
+			ToCity();
+			var sync = ServerFixture.Data("startup/synchronize.json");
+			sync["login_user_info"]["village"][0]["extension_flg"] = true;
+			ServerFixture.WithData(() =>
+			{
+				// City's synchronize brings the extended home village; the advice shows when City takes the news again
+				for (int i = 0; i < 2; i++)
+				{
+					server.Run("tap CityButton");
+					Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "City" && !EZGUI.UIManager.InputLocked(), 30));
+					server.Run("wait 30");
+				}
+				Assert.Contains("adviceText \"UNLOCKED_VILLAGE_EXTENSION\"", EngineHost.Screen());
+				server.Run("tap adviceView/button");
+				Assert.DoesNotContain("adviceText", EngineHost.Screen());
+			}, ("startup/synchronize.json", sync));
+		}
 	}
 }

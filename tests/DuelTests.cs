@@ -66,6 +66,23 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DuelTopShowsTheRecordAndTheRank()
+		{
+			var info = ServerFixture.Data("pvp/duel_info.json");
+			info["record_win"] = 3;
+			info["record_lose"] = 1;
+			info["rank"] = 12;
+			ServerFixture.WithData(() =>
+			{
+				Open("DuelButton", "Duel");
+				// duels, wins and losses; the winning rate in percent; the rank
+				Assert.Contains(" 4 3 1", Line("winLossText"));
+				Assert.Contains(" 75", Line("winingRateText"));
+				Assert.Contains(" 12", Line("rankingText"));
+			}, ("pvp/duel_info.json", info));
+		}
+
+		[Fact]
 		public void ViewedDuelReportIsClaimedOnLeaving()
 		{
 			string info = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ServerData", "pvp", "duel_info.json"));

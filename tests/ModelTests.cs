@@ -134,6 +134,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void EveryTermsPropertyFindsItsKeyInTheTermsFile()
+		{
+			var terms = new Terms();
+			terms.Load(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", TermDefinition.ResourcePath + ".txt")));
+			var missing = typeof(Terms).GetProperties()
+				.Where(p => p.PropertyType == typeof(string) && p.GetIndexParameters().Length == 0)
+				.Where(p =>
+				{
+					try { p.GetValue(terms); return false; }
+					catch (System.Reflection.TargetInvocationException e) when (e.InnerException is KeyNotFoundException) { return true; }
+				})
+				.Select(p => p.Name).ToList();
+			Assert.Empty(missing);
+		}
+
+		[Fact]
 		public void DialogsShowOneAtATimeInOrder()
 		{
 			server.Boot();

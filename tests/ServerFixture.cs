@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text.Json.Nodes;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -112,6 +113,27 @@ namespace Tests
 				Thread.Sleep(10);
 			}
 			return true;
+		}
+
+		/// <summary>The shipped answer of a server data file (a path under ServerData), for a test to change.</summary>
+		public static JsonNode Data(string path)
+		{
+			return JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ServerData", path)));
+		}
+
+		/// <summary>Runs the body while the server stand-in answers each path with the given answer; the shipped files are put back after.</summary>
+		public static void WithData(Action body, params (string path, JsonNode answer)[] answers)
+		{
+			var shipped = answers.Select(a => Path.Combine(AppContext.BaseDirectory, "ServerData", a.path)).ToDictionary(f => f, File.ReadAllText);
+			try
+			{
+				foreach (var a in answers) File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "ServerData", a.path), a.answer.ToJsonString());
+				body();
+			}
+			finally
+			{
+				foreach (var file in shipped) File.WriteAllText(file.Key, file.Value);
+			}
 		}
 
 		public void Dispose()

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
@@ -110,6 +111,27 @@ namespace Tests
 
 			Assert.Contains("ShortageMedalExchangeMessage", EngineHost.Screen());
 			Assert.False(server.Asked("/medal/exchange_medalprize.php"));
+		}
+
+		[Fact]
+		public void CpLogShowsThePurchasedTotalAndEachLog()
+		{
+			var log = ServerFixture.Data("startup/get_cp_log.json");
+			log["purchase_cp"] = 1000;
+			log["all_count"] = 2;
+			log["cp_log"] = JsonNode.Parse("[{\"cp_log_id\":1,\"name\":\"CP 1200\",\"world\":\"World 1\",\"cp_paid\":1000,\"cp_free\":200,\"time\":\"2017-04-01 10:00:00\"},"
+				+ "{\"cp_log_id\":2,\"name\":\"Deck cost\",\"world\":\"World 1\",\"cp_paid\":-300,\"cp_free\":0,\"time\":\"2017-04-02 11:00:00\"}]");
+			ServerFixture.WithData(() =>
+			{
+				Open("ShopButton", "Shop");
+				Tap("cpLogButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("2017-04-02 11:00:00"), 20), EngineHost.Screen());
+				string screen = EngineHost.Screen();
+				Assert.Contains(" 1000\"", screen.Split('\n').First(l => l.Trim().StartsWith("totalPurchaseCP ")));
+				// the purchase that came with free CP gets a line of its parts: 200 free, 1000 paid
+				Assert.Contains(" 200 1000", screen);
+				Assert.Contains("currentPage \"1-2/2\"", screen);
+			}, ("startup/get_cp_log.json", log));
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
@@ -149,6 +150,56 @@ namespace Tests
 			server.Run("tap changeButton");
 			server.Run("tap CommonDialog (Prefab)/rightButton");
 			Assert.True(ServerFixture.Wait(() => Asked(server, "/alliance/set_recommended_alliance_profile.php", "\"is_show\":true"), 20));
+		}
+
+		static string Member(int id, string name, int post)
+		{
+			return "{\"user\":{\"user_id\":" + id + ",\"user_name\":\"" + name + "\"},\"home_x\":" + (8 + id) + ",\"home_y\":10,\"join_group\":" + (post == 1 ? "true" : "false")
+				+ ",\"alliance_post_type\":" + post + ",\"login_status\":0}";
+		}
+
+		[Fact]
+		public void AllianceLeaderCreatesAGroupChatWithTheSelectedMembers()
+		{
+			// the player leads an alliance (Knights) of three
+			var login = ServerFixture.Data("admin_tools/force_login.json");
+			var sync = ServerFixture.Data("startup/synchronize.json");
+			login["login_user_info"]["alliance_post_type"] = 1;
+			sync["login_user_info"]["alliance_post_type"] = 1;
+			var chat = ServerFixture.Data("chat/get_new_chat_info.json");
+			chat["group_info_list"].AsArray().Add(JsonNode.Parse("{\"identifier_id\":3,\"name\":\"Knights\",\"disp_group_type\":0,\"can_shout\":false}"));
+			string members = "[" + Member(2, "Player", 1) + "," + Member(3, "Neighbor", 0) + "," + Member(4, "Archer", 0) + "]";
+			var list = ServerFixture.Data("chat/get_group_chat_member_list.json");
+			list["member_list"] = JsonNode.Parse(members);
+			var created = ServerFixture.Data("chat/create_group_chat.json");
+			created["group_chat_info"] = JsonNode.Parse("{\"group_info\":{\"identifier_id\":4,\"name\":\"Raid\",\"disp_group_type\":3,\"can_shout\":false},\"brief\":\"Raid plans\",\"create_user_id\":2,\"member_list\":"
+				+ members.Replace("\"join_group\":false", "\"join_group\":true") + "}");
+			ServerFixture.WithData(() =>
+			{
+				server.LoginToCity();
+				server.Run("tap chatButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/get_new_chat_info.php", "\"acquisition_num\":20") && EngineHost.Find("addGroupButton") != null, 20));
+				server.Run("tap addGroupButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("userNameLabel \"[000000]Archer\""), 20), EngineHost.Screen());
+
+				// a group needs a name
+				server.Run("tap saveButton");
+				Assert.Contains("GroupChatSendEmptyWarningGroupName", EngineHost.Screen());
+				server.Run("tap CommonDialog (Prefab)/centerButton");
+
+				server.Run("tap deselectAllButton");
+				server.Run("tap selectAllButton");
+				server.Run("type GroupChatTabBtn(Clone) Raid");
+				server.Run("type inputGroupDetail Raid plans");
+				server.Run("tap saveButton");
+				Assert.Contains("GroupChatCreateConfirmText Raid", EngineHost.Screen());
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/create_group_chat.php", "\"name\":\"Raid\""), 20));
+				Assert.True(Asked(server, "/chat/create_group_chat.php", "\"user_name\":\"Neighbor\"},\"home_x\":11,\"home_y\":10,\"join_group\":true")
+					&& Asked(server, "/chat/create_group_chat.php", "\"user_name\":\"Archer\"},\"home_x\":12,\"home_y\":10,\"join_group\":true"));
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("GroupChatCreateEndConfirmText Raid"), 20));
+			}, ("admin_tools/force_login.json", login), ("startup/synchronize.json", sync), ("chat/get_new_chat_info.json", chat),
+				("chat/get_group_chat_member_list.json", list), ("chat/create_group_chat.json", created));
 		}
 	}
 }
