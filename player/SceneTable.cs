@@ -28,7 +28,7 @@ namespace Player
 		{
 			{ "ForceLogin", new[] { "ForceLoginController" } },
 			{ "Title", new[] { "TitleController" } },
-			{ "Option", new string[0] },
+			{ "Option", new[] { "OptionController" } },
 			{ "ClearUserLog", new[] { "ClearUserLogController" } },
 			{ "Opening", new[] { "OpeningController" } },
 			{ "WorldSelection", new[] { "WorldSelectionController" } },
@@ -88,7 +88,7 @@ namespace Player
 			{ "MedalShopHistory", new[] { "MedalShopHistoryController" } },
 			{ "ResidentLimitedItem", new[] { "ResidentLimitedItemController" } },
 			{ "PossessionItem", new[] { "PossessionItemController" } },
-			{ "PresentBox", new string[0] },
+			{ "PresentBox", new[] { "PresentBoxController" } },
 			{ "PictureBox", new[] { "PictureBoxController" } },
 			{ "PanelQuest", new[] { "PanelQuestController" } },
 			{ "PushNotificationSetting", new[] { "PushNotificationSettingController" } },
@@ -318,6 +318,13 @@ namespace Player
 			}
 			// the hunt time dialog's buttons, one per hunt length a dungeon offers (the count is not in the code: four)
 			if (c is HuntTimeSelectionView) SceneList(c, "selectButtons", 4);
+			// the base URL popup starts closed; its list centres on an item tapped in it (the grid's centring)
+			if (c is BaseURLSelectionPopupView)
+			{
+				c.gameObject.SetActive(false);
+				Set(c, "uiCenterOnChild", ((Component)Get(c, "grid")).gameObject.AddComponent<UICenterOnChild>());
+			}
+			if (c is BaseURLSelectionPopupListItem) c.gameObject.AddComponent<UICenterOnClick>();
 			// the profile prefab's parts that its contents find by name: the castle and alliance boxes, the ranking
 			// boxes, the bottom contents, the scroll view's and the comment text's backgrounds
 			if (c is ProfileView)

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Settings, help and the rest: help, news, web pages, push notification settings, the back key, web hooks.</summary>
+	/// <summary>Settings, help and the rest: help, news, web pages, push notification settings, options, the present box, the back key, web hooks.</summary>
 	public class MiscTests : IClassFixture<ServerFixture>
 	{
 		readonly ServerFixture server;
@@ -97,6 +97,70 @@ namespace Tests
 			Assert.Contains("\"id\":2,", body);
 			Assert.Contains("\"notify\":false", body);
 			Assert.Contains("PushNotificationSettingSavedDialogDescription", EngineHost.Screen());
+		}
+
+		[Fact]
+		public void OptionKeepsTheVolumeSwitchesTheBaseUrlAndLeadsToClearUserLog()
+		{
+			server.Boot();
+			Assert.True(ServerFixture.Wait(() => !EZGUI.UIManager.InputLocked(), 30));
+			Tap("backButton", "Title");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Find("closeButton") != null, 30));
+			server.Run("tap closeButton");
+			Tap("optionButton", "Option");
+			server.Run("type bgmSlider 0.4");
+			Tap("backButton", "Title");
+			Tap("optionButton", "Option");
+			Assert.Contains("bgmLabel \"BGM 40\"", EngineHost.Screen());
+			Assert.Contains("masterLabel \"MasterSound 100\"", EngineHost.Screen());
+
+			// the popup lists the config's base URLs; the second one tapped and confirmed is used from then on
+			server.Run("tap baseURLButton");
+			var second = EngineHost.AllObjects.Single(o => o.name == "baseURL" && o.activeInHierarchy && o.GetComponent<UILabel>().text.StartsWith("http://localhost:"));
+			EngineHost.Tap(second.transform.parent.gameObject);
+			server.Run("wait 5");
+			server.Run("tap acceptButton");
+			Assert.Contains("baseURLButton [UIButton: http://localhost:" + server.Port + "]", EngineHost.Screen());
+			Assert.Equal("http://localhost:" + server.Port, GameModel.Current.HtmlBaseURL);
+
+			Tap("clearUserLogButton", "ClearUserLog");
+			Tap("backButton", "Title");
+		}
+
+		[Fact]
+		public void PresentBoxReceivesOneThenTheRestAndShowsTheHistory()
+		{
+			server.LoginToCity();
+			Tap("QuestButton", "Quest");
+			OpenLink("/quest/index.php?change_scene=PanelQuest");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "PanelQuest" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			Tap("presentButton", "PresentBox");
+			Assert.Contains("presentName \"KP x100\"", EngineHost.Screen());
+			Assert.Contains("presentName \"Build Speed-up Coupon x1\"", EngineHost.Screen());
+
+			// the first row's button, confirmed: that present leaves the list, the points and coupons come back
+			server.Run("tap receiveButton");
+			server.Run("tap rightButton");
+			Assert.Contains("\"present_ids\":[1],\"is_excess_resource_receive\":false", LastRequest("POST /present/receive_present.php"));
+			Assert.DoesNotContain("KP x100", EngineHost.Screen());
+			Assert.Equal(100, GameModel.Current.User.UserPoint.Kp);
+			Assert.Equal(1, GameModel.Current.User.UserCoupon.CouponSpeedBuild);
+			server.Run("tap centerButton");
+
+			server.Run("tap receiveAllButton");
+			server.Run("tap rightButton");
+			Assert.Contains("\"present_ids\":[2]", LastRequest("POST /present/receive_present.php"));
+			Assert.Contains("messageLabel \"NoPresentMessage\"", EngineHost.Screen());
+			server.Run("tap centerButton");
+
+			// nothing left to receive: the player is told so, the server is not asked
+			server.Run("tap receiveAllButton");
+			Assert.Contains("NotSelectPresent", EngineHost.Screen());
+			Assert.Equal(2, Count("POST", "/present/receive_present.php"));
+			server.Run("tap centerButton");
+
+			Tap("historyButton", "Mail");
+			Assert.Equal(1, Count("GET", "/present/history.php?TSSID=" + GameModel.Current.User.TssID));
 		}
 
 		[Fact]

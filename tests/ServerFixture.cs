@@ -52,7 +52,7 @@ namespace Tests
 			{
 				string target = Path.Combine(to, Path.GetRelativePath(from, file));
 				Directory.CreateDirectory(Path.GetDirectoryName(target));
-				File.WriteAllText(target, File.ReadAllText(file).Replace("127.0.0.1:8642", "127.0.0.1:" + Port));
+				File.WriteAllText(target, File.ReadAllText(file).Replace("127.0.0.1:8642", "127.0.0.1:" + Port).Replace("localhost:8642", "localhost:" + Port));
 			}
 			return to;
 		}

@@ -1,4 +1,4 @@
-// Game server stand-in: a plain HTTP server on 127.0.0.1 that answers from a folder of JSON files (no game rules).
+// Game server stand-in: a plain HTTP server on 127.0.0.1 (localhost) that answers from a folder of JSON files (no game rules).
 using System;
 using System.IO;
 using System.Net;
@@ -24,11 +24,12 @@ namespace GameServer
 			listener.Stop();
 		}
 
-		/// <summary>Starts listening on 127.0.0.1:port and serving dataDir on a background thread.</summary>
+		/// <summary>Starts listening on 127.0.0.1:port (also named localhost:port) and serving dataDir on a background thread.</summary>
 		public static HttpListener Start(int port, string dataDir)
 		{
 			HttpListener listener = new HttpListener();
 			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+			listener.Prefixes.Add("http://localhost:" + port + "/");
 			listener.Start();
 			Thread thread = new Thread(() =>
 			{

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's containers and scrolling (UIWidgetContainer, UIButtonColor, UITable, UIGrid, UIScrollView, UIDragScrollView, UICenterOnChild, SpringPanel, UIRoot, UIDraggableCamera, UISpriteAnimation): order and place children, no rendering.
+// Stand-in for NGUI's containers and scrolling (UIWidgetContainer, UIButtonColor, UITable, UIGrid, UIScrollView, UIDragScrollView, UICenterOnChild, UICenterOnClick, SpringPanel, UIRoot, UIDraggableCamera, UISpriteAnimation): order and place children, no rendering.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -350,6 +350,31 @@ public class UIDraggableCamera : MonoBehaviour
     }
 
     public void Update()
+    {
+    }
+}
+
+/// <summary>A tap on the object centers the UICenterOnChild above it on the object.</summary>
+public class UICenterOnClick : MonoBehaviour, IHostControl
+{
+    void OnClick()
+    {
+        var center = GetComponentInParent<UICenterOnChild>();
+        if (center != null && center.enabled)
+            center.CenterOn(transform);
+    }
+
+    public string HostText
+    {
+        get { return ""; }
+    }
+
+    public void HostTap()
+    {
+        NGUIHost.Tap(this);
+    }
+
+    public void HostType(string text)
     {
     }
 }
