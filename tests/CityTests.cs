@@ -146,6 +146,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void QuestNavigationPagesThroughItsPictures()
+		{
+			ToCity();
+			server.Run("tap QuestButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Quest" && !EZGUI.UIManager.InputLocked(), 20), "scene " + EngineHost.CurrentScene);
+
+			// the page starts the navigation of quest_navi_1: a page for each of its pictures, with its text
+			server.Run("open " + Page("start_quest_navi=" + Uri.EscapeDataString("{\"asset_name\":\"quest_navi_1\"}")));
+			Assert.Contains("explanation \"[#24162A]quest_navi_1 page 1\"", EngineHost.Screen());
+			server.Run("tap panelNextButton");
+			Assert.Contains("explanation \"[#24162A]quest_navi_1 page 2\"", EngineHost.Screen());
+			server.Run("tap panelPrevButton");
+			Assert.Contains("explanation \"[#24162A]quest_navi_1 page 1\"", EngineHost.Screen());
+		}
+
+		[Fact]
 		public void BuildingOnAnEmptyPanelSendsTheBuild()
 		{
 			ToCity();

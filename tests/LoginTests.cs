@@ -115,6 +115,23 @@ namespace Tests
 		}
 
 		[Fact]
+		public void BackKeyAtTheTitleAsksToEndTheGame()
+		{
+			server.Boot();
+			Step("tap backButton");
+			WaitScene("Title");
+			Step("back");
+			Assert.Contains("positiveButton [NativeDialogButton: Accept]", EngineHost.Screen());
+			Step("tap negativeButton");
+			Assert.DoesNotContain("NativeDialog", EngineHost.Screen());
+			Assert.False(EngineHost.QuitRequested);
+
+			Step("back");
+			Step("tap positiveButton");
+			Assert.True(EngineHost.QuitRequested);
+		}
+
+		[Fact]
 		public void TitleNewsOpensTheNoticePage()
 		{
 			server.Boot();

@@ -77,9 +77,9 @@ namespace Tests
 		public void PushNotificationSettingsSaveTheToggledCategory()
 		{
 			server.LoginToCity();
-			GameModel.Current.SceneChanger.Change("PushNotificationSetting");
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "PushNotificationSetting" && !EZGUI.UIManager.InputLocked(), 30));
-			server.Run("wait 10");
+			// the device has a push registration id: one's own profile offers the settings
+			Tap("ProfileButton", "Profile");
+			Tap("notificationSettingButton", "PushNotificationSetting");
 			Assert.True(server.Asked("/notification/get_push_notification.php"));
 			string screen = EngineHost.Screen();
 			Assert.Contains("\"Construction\"", screen);
@@ -114,6 +114,18 @@ namespace Tests
 			server.Run("back");
 			Assert.Equal(2, Count("GET", "/help/?TSSID=" + GameModel.Current.User.TssID));
 			Assert.Equal("Help", EngineHost.CurrentScene);
+
+			// on the first page the key closes the web view; then it goes back a scene, and with none to go back to,
+			// the device asks whether to return to the title, and a yes goes there
+			server.Run("back");
+			Assert.DoesNotContain("web ", EngineHost.Screen());
+			server.Run("back");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "City" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			server.Run("back");
+			Assert.Contains("NativeDialog \"ConfirmationDialogTitle: ReturnTitleDialogMessage\"", EngineHost.Screen());
+			server.Run("tap positiveButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Title", 30), "scene " + EngineHost.CurrentScene);
+			Assert.DoesNotContain("NativeDialog", EngineHost.Screen());
 		}
 
 		[Fact]

@@ -51,6 +51,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ChatUpdateKeepsTheTabsRemarks()
+		{
+			server.LoginToCity();
+			server.Run("tap chatButton");
+			Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/get_new_chat_info.php", "\"acquisition_num\":20"), 20));
+			server.Run("tap changeTabGroupButton");
+			server.Run("tap worldGroupButton");
+
+			// the update reads the tab again and marks its remarks read: the remark's new mark goes, the remark stays
+			server.Run("tap updateButton");
+			Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/get_chat_info.php", "\"group_identifier_id\":1"), 20));
+			server.Run("wait 30");
+			Assert.Contains("Hello", EngineHost.Screen());
+		}
+
+		[Fact]
 		public void DungeonListAndAllianceInfoComeFromTheServer()
 		{
 			server.LoginToCity();

@@ -82,9 +82,21 @@ public class UniWebView : MonoBehaviour, IHostText
         StartLoading();
     }
 
+    /// <summary>
+    /// The page before; on the first page, the back key's close: the game is asked (OnWebViewShouldClose)
+    /// and, if it agrees, the view is hidden and goes.
+    /// </summary>
     public void GoBack()
     {
-        if (history.Count < 2) return;
+        if (history.Count < 2)
+        {
+            if (backButtonEnable && (OnWebViewShouldClose == null || OnWebViewShouldClose(this)))
+            {
+                Hide();
+                Destroy(this);
+            }
+            return;
+        }
         history.RemoveAt(history.Count - 1);
         url = history[history.Count - 1];
         StartLoading();

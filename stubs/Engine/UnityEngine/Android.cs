@@ -1,6 +1,8 @@
-// Stand-in for part of the Unity engine: Android's Java bridge as a plain device that records the calls and answers default values.
+// Stand-in for part of the Unity engine: Android's Java bridge as a plain device that records the calls and answers default values;
+// the game's activity shows its native dialogs on the screen and gives a push registration id.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 
 namespace UnityEngine
@@ -36,11 +38,28 @@ namespace UnityEngine
             return default(T);
         }
 
-        public void Call(string methodName, params object[] args) { Record(methodName, args); }
+        public void Call(string methodName, params object[] args)
+        {
+            Record(methodName, args);
+            if (ClassName == Activity && (methodName == "ShowGameExitDialog" || methodName == "ShowReturnTitleDialog"))
+                NativeDialog.Show(methodName, args.Select(a => a as string).ToArray());
+        }
         public T Call<T>(string methodName, params object[] args)
         {
             Record(methodName, args);
+            if (ClassName == Activity && methodName == "GetRegistrationID" && typeof(T) == typeof(string)) return (T)(object)RegistrationId();
             return Answer<T>(ClassName + "." + methodName);
+        }
+
+        // The game's activity, as UnityPlayer.currentActivity answers it.
+        const string Activity = "com.unity3d.player.UnityPlayer.currentActivity";
+
+        // The push service's id for this install: made at the first asking, kept on the device.
+        static string RegistrationId()
+        {
+            string file = Path.Combine(EngineHost.DataPath, "registration_id");
+            if (!File.Exists(file)) File.WriteAllText(file, Guid.NewGuid().ToString("N"));
+            return File.ReadAllText(file);
         }
         public void CallStatic(string methodName, params object[] args) { Record(methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args)
@@ -76,5 +95,58 @@ namespace UnityEngine
     public class AndroidJavaClass : AndroidJavaObject
     {
         public AndroidJavaClass(string className) : base(className) { }
+    }
+
+    /// <summary>
+    /// A native dialog of the activity (title, message, then the choices' texts) on the screen: a tap on a choice
+    /// (positiveButton, negativeButton) closes it; the game exit dialog's first choice ends the app, the others
+    /// send the game's platform object AndroidDialogCallBack with "yes" (the first choice) or "no".
+    /// </summary>
+    public class NativeDialog : Component, IHostText
+    {
+        string text;
+
+        public string HostText { get { return text; } }
+
+        internal static void Show(string kind, string[] args)
+        {
+            GameObject go = new GameObject("NativeDialog");
+            Object.DontDestroyOnLoad(go);
+            go.AddComponent<NativeDialog>().text = string.Join(": ", args.Take(2));
+            for (int i = 2; i < args.Length; i++)
+            {
+                GameObject choice = new GameObject(i == 2 ? "positiveButton" : "negativeButton");
+                choice.transform.SetParent(go.transform, false);
+                NativeDialogButton button = choice.AddComponent<NativeDialogButton>();
+                button.text = args[i];
+                button.answer = kind == "ShowGameExitDialog" && i == 2 ? (Action)Application.Quit
+                    : () => { GameObject target = GameObject.Find("GameModel"); if ((object)target != null) target.SendMessage("AndroidDialogCallBack", button.name == "positiveButton" ? "yes" : "no"); };
+            }
+        }
+
+        // The back key on a dialog closes it without an answer.
+        internal static bool Cancel()
+        {
+            NativeDialog shown = EngineHost.AllObjects.SelectMany(g => g.components.OfType<NativeDialog>()).LastOrDefault();
+            if ((object)shown == null) return false;
+            Object.DestroyImmediate(shown.gameObject);
+            return true;
+        }
+    }
+
+    public class NativeDialogButton : Component, IHostControl
+    {
+        internal string text;
+        internal Action answer;
+
+        public string HostText { get { return text; } }
+
+        public void HostTap()
+        {
+            Object.DestroyImmediate(transform.parent.gameObject);
+            answer();
+        }
+
+        public void HostType(string text) { }
     }
 }

@@ -255,13 +255,34 @@ namespace UnityEngine
         public bool UnloadAudioData() { return true; }
     }
 
+    // A blank clip (no curves): it lasts its length (at least up to its last event) and sends its events as it plays.
     public class AnimationClip : Object
     {
-        public float length { get; set; }
+        readonly List<AnimationEvent> m_Events = new List<AnimationEvent>();
+        float m_Length;
+
+        public float length
+        {
+            get { return Math.Max(m_Length, m_Events.Count == 0 ? 0f : m_Events.Max(e => e.time)); }
+            set { m_Length = value; }
+        }
+        public AnimationEvent[] events
+        {
+            get { return m_Events.ToArray(); }
+            set { m_Events.Clear(); if (value != null) m_Events.AddRange(value); }
+        }
+        public void AddEvent(AnimationEvent evt) { m_Events.Add(evt); }
         public float frameRate { get; set; } = 60f;
         public WrapMode wrapMode { get; set; }
         public bool legacy { get; set; } = true;
         public Bounds localBounds { get; set; }
+    }
+
+    // A message that a clip sends, at its time, to the scripts on the playing animation's object.
+    public class AnimationEvent
+    {
+        public string functionName { get; set; } = "";
+        public float time { get; set; }
     }
 
     public class TextAsset : Object

@@ -309,13 +309,13 @@ namespace UnityEngine
     public class AnimationState
     {
         internal Animation owner;
-        internal bool playing;
-        internal float startTime;
+        internal bool started;
 
         public string name { get; set; }
         public AnimationClip clip { get; internal set; }
         public float speed { get; set; } = 1f;
         public float time { get; set; }
+        // A playing state is an enabled one.
         public bool enabled { get; set; }
         public float weight { get; set; } = 1f;
         public int layer { get; set; }
@@ -335,19 +335,47 @@ namespace UnityEngine
             set { speed = value * length; }
         }
 
-        // Playing lasts the clip's length (at the state's speed); a looping clip lasts until stopped.
-        internal bool IsPlaying
+        WrapMode Mode
         {
-            get
+            get { return wrapMode != WrapMode.Default ? wrapMode : (object)clip != null ? clip.wrapMode : WrapMode.Default; }
+        }
+
+        // One frame of play: the time moves on at the state's speed, the clip's events passed on the way are sent
+        // (those at the start too on the first frame), and a clip that doesn't loop stops at its end.
+        internal void Step(float deltaTime)
+        {
+            if ((object)clip == null) { enabled = false; return; }
+            float from = time, len = length;
+            bool first = !started;
+            started = true;
+            time += deltaTime * speed;
+            WrapMode mode = Mode;
+            bool loops = mode == WrapMode.Loop || mode == WrapMode.PingPong;
+            if (loops && len > 0f && time >= len)
             {
-                if (!playing) return false;
-                WrapMode mode = wrapMode != WrapMode.Default ? wrapMode : (object)clip != null ? clip.wrapMode : WrapMode.Default;
-                if (mode == WrapMode.Loop || mode == WrapMode.PingPong || mode == WrapMode.ClampForever) return true;
-                float s = Math.Abs(speed);
-                if (length <= 0f || s == 0f) { playing = false; return false; }
-                if (Time.time - startTime >= length / s) { playing = false; return false; }
-                return true;
+                time %= len;
+                float to = time;
+                if (!Send(from, len, first)) Send(0f, to, true);
+                return;
             }
+            bool ends = !loops && mode != WrapMode.ClampForever && time >= len;
+            if (Send(from, Math.Min(time, len), first)) return;
+            if (ends) { enabled = false; time = 0f; }
+            else if (mode == WrapMode.ClampForever) time = Math.Min(time, len);
+        }
+
+        // Sends the events from..to (in time order) to the scripts on the animation's object; true when one of them
+        // played or stopped this state meanwhile.
+        bool Send(float from, float to, bool includeFrom)
+        {
+            foreach (AnimationEvent e in clip.events.OrderBy(x => x.time))
+            {
+                if ((e.time < from || (e.time == from && !includeFrom)) || e.time > to || !owner.isActiveAndEnabled) continue;
+                if (!EngineHost.Message(owner.gameObject, e.functionName, null))
+                    Debug.LogError("AnimationEvent '" + e.functionName + "' on animation '" + name + "' has no receiver! Are you missing a component?");
+                if (!started || !enabled) return true;
+            }
+            return false;
         }
     }
 
@@ -375,28 +403,35 @@ namespace UnityEngine
             return s;
         }
 
-        public bool isPlaying { get { return states.Any(s => s.IsPlaying); } }
+        public bool isPlaying { get { return states.Any(s => s.enabled); } }
         public bool IsPlaying(string name)
         {
             AnimationState s = State(name, false);
-            return s != null && s.IsPlaying;
+            return s != null && s.enabled;
+        }
+
+        // One frame of the playing states (the engine's animation step, after Update).
+        internal void Step(float deltaTime)
+        {
+            foreach (AnimationState s in states.Where(x => x.enabled).ToArray())
+                if (s.enabled) s.Step(deltaTime);
         }
 
         public bool Play() { return Play(PlayMode.StopSameLayer); }
         public bool Play(PlayMode mode)
         {
             if ((object)clip == null) return false;
-            return Play(clip.name, mode);
+            AnimationState s = states.FirstOrDefault(x => x.clip == clip);
+            return Play(s != null ? s.name : clip.name, mode);
         }
         public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
         public bool Play(string animation, PlayMode mode)
         {
             AnimationState s = State(animation, true);
-            foreach (AnimationState other in states) if (other != s) other.playing = false;
-            s.playing = true;
+            foreach (AnimationState other in states) if (other != s) other.enabled = false;
             s.enabled = true;
+            s.started = false;
             s.time = 0f;
-            s.startTime = Time.time;
             return true;
         }
 
@@ -410,12 +445,12 @@ namespace UnityEngine
 
         public void Stop()
         {
-            foreach (AnimationState s in states) { s.playing = false; s.time = 0f; }
+            foreach (AnimationState s in states) { s.enabled = false; s.time = 0f; }
         }
         public void Stop(string name)
         {
             AnimationState s = State(name, false);
-            if (s != null) { s.playing = false; s.time = 0f; }
+            if (s != null) { s.enabled = false; s.time = 0f; }
         }
         public void Rewind() { foreach (AnimationState s in states) s.time = 0f; }
         public void Rewind(string name) { AnimationState s = State(name, false); if (s != null) s.time = 0f; }

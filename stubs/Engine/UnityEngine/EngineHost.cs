@@ -79,6 +79,7 @@ namespace UnityEngine
             invokes.Clear();
             destroyQueue.Clear();
             pendingScene = null;
+            QuitRequested = false;
         }
 
         public static void LoadScene(string name)
@@ -179,6 +180,10 @@ namespace UnityEngine
 
                 RunInvokes();
                 RunCoroutines(false);
+                // the animations play on (their clips' events are sent), after Update as the engine does
+                foreach (GameObject go in AllObjects.Where(x => x.activeInHierarchy).ToList())
+                    foreach (Animation a in go.components.OfType<Animation>().ToArray())
+                        if (a.enabled && !a.destroyed) a.Step(Time.deltaTime);
 
                 foreach (MonoBehaviour mb in LiveBehaviours())
                     if (mb.enableCalled && mb.started && !mb.destroyed) CallMessage(mb, "LateUpdate");
@@ -312,7 +317,8 @@ namespace UnityEngine
             for (Transform t = c.transform; (object)t != null; t = t.m_Parent) depth++;
             if (depth > MaxFillDepth) return;
             target = target ?? c;
-            foreach (FieldInfo f in Serialization.GameFields(target.GetType()))
+            List<FieldInfo> fields = Serialization.GameFields(target.GetType()).ToList();
+            foreach (FieldInfo f in fields)
             {
                 if (f.IsDefined(typeof(HideInInspector), true)) continue;
                 Type ft = f.FieldType;
@@ -338,8 +344,10 @@ namespace UnityEngine
                     continue;
                 }
                 Component existing = null;
-                // a field named ...Prefab (or prefab) holds a prefab to copy: never the object itself or one of its parents
-                for (Transform t = f.Name.EndsWith("Prefab", StringComparison.OrdinalIgnoreCase) ? null : c.transform; (object)t != null && (object)existing == null; t = t.m_Parent)
+                // a field named ...Prefab (or prefab) holds a prefab to copy, and fields of one type that the class declares
+                // more than once each refer to their own object: never the object itself or one of its parents
+                bool own = f.Name.EndsWith("Prefab", StringComparison.OrdinalIgnoreCase) || fields.Count(g => g.FieldType == ft) > 1;
+                for (Transform t = own ? null : c.transform; (object)t != null && (object)existing == null; t = t.m_Parent)
                     existing = t.gameObject.components.FirstOrDefault(x => ft.IsInstanceOfType(x));
                 if ((object)existing != null) { f.SetValue(target, existing); continue; }
                 Type concrete = Concrete(ft);
@@ -742,8 +750,12 @@ namespace UnityEngine
             return true;
         }
 
-        // Input.GetKeyDown(key)/GetKey/GetKeyUp are true during the next frame.
-        public static void PressKey(KeyCode key) { Input.Press(key); }
+        // Input.GetKeyDown(key)/GetKey/GetKeyUp are true during the next frame (the back key closes a native dialog instead).
+        public static void PressKey(KeyCode key)
+        {
+            if (key == KeyCode.Escape && NativeDialog.Cancel()) return;
+            Input.Press(key);
+        }
 
         public static void Tap(GameObject go)
         {

@@ -178,20 +178,23 @@ namespace UnityEngine
         public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
         public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).OfType<T>().ToArray(); }
 
+        // Text files are read; missing art is blank: each art file (any other) of the folder is a blank asset of
+        // the kind asked for, and a folder without one gives one blank asset.
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
-            if (!systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return new Object[0];
+            bool art = !systemTypeInstance.IsAssignableFrom(typeof(TextAsset));
             string dir = Path.Combine(EngineHost.ResourcesPath, path ?? "");
-            if (!Directory.Exists(dir)) return new Object[0];
+            string[] files = Directory.Exists(dir) ? Directory.GetFiles(dir, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal).ToArray() : new string[0];
             List<Object> found = new List<Object>();
-            foreach (string file in Directory.GetFiles(dir, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal))
+            foreach (string file in files)
             {
-                if (!textExtensions.Contains(Path.GetExtension(file).ToLowerInvariant())) continue;
-                TextAsset t = new TextAsset(File.ReadAllBytes(file));
-                t.name = Path.GetFileNameWithoutExtension(file);
-                found.Add(t);
+                if (textExtensions.Contains(Path.GetExtension(file).ToLowerInvariant()) == art) continue;
+                string name = Path.GetFileNameWithoutExtension(file);
+                if (art) found.Add(Load(Path.Combine(path ?? "", name), systemTypeInstance));
+                else found.Add(new TextAsset(File.ReadAllBytes(file)) { name = name });
             }
-            return found.ToArray();
+            if (art && found.Count == 0) found.Add(Load(path, systemTypeInstance));
+            return found.Where(o => (object)o != null).ToArray();
         }
 
         public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
