@@ -290,10 +290,10 @@ namespace Player
 		/// </summary>
 		static void Layout(Component c)
 		{
-			// an array of objects that the code sizes: the scene fills each of its slots
+			// a serialized array of objects that the code sizes: the scene fills each of its slots
 			for (Type t = c.GetType(); t != null && t.Assembly == c.GetType().Assembly; t = t.BaseType)
 				foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (field.FieldType.IsArray && (field.FieldType.GetElementType() == typeof(GameObject) || typeof(Component).IsAssignableFrom(field.FieldType.GetElementType()))
+					if ((field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && field.FieldType.IsArray && (field.FieldType.GetElementType() == typeof(GameObject) || typeof(Component).IsAssignableFrom(field.FieldType.GetElementType()))
 						&& field.GetValue(c) is Array slots && slots.Length > 0)
 						SceneList(c, field.Name, slots.Length);
 			// the placeholder that PrefabPlaceholder adds to its prefab's instance is added by code: it refers to no prefab
