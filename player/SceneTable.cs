@@ -264,9 +264,29 @@ namespace Player
 				}
 				// the map tile prefab's sprite is 64 pixels high (MapWholeView.TileCenterY is 19/64 of it); the map is laid out from it;
 				// MapSearchAxisPanel finds the tile view by its scene name
+				// and blinks with its clip "MapTileBlinker" (MapTileView.SetBlinkFrame)
 				foreach (MapWholeView view in go.GetComponentsInChildren<MapWholeView>(true))
-					((GameObject)typeof(MapWholeView).GetField("mapTile", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view)).AddComponent<EZGUI.SimpleSprite>().height = 64f;
+				{
+					var tile = (GameObject)typeof(MapWholeView).GetField("mapTile", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+					tile.AddComponent<EZGUI.SimpleSprite>().height = 64f;
+					tile.AddComponent<Animation>().clip = new AnimationClip { name = "MapTileBlinker", length = 1f, wrapMode = WrapMode.Loop };
+				}
 				foreach (MapWholeView view in go.GetComponentsInChildren<MapWholeView>(true)) view.name = "MapWholeView";
+				// the map's camera looks straight at the tiles (orthographic, the controller's camera size), so a point
+				// of the screen is a point of the map; the world map's outline finds its controllers by their scene names,
+				// and the outline's sortie controller is the map's
+				if (go.GetComponent<MapControllerBase>() is MapControllerBase mapCamera)
+				{
+					sceneCamera.GetComponent<Camera>().orthographic = true;
+					sceneCamera.GetComponent<Camera>().orthographicSize = (float)Get(mapCamera, "cameraSize");
+				}
+				if (go.GetComponent<WorldMapController>() is WorldMapController worldMap)
+				{
+					var outlineController = (Component)Get(worldMap, "tileOutlineController");
+					Set(outlineController, "sortieController", Get(worldMap, "sortieController"));
+					outlineController.name = "TileOutlineAndDetailController";
+					((Component)Get(worldMap, "sortieController")).name = "SortieController";
+				}
 				// the side panels' mapWholeView is the map controller's tile view (a plain object reference in the scene file)
 				if (go.GetComponent<MapSidePanelController>() is MapSidePanelController side && objects.Select(o => o.GetComponent<MapControllerBase>()).FirstOrDefault(m => m != null) is MapControllerBase mapController)
 					Set(side, "mapWholeView", ((Component)Get(mapController, "map")).gameObject);
@@ -329,6 +349,16 @@ namespace Player
 				((Component)Get(c, "scrollViewBackground")).name = "ScrollBackground";
 				((Component)Get(Get(contents, "commentView"), "commentTextAreaBg")).name = "CommentTextBackground";
 			}
+			// the sortie panel's unit tabs (the count is not in the code: three)
+			if (c is SortieTabController) SceneList(c, "tabList", 3);
+			// the tile detail's buttons are its action buttons, each shown on an own territory
+			if (c is MapTileDetailView)
+				foreach (string name in new[] { "territoryToVillageButton", "levelUpButton", "removeTerritoryButton" })
+				{
+					var button = (MapTileDetailButton)Get(c, name);
+					((List<MapDetailViewState>)Get(button, "buttonEnableStateList")).Add(MapDetailViewState.OwnTerritory);
+					((List<MapTileDetailButton>)Get(c, "detailButtons")).Add(button);
+				}
 			if (c is TowerFloorDetailView)
 				foreach (string name in new[] { "npcCardCharacterTexture", "buttons", "grayBackGround", "imageLoadingIcon" }) SceneList(c, name, 3);
 		}

@@ -20,6 +20,12 @@ public abstract class MapControllerBase : EventDrivenBehavior
 	/// </summary>
 	private const int MapRequestInterval = 30;
 
+	/// <summary>
+	/// Screen pixels a press may move before its release and still count as a tap on a tile (a longer
+	/// move is a drag).
+	/// </summary>
+	private const float TapMoveLimit = 10f;
+
 	[SerializeField]
 	protected MapWholeView map;
 
@@ -48,6 +54,11 @@ public abstract class MapControllerBase : EventDrivenBehavior
 	/// </summary>
 	private Point? lastRequestedCenter;
 
+	/// <summary>
+	/// Screen point where the finger went down on the map; null while none is down.
+	/// </summary>
+	private Vector3? pressPosition;
+
 	public MapModelBase MapModel { get; private set; }
 
 	public CardModelBase CardModel { get; private set; }
@@ -73,6 +84,12 @@ public abstract class MapControllerBase : EventDrivenBehavior
 		map.Initialize(cameraSize);
 		_apiCaller = new IntervalUpdater(RequestMap, MapRequestInterval);
 		SetCameraPosition(model.CurrentTilePoint);
+		// A link to a tile of the map (open_map) asked for that tile to be marked.
+		if (model.IsTileFocus)
+		{
+			model.IsTileFocus = false;
+			map.SetBlinkFrame(model.CurrentTilePoint);
+		}
 		// The first fetch is made at once: the world map model builds its map data on it.
 		RequestMap();
 		map.SetMapData(model.MapData);
@@ -113,6 +130,14 @@ public abstract class MapControllerBase : EventDrivenBehavior
 		}
 	}
 
+	/// <summary>
+	/// The world map and war map controllers hide this with a Start of their own, which initializes
+	/// the map with their models.
+	/// </summary>
+	protected void Start()
+	{
+	}
+
 	protected virtual void Update()
 	{
 		if (MapModel == null)
@@ -124,8 +149,36 @@ public abstract class MapControllerBase : EventDrivenBehavior
 		if (cam != null)
 		{
 			map.SetCenter(cam.transform.position);
+			CheckTileTap(cam);
 		}
 		_apiCaller.Run();
+	}
+
+	/// <summary>
+	/// A press released close to where it went down is a tap on the tile under it (while the tiles
+	/// are shown): the tile blinks and its outline opens beside the tapped point.
+	/// </summary>
+	private void CheckTileTap(Camera cam)
+	{
+		if (Input.GetMouseButtonDown(0))
+		{
+			pressPosition = Input.mousePosition;
+		}
+		if (!Input.GetMouseButtonUp(0) || !pressPosition.HasValue)
+		{
+			return;
+		}
+		var screenPoint = Input.mousePosition;
+		var moved = (screenPoint - pressPosition.Value).magnitude;
+		pressPosition = null;
+		if (moved > TapMoveLimit || !map.gameObject.activeInHierarchy)
+		{
+			return;
+		}
+		var worldPoint = cam.ScreenToWorldPoint(screenPoint);
+		var tilePoint = Coordinate.ConvertBack(worldPoint.x, worldPoint.y);
+		map.SetBlinkFrame(tilePoint);
+		OpenTileOutlineView(cam.ScreenToViewportPoint(screenPoint), tilePoint);
 	}
 
 	protected override void OnDestroy()

@@ -74,9 +74,7 @@ public class MapTileDetailButton : MonoBehaviour
 		}
 
 		// Shows the button only if the state is listed; None always hides it, even when listed.
-		if (buttonEnableStateList
-			.FirstOrDefault(x => x == state)
-			!= MapDetailViewState.None)
+		if (state != MapDetailViewState.None && buttonEnableStateList.Contains(state))
 		{
 			_button.Hide(false);
 		}

@@ -4,13 +4,16 @@ using UnityEngine;
 using Solleren.TSS.Map;
 using Solleren.TSS.Models;
 using Solleren.TSS.Models.Map;
+using Solleren.IteratorTasks;
 using Solleren.TSS.Models.Tasks;
 using Solleren.TSS.RPC;
 using Solleren.TSS.ViewModels;
 
 /// <summary>
 /// Detail window of a map tile: the tile information, the pending territory queue and the action
-/// buttons that fit the tile's relation to the player; the buttons are disabled while a queue runs.
+/// buttons that fit the tile's state; the buttons are disabled while a queue runs. An own territory
+/// is made a village, levelled up or abandoned here, each after a confirmation, and the map is
+/// fetched again once the server has taken the request.
 /// </summary>
 public class MapTileDetailView : MonoBehaviour
 {
@@ -20,8 +23,17 @@ public class MapTileDetailView : MonoBehaviour
 	private MapTileInformationView informationView;
 	[SerializeField]
 	private QueueTerritoryView queueTerritoryView;
+	/// <summary>
+	/// Every button of the window, each shown for the states it lists (the three below among them).
+	/// </summary>
 	[SerializeField]
 	private List<MapTileDetailButton> detailButtons = new List<MapTileDetailButton>();
+	[SerializeField]
+	private MapTileDetailButton territoryToVillageButton;
+	[SerializeField]
+	private MapTileDetailButton levelUpButton;
+	[SerializeField]
+	private MapTileDetailButton removeTerritoryButton;
 
 	/// <summary>
 	/// Raised with null when the window closes, so a tutorial guide shown over it is hidden.
@@ -29,6 +41,7 @@ public class MapTileDetailView : MonoBehaviour
 	public event Action<Tutorial, Vector3> TroopDispatchTutorialChanged;
 
 	private MapControllerBase mapController;
+	private TileOutlineAndDetailController controller;
 	private MapDetailViewState viewState = MapDetailViewState.None;
 
 	public void SetMapController(MapControllerBase mapController)
@@ -44,22 +57,24 @@ public class MapTileDetailView : MonoBehaviour
 			button.Initialize();
 		}
 		background.CloseButton.SetInputDelegate(OnCloseButton);
+		territoryToVillageButton.Button.Text = TermDefinition.Instance.TerritoryToVillage;
+		territoryToVillageButton.Button.SetInputDelegate(OnTerritoryToVillageButton);
+		levelUpButton.Button.Text = TermDefinition.Instance.LevelUp;
+		levelUpButton.Button.SetInputDelegate(OnLevelUpButton);
+		removeTerritoryButton.Button.Text = TermDefinition.Instance.Destruction;
+		removeTerritoryButton.Button.SetInputDelegate(OnRemoveTerritoryButton);
 	}
 
 	/// <summary>
-	/// Shows the tile; the buttons follow the tile's relation (the view states are numbered as the
-	/// relation types).
+	/// Shows the tile; the buttons follow the state that the controller reads from the tile.
 	/// </summary>
 	public void Display(Cache<List<MapTileMaster>> mapTiles, Point pos, MapTileData tileData, bool isBaseCaptureRegistered)
 	{
 		informationView.Display(mapTiles, pos, tileData);
-		viewState = (MapDetailViewState)(int)MapModelBase.GetMapDetailRelation(tileData);
+		controller = GetComponentInParent<TileOutlineAndDetailController>();
+		viewState = controller.GetMapDetailViewState();
 		CheckButtonsDisable(null);
-		var controller = GetComponentInParent<TileOutlineAndDetailController>();
-		if (queueTerritoryView != null && controller != null)
-		{
-			queueTerritoryView.Begin(this, mapController, controller);
-		}
+		queueTerritoryView.Begin(this, mapController, controller);
 	}
 
 	/// <summary>
@@ -79,6 +94,56 @@ public class MapTileDetailView : MonoBehaviour
 				button.Display(viewState);
 			}
 		}
+	}
+
+	private void OnTerritoryToVillageButton(ref EZGUI.POINTER_INFO ptr)
+	{
+		if (ptr.evt == EZGUI.POINTER_INFO.INPUT_EVENT.TAP)
+		{
+			Confirm(TermDefinition.Instance.TerritoryToVillageConfirmation, mapController.MapModel.TerritoryToVillage);
+		}
+	}
+
+	/// <summary>
+	/// The level up costs the fame that the next territory level requires.
+	/// </summary>
+	private void OnLevelUpButton(ref EZGUI.POINTER_INFO ptr)
+	{
+		if (ptr.evt == EZGUI.POINTER_INFO.INPUT_EVENT.TAP)
+		{
+			var level = controller.ViewModel.Village.VillageLevel.GetValueOrDefault();
+			var costFame = GameModel.Current.Master.GetTerritoryLevelMaster(level + 1).FameRequired;
+			Confirm(string.Format(TermDefinition.Instance.LevelUpConfirmation, costFame),
+				villageId => mapController.MapModel.LevelUpVillage(villageId, costFame));
+		}
+	}
+
+	private void OnRemoveTerritoryButton(ref EZGUI.POINTER_INFO ptr)
+	{
+		if (ptr.evt == EZGUI.POINTER_INFO.INPUT_EVENT.TAP)
+		{
+			Confirm(TermDefinition.Instance.DestructionConfirmation, mapController.MapModel.RemoveTerritory);
+		}
+	}
+
+	/// <summary>
+	/// Asks before the request on the shown tile's village; once the server has answered, the dialog
+	/// closes and the map around the current tile is fetched again.
+	/// </summary>
+	private void Confirm(string message, Func<int, Task> request)
+	{
+		var villageId = controller.ViewModel.Village.VillageId;
+		GameModel.Current.ShowDialog(
+			message,
+			new CommonDialogWindow.ButtonStruct(TermDefinition.Instance.Accept, s =>
+			{
+				request(villageId).OnComplete(t =>
+				{
+					GameModel.Current.CloseDialog();
+					mapController.MapModel.GetMap(false);
+				});
+			}, null),
+			new CommonDialogWindow.ButtonStruct(TermDefinition.Instance.Decline, s => GameModel.Current.CloseDialog(), null));
 	}
 
 	private void OnCloseButton(ref EZGUI.POINTER_INFO ptr)

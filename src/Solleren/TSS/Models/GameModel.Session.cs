@@ -567,6 +567,8 @@ namespace Solleren.TSS.Models
             _warLastSynchronizeTime = DateTime.Now;
             ApplyWarSynchronizeInfo(info, isStrife);
             success(response);
+            if (Synchronized != null)
+                Synchronized();
         }
 
         /// <summary>

@@ -169,6 +169,8 @@ namespace Solleren.TSS.Models
 		}
 		public int DispatchCancellationLimitTime { get; set; }
 		public string BeginnerProtectedDate { get; set; }
+		/// <summary>本拠地の陥落が終わる時刻（陥落していなければ null）</summary>
+		public string CastleFallEndDate { get; set; }
 		public CampaignInfo CampaignInfo { get; set; }
 		public bool IsHoldLeagueDuel { get; set; }
 		public bool IsHoldChainDuel { get; set; }
@@ -211,6 +213,7 @@ namespace Solleren.TSS.Models
 				NewInfo = info.Notification;
 			DispatchCancellationLimitTime = info.DispatchCancellationLimitTime;
 			BeginnerProtectedDate = info.BeginnerProtectedDate;
+			CastleFallEndDate = info.CastleFallEndDate;
 			CampaignInfo = info.CampaignInfo;
 			IsHoldLeagueDuel = info.IsHoldLeagueDuel;
 			IsHoldChainDuel = info.IsHoldChainDuel;

@@ -150,10 +150,14 @@ namespace Solleren.TSS.Models
 			return AddTerritoryQueue(Game.Api.VillageToTerritoryAsync(villageId), r => r.Queue);
 		}
 
-		/// <summary>領地を強化する</summary>
+		/// <summary>領地を強化する（強化に使った名声を減らす）</summary>
 		public override Task LevelUpVillage(int villageId, int costFame)
 		{
-			return AddTerritoryQueue(Game.Api.LevelUpTerritoryAsync(villageId), r => r.Queue);
+			return AddTerritoryQueue(Game.Api.LevelUpTerritoryAsync(villageId), r => r.Queue).OnComplete(t =>
+			{
+				if (t.Error == null)
+					Game.City.ResourceStatus.AddFame(-costFame);
+			});
 		}
 
 		/// <summary>領地を放棄する</summary>

@@ -99,15 +99,16 @@ namespace Solleren.TSS.Models
 			reinforcementButton.controlIsEnabled = canReinforcement;
 		}
 
-		/// <summary>通常の地図には本拠地の陥落が無い</summary>
+		/// <summary>本拠地が陥落中か（ログイン・同期で受け取った陥落の終わりがまだ来ていない）</summary>
 		public override bool CastleHasFallen()
 		{
-			return false;
+			return GetRemainingCastleFallTime() > TimeSpan.Zero;
 		}
 
 		public override TimeSpan GetRemainingCastleFallTime()
 		{
-			return TimeSpan.Zero;
+			var endDate = GameModel.Current.User.CastleFallEndDate;
+			return string.IsNullOrEmpty(endDate) ? TimeSpan.Zero : Utility.Max(DateTime.Parse(endDate) - GameModel.Current.Now, TimeSpan.Zero);
 		}
 
 		public override List<string> GetDispatchDataLabels()
