@@ -30,6 +30,86 @@ namespace Tests
 			server.Run("wait 60");
 		}
 
+		/// <summary>The name a tap takes for the shown tile at p (the tile views are pooled copies of one prefab: the n-th of them).</summary>
+		static string Tile(Point p)
+		{
+			var map = UnityEngine.Object.FindObjectOfType<MapControllerBase>();
+			var tiles = EngineHost.AllObjects.Where(o => o.activeInHierarchy && o.name == "mapTile(Clone)").ToList();
+			int index = tiles.FindIndex(t => map.Coordinate.ConvertBack(t.transform.localPosition.x, t.transform.localPosition.y) == p);
+			Assert.True(index >= 0, "tile " + p.X + "," + p.Y + " is not shown");
+			return "mapTile(Clone)#" + (index + 1);
+		}
+
+		/// <summary>The world map from the footer, with its tiles shown; then a tap on the tile at p.</summary>
+		void TapTile(Point p)
+		{
+			FromFooter("MapButton", "Map");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"Castle\""), 30), EngineHost.Screen());
+			server.Run("tap " + Tile(p));
+		}
+
+		[Fact]
+		public void TappedTileOpensItsOutlineBesideItAndDispatches()
+		{
+			TapTile(new Point(11, 11));
+			var outline = UnityEngine.Object.FindObjectOfType<WorldMapTileOutlineView>();
+			Assert.True(outline.gameObject.activeInHierarchy);
+			Assert.Equal(new Point(11, 11), outline.ViewModel.TilePos);
+			// the tile is right of the screen's centre: the outline opens on its left
+			Assert.Equal(-130f, outline.transform.localPosition.x);
+			server.Run("tap dispatchButton");
+			Assert.True(ServerFixture.Wait(() => server.Asked("/battle/unit_troop_status.php") && EngineHost.Screen().Contains("sortieButton [UIButton: Dispatch]\n"), 30), EngineHost.Screen());
+			server.Run("tap sortieButton");
+			server.Run("tap rightButton");
+			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/battle/dispatch_unit.php") && r.Contains("\"target_x\":11,\"target_y\":11")), 30));
+		}
+
+		[Fact]
+		public void OpenMapLinkCentresTheMapOnTheBlinkingTile()
+		{
+			server.LoginToCity();
+			server.Run("tap HelpButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Help", 60), "scene " + EngineHost.CurrentScene);
+			server.Run("open http://127.0.0.1:" + server.Port + "/help/?open_map=%7B%22x%22%3A11%2C%22y%22%3A10%7D");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Map" && server.Asked("/map/map.php"), 60), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"Castle\""), 30), EngineHost.Screen());
+			Assert.Equal(new Point(11, 10), GameModel.Current.WorldMap.CurrentTilePoint);
+			// the tile blinks (so does the player's castle beside it, of the same alliance); an empty tile doesn't
+			Assert.True(EngineHost.Find(Tile(new Point(11, 10))).GetComponent<Animation>().isPlaying);
+			Assert.False(EngineHost.Find(Tile(new Point(11, 11))).GetComponent<Animation>().isPlaying);
+		}
+
+		[Fact]
+		public void OwnTerritoryBecomesAVillageAfterConfirmation()
+		{
+			TapTile(new Point(11, 10));
+			server.Run("tap detailButton");
+			server.Run("tap territoryToVillageButton/_button");
+			server.Run("tap rightButton");
+			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/village/territory_to_village.php") && r.Contains("\"village_id\":2")), 30));
+			// the map is fetched again; the territory's queue is shown and its actions wait for it
+			Assert.True(ServerFixture.Wait(() => server.Requests.Count(r => r.Contains("/map/map.php")) >= 2, 30));
+			Assert.Contains("TerritoryToVillageRemainingTime", EngineHost.Screen());
+			Assert.DoesNotContain("[CommonUIButton: " + TermDefinition.Instance.LevelUp + "]", EngineHost.Screen());
+		}
+
+		[Fact]
+		public void DeclinedLevelUpAsksNothingAndAnAcceptedOneSpendsFame()
+		{
+			TapTile(new Point(11, 10));
+			server.Run("tap detailButton");
+			double fame = GameModel.Current.City.ResourceStatus.Fame.Current;
+			server.Run("tap levelUpButton/_button");
+			server.Run("tap leftButton");
+			Assert.False(server.Asked("/village/levelup_territory.php"));
+			Assert.DoesNotContain("LevelUpConfirmation", EngineHost.Screen());
+			server.Run("tap levelUpButton/_button");
+			server.Run("tap rightButton");
+			Assert.True(ServerFixture.Wait(() => server.Asked("/village/levelup_territory.php"), 30));
+			// level 2 of the territory level master costs 10 fame
+			Assert.Equal(fame - 10, GameModel.Current.City.ResourceStatus.Fame.Current);
+		}
+
 		[Fact]
 		public void WorldMapShowsTilesFromMapData()
 		{
@@ -113,6 +193,21 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => server.Asked("/war/map.php") && server.Asked("/war/tile_outline.php"), 30));
 			// the war map opens on the village that the war synchronisation gave
 			Assert.Equal(new Point(0, 0), GameModel.Current.War.MapModel.CurrentTilePoint);
+		}
+
+		[Fact]
+		public void WarMapFromALinkShowsTheTacticsPointsOfItsWarSync()
+		{
+			FromFooter("WarInformationButton", "WarInformation");
+			server.Run("tap bestRecordButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WarRecord" && server.Requests.Any(r => r.StartsWith("GET /war/best_record?")), 60), "scene " + EngineHost.CurrentScene);
+			server.Run("open http://127.0.0.1:" + server.Port + "/war/best_record?war_show_tile_detail=%7B%22x%22%3A0%2C%22y%22%3A0%7D");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WarMap" && EngineHost.Find("centerButton") != null, 60), "scene " + EngineHost.CurrentScene);
+			Assert.Contains(TermDefinition.Instance.WarTacticsPoint + " : 0", EngineHost.Screen());
+			// the war has begun: its dialog's Accept synchronises the war, and the tactics panel shows the points it gave
+			server.Run("tap centerButton");
+			Assert.True(ServerFixture.Wait(() => server.Asked("/war/synchronize.php"), 30));
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains(TermDefinition.Instance.WarTacticsPoint + " : 30"), 30), EngineHost.Screen());
 		}
 	}
 }
