@@ -28,7 +28,7 @@ namespace Player
 		{
 			{ "ForceLogin", new[] { "ForceLoginController" } },
 			{ "Title", new[] { "TitleController" } },
-			{ "Option", new string[0] },
+			{ "Option", new[] { "OptionController" } },
 			{ "ClearUserLog", new[] { "ClearUserLogController" } },
 			{ "Opening", new[] { "OpeningController" } },
 			{ "WorldSelection", new[] { "WorldSelectionController" } },
@@ -88,7 +88,7 @@ namespace Player
 			{ "MedalShopHistory", new[] { "MedalShopHistoryController" } },
 			{ "ResidentLimitedItem", new[] { "ResidentLimitedItemController" } },
 			{ "PossessionItem", new[] { "PossessionItemController" } },
-			{ "PresentBox", new string[0] },
+			{ "PresentBox", new[] { "PresentBoxController" } },
 			{ "PictureBox", new[] { "PictureBoxController" } },
 			{ "PanelQuest", new[] { "PanelQuestController" } },
 			{ "PushNotificationSetting", new[] { "PushNotificationSettingController" } },
@@ -267,9 +267,29 @@ namespace Player
 				}
 				// the map tile prefab's sprite is 64 pixels high (MapWholeView.TileCenterY is 19/64 of it); the map is laid out from it;
 				// MapSearchAxisPanel finds the tile view by its scene name
+				// and blinks with its clip "MapTileBlinker" (MapTileView.SetBlinkFrame)
 				foreach (MapWholeView view in go.GetComponentsInChildren<MapWholeView>(true))
-					((GameObject)typeof(MapWholeView).GetField("mapTile", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view)).AddComponent<EZGUI.SimpleSprite>().height = 64f;
+				{
+					var tile = (GameObject)typeof(MapWholeView).GetField("mapTile", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+					tile.AddComponent<EZGUI.SimpleSprite>().height = 64f;
+					tile.AddComponent<Animation>().clip = new AnimationClip { name = "MapTileBlinker", length = 1f, wrapMode = WrapMode.Loop };
+				}
 				foreach (MapWholeView view in go.GetComponentsInChildren<MapWholeView>(true)) view.name = "MapWholeView";
+				// the map's camera looks straight at the tiles (orthographic, the controller's camera size), so a point
+				// of the screen is a point of the map; the world map's outline finds its controllers by their scene names,
+				// and the outline's sortie controller is the map's
+				if (go.GetComponent<MapControllerBase>() is MapControllerBase mapCamera)
+				{
+					sceneCamera.GetComponent<Camera>().orthographic = true;
+					sceneCamera.GetComponent<Camera>().orthographicSize = (float)Get(mapCamera, "cameraSize");
+				}
+				if (go.GetComponent<WorldMapController>() is WorldMapController worldMap)
+				{
+					var outlineController = (Component)Get(worldMap, "tileOutlineController");
+					Set(outlineController, "sortieController", Get(worldMap, "sortieController"));
+					outlineController.name = "TileOutlineAndDetailController";
+					((Component)Get(worldMap, "sortieController")).name = "SortieController";
+				}
 				// the side panels' mapWholeView is the map controller's tile view (a plain object reference in the scene file)
 				if (go.GetComponent<MapSidePanelController>() is MapSidePanelController side && objects.Select(o => o.GetComponent<MapControllerBase>()).FirstOrDefault(m => m != null) is MapControllerBase mapController)
 					Set(side, "mapWholeView", ((Component)Get(mapController, "map")).gameObject);
@@ -296,10 +316,10 @@ namespace Player
 		/// </summary>
 		static void Layout(Component c)
 		{
-			// an array of objects that the code sizes: the scene fills each of its slots
+			// a serialized array of objects that the code sizes: the scene fills each of its slots
 			for (Type t = c.GetType(); t != null && t.Assembly == c.GetType().Assembly; t = t.BaseType)
 				foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (field.FieldType.IsArray && (field.FieldType.GetElementType() == typeof(GameObject) || typeof(Component).IsAssignableFrom(field.FieldType.GetElementType()))
+					if ((field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && field.FieldType.IsArray && (field.FieldType.GetElementType() == typeof(GameObject) || typeof(Component).IsAssignableFrom(field.FieldType.GetElementType()))
 						&& field.GetValue(c) is Array slots && slots.Length > 0)
 						SceneList(c, field.Name, slots.Length);
 			// the placeholder that PrefabPlaceholder adds to its prefab's instance is added by code: it refers to no prefab
@@ -333,6 +353,13 @@ namespace Player
 			}
 			// the hunt time dialog's buttons, one per hunt length a dungeon offers (the count is not in the code: four)
 			if (c is HuntTimeSelectionView) SceneList(c, "selectButtons", 4);
+			// the base URL popup starts closed; its list centres on an item tapped in it (the grid's centring)
+			if (c is BaseURLSelectionPopupView)
+			{
+				c.gameObject.SetActive(false);
+				Set(c, "uiCenterOnChild", ((Component)Get(c, "grid")).gameObject.AddComponent<UICenterOnChild>());
+			}
+			if (c is BaseURLSelectionPopupListItem) c.gameObject.AddComponent<UICenterOnClick>();
 			// the profile prefab's parts that its contents find by name: the castle and alliance boxes, the ranking
 			// boxes, the bottom contents, the scroll view's and the comment text's backgrounds
 			if (c is ProfileView)
@@ -344,6 +371,16 @@ namespace Player
 				((Component)Get(c, "scrollViewBackground")).name = "ScrollBackground";
 				((Component)Get(Get(contents, "commentView"), "commentTextAreaBg")).name = "CommentTextBackground";
 			}
+			// the sortie panel's unit tabs (the count is not in the code: three)
+			if (c is SortieTabController) SceneList(c, "tabList", 3);
+			// the tile detail's buttons are its action buttons, each shown on an own territory
+			if (c is MapTileDetailView)
+				foreach (string name in new[] { "territoryToVillageButton", "levelUpButton", "removeTerritoryButton" })
+				{
+					var button = (MapTileDetailButton)Get(c, name);
+					((List<MapDetailViewState>)Get(button, "buttonEnableStateList")).Add(MapDetailViewState.OwnTerritory);
+					((List<MapTileDetailButton>)Get(c, "detailButtons")).Add(button);
+				}
 			if (c is TowerFloorDetailView)
 				foreach (string name in new[] { "npcCardCharacterTexture", "buttons", "grayBackGround", "imageLoadingIcon" }) SceneList(c, name, 3);
 		}

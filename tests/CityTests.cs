@@ -87,14 +87,16 @@ namespace Tests
 		[Fact]
 		public void PreOpenWorldsFooterIgnoresATapOnDuel()
 		{
-			ServerFixture.WithServerData("admin_tools/force_login_world.json", list => list["game_world"][0]["is_pre_open_limited_mode"] = true, () =>
+			var worlds = ServerFixture.Data("admin_tools/force_login_world.json");
+			worlds["game_world"][0]["is_pre_open_limited_mode"] = true;
+			ServerFixture.WithData(() =>
 			{
 				ToCity();
 				Assert.Contains("DuelButton [UIListItem: Duel] (disabled)", EngineHost.Screen());
 				server.Run("tap DuelButton");
 				server.Run("wait 30");
 				Assert.Equal("City", EngineHost.CurrentScene);
-			});
+			}, ("admin_tools/force_login_world.json", worlds));
 		}
 
 		[Fact]
@@ -169,6 +171,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void QuestNavigationPagesThroughItsPictures()
+		{
+			ToCity();
+			server.Run("tap QuestButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Quest" && !EZGUI.UIManager.InputLocked(), 20), "scene " + EngineHost.CurrentScene);
+
+			// the page starts the navigation of quest_navi_1: a page for each of its pictures, with its text
+			server.Run("open " + Page("start_quest_navi=" + Uri.EscapeDataString("{\"asset_name\":\"quest_navi_1\"}")));
+			Assert.Contains("explanation \"[#24162A]quest_navi_1 page 1\"", EngineHost.Screen());
+			server.Run("tap panelNextButton");
+			Assert.Contains("explanation \"[#24162A]quest_navi_1 page 2\"", EngineHost.Screen());
+			server.Run("tap panelPrevButton");
+			Assert.Contains("explanation \"[#24162A]quest_navi_1 page 1\"", EngineHost.Screen());
+		}
+
+		[Fact]
 		public void BuildingOnAnEmptyPanelSendsTheBuild()
 		{
 			ToCity();
@@ -201,6 +219,27 @@ namespace Tests
 			Assert.True(GameModel.Current.User.Quest.IsComplete);
 			GameObject frame = EngineHost.AllObjects.First(go => go.name == "navigationFrame");
 			Assert.Equal("QuestButton", frame.transform.parent.name);
+		}
+
+		[Fact]
+		public void ExtendedHomeVillageBringsItsAdviceToCity()
+		{
+			ToCity();
+			var sync = ServerFixture.Data("startup/synchronize.json");
+			sync["login_user_info"]["village"][0]["extension_flg"] = true;
+			ServerFixture.WithData(() =>
+			{
+				// City's synchronize brings the extended home village; the advice shows when City takes the news again
+				for (int i = 0; i < 2; i++)
+				{
+					server.Run("tap CityButton");
+					Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "City" && !EZGUI.UIManager.InputLocked(), 30));
+					server.Run("wait 30");
+				}
+				Assert.Contains("adviceText \"UNLOCKED_VILLAGE_EXTENSION\"", EngineHost.Screen());
+				server.Run("tap adviceView/button");
+				Assert.DoesNotContain("adviceText", EngineHost.Screen());
+			}, ("startup/synchronize.json", sync));
 		}
 	}
 }

@@ -115,6 +115,23 @@ namespace Tests
 		}
 
 		[Fact]
+		public void BackKeyAtTheTitleAsksToEndTheGame()
+		{
+			server.Boot();
+			Step("tap backButton");
+			WaitScene("Title");
+			Step("back");
+			Assert.Contains("positiveButton [NativeDialogButton: Accept]", EngineHost.Screen());
+			Step("tap negativeButton");
+			Assert.DoesNotContain("NativeDialog", EngineHost.Screen());
+			Assert.False(EngineHost.QuitRequested);
+
+			Step("back");
+			Step("tap positiveButton");
+			Assert.True(EngineHost.QuitRequested);
+		}
+
+		[Fact]
 		public void TitleNewsOpensTheNoticePage()
 		{
 			server.Boot();
@@ -152,7 +169,7 @@ namespace Tests
 		[Fact]
 		public void RegisterInANewWorld()
 		{
-			ServerFixture.WithServerData("startup/game_world.json", list => NewWorld(list, false), () =>
+			WithServerData("startup/game_world.json", list => NewWorld(list, false), () =>
 			{
 				TitleToWorldSelection();
 				Assert.Contains("worldName \"World 2\"", EngineHost.Screen());
@@ -176,7 +193,7 @@ namespace Tests
 		[Fact]
 		public void DraggingTheWorldListSelectsTheWorldItStopsAt()
 		{
-			ServerFixture.WithServerData("startup/game_world.json", list => NewWorld(list, false), () =>
+			WithServerData("startup/game_world.json", list => NewWorld(list, false), () =>
 			{
 				TitleToWorldSelection();
 				Assert.Contains("worldName \"World 2\"", EngineHost.Screen());
@@ -191,7 +208,7 @@ namespace Tests
 		[Fact]
 		public void AgreementAtFirstLoginLeadsThroughTheOpeningToWorldSelection()
 		{
-			ServerFixture.WithServerData("startup/game_login.json", login => login["agreement_flg"] = false, () =>
+			WithServerData("startup/game_login.json", login => login["agreement_flg"] = false, () =>
 			{
 				server.Boot();
 				Step("tap backButton");
@@ -229,7 +246,7 @@ namespace Tests
 		[Fact]
 		public void ANewPlayerIsRecommendedAWorldAndRegistersThere()
 		{
-			ServerFixture.WithServerData("startup/game_world.json", list =>
+			WithServerData("startup/game_world.json", list =>
 			{
 				list["game_world"][0]["regist_flg"] = false;
 				list["game_world"][0]["recommended_world_flg"] = true;
@@ -251,7 +268,7 @@ namespace Tests
 		[Fact]
 		public void TakeOverWorldRegistersWithTheTakenOverWorld()
 		{
-			ServerFixture.WithServerData("startup/game_world.json", list => NewWorld(list, true), () =>
+			WithServerData("startup/game_world.json", list => NewWorld(list, true), () =>
 			{
 				TitleToWorldSelection();
 				Step("tap registButton");
@@ -286,6 +303,24 @@ namespace Tests
 			second["taking_over_flg"] = takingOver;
 			second["before_regist_flg"] = takingOver;
 			list["game_world"].Add(second);
+		}
+
+		/// <summary>Runs a test with a file of the server's data changed (the test's copy), put back after.</summary>
+		static void WithServerData(string file, Action<LitJson.JsonData> change, Action test)
+		{
+			string path = Path.Combine(AppContext.BaseDirectory, "ServerData", file);
+			string saved = File.ReadAllText(path);
+			try
+			{
+				var data = LitJson.JsonMapper.ToObject(saved);
+				change(data);
+				File.WriteAllText(path, data.ToJson());
+				test();
+			}
+			finally
+			{
+				File.WriteAllText(path, saved);
+			}
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
@@ -53,23 +54,21 @@ namespace Tests
 		[Fact]
 		public void DraggingTheLotCategoriesToTheGoldLotShowsItsLots()
 		{
-			ServerFixture.WithServerData("lot/lot_info.json", info =>
-			{
-				info["lot_info"]["lot_category"].Add(4);
-				info["lot_info"]["gold_lot_info"] = LitJson.JsonMapper.ToObject("[{\"lot_group_id\": 2, \"image_url\": \"lot_gold_1\", \"gold_ticket\": 0, \"lot\": [{\"lot_id\": 3, \"price\": 300, \"lot_price_type\": 2, \"continue_drawable_max_count\": 1}]}]");
-			}, () => ServerFixture.WithServerData("master/lineup_master.json", lineup =>
-			{
-				var gold = LitJson.JsonMapper.ToObject(lineup["lineup_mst"][0].ToJson());
-				gold["lot_group_id"] = 2;
-				gold["name"] = "Gold Lot";
-				lineup["lineup_mst"].Add(gold);
-			}, () =>
+			var info = ServerFixture.Data("lot/lot_info.json");
+			info["lot_info"]["lot_category"].AsArray().Add(4);
+			info["lot_info"]["gold_lot_info"] = JsonNode.Parse("[{\"lot_group_id\": 2, \"image_url\": \"lot_gold_1\", \"gold_ticket\": 0, \"lot\": [{\"lot_id\": 3, \"price\": 300, \"lot_price_type\": 2, \"continue_drawable_max_count\": 1}]}]");
+			var lineup = ServerFixture.Data("master/lineup_master.json");
+			var gold = lineup["lineup_mst"][0].DeepClone();
+			gold["lot_group_id"] = 2;
+			gold["name"] = "Gold Lot";
+			lineup["lineup_mst"].AsArray().Add(gold);
+			ServerFixture.WithData(() =>
 			{
 				Open("LotButton", "Lot");
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("title \"Lite Lot\""), 10), EngineHost.Screen());
 				server.Run("drag 2_lotCategoryListItemPrefab(Clone) 1_lotCategoryListItemPrefab(Clone)");
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("title \"Gold Lot\""), 10), EngineHost.Screen());
-			}));
+			}, ("lot/lot_info.json", info), ("master/lineup_master.json", lineup));
 		}
 
 		[Fact]
@@ -133,6 +132,27 @@ namespace Tests
 
 			Assert.Contains("ShortageMedalExchangeMessage", EngineHost.Screen());
 			Assert.False(server.Asked("/medal/exchange_medalprize.php"));
+		}
+
+		[Fact]
+		public void CpLogShowsThePurchasedTotalAndEachLog()
+		{
+			var log = ServerFixture.Data("startup/get_cp_log.json");
+			log["purchase_cp"] = 1000;
+			log["all_count"] = 2;
+			log["cp_log"] = JsonNode.Parse("[{\"cp_log_id\":1,\"name\":\"CP 1200\",\"world\":\"World 1\",\"cp_paid\":1000,\"cp_free\":200,\"time\":\"2017-04-01 10:00:00\"},"
+				+ "{\"cp_log_id\":2,\"name\":\"Deck cost\",\"world\":\"World 1\",\"cp_paid\":-300,\"cp_free\":0,\"time\":\"2017-04-02 11:00:00\"}]");
+			ServerFixture.WithData(() =>
+			{
+				Open("ShopButton", "Shop");
+				Tap("cpLogButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("2017-04-02 11:00:00"), 20), EngineHost.Screen());
+				string screen = EngineHost.Screen();
+				Assert.Contains(" 1000\"", screen.Split('\n').First(l => l.Trim().StartsWith("totalPurchaseCP ")));
+				// the purchase that came with free CP gets a line of its parts: 200 free, 1000 paid
+				Assert.Contains(" 200 1000", screen);
+				Assert.Contains("currentPage \"1-2/2\"", screen);
+			}, ("startup/get_cp_log.json", log));
 		}
 	}
 }
