@@ -59,6 +59,11 @@ public abstract class MapControllerBase : EventDrivenBehavior
 	/// </summary>
 	private Vector3? pressPosition;
 
+	/// <summary>
+	/// Camera position when the finger went down; a drag moves the camera from there.
+	/// </summary>
+	private Vector3 pressCameraPosition;
+
 	public MapModelBase MapModel { get; private set; }
 
 	public CardModelBase CardModel { get; private set; }
@@ -148,31 +153,49 @@ public abstract class MapControllerBase : EventDrivenBehavior
 		var cam = Camera.main;
 		if (cam != null)
 		{
-			map.SetCenter(cam.transform.position);
 			CheckTileTap(cam);
+			map.SetCenter(cam.transform.position);
 		}
 		_apiCaller.Run();
 	}
 
 	/// <summary>
 	/// A press released close to where it went down is a tap on the tile under it (while the tiles
-	/// are shown): the tile blinks and its outline opens beside the tapped point.
+	/// are shown): the tile blinks and its outline opens beside the tapped point. A press moved further
+	/// drags the map: the camera moves against the finger, the tile view follows it, and the tile at
+	/// the centre where the finger lifts becomes the current tile, around which the tiles are fetched.
 	/// </summary>
 	private void CheckTileTap(Camera cam)
 	{
 		if (Input.GetMouseButtonDown(0))
 		{
 			pressPosition = Input.mousePosition;
+			pressCameraPosition = cam.transform.position;
 		}
-		if (!Input.GetMouseButtonUp(0) || !pressPosition.HasValue)
+		if (!pressPosition.HasValue)
 		{
 			return;
 		}
 		var screenPoint = Input.mousePosition;
 		var moved = (screenPoint - pressPosition.Value).magnitude;
-		pressPosition = null;
-		if (moved > TapMoveLimit || !map.gameObject.activeInHierarchy)
+		var isDrag = moved > TapMoveLimit;
+		if (isDrag && map.gameObject.activeInHierarchy)
 		{
+			var fingerMove = cam.ScreenToWorldPoint(screenPoint) - cam.ScreenToWorldPoint(pressPosition.Value);
+			cam.transform.position = pressCameraPosition - new Vector3(fingerMove.x, fingerMove.y, 0f);
+		}
+		if (!Input.GetMouseButtonUp(0))
+		{
+			return;
+		}
+		pressPosition = null;
+		if (!map.gameObject.activeInHierarchy)
+		{
+			return;
+		}
+		if (isDrag)
+		{
+			MapModel.CurrentTilePoint = Coordinate.ConvertBack(cam.transform.position.x, cam.transform.position.y);
 			return;
 		}
 		var worldPoint = cam.ScreenToWorldPoint(screenPoint);

@@ -34,6 +34,12 @@ public class MapTileDetailView : MonoBehaviour
 	private MapTileDetailButton levelUpButton;
 	[SerializeField]
 	private MapTileDetailButton removeTerritoryButton;
+	/// <summary>
+	/// On an NPC castle or fort: registers it as a base capture target, or opens its information once
+	/// it is registered.
+	/// </summary>
+	[SerializeField]
+	private MapTileDetailButton baseCaptureButton;
 
 	/// <summary>
 	/// Raised with null when the window closes, so a tutorial guide shown over it is hidden.
@@ -43,6 +49,8 @@ public class MapTileDetailView : MonoBehaviour
 	private MapControllerBase mapController;
 	private TileOutlineAndDetailController controller;
 	private MapDetailViewState viewState = MapDetailViewState.None;
+	private Point tilePos;
+	private bool isBaseCaptureRegistered;
 
 	public void SetMapController(MapControllerBase mapController)
 	{
@@ -63,10 +71,14 @@ public class MapTileDetailView : MonoBehaviour
 		levelUpButton.Button.SetInputDelegate(OnLevelUpButton);
 		removeTerritoryButton.Button.Text = TermDefinition.Instance.Destruction;
 		removeTerritoryButton.Button.SetInputDelegate(OnRemoveTerritoryButton);
+		baseCaptureButton.Initialize();
+		baseCaptureButton.Button.SetInputDelegate(OnBaseCaptureButton);
 	}
 
 	/// <summary>
-	/// Shows the tile; the buttons follow the state that the controller reads from the tile.
+	/// Shows the tile; the buttons follow the state that the controller reads from the tile. A base
+	/// capture target shows its information button once registered, and before that the register
+	/// button where the server allows it.
 	/// </summary>
 	public void Display(Cache<List<MapTileMaster>> mapTiles, Point pos, MapTileData tileData, bool isBaseCaptureRegistered)
 	{
@@ -74,6 +86,14 @@ public class MapTileDetailView : MonoBehaviour
 		controller = GetComponentInParent<TileOutlineAndDetailController>();
 		viewState = controller.GetMapDetailViewState();
 		CheckButtonsDisable(null);
+		tilePos = pos;
+		this.isBaseCaptureRegistered = isBaseCaptureRegistered;
+		var village = controller.ViewModel.Village;
+		var canRegister = village != null && village.BaseCaptureRegisterButtonFlg == true;
+		baseCaptureButton.Button.Text = isBaseCaptureRegistered
+			? TermDefinition.Instance.BaseCaptureInformationButtonLabel
+			: TermDefinition.Instance.BaseCaptureRegistButtonLabel;
+		baseCaptureButton.Button.Hide(!GameModel.Current.BaseCaptureModel.CheckIfBaseCaptureTarget(tileData) || !(isBaseCaptureRegistered || canRegister));
 		queueTerritoryView.Begin(this, mapController, controller);
 	}
 
@@ -141,6 +161,43 @@ public class MapTileDetailView : MonoBehaviour
 				{
 					GameModel.Current.CloseDialog();
 					mapController.MapModel.GetMap(false);
+				});
+			}, null),
+			new CommonDialogWindow.ButtonStruct(TermDefinition.Instance.Decline, s => GameModel.Current.CloseDialog(), null));
+	}
+
+	/// <summary>
+	/// A registered target opens its information over the map; otherwise the tile is registered after a
+	/// confirmation, the finished message (or the server's reason for refusing) is shown and the
+	/// window shows the registration.
+	/// </summary>
+	private void OnBaseCaptureButton(ref EZGUI.POINTER_INFO ptr)
+	{
+		if (ptr.evt != EZGUI.POINTER_INFO.INPUT_EVENT.TAP)
+		{
+			return;
+		}
+		var mapPos = new Position(tilePos.X, tilePos.Y);
+		if (isBaseCaptureRegistered)
+		{
+			((WorldMapController)mapController).BaseCaptureView.OpenTargetDetailDirect(mapPos);
+			return;
+		}
+		GameModel.Current.ShowDialog(
+			TermDefinition.Instance.BaseCaptureRegistrationDialogMessage,
+			new CommonDialogWindow.ButtonStruct(TermDefinition.Instance.Accept, s =>
+			{
+				GameModel.Current.BaseCaptureModel.RegisterBaseCapture(mapPos).OnComplete(t =>
+				{
+					GameModel.Current.CloseDialog();
+					if (t.Error != null)
+					{
+						return;
+					}
+					GameModel.Current.ShowOkDialog(string.IsNullOrEmpty(t.Result.RegisterErrorMessage)
+						? TermDefinition.Instance.BaseCaptureRegistrationFinishedDialogMessage
+						: t.Result.RegisterErrorMessage);
+					controller.Reload();
 				});
 			}, null),
 			new CommonDialogWindow.ButtonStruct(TermDefinition.Instance.Decline, s => GameModel.Current.CloseDialog(), null));

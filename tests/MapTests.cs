@@ -111,6 +111,37 @@ namespace Tests
 		}
 
 		[Fact]
+		public void NpcFortIsRegisteredForBaseCaptureAfterConfirmationThenOpensItsInformation()
+		{
+			TapTile(new Point(12, 8));
+			server.Run("tap detailButton");
+			server.Run("tap baseCaptureButton/_button");
+			server.Run("tap leftButton");
+			Assert.False(server.Asked("/base_capture/register_base_capture.php"));
+			server.Run("tap baseCaptureButton/_button");
+			server.Run("tap rightButton");
+			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/base_capture/register_base_capture.php") && r.Contains("\"map_pos\":{\"x\":12,\"y\":8}")), 30));
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains(TermDefinition.Instance.BaseCaptureRegistrationFinishedDialogMessage), 30), EngineHost.Screen());
+			server.Run("tap centerButton");
+			// registered: the same button now opens the target's detail over the map
+			Assert.Contains("[CommonUIButton: " + TermDefinition.Instance.BaseCaptureInformationButtonLabel + "]", EngineHost.Screen());
+			server.Run("tap baseCaptureButton/_button");
+			Assert.True(ServerFixture.Wait(() => server.Asked("/base_capture/get_base_capture_detail.php") && EngineHost.Screen().Contains("positionButton [CommonUIButton: Fort (12,8)]"), 30), EngineHost.Screen());
+		}
+
+		[Fact]
+		public void DraggedMapFetchesTheTilesAroundItsNewCentre()
+		{
+			FromFooter("MapButton", "Map");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"Castle\""), 30), EngineHost.Screen());
+			// the fort's tile dragged to the screen's centre: a drag, not a tap on it
+			server.Run("drag " + Tile(new Point(12, 8)) + " 568,320");
+			Assert.Equal(new Point(12, 8), GameModel.Current.WorldMap.CurrentTilePoint);
+			Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<WorldMapTileOutlineView>(), v => v.gameObject.activeInHierarchy);
+			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/map/map.php") && r.Contains("\"map_x\":12,\"map_y\":8")), 30));
+		}
+
+		[Fact]
 		public void WorldMapShowsTilesFromMapData()
 		{
 			FromFooter("MapButton", "Map");
