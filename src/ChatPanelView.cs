@@ -145,7 +145,8 @@ public class ChatPanelView : NGUIBase
 		EventDelegate.Add(updateButton.onClick, OnUpdateButton);
 		boardButton.SetOnClickDelegate(button => OnBoardButton());
 		changeTabGroupButton.SetOnClickDelegate(button => Utility.SetActiveSelf(tabGroupChangeView, !Utility.IsActive(tabGroupChangeView)));
-		closeButton.SetOnClickDelegate(button => CloseChatView());
+		// 閉じるのはフッター経由（フッターがチャットの開閉を覚え, 閉じた事を知らせる）
+		closeButton.SetOnClickDelegate(button => GameModel.Current.OpenChat(false));
 		allianceGroupButton.SetOnClickDelegate(button => OnTabGroupButton(ChatModel.ChatTabGroupType.AllianceGroup));
 		worldGroupButton.SetOnClickDelegate(button => OnTabGroupButton(ChatModel.ChatTabGroupType.WorldGroup));
 		friendlyAllianceGroupButton.SetOnClickDelegate(button => OnTabGroupButton(ChatModel.ChatTabGroupType.FriendyAllianceGroup));
@@ -443,25 +444,52 @@ public class ChatPanelView : NGUIBase
 		eventInterface.OnChangeTabGroup(tabGroupType);
 	}
 
+	/// <summary>
+	/// An empty input is warned about; a shout is confirmed first.
+	/// </summary>
 	private void OnSpeakButton()
 	{
 		var message = input.value;
 		if (eventInterface.OnCheckMessageEmpty(message))
 		{
+			GameModel.Current.ShowOkDialog(TermDefinition.Instance.ChatSendEmptyWarningMessage);
 			return;
 		}
 		message = eventInterface.OnReplaceHTMLTagIdentifier(message);
 		message = eventInterface.OnReplaceLineBreakCode(message);
-		eventInterface.OnTapSayRemark(message, shoutButton.IsEnable);
-	}
-
-	private void OnShoutButton(NGUIButton button)
-	{
-		if (eventInterface.OnCheckShout() != ChatController.SHOUT_STATE_TYPE.SHOUT_CHAT_STATE_CAN)
+		if (shoutButton.IsEnable)
 		{
+			GameModel.Current.ShowConfirmDialog(TermDefinition.Instance.ChatShoutConfirmMessage, () => eventInterface.OnTapSayRemark(message, true));
 			return;
 		}
-		shoutButton.SetShoutEnable(shoutButton.IsNextShoutState());
+		eventInterface.OnTapSayRemark(message, false);
+	}
+
+	/// <summary>
+	/// Turns shouting on or off; where the limits forbid it, tells why.
+	/// </summary>
+	private void OnShoutButton(NGUIButton button)
+	{
+		string reason = null;
+		switch (eventInterface.OnCheckShout())
+		{
+			case ChatController.SHOUT_STATE_TYPE.SHOUT_CHAT_STATE_CAN:
+				shoutButton.SetShoutEnable(shoutButton.IsNextShoutState());
+				return;
+			case ChatController.SHOUT_STATE_TYPE.SHOUT_CHAT_STATE_CAN_NOT_COUNT:
+				reason = TermDefinition.Instance.ChatNotShoutReasonCount;
+				break;
+			case ChatController.SHOUT_STATE_TYPE.SHOUT_CHAT_STATE_CAN_NOT_DATETIME:
+				reason = TermDefinition.Instance.ChatNotShoutReasonTime;
+				break;
+			case ChatController.SHOUT_STATE_TYPE.SHOUT_CHAT_STATE_CAN_NOT_IDLING:
+				reason = TermDefinition.Instance.ChatNotShoutReasonIdling;
+				break;
+		}
+		if (reason != null)
+		{
+			GameModel.Current.ShowOkDialog(reason);
+		}
 	}
 
 	private void OnUpdateButton()
@@ -487,6 +515,7 @@ public class ChatPanelView : NGUIBase
 
 	private void OnDeleteButton(ChatMessageView view)
 	{
-		eventInterface.OnTapDeleteRemark(view.Info);
+		var info = view.Info;
+		GameModel.Current.ShowConfirmDialog(TermDefinition.Instance.ChatRemoveMessageDialogText, () => eventInterface.OnTapDeleteRemark(info));
 	}
 }

@@ -71,6 +71,10 @@ public class CostUpDialogWindow : MonoBehaviour
 		this.SetButton(this.longCostUpButton, 1, ChargeItemMaster.ItemId.CODE_CHARGE_ITEM_ADD_COST_LONG);
 	}
 
+	/// <summary>
+	/// With an item a button works only while the player holds its coupon; with CP too little CP
+	/// opens the not-enough-CP popup instead of the confirmation.
+	/// </summary>
 	private void SetButton(UIButton button, int upDeckCostIndex, ChargeItemMaster.ItemId itemId)
 	{
 		var master = GameModel.Current.Master.GetChargeMaster((int)itemId);
@@ -81,17 +85,34 @@ public class CostUpDialogWindow : MonoBehaviour
 		}
 		Utility.SetActiveSelf(button.gameObject, true);
 		button.Text = this.isUseItem ? master.ChargeItemName : string.Format("{0}\n{1}{2}", master.ChargeItemName, master.Price, TermDefinition.Instance.CP);
+		button.controlIsEnabled = !this.isUseItem || GameModel.Current.User.UserCoupon.HasRelatedTicket(master.ChargeItemId);
 		button.SetInputDelegate((ref POINTER_INFO ptr) =>
 		{
-			if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)
+			if (ptr.evt != POINTER_INFO.INPUT_EVENT.TAP)
 			{
-				GameModel.Current.ShowConfirmDialog(TermDefinition.Instance.CostUpMessage, () => this.Purchase(upDeckCostIndex, master.ChargeItemId));
+				return;
+			}
+			var game = GameModel.Current;
+			if (this.isUseItem)
+			{
+				game.ShowConfirmDialog(TermDefinition.Instance.CostUpMessage + "\n\n" + string.Format(TermDefinition.Instance.PossessionItemNumFormat, game.User.UserCoupon.RelatedItemNum(master.ChargeItemId)),
+					() => this.Purchase(upDeckCostIndex, master.ChargeItemId));
+			}
+			else if (game.User.UserPoint.Cp < master.Price)
+			{
+				game.ChargeItemPopupController.ShopNotEnoughCPPopup(master.ChargeItemId, master.Price);
+			}
+			else
+			{
+				game.ShowConfirmDialog(TermDefinition.Instance.CostUpMessage + "\n\n" + string.Format(TermDefinition.Instance.CurrentCPAndNecessaryCP, (int)game.User.UserPoint.Cp, master.Price),
+					() => this.Purchase(upDeckCostIndex, master.ChargeItemId));
 			}
 		});
 	}
 
 	/// <summary>
-	/// The new limit is the old one raised by however much the valid cost-up items grew.
+	/// The new limit is the old one raised by however much the valid cost-up items grew; the
+	/// server's message is shown as the result.
 	/// </summary>
 	private void Purchase(int upDeckCostIndex, int chargeItemId)
 	{
@@ -121,6 +142,7 @@ public class CostUpDialogWindow : MonoBehaviour
 				this.onComplete(newCostLimit);
 			}
 			this.Close();
+			game.Dialog.ShowCloseDialog(null, t.Result.Message, null);
 		});
 		game.StartTask(task);
 	}

@@ -387,13 +387,6 @@ public class DungeonController : GameEventDrivenBehavior, IAreaDungeonAction, IA
         return "Dungeon";   
     }
 
-    /// <summary>
-    /// 討伐時間選択パネルを開く
-    /// </summary>
-    public void ShowHuntPanel(Dungeon dungeon) {
-        eventController.OnShowHuntPanel(dungeon);
-    }
-
     public List<AreaDungeonReport> GetAreaDungeonReports() {
         return this.dungeonModel.AreaDungeonReportList;
     }

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// NGUI の画面を載せる根元のオブジェクト（シーンをまたいで1つ）.
+/// NGUI の画面を載せる根元のオブジェクト（シーンごとに1つ. シーンが変わると上の画面ごと消える）.
 /// NGUI の画面を生成し, 開いている NGUI 画面がある間は下にある EZGUI の当たり判定を切る.
 /// </summary>
 public class NGUIRoot : MonoBehaviour
@@ -29,7 +29,6 @@ public class NGUIRoot : MonoBehaviour
             if (_instance == null)
             {
                 var go = new GameObject(InstanceName);
-                DontDestroyOnLoad(go);
                 _instance = go.AddComponent<NGUIRoot>();
             }
             return _instance;

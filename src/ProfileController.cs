@@ -38,6 +38,11 @@ public class ProfileController : MonoBehaviour, IProfileViewEvent
 	private GetUserProfileResponse profileData;
 	private GetBlackListResponse blackListData;
 	private Vector2? suspendedScrollAmount;
+	/// <summary>
+	/// True when the screen under the overlay had stopped the tasks (a web page does): they run
+	/// while the profile is open and stop again when it closes.
+	/// </summary>
+	private bool wereTasksSuspended;
 
 	/// <summary>
 	/// Opens the profile of the player over the current screen; onOpen runs when it shows,
@@ -72,6 +77,14 @@ public class ProfileController : MonoBehaviour, IProfileViewEvent
 		{
 			game.SceneChanger.AdjustScreen();
 			userId = game.Profile.ProfileUserId != 0 ? game.Profile.ProfileUserId : game.User.SimpleUser.UserId;
+		}
+		else
+		{
+			wereTasksSuspended = game.Scheduler.IsSuspend;
+			if (wereTasksSuspended)
+			{
+				game.ResumeTasks();
+			}
 		}
 		var prefab = Resources.Load(ProfileViewPrefabPath) as GameObject;
 		view = NGUIUtility.PushFrontChildWidget<ProfileView>(NGUIUtility.GetPrimaryPanel(NGUIUtility.Root), prefab);
@@ -135,13 +148,17 @@ public class ProfileController : MonoBehaviour, IProfileViewEvent
 		{
 			Destroy(view.gameObject);
 			Destroy(gameObject);
+			if (wereTasksSuspended)
+			{
+				GameModel.Current.SuspendTasks();
+			}
 			if (onClose != null)
 			{
 				onClose(state);
 			}
 			return;
 		}
-		if (state == CloseStates.UserRequest)
+		if (isRankingBack)
 		{
 			GameModel.Current.SceneChanger.Back();
 		}
@@ -262,6 +279,10 @@ public class ProfileController : MonoBehaviour, IProfileViewEvent
 		game.Chat.InvitePrivateChatMember(groupId, userId).OnComplete(t =>
 		{
 			game.IndicatorController.EndIndicator();
+			if (t.Error == null)
+			{
+				game.ShowOkDialog(TermDefinition.Instance.PrivateChatInviteUserEndMessage);
+			}
 		});
 	}
 
@@ -298,8 +319,13 @@ public class ProfileController : MonoBehaviour, IProfileViewEvent
 		task.OnComplete(t =>
 		{
 			game.IndicatorController.EndIndicator();
-			if (t.Error != null || !t.Result.HasAuthority)
+			if (t.Error != null)
 			{
+				return;
+			}
+			if (!t.Result.HasAuthority)
+			{
+				game.ShowOkDialog(TermDefinition.Instance.HaveNoBrowseAuthority);
 				return;
 			}
 			view.CloseVillageList();

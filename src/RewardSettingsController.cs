@@ -30,6 +30,8 @@ public class RewardSettingsController : GameEventDrivenBehavior
 		this.SetGame(GameModel.Current);
 		var game = GameModel.Current;
 		game.SceneChanger.AdjustScreen();
+		// 持ち込むカードの枠（RewardCards が作られる時に読む）
+		game.EventTakeOver.Init();
 
 		rewardSettingsModel = new RewardSettingsModel(game);
 		eventController = new RewardSettingsEventController();

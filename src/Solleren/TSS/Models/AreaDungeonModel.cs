@@ -140,8 +140,8 @@ namespace Solleren.TSS.Models
 		/// <summary>探索時間を短縮する（成否, クーポンを使ったか, 短縮後のキュー）</summary>
 		public void ReduceTimeAreaDungeonHunt(QueueDungeon queue, Action<bool, bool, QueueDungeon> callback)
 		{
-			// CP が減らなければクーポンで短縮したことになる
-			var cpBefore = _game.User.UserPoint.Cp;
+			// 確認ダイアログと同じく, 短縮アイテムを持っていればそれを使う
+			var isCouponConsumed = _game.User.UserCoupon.HasRelatedTicket((int)ChargeItemMaster.ItemId.CODE_CHARGE_ITEM_REDUCE_TIME_OF_DUNGEON);
 			_game.IndicatorController.BeginIndicator();
 			var task = _game.Api.ReduceTimeAreaDungeonHuntAsync(queue.QueueId).OnComplete(t =>
 			{
@@ -152,7 +152,6 @@ namespace Solleren.TSS.Models
 					return;
 				}
 				var r = t.Result;
-				var isCouponConsumed = r.UserPoint == null || r.UserPoint.Cp == cpBefore;
 				if (r.UserPoint != null)
 					_game.User.UserPoint = r.UserPoint;
 				if (r.UserCoupon != null)

@@ -275,8 +275,11 @@ namespace Solleren.TSS.Models
 			UpdateTroopBonus(pair, GetNowTroops(pair.Card.CardId));
 		}
 
-		/// <summary>指定カードの合計兵力</summary>
-		public abstract int GetTotalTroopCount(IEnumerable<int?> ids);
+		/// <summary>指定カードの合計兵力（空きと持っていないカードは数えない）</summary>
+		public virtual int GetTotalTroopCount(IEnumerable<int?> ids)
+		{
+			return ids.Where(id => id.HasValue && Cards.GetById(id.Value) != null).Sum(id => GetNowTroops(id.Value));
+		}
 
 		#endregion
 
@@ -347,17 +350,49 @@ namespace Solleren.TSS.Models
 			return Units.GetById(CurrentUnitId);
 		}
 
-		/// <summary>選択中の部隊を既定に戻す</summary>
-		public abstract void ResetCurrentUnitId();
+		/// <summary>選択中の部隊を既定（最初の部隊, 無ければ -1）に戻す</summary>
+		public virtual void ResetCurrentUnitId()
+		{
+			var unit = Units.FirstOrDefault();
+			CurrentUnitId = unit != null ? unit.UnitId : -1;
+		}
 
 		/// <summary>ロックされた部隊タブの説明</summary>
-		public abstract string GetUnitLockText(int tabNo);
+		public virtual string GetUnitLockText(int tabNo)
+		{
+			return string.Empty;
+		}
 
 		/// <summary>カード詳細の表示種別</summary>
-		public abstract CardDetailType GetSoriteType();
+		public virtual CardDetailType GetSoriteType()
+		{
+			return CardDetailType.Sortie;
+		}
 
-		/// <summary>部隊の編成を保存する</summary>
-		public abstract void UpdateUnit(int villageId, Unit editingUnit, Action onSuccess);
+		/// <summary>部隊の編成を保存する（変わっていなければそのまま onSuccess）</summary>
+		public virtual void UpdateUnit(int villageId, Unit editingUnit, Action onSuccess)
+		{
+			if (Units.Have(editingUnit))
+			{
+				if (onSuccess != null)
+					onSuccess();
+				return;
+			}
+			Game.IndicatorController.BeginIndicator();
+			var isSupport = CurrentRole == CardCharacter.Role.SUPPORT;
+			Game.StartTask(Game.Api.SetUnitCardCharacterAsync(villageId, editingUnit.UnitId, isSupport,
+				cardId: new List<int?>(editingUnit.GetCardIds(CardCharacter.Role.ATTACK)),
+				supportCardId: new List<int?>(editingUnit.GetCardIds(CardCharacter.Role.SUPPORT))).OnComplete(t =>
+			{
+				Game.IndicatorController.EndIndicator();
+				if (t.Error != null)
+					return;
+				Cards.Replace(t.Result.Card);
+				Units.Update(editingUnit);
+				if (onSuccess != null)
+					onSuccess();
+			}));
+		}
 
 		/// <summary>部隊を出陣させる</summary>
 		public virtual void DispatchUnit(int unitId, int moveType, int targetX, int targetY, Action<QueueBattle> callback)
@@ -505,6 +540,9 @@ namespace Solleren.TSS.Models
 					{
 						MaxCardNum = info.MaxCardNum;
 						RewardExtendCardNum = info.RewardExtendedCardNum;
+						// くじの画面は所持枠を LotInfo から読む
+						if (Game.Lot.LotInfo != null)
+							Game.Lot.LotInfo.CardMaxCount = info.MaxCardNum;
 						if (info.UserPoint != null)
 							Game.User.UserPoint = info.UserPoint;
 					}

@@ -420,7 +420,7 @@ namespace Solleren.TSS.Models
 			return Task.Return(0);
 		}
 
-		/// <summary>発言IDで重ねて新しい順に並べる. 既読位置より新しい他人の発言は未読</summary>
+		/// <summary>発言IDで重ねて新しい順に並べる. 既読位置より新しい他人の発言は未読. 削除できるかはサーバーが決める</summary>
 		void Merge(List<ChatInfo> list, IEnumerable<ChatInfo> received)
 		{
 			var latest = LoadLatestRemarkIds();
@@ -428,7 +428,7 @@ namespace Solleren.TSS.Models
 			{
 				int read;
 				info.UnreadFlg = info.RemarkUserId != _playerId && (!latest.TryGetValue(info.GroupIdentifierId, out read) || info.RemarkId > read);
-				info.DeletableFlg = info.RemarkUserId == _playerId;
+				info.DeletableFlg = true;
 				list.RemoveAll(c => c.RemarkId == info.RemarkId);
 				list.Add(info);
 			}
@@ -442,8 +442,9 @@ namespace Solleren.TSS.Models
 			var group = GroupAt(tabIndex);
 			var task = Game.Api.SayChatRemarkAsync(IdentifierAt(tabIndex), message, Setting.GetLineNum, shout).OnComplete(t =>
 			{
-				if (t.Error == null && group != null && group.DispGroupType == ChatDispGroupType.WorldGroup && group.RemainRemarkNum.HasValue)
-					group.RemainRemarkNum = Math.Max(0, group.RemainRemarkNum.Value - 1);
+				// 残り発言数は応答が知らせる（公開チャットのみ）
+				if (t.Error == null && group != null && t.Result.RemainRemarkNum.HasValue)
+					group.RemainRemarkNum = t.Result.RemainRemarkNum;
 				callback(t.Error == null ? t.Result : null);
 			});
 			Game.StartTask(task);

@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Generic;
 
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models.Tasks;
-using Solleren.TSS.Models.Card;
 
 namespace Solleren.TSS.Models {
   /// <summary>決闘で使用するカード情報</summary>
@@ -79,29 +77,6 @@ namespace Solleren.TSS.Models {
     /// </summary>
     public override int GetTrainTroopCountMax() {
       return Game.Master.SmallMasters.Data.TrainTroopCountMax;
-    }
-
-    /// <summary>決闘の兵力は常に0</summary>
-    public override int GetTotalTroopCount(IEnumerable<int?> ids) {
-      return 0;
-    }
-    #endregion
-
-    #region 部隊  決闘のデッキは RegisterDuel で登録するので部隊は使わない
-    public override void ResetCurrentUnitId() {
-    }
-
-    public override string GetUnitLockText(int tabNo) {
-      return string.Empty;
-    }
-
-    public override CardDetailType GetSoriteType() {
-      return CardDetailType.Duel;
-    }
-
-    public override void UpdateUnit(int villageId, Unit editingUnit, Action onSuccess) {
-      if (onSuccess != null)
-        onSuccess();
     }
     #endregion
 

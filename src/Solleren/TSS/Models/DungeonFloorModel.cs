@@ -177,7 +177,7 @@ namespace Solleren.TSS.Models
 			else
 			{
 				var last = _route.Count > 0 ? _route[_route.Count - 1] : SelectedPosition;
-				if (Math.Abs(last.X - x) + Math.Abs(last.Y - y) == 1 || _route.Count == 0)
+				if (Math.Abs(last.X - x) + Math.Abs(last.Y - y) == 1)
 					_route.Add(new Position(x, y));
 			}
 			if (RouteModified != null)

@@ -75,19 +75,10 @@ namespace Solleren.TSS.Models
 		/// <summary>エリアダンジョン画面を離れたときの状態</summary>
 		public AreaDungeonMementoDecoration AreaDungeonMemento { get; set; }
 
-		/// <summary>探索に出ていない最初の部隊の番号（すべて出ていれば0）</summary>
+		/// <summary>ダンジョン用カードで選んでいる部隊の番号（選んでいなければ最初の部隊）</summary>
 		public int CurrentUnitIndex
 		{
-			get
-			{
-				var units = Units.ToList();
-				for (var i = 0; i < units.Count; i++)
-				{
-					if (Queues.GetByUnitID(units[i].UnitId) == null)
-						return i;
-				}
-				return 0;
-			}
+			get { return Math.Max(0, Units.ToList().FindIndex(u => u.UnitId == Card.CurrentUnitId)); }
 		}
 
 		public Unit CurrentUnit

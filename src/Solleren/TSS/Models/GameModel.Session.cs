@@ -244,10 +244,12 @@ namespace Solleren.TSS.Models
 
         /// <summary>
         /// ワールドを選ぶ. 以後の通信と Web ページはそのワールドのサーバーへ向かう.
+        /// 選んだワールドにはログイン（登録）の応答が来るまでログインしていない.
         /// </summary>
         public void SetWorld(GameWorld world)
         {
             World = world;
+            LoginInfo.IsLogin = false;
             WorldSettingMasters = null;
             _assetLoader = null;
             if (world != null && !string.IsNullOrEmpty(world.BaseUrl))
@@ -324,6 +326,8 @@ namespace Solleren.TSS.Models
             ApplyLoginUserInfo(info);
             // 所持クーポン (ショップ・時短の確認ダイアログが読む)
             StartTask(User.GetCouponInfoAsync());
+            // おすすめ同盟 (街の新着で同盟の案内パネルが読む)
+            StartTask(User.GetRecommendedAllianceAsync());
 
             DateTime date;
             if (DateTime.TryParse(birthdate, out date))
@@ -364,6 +368,8 @@ namespace Solleren.TSS.Models
             Card.Units.Init(OrEmpty(info.Unit));
             Card.BattleQueue.Init(OrEmpty(info.QueueBattle));
             Card.TroopQueue.Init(OrEmpty(info.QueueTroop));
+
+            Duel.LimitedtimeDuelStatus = info.LimitedtimeDuelStatus;
         }
 
         /// <summary>
@@ -424,8 +430,15 @@ namespace Solleren.TSS.Models
                     LoginInfo.DeviceToken, subWorldIds, cards))
                 .OnComplete(t =>
                 {
-                    if (t.Error == null)
-                        OnLoggedIn(t.Result.LoginUserInfo, t.Result.Birthdate, t.Result.TotalPurchaseAmount);
+                    if (t.Error != null)
+                        return;
+                    OnLoggedIn(t.Result.LoginUserInfo, t.Result.Birthdate, t.Result.TotalPurchaseAmount);
+                    // 分割登録の続きで登録できるもう一方のワールド
+                    if (registrationModel != null)
+                    {
+                        registrationModel.AnotherAdvancedWorld = GameWorlds == null ? null : GameWorlds.Find(w => w.WorldId == t.Result.AnotherAdvancedWorldId);
+                        registrationModel.AnotherTakingOverWorld = t.Result.AnotherTakingOverWorld;
+                    }
                 });
         }
 

@@ -242,7 +242,8 @@ namespace Solleren.TSS.Models
                 ModelChanged(this, oldModels, _models);
         }
 
-        public UserModel User { get { return _models.User; } }
+        /// <summary>ログイン中のプレイヤー（ログインするまでは null）</summary>
+        public UserModel User { get { return LoginInfo.IsLogin ? _models.User : null; } }
         public MasterModel Master { get { return _models.Master; } }
         public CardModel Card { get { return _models.Card; } }
         public WorldMapModel WorldMap { get { return _models.WorldMap; } }

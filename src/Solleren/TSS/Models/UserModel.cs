@@ -366,7 +366,7 @@ namespace Solleren.TSS.Models
 			_newInfoNotificationDialogDelay = 0;
 		}
 
-		/// <summary>見送り回数を1つ減らし, 見送り終わったら true</summary>
+		/// <summary>見送り回数が残っていれば1つ減らして true（この回は新着ダイアログを出さない）</summary>
 		public bool CheckNewInfoNotificationDialogDelayCount
 		{
 			get
@@ -374,9 +374,9 @@ namespace Solleren.TSS.Models
 				if (_newInfoNotificationDialogDelay > 0)
 				{
 					_newInfoNotificationDialogDelay--;
-					return false;
+					return true;
 				}
-				return true;
+				return false;
 			}
 		}
 
@@ -476,6 +476,16 @@ namespace Solleren.TSS.Models
 		#endregion
 
 		#region 同盟
+
+		/// <summary>おすすめの同盟を読み直す</summary>
+		public Task<GetRecommendedAllianceResponse> GetRecommendedAllianceAsync()
+		{
+			return Game.Api.GetRecommendedAllianceAsync().OnComplete(t =>
+			{
+				if (t.Error == null)
+					RecommendedAllianceList = t.Result.RecommendedAlliance ?? new List<RecommendedAlliance>();
+			});
+		}
 
 		/// <summary>条件（MoodId, ExperienceId, Keyword）で同盟を探す</summary>
 		public Task<SearchRecommendationAllianceResponse> SearchRecommendationAllianceAsync()

@@ -73,7 +73,7 @@ namespace Solleren.TSS.RPC
         public bool UnreadFlg { get; set; }
 
         /// <summary>
-        /// 削除可能フラグ (client side; set by the chat model for remarks the user may delete)
+        /// 削除可能フラグ (client side; set by the chat model, the delete request is judged by the server)
         /// </summary>
         public bool DeletableFlg { get; set; }
 
