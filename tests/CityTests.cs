@@ -58,6 +58,41 @@ namespace Tests
 			lock (server.Requests) return server.Requests.LastOrDefault(r => r.StartsWith("POST " + path));
 		}
 
+		/// <summary>A dungeon that can be explored is offered by the guide at the first City visit; its button leads there.</summary>
+		[Fact]
+		public void DungeonGuideShowsAtTheFirstCityVisitAndLeadsToTheDungeon()
+		{
+			Action<LitJson.JsonData> explorable = answer => answer["login_user_info"]["notification"]["can_explore_dungeon"] = true;
+			ServerFixture.WithData("admin_tools/force_login.json", explorable, () => ServerFixture.WithData("startup/synchronize.json", explorable, () =>
+			{
+				server.LoginToCity();
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("GuideAcceptDungeon"), 30), EngineHost.Screen());
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Dungeon", 30), "scene " + EngineHost.CurrentScene);
+			}));
+		}
+
+		/// <summary>
+		/// The alliances the server recommends are listed in City; a request with none ticked is refused, and the
+		/// request for all of them sends the typed greeting to each.
+		/// </summary>
+		[Fact]
+		public void RecommendedAlliancesAreListedAndAJoinRequestGoesToEachTicked()
+		{
+			server.LoginToCity();
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("[UIButton: Dawn Guard]") && EngineHost.Screen().Contains("[UIButton: Night Owls]"), 30), EngineHost.Screen());
+			server.Run("tap requestCheckedButton");
+			Assert.Contains("RecommendedAllianceNotChecked", EngineHost.Screen());
+			server.Run("tap CommonDialog (Prefab)/centerButton");
+			server.Run("tap checkAllButton");
+			server.Run("tap requestCheckedButton");
+			server.Run("type RecommendedAllianceJoinRequestDialogPanel(Clone)/input Hello");
+			server.Run("tap excuteButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("SentJoinRequest"), 30), EngineHost.Screen());
+			Assert.NotNull(Asked("/alliance/join.php {\"alliance_id\":11,\"greeting\":\"Hello\"}"));
+			Assert.NotNull(Asked("/alliance/join.php {\"alliance_id\":12,\"greeting\":\"Hello\"}"));
+		}
+
 		[Fact]
 		public void FooterCityButtonReentersCityWhichAsksTheLoginBonusAndShowsTheVillage()
 		{

@@ -65,6 +65,18 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Duel", 30), "scene " + EngineHost.CurrentScene);
 		}
 
+		/// <summary>The login's limited-time duel status (in season) shows the duel screen's limited-time button.</summary>
+		[Fact]
+		public void LimitedTimeDuelInSeasonShowsItsButton()
+		{
+			Action<LitJson.JsonData> inSeason = answer => answer["login_user_info"]["limitedtime_duel_status"] = 1;
+			ServerFixture.WithData("admin_tools/force_login.json", inSeason, () => ServerFixture.WithData("startup/synchronize.json", inSeason, () =>
+			{
+				Open("DuelButton", "Duel");
+				Assert.NotNull(EngineHost.Find("limitedTimeDuelButton"));
+			}));
+		}
+
 		[Fact]
 		public void ViewedDuelReportIsClaimedOnLeaving()
 		{

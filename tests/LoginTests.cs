@@ -258,6 +258,69 @@ namespace Tests
 			});
 		}
 
+		/// <summary>
+		/// Two advanced worlds open to registration: registering in one (taking World 1 over) offers the other one that the
+		/// registration's answer names, with the worlds it would take over; the offer leads to that world's take-over.
+		/// </summary>
+		[Fact]
+		public void AdvancedWorldRegistrationOffersTheOtherWorldOfTheAnswer()
+		{
+			ServerFixture.WithData("startup/game_world.json", list =>
+			{
+				list["game_world"][0]["current_flg"] = false;
+				foreach (int id in new[] { 2, 3 })
+				{
+					var world = LitJson.JsonMapper.ToObject(list["game_world"][0].ToJson());
+					world["world_id"] = id;
+					world["world_name"] = "Upper " + id;
+					world["regist_flg"] = false;
+					world["current_flg"] = id == 2;
+					world["is_advanced_world"] = true;
+					world["can_regist_advanced_world_flg"] = true;
+					list["game_world"].Add(world);
+				}
+			}, () => ServerFixture.WithData("startup/take_over_regist.json", answer =>
+			{
+				answer["another_advanced_world_id"] = 3;
+				answer["another_taking_over_world"] = LitJson.JsonMapper.ToObject("[{\"world_id\":1,\"world_name\":\"World 1\",\"user_name\":\"Player\",\"regist_flg\":true,\"card_count\":3,\"cp\":0,\"taking_over_items\":[]}]");
+			}, () =>
+			{
+				TitleToWorldSelection();
+				Step("tap registButton");
+				WaitScene("TakeOverAdvancedWorld");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("rightButton") != null, 30), EngineHost.Screen());
+				Step("tap rightButton");
+				WaitScene("TakeOverConfirmation");
+				Step("tap decisionButton");
+				Step("tap rightButton");
+				WaitScene("TakeOverUserRegistration");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("locationRandom/button") != null, 30), EngineHost.Screen());
+				Step("tap locationRandom/button");
+				Step("tap rightButton");
+				Step("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("centerButton"), 60), EngineHost.Screen());
+				Assert.True(server.Requests.Exists(r => r.Contains("/startup/take_over_regist.php") && r.Contains("\"world_id\":2,")));
+				Step("tap centerButton");
+				Assert.Contains("AdvancedWorldTakeOverConfirmDialogText20World 1", EngineHost.Screen());
+				Step("tap rightButton");
+				WaitScene("TakeOverAdvancedWorld");
+				Assert.True(ServerFixture.Wait(() => server.Requests.Exists(r => r.Contains("/startup/taking_over_world.php") && r.Contains("\"world_id\":3")), 30));
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("rightButton") != null, 30), EngineHost.Screen());
+				Assert.DoesNotContain("Object reference", EngineHost.Screen());
+			}));
+		}
+
+		/// <summary>A mistake that throws before login (a user id that is no number) is logged to analytics with no user.</summary>
+		[Fact]
+		public void AnExceptionBeforeLoginIsLoggedWithNoUser()
+		{
+			server.Boot();
+			Step("type userIdInput abc");
+			Step("tap searchButton");
+			var hits = GoogleAnalyticsV4.getInstance().hits;
+			Assert.Contains(hits, h => h.StartsWith("exception: ") && h.Contains("FormatException") && h.Contains("UserID: -"));
+		}
+
 		/// <summary>Adds World 2 to the server's world list, new to the player and the list's current world (one to take over to, or not).</summary>
 		static void NewWorld(LitJson.JsonData list, bool takingOver)
 		{

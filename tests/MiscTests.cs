@@ -40,6 +40,27 @@ namespace Tests
 			server.Run("open " + GameModel.Current.HtmlBaseURL + pathAndQuery);
 		}
 
+		/// <summary>
+		/// The profile's reward settings lead to the cards carried into the event world: at the first visit a player with
+		/// fewer cards than the slots gets all of them set, and confirming registers them all.
+		/// </summary>
+		[Fact]
+		public void RewardCardsAtTheFirstVisitSetAndRegisterAllCards()
+		{
+			ServerFixture.WithData("profile/get_user_profile.json", profile => profile["show_reward_settings_button"] = true, () =>
+			{
+				server.LoginToCity();
+				Tap("ProfileButton", "Profile");
+				Tap("rewardSettingsButton", "RewardSettings");
+				Tap("takeOverCardsButton", "RewardCards");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("TakeOverWelcomeMessage2"), 30), EngineHost.Screen());
+				server.Run("tap CommonDialog (Prefab)/centerButton");
+				server.Run("tap finishButton");
+				Tap("CommonDialog (Prefab)/rightButton", "RewardSettings");
+				Assert.Equal("POST /legion/register_takeover_cards.php {\"card_ids\":[1,2,3]}", LastRequest("POST /legion/register_takeover_cards.php"));
+			});
+		}
+
 		[Fact]
 		public void HelpAndNewsOpenTheirPages()
 		{

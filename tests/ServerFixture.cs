@@ -71,6 +71,7 @@ namespace Tests
 			EngineHost.Shutdown();
 			if (EngineHost.DataPath != null) PlayerPrefs.DeleteAll();
 			typeof(Solleren.TSS.Models.GameModel).GetField("_current", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			typeof(RecommendedAllianceController).GetField("eventController", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			lock (Requests) Requests.Clear();
 			Player.Program.Boot(Resources(), data);
 			Assert.True(Wait(() => EngineHost.CurrentScene == "ForceLogin" && Asked("/admin_tools/force_login_world.php"), 60),
@@ -112,6 +113,24 @@ namespace Tests
 				Thread.Sleep(10);
 			}
 			return true;
+		}
+
+		/// <summary>Runs body while a file of the server's data (the tests' copy) is changed; puts it back after.</summary>
+		public static void WithData(string file, Action<LitJson.JsonData> change, Action body)
+		{
+			string path = Path.Combine(AppContext.BaseDirectory, "ServerData", file);
+			string saved = File.ReadAllText(path);
+			try
+			{
+				var data = LitJson.JsonMapper.ToObject(saved);
+				change(data);
+				File.WriteAllText(path, data.ToJson());
+				body();
+			}
+			finally
+			{
+				File.WriteAllText(path, saved);
+			}
 		}
 
 		public void Dispose()

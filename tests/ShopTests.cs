@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -33,6 +34,100 @@ namespace Tests
 		string Request(string path)
 		{
 			lock (server.Requests) return server.Requests.LastOrDefault(r => r.StartsWith("POST " + path));
+		}
+
+		/// <summary>Runs body while the server's answers give the player cp CP (the login, synchronize, new-info and lot answers).</summary>
+		static void WithCp(int cp, Action body)
+		{
+			Action<LitJson.JsonData> login = answer => answer["login_user_info"]["user_point"]["free_cp_this_world"] = cp;
+			Action<LitJson.JsonData> top = answer => answer["user_point"]["free_cp_this_world"] = cp;
+			ServerFixture.WithData("admin_tools/force_login.json", login, () => ServerFixture.WithData("startup/synchronize.json", login,
+				() => ServerFixture.WithData("info/check_new.json", top, () => ServerFixture.WithData("lot/lot_info.json", top, body))));
+		}
+
+		/// <summary>
+		/// The shop's deck cost-up with CP: the 30-day item dearer than the CP held opens the not-enough-CP window, the
+		/// 2-day one is bought after its confirmation and the server's result is shown.
+		/// </summary>
+		[Fact]
+		public void DeckCostUpWithCpChecksTheCpHeldAndShowsTheResult()
+		{
+			Action<LitJson.JsonData> costUpOnly = master =>
+			{
+				var items = new LitJson.JsonData();
+				items.SetJsonType(LitJson.JsonType.Array);
+				foreach (LitJson.JsonData item in master["charge_item_mst"])
+					if ((int)item["group_id"] == 18) items.Add(item);
+				master["charge_item_mst"] = items;
+			};
+			WithCp(100, () => ServerFixture.WithData("master/item_master.json", costUpOnly, () =>
+			{
+				Open("ShopButton", "Shop");
+				Tap("purchaseButton(Clone)");
+				Tap("longCostUpButton");
+				Assert.NotNull(EngineHost.Find("ShopNotEnoughCPPopupWindow (Prefab)"));
+				Tap("ShopNotEnoughCPPopupWindow (Prefab)/closeButton");
+				Tap("shortCostUpButton");
+				Assert.Contains("CostUpMessage", EngineHost.Screen());
+				Assert.Null(Request("/charge/up_deck_cost.php"));
+				Tap("CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("The deck cost limit was raised."), 20), EngineHost.Screen());
+				Assert.Equal("POST /charge/up_deck_cost.php {\"up_deck_cost_index\":0,\"charge_item_id\":18}", Request("/charge/up_deck_cost.php"));
+			}));
+		}
+
+		/// <summary>
+		/// The deck cost-up used from the items held: only the item the player holds a coupon for can be used; using it
+		/// shows the server's result.
+		/// </summary>
+		[Fact]
+		public void DeckCostUpFromTheItemsHeldUsesOnlyTheCouponHeld()
+		{
+			ServerFixture.WithData("master/small_masters.json", masters =>
+			{
+				var coupons = masters.Keys.Contains("small_masters") ? masters["small_masters"]["coupon_master"] : masters["coupon_master"];
+				foreach (int id in new[] { 18, 19 })
+					coupons.Add(LitJson.JsonMapper.ToObject("{\"item_id\":" + id + ",\"need_coupon\":1,\"coupon_scene\":\"Deck\",\"coupon_list_use_flg\":true,\"coupon_list_title\":\"Deck Cost Up\",\"coupon_list_text\":\"\",\"coupon_image_id\":" + id + "}"));
+			}, () => ServerFixture.WithData("item/get_possesion_item.json", held => held["coupon_item_id_list"] = LitJson.JsonMapper.ToObject("[18]"),
+			() => ServerFixture.WithData("item/get_user_coupon.json", coupon => coupon["user_coupon"]["coupon_add_cost_two_days"] = 1, () =>
+			{
+				Open("ProfileButton", "Profile");
+				Tap("showPossessionsButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "PossessionItem" && EngineHost.Find("useItemButton") != null, 30), EngineHost.Screen());
+				Tap("useItemButton");
+				Assert.Contains("longCostUpButton [UIButton: Deck Cost Up (30 days)] (disabled)", EngineHost.Screen());
+				Tap("shortCostUpButton");
+				Tap("CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("The deck cost limit was raised."), 20), EngineHost.Screen());
+				Assert.Equal("POST /charge/up_deck_cost.php {\"up_deck_cost_index\":0,\"charge_item_id\":18}", Request("/charge/up_deck_cost.php"));
+			})));
+		}
+
+		/// <summary>After buying a card holder expansion on the lot screen, its header shows the new maximum.</summary>
+		[Fact]
+		public void LotHeaderShowsTheNewMaximumAfterTheCardHolderExpansion()
+		{
+			WithCp(500, () =>
+			{
+				Open("LotButton", "Lot");
+				Assert.Contains("cardHoldersCount \"0/100\"", EngineHost.Screen());
+				Tap("plusButton");
+				Tap("CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("cardHoldersCount \"0/105\""), 20), EngineHost.Screen());
+				Assert.NotNull(Request("/charge/up_max_card_num.php"));
+			});
+		}
+
+		/// <summary>The not-enough-CP window opened over the lot screen (on the overlay camera) is gone in the next scene.</summary>
+		[Fact]
+		public void NotEnoughCpWindowOverTheLotScreenIsGoneInTheNextScene()
+		{
+			Open("LotButton", "Lot");
+			Tap("plusButton");
+			Assert.NotNull(EngineHost.Find("ShopNotEnoughCPPopupWindow (Prefab)"));
+			Tap("CityButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "City", 30), "scene " + EngineHost.CurrentScene);
+			Assert.Null(EngineHost.Find("ShopNotEnoughCPPopupWindow (Prefab)"));
 		}
 
 		[Fact]

@@ -50,6 +50,58 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => EngineHost.Find("chatPanelPrefab(Clone)/input").GetComponent<UIInput>().value == "", 20));
 		}
 
+		/// <summary>
+		/// The remaining world remarks are the answer's: after one that leaves none, the next is refused without a request.
+		/// The panel's close button closes the chat through the footer, so the footer's chat button opens it again.
+		/// </summary>
+		[Fact]
+		public void WorldRemarksLeftComeFromTheAnswerAndTheClosedChatOpensAgain()
+		{
+			ServerFixture.WithData("chat/say_chat_remark.json", answer => answer["remain_remark_num"] = 0, () =>
+			{
+				server.LoginToCity();
+				server.Run("tap chatButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/get_new_chat_info.php", "\"acquisition_num\":20"), 20));
+				server.Run("tap changeTabGroupButton");
+				server.Run("tap worldGroupButton");
+				server.Run("type chatPanelPrefab(Clone)/input hi there");
+				server.Run("tap speakButton");
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/say_chat_remark.php", "hi there"), 20));
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("chatPanelPrefab(Clone)/input").GetComponent<UIInput>().value == "", 20));
+
+				server.Run("type chatPanelPrefab(Clone)/input again");
+				server.Run("tap speakButton");
+				Assert.Contains("WorldChatRemarkErrorDialogMessage", EngineHost.Screen());
+				Assert.False(Asked(server, "/chat/say_chat_remark.php", "again"));
+				server.Run("tap CommonDialog (Prefab)/centerButton");
+				server.Run("type chatPanelPrefab(Clone)/input ");
+
+				server.Run("tap chatPanelPrefab(Clone)/closeButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("chatPanelPrefab(Clone)") == null, 20), EngineHost.Screen());
+				lock (server.Requests) server.Requests.Clear();
+				server.Run("tap chatButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("chatPanelPrefab(Clone)") != null && Asked(server, "/chat/get_new_chat_info.php", "\"acquisition_num\":20"), 20));
+			});
+		}
+
+		/// <summary>
+		/// A player's link on the alliance page (whose scene stops the tasks) opens the profile over it, loaded from the
+		/// server; closing it shows the page again, with the tasks stopped again.
+		/// </summary>
+		[Fact]
+		public void ProfileLinkOnTheAlliancePageOpensTheProfileOverIt()
+		{
+			server.LoginToCity();
+			Footer("Alliance");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("alliance/index.php?TSSID=session-2"), 20));
+			server.Run("open http://127.0.0.1:" + server.Port + "/profile/user.php?id=3");
+			Assert.True(ServerFixture.Wait(() => Asked(server, "/profile/get_user_profile.php", "\"user_id\":3") && EngineHost.Screen().Contains("playerNameLabel \"Player\""), 20), EngineHost.Screen());
+			server.Run("tap ProfileView(Clone)/closeButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("alliance/index.php?TSSID=session-2"), 20), EngineHost.Screen());
+			Assert.True(Solleren.TSS.Models.GameModel.Current.Scheduler.IsSuspend);
+		}
+
 		[Fact]
 		public void DungeonListAndAllianceInfoComeFromTheServer()
 		{
