@@ -95,6 +95,22 @@ namespace Tests
 			Assert.Contains("skillName \"Slash Lv1\"", screen);
 		}
 
+		/// <summary>The card detail's resistance chart marks the elements the card is strong and weak against without a fault.</summary>
+		[Fact]
+		public void ResistanceChartOfTheCardDetailShowsWithoutAFault()
+		{
+			Open("Deck");
+			EngineHost.Tap(ListCard(3).GetComponentsInChildren<EZGUI.UIButton>().First(b => b.name == "thumbnailButton").gameObject);
+			server.Run("wait 10");
+			var faults = new System.Collections.Generic.List<string>();
+			Application.LogCallback log = (condition, stack, type) => { if (type == LogType.Exception) faults.Add(condition); };
+			Application.logMessageReceived += log;
+			try { server.Run("tap elementChartButton"); }
+			finally { Application.logMessageReceived -= log; }
+			Assert.Empty(faults);
+			Assert.Contains("elementChartButton [UIButton: HideResistance]", EngineHost.Screen());
+		}
+
 		[Fact]
 		public void SellAsksWithThePriceOfTheCardsRarityAndSendsTheCard()
 		{
