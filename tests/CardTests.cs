@@ -90,8 +90,7 @@ namespace Tests
 		public void ResistanceChartOfTheCardDetailShowsWithoutAFault()
 		{
 			Open("Deck");
-			EngineHost.Tap(ListCard(3).GetComponentsInChildren<EZGUI.UIButton>().First(b => b.name == "thumbnailButton").gameObject);
-			server.Run("wait 10");
+			server.Run("tap thumbnailButton#3");
 			var faults = new System.Collections.Generic.List<string>();
 			Application.LogCallback log = (condition, stack, type) => { if (type == LogType.Exception) faults.Add(condition); };
 			Application.logMessageReceived += log;
