@@ -1,15 +1,18 @@
 // Game server stand-in: a plain HTTP server on 127.0.0.1 that answers from a folder of JSON files (no game rules).
 using System;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 namespace GameServer
 {
 	/// <summary>
 	/// POST /&lt;area&gt;/&lt;name&gt;.php answers &lt;datadir&gt;/&lt;area&gt;/&lt;name&gt;.json (<c>{}</c> where there is none);
-	/// other paths are files of &lt;datadir&gt;. Each request is printed on standard output.
+	/// other paths are files of &lt;datadir&gt;. Each request is printed on standard output. The one thing it computes:
+	/// the answers' server time (<c>server_time</c>) is its own clock's, as a file can't hold "now".
 	/// </summary>
 	public static class Server
 	{
@@ -68,7 +71,8 @@ namespace GameServer
 			if (request.HttpMethod == "POST" && path.EndsWith(".php"))
 			{
 				string json = Path.ChangeExtension(file, ".json");
-				answer = File.Exists(json) ? File.ReadAllBytes(json) : Encoding.UTF8.GetBytes("{}");
+				answer = Encoding.UTF8.GetBytes(Regex.Replace(File.Exists(json) ? File.ReadAllText(json) : "{}",
+					"(\"server_time\"\\s*:\\s*)\"[^\"]*\"", "$1\"" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "\""));
 				type = "application/json; charset=utf-8";
 			}
 			else if (file.StartsWith(Path.GetFullPath(dataDir)) && File.Exists(file))

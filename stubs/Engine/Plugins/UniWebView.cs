@@ -48,8 +48,8 @@ public class UniWebView : MonoBehaviour, IHostText
     }
 
     /// <summary>
-    /// A url tapped in the web view on screen (else the newest one): a link in one of its schemes goes to
-    /// the game as a message, any other is loaded.
+    /// A url tapped in the web view on screen (else the newest one), taken relative to its page as a
+    /// browser does: a link in one of its schemes goes to the game as a message, any other is loaded.
     /// </summary>
     public static void HostOpen(string url)
     {
@@ -60,6 +60,7 @@ public class UniWebView : MonoBehaviour, IHostText
             Debug.LogWarning("UniWebView: no web view to open " + url);
             return;
         }
+        if (url.IndexOf("://", StringComparison.Ordinal) < 0 && !string.IsNullOrEmpty(view.url)) url = new Uri(new Uri(view.url), url).AbsoluteUri;
         var message = new UniWebViewMessage(url);
         if (view.schemes.Contains(message.scheme))
         {

@@ -1,1 +1,1 @@
-<html><head><title>alliance/manage</title></head><body><h1>alliance/manage</h1><p><a href="uniwebview://webview?close=true">Close</a></p></body></html>
+<html><head><title>alliance/manage</title></head><body><h1>alliance/manage</h1><p><a href="/alliance/manage.php?close=true">Close</a></p></body></html>

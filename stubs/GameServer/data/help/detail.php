@@ -1,1 +1,1 @@
-<html><head><title>help/detail</title></head><body><h1>help/detail</h1><p><a href="uniwebview://webview?close=true">Close</a></p></body></html>
+<html><head><title>help/detail</title></head><body><h1>help/detail</h1><p><a href="/help/detail.php?close=true">Close</a></p></body></html>

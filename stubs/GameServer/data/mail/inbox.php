@@ -1,1 +1,1 @@
-<html><head><title>mail/inbox</title></head><body><h1>mail/inbox</h1><p><a href="uniwebview://webview?close=true">Close</a></p></body></html>
+<html><head><title>mail/inbox</title></head><body><h1>mail/inbox</h1><p><a href="/mail/inbox.php?close=true">Close</a></p></body></html>

@@ -1,1 +1,1 @@
-<html><head><title>notice/index</title></head><body><h1>notice/index</h1><p><a href="uniwebview://webview?close=true">Close</a></p></body></html>
+<html><head><title>notice/index</title></head><body><h1>notice/index</h1><p><a href="/notice/index.php?close=true">Close</a></p></body></html>

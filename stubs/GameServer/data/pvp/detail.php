@@ -1,1 +1,1 @@
-<html><head><title>pvp/detail</title></head><body><h1>pvp/detail</h1><p><a href="uniwebview://webview?close=true">Close</a></p></body></html>
+<html><head><title>pvp/detail</title></head><body><h1>pvp/detail</h1><p><a href="/pvp/detail.php?close=true">Close</a></p></body></html>

@@ -1,1 +1,1 @@
-<html><head><title>strife/personal_ranking</title></head><body><h1>strife/personal_ranking</h1><p><a href="uniwebview://webview?close=true">Close</a></p></body></html>
+<html><head><title>strife/personal_ranking</title></head><body><h1>strife/personal_ranking</h1><p><a href="/strife/personal_ranking.php?close=true">Close</a></p></body></html>
