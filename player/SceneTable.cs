@@ -331,6 +331,21 @@ namespace Player
 			}
 			if (c is TowerFloorDetailView)
 				foreach (string name in new[] { "npcCardCharacterTexture", "buttons", "grayBackGround", "imageLoadingIcon" }) SceneList(c, name, 3);
+			// the area dungeon's queue synchronizer sits beside its controller, which asks its own object for it
+			if (c is AreaDungeonController && c.GetComponent<DungeonQueueSynchronizer>() == null) c.gameObject.AddComponent<DungeonQueueSynchronizer>();
+			// the area dungeon's hint panel: the frame's background and frame (sprites) and arrow that it sizes, its close
+			// button, and the route hint's pages (each fading in and out) with their texts
+			if (c is AreaDungeonTutorialPanelView)
+			{
+				SceneList(c, "adjustableGameObjects", 3);
+				foreach (GameObject part in ((GameObject[])Get(c, "adjustableGameObjects")).Take(2)) if (part.GetComponent<UISprite>() == null) part.AddComponent<UISprite>();
+				SceneList(c, "closeButton", 1);
+				SceneList(c, "panelsForRouteTutorial", 5);
+				foreach (UIWidget page in (UIWidget[])Get(c, "panelsForRouteTutorial")) if (page.GetComponent<TweenAlpha>() == null) page.gameObject.AddComponent<TweenAlpha>();
+				SceneList(c, "tutorialTextWithImage", 5);
+			}
+			// the floor's tiled background texture (missing art: a blank one)
+			if (c.GetType().Name == "DungeonDraggableTilesView" && ((UITexture)Get(c, "background")).mainTexture == null) ((UITexture)Get(c, "background")).mainTexture = new Texture2D(256, 256);
 		}
 
 		/// <summary>

@@ -21,6 +21,16 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == scene && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
 		}
 
+		/// <summary>Logs in, opens the dungeons and taps the Cave's banner (the list's second, after the area dungeon's).</summary>
+		void OpenCave()
+		{
+			server.LoginToCity();
+			Footer("Dungeon");
+			Assert.True(ServerFixture.Wait(() => server.Asked("/dungeon/get_dungeon.php") && Object.FindObjectsOfType<DungeonListItemView>().Any(v => v.Data is Solleren.TSS.RPC.Dungeon), 20));
+			EngineHost.Tap(Object.FindObjectsOfType<DungeonListItemView>().First(v => v.Data is Solleren.TSS.RPC.Dungeon).Button.gameObject);
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"Cave\""), 20));
+		}
+
 		static bool Asked(ServerFixture server, string path, string body)
 		{
 			lock (server.Requests) return server.Requests.Any(r => r.StartsWith("POST " + path) && r.Contains(body));
@@ -53,9 +63,7 @@ namespace Tests
 		[Fact]
 		public void DungeonListAndAllianceInfoComeFromTheServer()
 		{
-			server.LoginToCity();
-			Footer("Dungeon");
-			Assert.True(ServerFixture.Wait(() => server.Asked("/dungeon/get_dungeon.php") && EngineHost.Screen().Contains("\"Cave\""), 20));
+			OpenCave();
 
 			server.Run("tap allianceDungeonStatusButton");
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "DungeonAllianceInfo", 30));
@@ -80,12 +88,10 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Report" && EngineHost.Screen().Contains("report/list?TSSID=session-2"), 30));
 		}
 
-		/// <summary>Logs in, opens the dungeons, picks the first dungeon's first hunt time and waits for the unit panel.</summary>
+		/// <summary>Logs in, opens the Cave, picks its first hunt time and waits for the unit panel.</summary>
 		void OpenDungeonUnitPanel()
 		{
-			server.LoginToCity();
-			Footer("Dungeon");
-			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"Cave\""), 20));
+			OpenCave();
 			server.Run("tap huntButton");
 			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("selectButtons0 [UIButton: 30 min]"), 20));
 			server.Run("tap selectButtons0");
@@ -117,9 +123,7 @@ namespace Tests
 		[Fact]
 		public void DungeonRewardsOpenTheDungeonsRewardPage()
 		{
-			server.LoginToCity();
-			Footer("Dungeon");
-			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"Cave\""), 20));
+			OpenCave();
 			server.Run("tap rewardListButton");
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "DungeonRewards" && EngineHost.Screen().Contains("dungeon/limited_info?TSSID=session-2&id=1"), 30), "scene " + EngineHost.CurrentScene);
 		}
