@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Solleren.TSS.Models;
 using UnityEngine;
 using Xunit;
 
@@ -93,6 +94,82 @@ namespace Tests
 			Assert.Contains("AlphamericText \"[#E495FF]150\"", screen);
 			Assert.Contains("AlphamericText \"[#E495FF]80\"", screen);
 			Assert.Contains("skillName \"Slash Lv1\"", screen);
+		}
+
+		/// <summary>Opens the detail of the list's card (a tap on its thumbnail).</summary>
+		void OpenCardDetail(int cardId)
+		{
+			EngineHost.Tap(ListCard(cardId).GetComponentsInChildren<EZGUI.UIButton>().First(b => b.name == "thumbnailButton").gameObject);
+			server.Run("wait 10");
+			Assert.NotNull(EngineHost.Find("CardDetailPanel"));
+		}
+
+		[Fact]
+		public void TroopProductionOffersTheRoomLeftAndSendsTheTypedCount()
+		{
+			Open("Deck");
+			OpenCardDetail(1);
+			server.Run("tap troopButton");
+			// 40 servants of 100: room for 60; each costs twice the card's cost (1) in mana
+			Assert.Contains("maxProductionText \"/60\"", EngineHost.Screen());
+			server.Run("type productionInputField 10");
+			Assert.Contains("requiredManaText \"20\"", EngineHost.Screen());
+
+			server.Run("tap productionButton");
+			server.Run("tap rightButton");
+			Assert.True(ServerFixture.Wait(() => server.Asked("/card/train_troop.php"), 10));
+			lock (server.Requests) Assert.Contains(server.Requests, r => r.StartsWith("POST /card/train_troop.php") && r.Contains("{\"card_id\":1,\"train_count\":10}"));
+		}
+
+		[Fact]
+		public void ResistanceGraphShowsTheCardsSixElements()
+		{
+			Open("Deck");
+			OpenCardDetail(2);
+			server.Run("tap elementChartButton");
+			// card 2 resists fire by 10, the other five elements not at all
+			var values = EngineHost.Screen().Split('\n').Where(l => l.Contains("elementValuePrefab(Clone)")).ToList();
+			Assert.Equal(6, values.Count);
+			Assert.Single(values, l => l.Contains("\"[#AA14D0]10\""));
+		}
+
+		/// <summary>Runs the body while the server stand-in's files (their test copies) are changed, put back after.</summary>
+		static void WithData(string[] paths, Func<string, string> change, Action body)
+		{
+			string[] files = paths.Select(p => System.IO.Path.Combine(AppContext.BaseDirectory, "ServerData", p)).ToArray();
+			string[] originals = files.Select(System.IO.File.ReadAllText).ToArray();
+			for (int i = 0; i < files.Length; i++) System.IO.File.WriteAllText(files[i], change(originals[i]));
+			try { body(); }
+			finally { for (int i = 0; i < files.Length; i++) System.IO.File.WriteAllText(files[i], originals[i]); }
+		}
+
+		/// <summary>Card 1's skill at level 12 with enchantment 1: its deletion from the skill's enchant column answers the skill without it.</summary>
+		[Fact]
+		public void SkillEnchantIsDeletedAfterTheConfirmationIsTicked()
+		{
+			const string enchant = "{\"skill_enchant_mst\": [{\"enchant_id\": 1, \"enchant_name\": \"Sharp\", \"enchant_comment\": \"Attack +{0}%\", "
+				+ "\"expression\": [{\"expression_id\": 1, \"parameters_by_level\": [{\"coefficients\": [0]}, {\"coefficients\": [5]}]}]}]}";
+			Func<string, string> level12 = json => json.Replace("\"skill_level\": 1,", "\"skill_level\": 12,").Replace("\"skill_max_level\": 3,", "\"skill_max_level\": 20,");
+			// the player's cards, as the login and the card list answer them
+			WithData(new[] { "admin_tools/force_login.json", "startup/synchronize.json", "card/card_character.json" }, json => level12(json).Replace("\"enchant_id\": null", "\"enchant_id\": 1"), () =>
+			WithData(new[] { "master/skill_enchant_master.json" }, json => enchant, () =>
+			WithData(new[] { "card/delete_skill_enchant.json" }, level12, () =>
+			{
+				Open("Deck");
+				OpenCardDetail(1);
+				server.Run("tap skillDetailButton");
+				server.Run("tap button");
+				server.Run("tap cardSkillEnchantDetailColumnPrefab(Clone)/button");
+				server.Run("tap enchantDetail/button");
+				// the deletion waits for the tick of its confirmation
+				Assert.Contains("rightButton [UIButton: Accept] (disabled)", EngineHost.Screen());
+				server.Run("tap ConfirmationCheckBox (Prefab)/checkBox");
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("EnchantDeletionHasCompleted"), 10), EngineHost.Screen());
+				lock (server.Requests) Assert.Contains(server.Requests, r => r.StartsWith("POST /card/delete_skill_enchant.php") && r.Contains("{\"skill_id\":1,\"card_id\":1}"));
+				Assert.Null(GameModel.Current.Card.Cards.GetById(1).Skill[0].EnchantId);
+			})));
 		}
 
 		[Fact]

@@ -166,6 +166,40 @@ namespace Tests
 			Assert.Contains("\"facility_id\":" + facilityId, request);
 		}
 
+		/// <summary>
+		/// The base capture button: the player's two registered targets, after the thread's notifications (the NPC left the Fort,
+		/// Fort 2 fell: two dialogs, the empty one between them skipped); the Fort's detail shows its NPC card from the master.
+		/// </summary>
+		[Fact]
+		public void BaseCaptureListsTheTargetsAfterTheNotificationsAndOpensTheFortsNpc()
+		{
+			string file = System.IO.Path.Combine(AppContext.BaseDirectory, "ServerData", "base_capture", "get_base_capture_list.json");
+			string original = System.IO.File.ReadAllText(file);
+			string target = "{\"base_capture_id\": 1, \"state\": 1, \"name\": \"Fort\", \"pos\": {\"x\": 12, \"y\": 8}, \"dispatch_num\": 0, \"arrival_num\": 0, \"date_modified\": \"2017-04-01 12:00:00\", \"is_dispatched\": false}";
+			System.IO.File.WriteAllText(file, "{\"info_list\": [" + target + ", " + target.Replace("\"Fort\"", "\"Fort 2\"").Replace("\"x\": 12", "\"x\": 14") + "], "
+				+ "\"base_capture_notification\": [\"The NPC left Fort\", \"\", \"Fort 2 fell\"]}");
+			try
+			{
+				ToCity();
+				server.Run("tap baseCaptureButtonPrefab(Clone)");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/base_capture/get_base_capture_list.php") && EngineHost.Screen().Contains("registerValue \"2/10\""), 10), EngineHost.Screen());
+				Assert.Contains("BaseCaptureNotificationNpcExclusion", EngineHost.Screen());
+				server.Run("tap CommonDialog (Prefab)/centerButton");
+				Assert.Contains("BaseCaptureNotificationDestroyed", EngineHost.Screen());
+				server.Run("tap CommonDialog (Prefab)/centerButton");
+				Assert.Contains("targetButton [CommonUIButton: Fort 2 (14,8)]", EngineHost.Screen());
+
+				server.Run("tap targetButton");
+				Assert.True(ServerFixture.Wait(() => Asked("/base_capture/get_base_capture_detail.php") != null && EngineHost.Screen().Contains("npcName \"Bandit\""), 10), EngineHost.Screen());
+				Assert.Contains("{\"map_pos\":{\"x\":12,\"y\":8}}", Asked("/base_capture/get_base_capture_detail.php"));
+				Assert.Contains("rankValue \"3\"", EngineHost.Screen());
+			}
+			finally
+			{
+				System.IO.File.WriteAllText(file, original);
+			}
+		}
+
 		[Fact]
 		public void QuestCompleteLinkMovesTheFootersFrameOntoTheQuestButton()
 		{

@@ -216,6 +216,46 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DuelEntrySendsTheUnitAndGoesBackToTheDuel()
+		{
+			string info = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ServerData", "pvp", "duel_info.json"));
+			WithData("pvp/duel_info.json", info.Replace("\"card_id\": [null, null, null]", "\"card_id\": [1, null, null]"), () =>
+			{
+				Open("DuelButton", "Duel");
+				server.Run("tap deckButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "DuelDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				server.Run("wait 30");
+				server.Run("tap duelEntryButton");
+				// one card of three: the entry is confirmed with the warning that the unit is not full
+				Assert.Contains("DuelCardNotFullMessage", EngineHost.Screen());
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Duel", 30), "scene " + EngineHost.CurrentScene);
+				lock (server.Requests)
+					Assert.Contains(server.Requests, r => r.StartsWith("POST /pvp/register_duel.php") && r.Contains("{\"deck\":{\"card_id\":[1,null,null],\"formation_id\":1}}"));
+			});
+		}
+
+		[Fact]
+		public void TowerKeysAreRecoveredForCp()
+		{
+			// a player with 100 CP (the login's and the synchronisations' points)
+			Func<string, string> rich = path => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ServerData", path)).Replace("\"purchase_cp\": 0", "\"purchase_cp\": 100");
+			WithData("admin_tools/force_login.json", rich("admin_tools/force_login.json"), () =>
+			WithData("startup/synchronize.json", rich("startup/synchronize.json"), () =>
+			WithData("info/check_new.json", rich("info/check_new.json"), () =>
+			{
+				Open("TowerButton", "Tower");
+				Assert.Contains("\"5/10\"", Line("staminaLabel"));
+				server.Run("tap plusButton");
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/tower/recovery_tower_stamina.php"), 10));
+				lock (server.Requests) Assert.Contains(server.Requests, r => r.StartsWith("POST /tower/recovery_tower_stamina.php") && r.Contains("{\"use_cp\":true}"));
+				Assert.True(ServerFixture.Wait(() => Line("staminaLabel").Contains("\"10/10\""), 10), Line("staminaLabel"));
+			})));
+		}
+
+		[Fact]
 		public void TowerDeckEditsTheChallengeUnitAndComesBack()
 		{
 			Open("TowerButton", "Tower");

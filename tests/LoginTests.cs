@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -104,6 +105,8 @@ namespace Tests
 			Step("tap cpLogButton");
 			Assert.True(ServerFixture.Wait(() => server.Asked("/startup/get_cp_log.php") && EngineHost.Screen().Contains("cpLogTitle"), 30), EngineHost.Screen());
 			Assert.True(server.Requests.Exists(r => r.Contains("/startup/get_cp_log.php") && r.Contains("\"first_owner_id\":\"2\"")));
+			// a new player's log: none of none
+			Assert.Contains("currentPage \"1-0/0\"", EngineHost.Screen());
 		}
 
 		[Fact]
@@ -256,6 +259,45 @@ namespace Tests
 				Step("tap tapButton");
 				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Campaign" || EngineHost.CurrentScene == "City", 60), "scene " + EngineHost.CurrentScene);
 			});
+		}
+
+		/// <summary>
+		/// A player of two worlds (1 and 3) takes World 1 over to World 2: the cards of World 3 (all three, as many as may be
+		/// taken) are picked at once and confirmed, each with its ability and skill, then the whole take-over is confirmed.
+		/// </summary>
+		[Fact]
+		public void TakeOverCardsOfTheOtherPlayedWorldAreConfirmedWithTheirAbilities()
+		{
+			WithServerData("startup/game_world.json", list => NewWorld(list, true), () =>
+			WithServerData("startup/taking_over_world.json", worlds =>
+			{
+				var third = LitJson.JsonMapper.ToObject(worlds["taking_over_world"][0].ToJson());
+				third["world_id"] = 3;
+				third["world_name"] = "World 3";
+				worlds["taking_over_world"].Add(third);
+				worlds["taking_over_card_num"] = 3;
+			}, () =>
+			{
+				TitleToWorldSelection();
+				Step("tap registButton");
+				WaitScene("TakeOverWorld");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/startup/taking_over_world.php") && EngineHost.Find("selectionButton") != null, 30), EngineHost.Screen());
+				Step("tap closeButton");
+				// World 1 (the list's first) is the one taken over; World 3's cards are picked next
+				Step("tap selectionButton");
+				Step("tap rightButton");
+				WaitScene("TakeOverCards");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/startup/sub_world_card_character.php") && EngineHost.Screen().Contains("cardCountNum \"3/3\""), 30), EngineHost.Screen());
+				Assert.True(server.Requests.Exists(r => r.Contains("/startup/sub_world_card_character.php") && r.Contains("\"sub_world_id\":3")));
+				Step("tap centerButton");
+				Step("tap finishButton");
+				string screen = EngineHost.Screen();
+				Assert.Contains("cardNameButton [UIButton: Mage]", screen);
+				Assert.Equal(3, screen.Split('\n').Count(l => l.Contains("ability \"[#24162A]Vigor\"")));
+				Step("tap nextButton");
+				WaitScene("TakeOverConfirmation");
+				Assert.Contains("worldName \"TakeOverAfterWorldColonWorld 2\"", EngineHost.Screen());
+			}));
 		}
 
 		/// <summary>Adds World 2 to the server's world list, new to the player and the list's current world (one to take over to, or not).</summary>

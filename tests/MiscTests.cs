@@ -61,6 +61,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void PagesOwnCloseLinkClosesIt()
+		{
+			server.LoginToCity();
+			Tap("InGameNewsButton", "InGameNews");
+			// the link as the page writes it (to its own origin, with the hook's query), tapped
+			string page = EngineHost.Screen().Split('\n').First(l => l.Contains("web " + GameModel.Current.HtmlBaseURL + "/tips/index"));
+			string link = page.Substring(page.IndexOf(" links: ") + " links: ".Length).TrimEnd('"');
+			Assert.Equal("/tips/index?close=true", link);
+			server.Run("open " + link);
+			Assert.DoesNotContain("web ", EngineHost.Screen());
+		}
+
+		[Fact]
 		public void WebViewPageWithCloseButtonGoesBack()
 		{
 			server.LoginToCity();

@@ -110,6 +110,61 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => Asked(server, "/dungeon/hunt.php", "\"dungeon_id\":1,\"unit_id\":1,\"hunt_time_id\":1"), 20));
 		}
 
+		/// <summary>Sends the Cave's hunt (30 min, the unit panel's unit) and waits for its queue in the Cave's status.</summary>
+		void HuntTheCave()
+		{
+			OpenDungeonUnitPanel();
+			server.Run("tap DungeonUnitSelectionPanel (Prefab)/huntButton");
+			server.Run("tap CommonDialog (Prefab)/rightButton");
+			Assert.True(ServerFixture.Wait(() => server.Asked("/dungeon/hunt.php") && EngineHost.Find("cancelHuntButton") != null, 20), EngineHost.Screen());
+		}
+
+		[Fact]
+		public void DungeonHuntIsCancelledAndTheDungeonsAreReadAgain()
+		{
+			HuntTheCave();
+			int reads = 0;
+			lock (server.Requests) reads = server.Requests.Count(r => r.StartsWith("POST /dungeon/get_dungeon.php"));
+			server.Run("tap cancelHuntButton");
+			server.Run("tap CommonDialog (Prefab)/rightButton");
+
+			Assert.True(ServerFixture.Wait(() => Asked(server, "/dungeon/cancel.php", "{\"queue_id\":1}"), 20));
+			// the scene is read again once the clocks' difference (none: the server's clock is this one's) and a second have passed
+			Assert.True(ServerFixture.Wait(() => { lock (server.Requests) return server.Requests.Count(r => r.StartsWith("POST /dungeon/get_dungeon.php")) > reads; }, 10));
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Dungeon" && EngineHost.Find("cancelHuntButton") == null, 20));
+		}
+
+		[Fact]
+		public void DungeonTimeReductionAsksForTheCpThatANewPlayerLacks()
+		{
+			HuntTheCave();
+			server.Run("tap reduceTimeButton");
+			// the time reduction item's price (50 CP) against the player's 0
+			Assert.Contains("NotEnoughCPWannaBuyCP", EngineHost.Screen());
+			Assert.False(server.Asked("/dungeon/reduce_time.php"));
+		}
+
+		[Fact]
+		public void AreaDungeonOpensOnItsFloorAndListsTheFloors()
+		{
+			server.LoginToCity();
+			Footer("Dungeon");
+			// the area dungeon's banner comes first and is selected: its hunt opens its own scene
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("nameLabel \"Labyrinth\""), 20));
+			server.Run("tap huntButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "AreaDungeon" && EngineHost.Screen().Contains("huntableAreaLabel"), 30), "scene " + EngineHost.CurrentScene);
+			Assert.True(Asked(server, "/dungeon/get_dungeon_floor.php", "{\"dungeon_id\":2,\"floor_number\":1}") && Asked(server, "/dungeon/get_dungeon_area.php", "{\"dungeon_id\":2,\"floor_number\":1}"));
+			Assert.Contains("gaugeLabel \"0/3\"", EngineHost.Screen());
+
+			// the floor button's first tap shows its hint (closed after a confirmation); the next opens the floors
+			server.Run("tap sideButtonFloor");
+			server.Run("tap closeButton0");
+			server.Run("tap CommonDialog (Prefab)/rightButton");
+			server.Run("tap sideButtonFloor");
+			Assert.True(ServerFixture.Wait(() => server.Asked("/dungeon/get_dungeon_floor_outlines.php") && EngineHost.Screen().Contains("floorNameLabel \"Floor 1\""), 20), EngineHost.Screen());
+			Assert.Contains("currentFloorLabel \"1/3\"", EngineHost.Screen());
+		}
+
 		[Fact]
 		public void DungeonDeckOpensFromTheUnitPanelAndReturns()
 		{
@@ -138,6 +193,17 @@ namespace Tests
 			Assert.Contains("populationLabel \"100\"", EngineHost.Screen());
 			server.Run("tap manageBlackListButton");
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "BlackList" && EngineHost.Screen().Contains("blackListMemberMaxLabel \"10\""), 30), "scene " + EngineHost.CurrentScene);
+		}
+
+		[Fact]
+		public void PossessionItemsOfANewPlayerShowThatThereAreNone()
+		{
+			server.LoginToCity();
+			server.Run("tap ProfileButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Profile" && EngineHost.Find("showPossessionsButton") != null, 30), "scene " + EngineHost.CurrentScene);
+			server.Run("tap showPossessionsButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "PossessionItem" && EngineHost.Screen().Contains("noDataCautionLabel \"PossessionItemNoDataCautionText\""), 30), "scene " + EngineHost.CurrentScene);
+			Assert.True(Asked(server, "/item/get_possesion_item.php", "{\"user_id\":2}"));
 		}
 
 		[Fact]
