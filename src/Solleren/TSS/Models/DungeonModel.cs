@@ -241,12 +241,12 @@ namespace Solleren.TSS.Models
 
 		public string GetReduceTimeStringForOneself()
 		{
-			return (ReduceTimeMaster.ReduceTimeForOneself / 60) + TermDefinition.Instance.Minutes;
+			return string.Format(TermDefinition.Instance.Minutes, ReduceTimeMaster.ReduceTimeForOneself / 60);
 		}
 
 		public string GetReduceTimeStringForAllianceMember()
 		{
-			return (ReduceTimeMaster.ReduceTimeForAllianceMember / 60) + TermDefinition.Instance.Minutes;
+			return string.Format(TermDefinition.Instance.Minutes, ReduceTimeMaster.ReduceTimeForAllianceMember / 60);
 		}
 
 		/// <summary>
