@@ -30,7 +30,7 @@ namespace Player
 			{ "Title", new[] { "TitleController" } },
 			{ "Option", new string[0] },
 			{ "ClearUserLog", new[] { "ClearUserLogController" } },
-			{ "Opening", new[] { "OpeningController" } },
+			{ "Opening", new[] { "OpeningController", "OpeningAnimation" } },
 			{ "WorldSelection", new[] { "WorldSelectionController" } },
 			{ "WorldSwitching", new[] { "WorldSwitchingController" } },
 			{ "UserRegistration", new[] { "RegisterNewWorldController" } },
@@ -40,6 +40,7 @@ namespace Player
 			{ "TakeOverConfirmation", new[] { "TakeOverConfirmationController" } },
 			{ "TakeOverUserRegistration", new[] { "TakeOverUserRegistrationController" } },
 			{ "Activation", new[] { "ActivationController" } },
+			{ "StopAccountExplanation", new[] { "StopAccountExplanationController" } },
 			{ "Campaign", new[] { "CampaignController" } },
 			{ "City", new[] { "CityController", "CityTutorialController", "NewInfoController", "CameraController" } },
 			{ "Map", new[] { "WorldMapController", "MapSidePanelController" } },
@@ -102,7 +103,7 @@ namespace Player
 		static readonly HashSet<string> noFooter = new HashSet<string>
 		{
 			BootScene, "ForceLogin", "Title", "Option", "ClearUserLog", "Opening", "WorldSelection", "WorldSwitching", "UserRegistration",
-			"TakeOverWorld", "TakeOverAdvancedWorld", "TakeOverCards", "TakeOverConfirmation", "TakeOverUserRegistration",
+			"TakeOverWorld", "TakeOverAdvancedWorld", "TakeOverCards", "TakeOverConfirmation", "TakeOverUserRegistration", "StopAccountExplanation",
 		};
 
 		/// <summary>Builds the engine's scene table.</summary>
@@ -234,7 +235,58 @@ namespace Player
 					var button = new GameObject(CityController.UI_NAME_FACILITY_CONSTRUCTION_BUTTON);
 					button.transform.SetParent(listItem.transform, false);
 					button.AddComponent<UIButton>();
+					// the scene's GUI camera, which CityTutorialController finds by its name
+					var gui = (GameObject)Get(city, "guiCamera");
+					gui.name = "GUICamera";
+					gui.AddComponent<Camera>();
+					// each panel holds its view from the start (the queue's makes its side button, or dismisses itself with no
+					// queue); the side buttons of the panels sit on one bar of the scene; the other panels start dismissed
+					var sideButtons = new GameObject("sidePanelButtons");
+					sideButtons.transform.SetParent(city.transform, false);
+					foreach (var panelView in new[] { ("facilityQueuePanel", typeof(FacilityQueueView)), ("villageListPanel", typeof(VillageListView)), ("battleQueuePanel", typeof(BattleQueueView)), ("facilityDetailPanel", typeof(FacilityDetailView)) })
+					{
+						var cityPanel = (Component)Get(city, panelView.Item1);
+						Component view = cityPanel.GetComponent(panelView.Item2);
+						if (view.GetType().GetField("sidePanelButtons", BindingFlags.Instance | BindingFlags.NonPublic) != null) Set(view, "sidePanelButtons", sideButtons);
+						if (view is FacilityQueueView == false) cityPanel.gameObject.SetActive(false);
+					}
+					// a queue row holds its cancel button
+					var cancel = new GameObject("cancelButton");
+					cancel.transform.SetParent(Prefab((GameObject)Get(((Component)Get(city, "facilityQueuePanel")).GetComponent<FacilityQueueView>(), "facilityQueueListItemPrefab")), false);
+					cancel.AddComponent<CommonUIButton>();
+					// the tutorial's and the new info's panels are the city's own
+					foreach (MonoBehaviour other in objects.SelectMany(o => o.GetComponents<MonoBehaviour>()))
+					{
+						if (other.GetType().Name == "CityTutorialController")
+						{
+							Set(other, "panelManager", Get(city, "panelManager"));
+							Set(other, "facilityOutlineView", ((Component)Get(city, "facilityOutlinePanel")).GetComponent<FacilityOutlineView>());
+						}
+						if (other is NewInfoController) Set(other, "battleQueueView", ((Component)Get(city, "battleQueuePanel")).GetComponent<BattleQueueView>());
+					}
 				}
+				// the opening's animation clips: the first sentence, the four sentences that it steps through between their start
+				// and end, the title; each clip's events call the animation's methods
+				if (go.GetComponent<OpeningAnimation>() != null)
+				{
+					var animation = go.AddComponent<Animation>();
+					string[] sentences = { "First", "Second", "Third", "Fourth", "Fifth" };
+					for (int i = 0; i < 6; i++)
+					{
+						var clip = new AnimationClip();
+						if (i > 0 && i < 5) clip.AddEvent(new AnimationEvent { functionName = sentences[i] + "SentenceStart", time = 0.5f });
+						clip.AddEvent(new AnimationEvent { functionName = i < 5 ? sentences[i] + "SentenceEnd" : "AnimationEnd", time = i > 0 && i < 5 ? 6f : 3f });
+						animation.AddClip(clip, "OPAnimation0" + (i + 1));
+					}
+				}
+				// a world or user row of the force login lists holds its radio button
+				if (go.GetComponent<ForceLoginController>() is ForceLoginController forceLogin)
+					foreach (string name in new[] { "worldListItemPrefab", "ListItemPrefab" })
+					{
+						var radio = new GameObject("radioButton");
+						radio.transform.SetParent(Prefab(((Transform)Get(forceLogin, name)).gameObject), false);
+						radio.AddComponent<EZGUI.UIRadioBtn>();
+					}
 				// the registration's views are the panels of its panel manager (each with its UIPanel, out until brought in);
 				// the location and legion views share the scene's panel manager and goddess speech
 				if (go.GetComponent<RegisterNewWorldController>() is RegisterNewWorldController register)
@@ -329,6 +381,47 @@ namespace Player
 				((Component)Get(c, "scrollViewBackground")).name = "ScrollBackground";
 				((Component)Get(Get(contents, "commentView"), "commentTextAreaBg")).name = "CommentTextBackground";
 			}
+			// a selection popup's centring sits on the grid it centres, the grid in the popup's scroll view
+			if (c.GetType().GetField("uiCenterOnChild", BindingFlags.Instance | BindingFlags.NonPublic) != null && Get(c, "grid") is UIGrid grid && ((Component)Get(c, "uiCenterOnChild")).gameObject != grid.gameObject)
+			{
+				if (Get(c, "scrollView") is UIScrollView scrollView) grid.transform.SetParent(scrollView.transform, false);
+				Set(c, "uiCenterOnChild", grid.gameObject.AddComponent<UICenterOnChild>());
+			}
+			// the login bonus panel: a tab button and a content per tab (four), the limited bonus's one content, each content in
+			// its item container
+			if (c is LoginBonusTabView) SceneList(c, "tabButtons", 4);
+			// its dialog shows the item received and the next one
+			if (c is LoginBonusPanelDialogView) SceneList(c, "itemViews", 2);
+			if (c is LoginBonusPanelView)
+			{
+				foreach (var contents in new[] { ("defaultTabContentList", "defaultItemContainer", 4), ("LimitedTabContentList", "limitedItemContainer", 1) })
+				{
+					SceneList(c, contents.Item1, contents.Item3);
+					foreach (Component content in (Array)Get(c, contents.Item1)) content.transform.SetParent(((Component)Get(c, contents.Item2)).transform, false);
+				}
+			}
+			// each location button of the registration's map holds the direction its field names
+			if (c is LocationSelectView)
+				foreach (UserRegistrationModel.DirectionID id in Enum.GetValues(typeof(UserRegistrationModel.DirectionID)))
+					typeof(LocationView).GetField("id", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Get(c, "location" + id), id);
+			// the footer prefab's menu: a button per scene in the order of the footer's scene list (labelled with the scene's
+			// title), each calling the footer's handler for it, as do the scroll and chat buttons
+			if (c is Footer)
+			{
+				var menu = ((Component)Get(c, "menuList")).GetComponent<EZGUI.UIScrollList>();
+				string[] scenes = { "City", "Map", "Deck", "Quest", "Lot", "Union", "Duel", "Dungeon", "Tower", "WarInformation", "Alliance", "Ranking", "Profile", "Help", "Shop", "InGameNews", "Title" };
+				menu.sceneItems = scenes.Select(scene =>
+				{
+					var item = new GameObject(scene + "Button").AddComponent<EZGUI.UIListItem>();
+					item.transform.SetParent(menu.transform, false);
+					item.Text = Solleren.TSS.Constant.ReadOnlyMemory.SceneTitleTable[scene].Title;
+					Invokes(item, c, "On" + (scene == "WarInformation" ? "War" : scene) + "Button");
+					return item.gameObject;
+				}).ToArray();
+				Invokes((EZGUI.AutoSpriteControlBase)Get(c, "scrollPrevButton"), c, "OnScrollPrevButton");
+				Invokes((EZGUI.AutoSpriteControlBase)Get(c, "scrollNextButton"), c, "OnScrollNextButton");
+				Invokes((EZGUI.AutoSpriteControlBase)Get(c, "chatButton"), c, "OnChatButton");
+			}
 			if (c is TowerFloorDetailView)
 				foreach (string name in new[] { "npcCardCharacterTexture", "buttons", "grayBackGround", "imageLoadingIcon" }) SceneList(c, name, 3);
 		}
@@ -377,6 +470,23 @@ namespace Player
 			var area = new GameObject(name);
 			area.transform.SetParent(owner.transform, false);
 			foreach (string field in fields) ((Component)Get(owner, field)).transform.SetParent(area.transform, false);
+		}
+
+		/// <summary>A prefab that the code copies, out of the scene (under an inactive holder beside it): its parts are laid out on it.</summary>
+		static Transform Prefab(GameObject prefab)
+		{
+			var holder = new GameObject("prefabs");
+			holder.transform.SetParent(prefab.transform.parent, false);
+			holder.SetActive(false);
+			prefab.transform.SetParent(holder.transform, false);
+			return prefab.transform;
+		}
+
+		/// <summary>The control calls the script's method when tapped (its methodToInvoke in the scene or prefab file).</summary>
+		static void Invokes(EZGUI.AutoSpriteControlBase control, Component script, string method)
+		{
+			control.scriptWithMethodToInvoke = (MonoBehaviour)script;
+			control.methodToInvoke = method;
 		}
 
 		static object Get(object owner, string name)

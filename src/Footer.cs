@@ -203,28 +203,6 @@ public class Footer : GameEventDrivenBehavior
 		};
 		scenes = sceneInfo;
 	}
-
-	/// <summary>
-	/// シーンオブジェクトからメニューボタンを作成する（名前はシーン名、タップでシーンの処理を呼ぶ）
-	/// </summary>
-	void CreateMenuButtons()
-	{
-		if (scrollList.sceneItems.Length > 0) {
-			return;
-		}
-		scrollList.sceneItems = scenes.Select(scene => {
-			var item = new GameObject(scene.ApplicationLevelName + "Button").AddComponent<UIListItem>();
-			item.Text = scene.SceneName;
-			Action action = scene.SceneRelatedFunction;
-			item.SetInputDelegate((ref POINTER_INFO ptr) => {
-				if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP) {
-					action();
-				}
-			});
-			scrollList.AddItem(item.gameObject);
-			return item.gameObject;
-		}).ToArray();
-	}
 	#endregion
 
 	#region Unity
@@ -279,13 +257,6 @@ public class Footer : GameEventDrivenBehavior
 		// スクロールリスト作成
 		scrollList = menuList.GetComponent<UIScrollList>();
 		scrollList.AddItemSnappedDelegate(OnListSnapped);
-		CreateMenuButtons();
-		scrollPrevButton.scriptWithMethodToInvoke = this;
-		scrollPrevButton.methodToInvoke = "OnScrollPrevButton";
-		scrollNextButton.scriptWithMethodToInvoke = this;
-		scrollNextButton.methodToInvoke = "OnScrollNextButton";
-		chatButton.scriptWithMethodToInvoke = this;
-		chatButton.methodToInvoke = "OnChatButton";
 
 		// アイコンスクロール系のボタンのセット
 		scrollCount = scrollList.sceneItems.Length;

@@ -23,6 +23,7 @@ public class StopAccountExplanationController : EventDrivenBehavior
 			"/form/explanation_form.php?" +
 			"t=" + GameModel.Current.LoginInfo.LoginToken + "&" +
 			"s=" + GameModel.Current.World.WorldId, null);
+		GameModel.Current.SceneChanger.NotifyThatSceneChangeIsReady();
 	}
 	private void HookReceived(string _HookMethodName, string _value)
 	{

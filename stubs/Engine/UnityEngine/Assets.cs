@@ -262,6 +262,16 @@ namespace UnityEngine
         public WrapMode wrapMode { get; set; }
         public bool legacy { get; set; } = true;
         public Bounds localBounds { get; set; }
+
+        readonly List<AnimationEvent> m_Events = new List<AnimationEvent>();
+        public AnimationEvent[] events { get { return m_Events.ToArray(); } set { m_Events.Clear(); m_Events.AddRange(value); } }
+        public void AddEvent(AnimationEvent evt) { m_Events.Add(evt); }
+    }
+
+    public class AnimationEvent
+    {
+        public string functionName { get; set; }
+        public float time { get; set; }
     }
 
     public class TextAsset : Object
