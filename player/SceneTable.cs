@@ -215,6 +215,12 @@ namespace Player
 					Set((Component)Get(dungeonDeck, "deckUnitView"), "formationChangeButton", null);
 					Set((Component)Get(dungeonDeck, "deckUnitView"), "formationEffectDetailButton", null);
 				}
+				// nor has the war's unit
+				if (go.GetComponent<WarDeckController>() is WarDeckController warDeck)
+				{
+					Set((Component)Get(warDeck, "deckUnitView"), "formationChangeButton", null);
+					Set((Component)Get(warDeck, "deckUnitView"), "formationEffectDetailButton", null);
+				}
 				// a deck view's filter dialog filters that view's card list; the list's no-hit text sits in the balloon it hides
 				foreach (DeckView view in go.GetComponentsInChildren<DeckView>(true))
 				{
@@ -269,16 +275,13 @@ namespace Player
 				// and end, the title; each clip's events call the animation's methods
 				if (go.GetComponent<OpeningAnimation>() != null)
 				{
-					var animation = go.AddComponent<Animation>();
-					string[] sentences = { "First", "Second", "Third", "Fourth", "Fifth" };
-					for (int i = 0; i < 6; i++)
-					{
-						var clip = new AnimationClip();
-						if (i > 0 && i < 5) clip.AddEvent(new AnimationEvent { functionName = sentences[i] + "SentenceStart", time = 0.5f });
-						clip.AddEvent(new AnimationEvent { functionName = i < 5 ? sentences[i] + "SentenceEnd" : "AnimationEnd", time = i > 0 && i < 5 ? 6f : 3f });
-						animation.AddClip(clip, "OPAnimation0" + (i + 1));
-					}
+					string[] sentences = { "Second", "Third", "Fourth", "Fifth" };
+					Clip(go, "OPAnimation01", ("FirstSentenceEnd", 3f));
+					for (int i = 0; i < sentences.Length; i++) Clip(go, "OPAnimation0" + (i + 2), (sentences[i] + "SentenceStart", 0.5f), (sentences[i] + "SentenceEnd", 6f));
+					Clip(go, "OPAnimation06", ("AnimationEnd", 3f));
 				}
+				// the area dungeon's queue synchronizer sits on its controller's object
+				if (go.GetComponent<AreaDungeonController>() != null) go.AddComponent<DungeonQueueSynchronizer>();
 				// a world or user row of the force login lists holds its radio button
 				if (go.GetComponent<ForceLoginController>() is ForceLoginController forceLogin)
 					foreach (string name in new[] { "worldListItemPrefab", "ListItemPrefab" })
@@ -329,7 +332,8 @@ namespace Player
 					warSide.gameObject.AddComponent<EZGUI.UIPanelManager>();
 				}
 				if (!go.GetComponents<MonoBehaviour>().Any(c => c.GetType().Name == "CameraController")) continue;
-				go.AddComponent<Camera>();
+				// the camera the controller moves is its own
+				Set(go.GetComponents<MonoBehaviour>().First(c => c.GetType().Name == "CameraController"), "targetCamera", go.AddComponent<Camera>());
 				go.tag = "MainCamera";
 				sceneCamera.tag = "Untagged";
 			}
@@ -386,6 +390,66 @@ namespace Player
 			{
 				if (Get(c, "scrollView") is UIScrollView scrollView) grid.transform.SetParent(scrollView.transform, false);
 				Set(c, "uiCenterOnChild", grid.gameObject.AddComponent<UICenterOnChild>());
+			}
+			// the deck's village and unit picker is a panel of the view's panel manager (which it finds by the name "UIPanelManager"),
+			// out until brought in
+			foreach (var picker in new[] { (typeof(DeckUnitView), "unitSelectPanel", typeof(DeckVillageListView)), (typeof(VillageDeckView), "villageSelectPanel", typeof(VillageDeckVillageListView)) })
+				if (picker.Item1.IsInstanceOfType(c))
+				{
+					((Component)Get(c, "panelManager")).name = "UIPanelManager";
+					var panel = (Component)Get(c, picker.Item2);
+					panel.gameObject.AddComponent(picker.Item3);
+					panel.gameObject.SetActive(false);
+				}
+			// a sort or type dialog's list item holds its button; the filter dialog's option buttons: six elements, seven rarities,
+			// eight costs, the two skill type pickers, three card types; the deck's dialogs are hidden until revealed
+			if (c is SortDialogWindow || c is SelectTypeDialogWindow)
+				new GameObject("button") { transform = { parent = Prefab((GameObject)Get(c, "listItemPrefab")) } }.AddComponent<UIButton>();
+			if (c is FilterDialogWindow)
+				foreach (var options in new[] { ("elementButtonList", 6), ("rarityButtonList", 7), ("costButtonList", 8), ("typeButtonList", 2), ("cardTypeButtonList", 3) })
+					SceneList(c, options.Item1, options.Item2);
+			if (c is DeckView || c is AssistDeckController)
+				foreach (string name in new[] { "sortDialogPanel", "filterDialogPanel", "selectTypeDialogPanel" })
+					((Component)Get(c, name)).gameObject.SetActive(false);
+			// the assist deck's card detail is brought in when a card is tapped
+			if (c is AssistDeckController) ((Component)Get(c, "cardDetailView")).gameObject.SetActive(false);
+			// the duel result's win or lose picture plays its clip (the duel animation's handler on it ends it)
+			if (c is WinLosePanelView)
+			{
+				var sprite = ((Component)Get(c, "winLoseSprite")).gameObject;
+				sprite.AddComponent<DuelAnimation>();
+				Clip(sprite, "DuelWin", ("DuelWinOrLoseAnimationEnd", 1.5f));
+				Clip(sprite, "DuelLose", ("DuelWinOrLoseAnimationEnd", 1.5f));
+			}
+			// the league duel: the other members' rows of the team (two), each member's row with its deck's three cards
+			if (c is LeagueDuelController) SceneList(c, "leagueDuelMembers", 2);
+			if (c is LeagueDuelMemberItem) SceneList(c, "cards", 3);
+			// the chain duel's order: a label and a row's place per deck of the chain (three), own rows left, the opponent's right
+			if (c is ChainDuelOrderView && ((List<Vector2>)Get(c, "ownOrderItemPosList")).Count == 0)
+			{
+				SceneList(c, "orderLabelList", 3);
+				for (int i = 0; i < 3; i++)
+				{
+					((List<Vector2>)Get(c, "ownOrderItemPosList")).Add(new Vector2(-120f, 60f - 60f * i));
+					((List<Vector2>)Get(c, "opponentOrderItemPosList")).Add(new Vector2(120f, 60f - 60f * i));
+				}
+			}
+			// parts that the code's own state brings in: the age confirmation of the CP purchase, the shop's limited items
+			// button (shown when the server lists some), the limited items' empty-list caution
+			if (c is ChargeCPController) ((Component)Get(c, "ageConfirmationPanel")).gameObject.SetActive(false);
+			if (c is ShopController) ((Component)Get(c, "limitedItemAcceptButton")).gameObject.SetActive(false);
+			if (c is ResidentLimitedItemView) ((Component)Get(c, "cautionMessage")).gameObject.SetActive(false);
+			// the chat: a remark's delete button calls the remark's handler; a tab button of the tab prefab takes the tap
+			if (c is ChatMessageView) ((UIButton)Get(c, "deleteButton")).onClick.Add(new EventDelegate((MonoBehaviour)c, "OnDeleteButtonClick"));
+			if (c is ChatTabButton && c.GetComponents<UIButton>().Length == 0) c.gameObject.AddComponent<UIButton>();
+			// the profile's trophy counts (first, second and third rank); the recommended alliances' search pages (five)
+			if (c is ProfileTrophyView) SceneList(c, "trophyLabels", 3);
+			if (c is RecommendedAllianceView) SceneList(c, "pagerButtons", 5);
+			// the battle playback's invocation effect plays its clip (the default one), which ends it
+			if (c is BattlePlaybackInvocationEffect)
+			{
+				Clip(c.gameObject, "InvocationEffect", ("OnAnimationEnd", 1f));
+				c.GetComponent<Animation>().clip = c.GetComponent<Animation>().GetClip("InvocationEffect");
 			}
 			// the login bonus panel: a tab button and a content per tab (four), the limited bonus's one content, each content in
 			// its item container
@@ -470,6 +534,15 @@ namespace Player
 			var area = new GameObject(name);
 			area.transform.SetParent(owner.transform, false);
 			foreach (string field in fields) ((Component)Get(owner, field)).transform.SetParent(area.transform, false);
+		}
+
+		/// <summary>A clip of the object's Animation whose events call the methods at the times given.</summary>
+		static void Clip(GameObject owner, string name, params (string function, float time)[] events)
+		{
+			Animation animation = owner.GetComponents<Animation>().FirstOrDefault() ?? owner.AddComponent<Animation>();
+			var clip = new AnimationClip { name = name };
+			foreach (var called in events) clip.AddEvent(new AnimationEvent { functionName = called.function, time = called.time });
+			animation.AddClip(clip, name);
 		}
 
 		/// <summary>A prefab that the code copies, out of the scene (under an inactive holder beside it): its parts are laid out on it.</summary>
