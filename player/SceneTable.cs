@@ -42,7 +42,7 @@ namespace Player
 			{ "Activation", new[] { "ActivationController" } },
 			{ "StopAccountExplanation", new[] { "StopAccountExplanationController" } },
 			{ "Campaign", new[] { "CampaignController" } },
-			{ "City", new[] { "CityController", "CityTutorialController", "NewInfoController", "CameraController" } },
+			{ "City", new[] { "CityController", "CityTutorialController", "NewInfoController", "CameraController", "VillageToTerritoryView", "GameEndInformationView" } },
 			{ "Map", new[] { "WorldMapController", "MapSidePanelController" } },
 			{ "Deck", new[] { "DeckController", "DeckTutorialController" } },
 			{ "VillageDeck", new[] { "VillageDeckController" } },
@@ -280,6 +280,8 @@ namespace Player
 					for (int i = 0; i < sentences.Length; i++) Clip(go, "OPAnimation0" + (i + 2), (sentences[i] + "SentenceStart", 0.5f), (sentences[i] + "SentenceEnd", 6f));
 					Clip(go, "OPAnimation06", ("AnimationEnd", 3f));
 				}
+				// the city's bars of the village turning into territory and of the world's end are panels
+				if (go.GetComponent<VillageToTerritoryView>() != null || go.GetComponent<GameEndInformationView>() != null) go.AddComponent<UIPanel>();
 				// the area dungeon's queue synchronizer sits on its controller's object
 				if (go.GetComponent<AreaDungeonController>() != null) go.AddComponent<DungeonQueueSynchronizer>();
 				// a world or user row of the force login lists holds its radio button
@@ -388,7 +390,7 @@ namespace Player
 			// a selection popup's centring sits on the grid it centres, the grid in the popup's scroll view
 			if (c.GetType().GetField("uiCenterOnChild", BindingFlags.Instance | BindingFlags.NonPublic) != null && Get(c, "grid") is UIGrid grid && ((Component)Get(c, "uiCenterOnChild")).gameObject != grid.gameObject)
 			{
-				if (Get(c, "scrollView") is UIScrollView scrollView) grid.transform.SetParent(scrollView.transform, false);
+				if (c.GetType().GetField("scrollView", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(c) is UIScrollView scrollView) grid.transform.SetParent(scrollView.transform, false);
 				Set(c, "uiCenterOnChild", grid.gameObject.AddComponent<UICenterOnChild>());
 			}
 			// the deck's village and unit picker is a panel of the view's panel manager (which it finds by the name "UIPanelManager"),
