@@ -28,7 +28,7 @@ namespace Player
 		{
 			{ "ForceLogin", new[] { "ForceLoginController" } },
 			{ "Title", new[] { "TitleController" } },
-			{ "Option", new string[0] },
+			{ "Option", new[] { "OptionController" } },
 			{ "ClearUserLog", new[] { "ClearUserLogController" } },
 			{ "Opening", new[] { "OpeningController", "OpeningAnimation" } },
 			{ "WorldSelection", new[] { "WorldSelectionController" } },
@@ -89,7 +89,7 @@ namespace Player
 			{ "MedalShopHistory", new[] { "MedalShopHistoryController" } },
 			{ "ResidentLimitedItem", new[] { "ResidentLimitedItemController" } },
 			{ "PossessionItem", new[] { "PossessionItemController" } },
-			{ "PresentBox", new string[0] },
+			{ "PresentBox", new[] { "PresentBoxController" } },
 			{ "PictureBox", new[] { "PictureBoxController" } },
 			{ "PanelQuest", new[] { "PanelQuestController" } },
 			{ "PushNotificationSetting", new[] { "PushNotificationSettingController" } },
@@ -145,13 +145,16 @@ namespace Player
 
 		/// <summary>
 		/// Wires the roots, gives CommonObject its companions (and its footer only in a scene that has one), adds the
-		/// scene's camera (MainCamera) and EZGUI's manager (UIManager), and makes the one that holds the CameraController the main camera.
+		/// scene's camera (MainCamera, EZGUI's orthographic one) and EZGUI's manager (UIManager), and makes the one that holds the CameraController the main camera.
 		/// </summary>
 		static void Setup(GameObject[] objects)
 		{
 			Wire(objects);
 			GameObject sceneCamera = new GameObject("MainCamera");
-			sceneCamera.AddComponent<Camera>();
+			// EZGUI's camera: orthographic, the 320 points of the screen's height across (a point a world unit)
+			Camera uiCamera = sceneCamera.AddComponent<Camera>();
+			uiCamera.orthographic = true;
+			uiCamera.orthographicSize = 160f;
 			sceneCamera.tag = "MainCamera";
 			new GameObject("UIManager").AddComponent<EZGUI.UIManager>();
 			foreach (GameObject go in objects)
@@ -193,6 +196,19 @@ namespace Player
 							foreach (MonoBehaviour b in go.GetComponentsInChildren<MonoBehaviour>(true))
 								if (b.GetType().GetField("deckViewGameObject", BindingFlags.Instance | BindingFlags.NonPublic) != null) Set(b, "deckViewGameObject", holder);
 						}
+				// the deck's village and unit picker is a panel of the view's panel manager, a root of the scene that it finds by the
+				// name "UIPanelManager", out until brought in
+				foreach (var picker in new[] { (typeof(DeckUnitView), "unitSelectPanel", typeof(DeckVillageListView)), (typeof(VillageDeckView), "villageSelectPanel", typeof(VillageDeckVillageListView)) })
+					foreach (Component view in go.GetComponentsInChildren(picker.Item1, true))
+					{
+						var manager = (Component)Get(view, "panelManager");
+						manager.name = "UIPanelManager";
+						manager.transform.parent = null;
+						var panel = (Component)Get(view, picker.Item2);
+						panel.transform.SetParent(manager.transform, false);
+						panel.gameObject.AddComponent(picker.Item3);
+						panel.gameObject.SetActive(false);
+					}
 				// DeckTutorialController finds the deck view by the name the scene file gave it
 				foreach (CardDeckView view in go.GetComponentsInChildren<CardDeckView>(true)) view.name = "CardDeckView";
 				// the deck screen's sort and filter act on the controller's deck view; the village units' deck has no
@@ -321,9 +337,29 @@ namespace Player
 				}
 				// the map tile prefab's sprite is 64 pixels high (MapWholeView.TileCenterY is 19/64 of it); the map is laid out from it;
 				// MapSearchAxisPanel finds the tile view by its scene name
+				// and blinks with its clip "MapTileBlinker" (MapTileView.SetBlinkFrame)
 				foreach (MapWholeView view in go.GetComponentsInChildren<MapWholeView>(true))
-					((GameObject)typeof(MapWholeView).GetField("mapTile", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view)).AddComponent<EZGUI.SimpleSprite>().height = 64f;
+				{
+					var tile = (GameObject)typeof(MapWholeView).GetField("mapTile", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+					tile.AddComponent<EZGUI.SimpleSprite>().height = 64f;
+					tile.AddComponent<Animation>().clip = new AnimationClip { name = "MapTileBlinker", length = 1f, wrapMode = WrapMode.Loop };
+				}
 				foreach (MapWholeView view in go.GetComponentsInChildren<MapWholeView>(true)) view.name = "MapWholeView";
+				// the map's camera looks straight at the tiles (orthographic, the controller's camera size), so a point
+				// of the screen is a point of the map; the world map's outline finds its controllers by their scene names,
+				// and the outline's sortie controller is the map's
+				if (go.GetComponent<MapControllerBase>() is MapControllerBase mapCamera)
+				{
+					sceneCamera.GetComponent<Camera>().orthographic = true;
+					sceneCamera.GetComponent<Camera>().orthographicSize = (float)Get(mapCamera, "cameraSize");
+				}
+				if (go.GetComponent<WorldMapController>() is WorldMapController worldMap)
+				{
+					var outlineController = (Component)Get(worldMap, "tileOutlineController");
+					Set(outlineController, "sortieController", Get(worldMap, "sortieController"));
+					outlineController.name = "TileOutlineAndDetailController";
+					((Component)Get(worldMap, "sortieController")).name = "SortieController";
+				}
 				// the side panels' mapWholeView is the map controller's tile view (a plain object reference in the scene file)
 				if (go.GetComponent<MapSidePanelController>() is MapSidePanelController side && objects.Select(o => o.GetComponent<MapControllerBase>()).FirstOrDefault(m => m != null) is MapControllerBase mapController)
 					Set(side, "mapWholeView", ((Component)Get(mapController, "map")).gameObject);
@@ -339,6 +375,9 @@ namespace Player
 				go.tag = "MainCamera";
 				sceneCamera.tag = "Untagged";
 			}
+			// the game's touch reader, which card drags and deck views find with InputProxy.GetInstance() (City's camera holds its own)
+			if (UnityEngine.Object.FindObjectOfType<InputProxy>() == null)
+				new GameObject("InputProxy").AddComponent<InputProxy>();
 		}
 
 		/// <summary>
@@ -348,10 +387,10 @@ namespace Player
 		/// </summary>
 		static void Layout(Component c)
 		{
-			// an array of objects that the code sizes: the scene fills each of its slots
+			// a serialized array of objects that the code sizes: the scene fills each of its slots
 			for (Type t = c.GetType(); t != null && t.Assembly == c.GetType().Assembly; t = t.BaseType)
 				foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (field.FieldType.IsArray && (field.FieldType.GetElementType() == typeof(GameObject) || typeof(Component).IsAssignableFrom(field.FieldType.GetElementType()))
+					if ((field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && field.FieldType.IsArray && (field.FieldType.GetElementType() == typeof(GameObject) || typeof(Component).IsAssignableFrom(field.FieldType.GetElementType()))
 						&& field.GetValue(c) is Array slots && slots.Length > 0)
 						SceneList(c, field.Name, slots.Length);
 			// the placeholder that PrefabPlaceholder adds to its prefab's instance is added by code: it refers to no prefab
@@ -363,6 +402,15 @@ namespace Player
 			// the coordinate search's fields take numbers only
 			if (c is MapSearchAxisPanel)
 				foreach (string name in new[] { "inputTextX", "inputTextY" }) typeof(CommonUITextField).GetField("numberOnly", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Get(c, name), true);
+			// the lot categories' grid stacks them downwards (the code gives its cells a height and no width)
+			if (c is LotCategoryListView) ((UIGrid)Get(c, "grid")).arrangement = UIGrid.Arrangement.Vertical;
+			// the mini map's GUI camera is EZGUI's (orthographic, as the scene's); its frame is twice its pin's limits across
+			if (c is MiniMapView)
+			{
+				((Camera)Get(c, "GUICamera")).orthographic = true;
+				((Camera)Get(c, "GUICamera")).orthographicSize = 160f;
+				((GameObject)Get(c, "frameObject")).GetComponent<EZGUI.SimpleSprite>().SetSize(140f, 100f);
+			}
 			if (c is DuelView) SceneList(c, "formationBelts", 3);
 			if (c is DeckUnitView) SceneList(c, "formationGuardBelts", 3);
 			// a chain duel's entry: one row per deck of the chain (three), each with its deck's cards and formation positions
@@ -376,6 +424,13 @@ namespace Player
 			}
 			// the hunt time dialog's buttons, one per hunt length a dungeon offers (the count is not in the code: four)
 			if (c is HuntTimeSelectionView) SceneList(c, "selectButtons", 4);
+			// the base URL popup starts closed; its list centres on an item tapped in it (the grid's centring)
+			if (c is BaseURLSelectionPopupView)
+			{
+				c.gameObject.SetActive(false);
+				Set(c, "uiCenterOnChild", ((Component)Get(c, "grid")).gameObject.AddComponent<UICenterOnChild>());
+			}
+			if (c is BaseURLSelectionPopupListItem) c.gameObject.AddComponent<UICenterOnClick>();
 			// the profile prefab's parts that its contents find by name: the castle and alliance boxes, the ranking
 			// boxes, the bottom contents, the scroll view's and the comment text's backgrounds
 			if (c is ProfileView)
@@ -387,22 +442,14 @@ namespace Player
 				((Component)Get(c, "scrollViewBackground")).name = "ScrollBackground";
 				((Component)Get(Get(contents, "commentView"), "commentTextAreaBg")).name = "CommentTextBackground";
 			}
-			// a selection popup's centring sits on the grid it centres, the grid in the popup's scroll view
+			// a selection popup's centring sits on the grid it centres, the grid in the popup's scroll view; an item tapped is centred
 			if (c.GetType().GetField("uiCenterOnChild", BindingFlags.Instance | BindingFlags.NonPublic) != null && Get(c, "grid") is UIGrid grid && ((Component)Get(c, "uiCenterOnChild")).gameObject != grid.gameObject)
 			{
 				if (c.GetType().GetField("scrollView", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(c) is UIScrollView scrollView) grid.transform.SetParent(scrollView.transform, false);
 				Set(c, "uiCenterOnChild", grid.gameObject.AddComponent<UICenterOnChild>());
 			}
-			// the deck's village and unit picker is a panel of the view's panel manager (which it finds by the name "UIPanelManager"),
-			// out until brought in
-			foreach (var picker in new[] { (typeof(DeckUnitView), "unitSelectPanel", typeof(DeckVillageListView)), (typeof(VillageDeckView), "villageSelectPanel", typeof(VillageDeckVillageListView)) })
-				if (picker.Item1.IsInstanceOfType(c))
-				{
-					((Component)Get(c, "panelManager")).name = "UIPanelManager";
-					var panel = (Component)Get(c, picker.Item2);
-					panel.gameObject.AddComponent(picker.Item3);
-					panel.gameObject.SetActive(false);
-				}
+			if (c is RewardSettingsWorldSelectionPopupListItem || c is RecommendedAllianceSelectionPopupListItem || c is PrivateGroupChatSelectionPopupListItem)
+				c.gameObject.AddComponent<UICenterOnClick>();
 			// a sort or type dialog's list item holds its button; the filter dialog's option buttons: six elements, seven rarities,
 			// eight costs, the two skill type pickers, three card types; the deck's dialogs are hidden until revealed
 			if (c is SortDialogWindow || c is SelectTypeDialogWindow)
@@ -488,6 +535,16 @@ namespace Player
 				Invokes((EZGUI.AutoSpriteControlBase)Get(c, "scrollNextButton"), c, "OnScrollNextButton");
 				Invokes((EZGUI.AutoSpriteControlBase)Get(c, "chatButton"), c, "OnChatButton");
 			}
+			// the sortie panel's unit tabs (the count is not in the code: three)
+			if (c is SortieTabController) SceneList(c, "tabList", 3);
+			// the tile detail's buttons are its action buttons, each shown on an own territory
+			if (c is MapTileDetailView)
+				foreach (string name in new[] { "territoryToVillageButton", "levelUpButton", "removeTerritoryButton" })
+				{
+					var button = (MapTileDetailButton)Get(c, name);
+					((List<MapDetailViewState>)Get(button, "buttonEnableStateList")).Add(MapDetailViewState.OwnTerritory);
+					((List<MapTileDetailButton>)Get(c, "detailButtons")).Add(button);
+				}
 			if (c is TowerFloorDetailView)
 				foreach (string name in new[] { "npcCardCharacterTexture", "buttons", "grayBackGround", "imageLoadingIcon" }) SceneList(c, name, 3);
 		}

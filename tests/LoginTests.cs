@@ -115,6 +115,23 @@ namespace Tests
 		}
 
 		[Fact]
+		public void BackKeyAtTheTitleAsksToEndTheGame()
+		{
+			server.Boot();
+			Step("tap backButton");
+			WaitScene("Title");
+			Step("back");
+			Assert.Contains("positiveButton [NativeDialogButton: Accept]", EngineHost.Screen());
+			Step("tap negativeButton");
+			Assert.DoesNotContain("NativeDialog", EngineHost.Screen());
+			Assert.False(EngineHost.QuitRequested);
+
+			Step("back");
+			Step("tap positiveButton");
+			Assert.True(EngineHost.QuitRequested);
+		}
+
+		[Fact]
 		public void TitleNewsOpensTheNoticePage()
 		{
 			server.Boot();
@@ -169,6 +186,22 @@ namespace Tests
 				Assert.True(server.Requests.Exists(r => r.Contains("/startup/regist.php") && r.Contains("\"card_number\":1,\"world_id\":2,\"direction_id\":0")));
 				Step("tap tapButton");
 				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Campaign" || EngineHost.CurrentScene == "City", 60), "scene " + EngineHost.CurrentScene);
+			});
+		}
+
+		/// <summary>The world list snaps to the world that a drag leaves where the current one was: the first world, then entered.</summary>
+		[Fact]
+		public void DraggingTheWorldListSelectsTheWorldItStopsAt()
+		{
+			WithServerData("startup/game_world.json", list => NewWorld(list, false), () =>
+			{
+				TitleToWorldSelection();
+				Assert.Contains("worldName \"World 2\"", EngineHost.Screen());
+				Step("drag worldListItemPrefab(Clone)#1 worldListItemPrefab(Clone)#2");
+				Assert.Contains("worldName \"World 1\"", EngineHost.Screen());
+				Step("tap startButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Campaign" || EngineHost.CurrentScene == "City", 60), "scene " + EngineHost.CurrentScene);
+				Assert.Equal(1, PlayerPrefs.GetInt("LoginWorldId"));
 			});
 		}
 

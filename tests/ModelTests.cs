@@ -134,6 +134,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void EveryTermsPropertyFindsItsKeyInTheTermsFile()
+		{
+			var terms = new Terms();
+			terms.Load(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", TermDefinition.ResourcePath + ".txt")));
+			var missing = typeof(Terms).GetProperties()
+				.Where(p => p.PropertyType == typeof(string) && p.GetIndexParameters().Length == 0)
+				.Where(p =>
+				{
+					try { p.GetValue(terms); return false; }
+					catch (System.Reflection.TargetInvocationException e) when (e.InnerException is KeyNotFoundException) { return true; }
+				})
+				.Select(p => p.Name).ToList();
+			Assert.Empty(missing);
+		}
+
+		[Fact]
 		public void DialogsShowOneAtATimeInOrder()
 		{
 			server.Boot();
@@ -154,6 +170,26 @@ namespace Tests
 			server.Run("tap centerButton");
 			Assert.True(DialogManager.Instance.IsIdle);
 			Assert.DoesNotContain("second message", EngineHost.Screen());
+		}
+
+		[Fact]
+		public void WorldMapCastleFallLastsUntilTheEndDateOfTheLoginInfo()
+		{
+			server.LoginToCity();
+			GameModel game = GameModel.Current;
+			SortieModel sortie = game.WorldMap.SortieModel;
+			LoginUserInfo info = LoginUserInfo.Parse(ServerData("startup/synchronize.json").GetProperty("login_user_info").GetRawText());
+			Assert.False(sortie.CastleHasFallen());
+
+			info.CastleFallEndDate = game.Now.AddHours(1).ToString("yyyy-MM-dd HH:mm:ss");
+			game.User.UpdateLoginUserInfo(info);
+			Assert.True(sortie.CastleHasFallen());
+			Assert.InRange(sortie.GetRemainingCastleFallTime().TotalMinutes, 59, 60);
+
+			info.CastleFallEndDate = game.Now.AddMinutes(-1).ToString("yyyy-MM-dd HH:mm:ss");
+			game.User.UpdateLoginUserInfo(info);
+			Assert.False(sortie.CastleHasFallen());
+			Assert.Equal(TimeSpan.Zero, sortie.GetRemainingCastleFallTime());
 		}
 	}
 }
