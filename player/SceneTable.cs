@@ -470,10 +470,23 @@ namespace Player
 				Clip(sprite, "DuelWin", ("DuelWinOrLoseAnimationEnd", 1.5f));
 				Clip(sprite, "DuelLose", ("DuelWinOrLoseAnimationEnd", 1.5f));
 			}
-			// the league duel: the other members' rows of the team (two), each member's row with its deck's three cards
+			// the league duel: the other members' rows of the team (two), each member's row with its deck's three cards (the
+			// user's row too)
 			if (c is LeagueDuelController) SceneList(c, "leagueDuelMembers", 2);
-			if (c is LeagueDuelMemberItem) SceneList(c, "cards", 3);
-			// the chain duel's order: a label and a row's place per deck of the chain (three), own rows left, the opponent's right
+			if (c is LeagueDuelMemberItem)
+			{
+				SceneList(c, "cards", 3);
+				// each card's picture (a drawn sprite) shows a loading icon until its thumbnail comes
+				foreach (Component card in (List<EZGUI.SimpleSprite>)Get(c, "cards"))
+					if (card.GetComponentInChildren<EZGUI.PackedSprite>(true) == null)
+					{
+						card.gameObject.AddComponent<MeshRenderer>();
+						new GameObject("loadingIcon") { transform = { parent = card.transform } }.AddComponent<EZGUI.PackedSprite>();
+					}
+			}
+			// the chain duel's order: its panel opens on the order button; a label and a row's place per deck of the chain (three),
+			// own rows left, the opponent's right
+			if (c is ChainDuelOrderChangePanel) c.gameObject.SetActive(false);
 			if (c is ChainDuelOrderView && ((List<Vector2>)Get(c, "ownOrderItemPosList")).Count == 0)
 			{
 				SceneList(c, "orderLabelList", 3);
@@ -483,6 +496,8 @@ namespace Player
 					((List<Vector2>)Get(c, "opponentOrderItemPosList")).Add(new Vector2(120f, 60f - 60f * i));
 				}
 			}
+			// the area dungeon floor's tiled background (missing art: a blank texture)
+			if (c.GetType().Name == "DungeonDraggableTilesView") ((UITexture)Get(c, "background")).mainTexture = new Texture2D(256, 256);
 			// parts that the code's own state brings in: the age confirmation of the CP purchase, the shop's limited items
 			// button (shown when the server lists some), the limited items' empty-list caution
 			if (c is ChargeCPController) ((Component)Get(c, "ageConfirmationPanel")).gameObject.SetActive(false);
@@ -491,14 +506,19 @@ namespace Player
 			// the chat: a remark's delete button calls the remark's handler; a tab button of the tab prefab takes the tap
 			if (c is ChatMessageView) ((UIButton)Get(c, "deleteButton")).onClick.Add(new EventDelegate((MonoBehaviour)c, "OnDeleteButtonClick"));
 			if (c is ChatTabButton && c.GetComponents<UIButton>().Length == 0) c.gameObject.AddComponent<UIButton>();
-			// the profile's trophy counts (first, second and third rank); the recommended alliances' search pages (five)
+			// the profile's trophy counts (first, second and third rank); the recommended alliances' search pages (five, shown
+			// for a search's result)
 			if (c is ProfileTrophyView) SceneList(c, "trophyLabels", 3);
-			if (c is RecommendedAllianceView) SceneList(c, "pagerButtons", 5);
-			// the battle playback's invocation effect plays its clip (the default one), which ends it
-			if (c is BattlePlaybackInvocationEffect)
+			if (c is RecommendedAllianceView)
 			{
-				Clip(c.gameObject, "InvocationEffect", ("OnAnimationEnd", 1f));
-				c.GetComponent<Animation>().clip = c.GetComponent<Animation>().GetClip("InvocationEffect");
+				SceneList(c, "pagerButtons", 5);
+				foreach (Component pager in (List<UIButton>)Get(c, "pagerButtons")) pager.gameObject.SetActive(false);
+			}
+			// the battle playback's invocation and status effects play their clip (the default one), which ends them
+			if (c is BattlePlaybackInvocationEffect || c is BattlePlaybackStatusEffect)
+			{
+				Clip(c.gameObject, c.GetType().Name, ("OnAnimationEnd", 1f));
+				c.GetComponent<Animation>().clip = c.GetComponent<Animation>().GetClip(c.GetType().Name);
 			}
 			// the login bonus panel: a tab button and a content per tab (four), the limited bonus's one content, each content in
 			// its item container
