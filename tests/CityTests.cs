@@ -58,6 +58,41 @@ namespace Tests
 			lock (server.Requests) return server.Requests.LastOrDefault(r => r.StartsWith("POST " + path));
 		}
 
+		/// <summary>A dungeon that can be explored is offered by the guide at the first City visit; its button leads there.</summary>
+		[Fact]
+		public void DungeonGuideShowsAtTheFirstCityVisitAndLeadsToTheDungeon()
+		{
+			Action<LitJson.JsonData> explorable = answer => answer["login_user_info"]["notification"]["can_explore_dungeon"] = true;
+			ServerFixture.WithData("admin_tools/force_login.json", explorable, () => ServerFixture.WithData("startup/synchronize.json", explorable, () =>
+			{
+				server.LoginToCity();
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("GuideAcceptDungeon"), 30), EngineHost.Screen());
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Dungeon", 30), "scene " + EngineHost.CurrentScene);
+			}));
+		}
+
+		/// <summary>
+		/// The alliances the server recommends are listed in City; a request with none ticked is refused, and the
+		/// request for all of them sends the typed greeting to each.
+		/// </summary>
+		[Fact]
+		public void RecommendedAlliancesAreListedAndAJoinRequestGoesToEachTicked()
+		{
+			server.LoginToCity();
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("[UIButton: Dawn Guard]") && EngineHost.Screen().Contains("[UIButton: Night Owls]"), 30), EngineHost.Screen());
+			server.Run("tap requestCheckedButton");
+			Assert.Contains("RecommendedAllianceNotChecked", EngineHost.Screen());
+			server.Run("tap CommonDialog (Prefab)/centerButton");
+			server.Run("tap checkAllButton");
+			server.Run("tap requestCheckedButton");
+			server.Run("type RecommendedAllianceJoinRequestDialogPanel(Clone)/input Hello");
+			server.Run("tap excuteButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("SentJoinRequest"), 30), EngineHost.Screen());
+			Assert.NotNull(Asked("/alliance/join.php {\"alliance_id\":11,\"greeting\":\"Hello\"}"));
+			Assert.NotNull(Asked("/alliance/join.php {\"alliance_id\":12,\"greeting\":\"Hello\"}"));
+		}
+
 		[Fact]
 		public void FooterCityButtonReentersCityWhichAsksTheLoginBonusAndShowsTheVillage()
 		{
@@ -205,6 +240,40 @@ namespace Tests
 			string request = Asked("/facility/build.php");
 			Assert.Contains("\"panel_id\":3", request);
 			Assert.Contains("\"facility_id\":" + facilityId, request);
+		}
+
+		/// <summary>
+		/// The base capture button: the player's two registered targets, after the thread's notifications (the NPC left the Fort,
+		/// Fort 2 fell: two dialogs, the empty one between them skipped); the Fort's detail shows its NPC card from the master.
+		/// </summary>
+		[Fact]
+		public void BaseCaptureListsTheTargetsAfterTheNotificationsAndOpensTheFortsNpc()
+		{
+			string file = System.IO.Path.Combine(AppContext.BaseDirectory, "ServerData", "base_capture", "get_base_capture_list.json");
+			string original = System.IO.File.ReadAllText(file);
+			string target = "{\"base_capture_id\": 1, \"state\": 1, \"name\": \"Fort\", \"pos\": {\"x\": 12, \"y\": 8}, \"dispatch_num\": 0, \"arrival_num\": 0, \"date_modified\": \"2017-04-01 12:00:00\", \"is_dispatched\": false}";
+			System.IO.File.WriteAllText(file, "{\"info_list\": [" + target + ", " + target.Replace("\"Fort\"", "\"Fort 2\"").Replace("\"x\": 12", "\"x\": 14") + "], "
+				+ "\"base_capture_notification\": [\"The NPC left Fort\", \"\", \"Fort 2 fell\"]}");
+			try
+			{
+				ToCity();
+				server.Run("tap baseCaptureButtonPrefab(Clone)");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/base_capture/get_base_capture_list.php") && EngineHost.Screen().Contains("registerValue \"2/10\""), 10), EngineHost.Screen());
+				Assert.Contains("BaseCaptureNotificationNpcExclusion", EngineHost.Screen());
+				server.Run("tap CommonDialog (Prefab)/centerButton");
+				Assert.Contains("BaseCaptureNotificationDestroyed", EngineHost.Screen());
+				server.Run("tap CommonDialog (Prefab)/centerButton");
+				Assert.Contains("targetButton [CommonUIButton: Fort 2 (14,8)]", EngineHost.Screen());
+
+				server.Run("tap targetButton");
+				Assert.True(ServerFixture.Wait(() => Asked("/base_capture/get_base_capture_detail.php") != null && EngineHost.Screen().Contains("npcName \"Bandit\""), 10), EngineHost.Screen());
+				Assert.Contains("{\"map_pos\":{\"x\":12,\"y\":8}}", Asked("/base_capture/get_base_capture_detail.php"));
+				Assert.Contains("rankValue \"3\"", EngineHost.Screen());
+			}
+			finally
+			{
+				System.IO.File.WriteAllText(file, original);
+			}
 		}
 
 		[Fact]
