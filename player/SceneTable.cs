@@ -292,14 +292,12 @@ namespace Player
 				if (go.GetComponent<OpeningAnimation>() != null)
 				{
 					string[] sentences = { "Second", "Third", "Fourth", "Fifth" };
-					Clip(go, "OPAnimation01", ("FirstSentenceEnd", 3f));
-					for (int i = 0; i < sentences.Length; i++) Clip(go, "OPAnimation0" + (i + 2), (sentences[i] + "SentenceStart", 0.5f), (sentences[i] + "SentenceEnd", 6f));
-					Clip(go, "OPAnimation06", ("AnimationEnd", 3f));
+					Clip(go, "OPAnimation01", ("FirstSentenceEnd", 2f));
+					for (int i = 0; i < sentences.Length; i++) Clip(go, "OPAnimation0" + (i + 2), (sentences[i] + "SentenceStart", 0.5f), (sentences[i] + "SentenceEnd", 4f));
+					Clip(go, "OPAnimation06", ("AnimationEnd", 2f));
 				}
 				// the city's bars of the village turning into territory and of the world's end are panels
 				if (go.GetComponent<VillageToTerritoryView>() != null || go.GetComponent<GameEndInformationView>() != null) go.AddComponent<UIPanel>();
-				// the area dungeon's queue synchronizer sits on its controller's object
-				if (go.GetComponent<AreaDungeonController>() != null) go.AddComponent<DungeonQueueSynchronizer>();
 				// a world or user row of the force login lists holds its radio button
 				if (go.GetComponent<ForceLoginController>() is ForceLoginController forceLogin)
 					foreach (string name in new[] { "worldListItemPrefab", "ListItemPrefab" })
@@ -496,8 +494,6 @@ namespace Player
 					((List<Vector2>)Get(c, "opponentOrderItemPosList")).Add(new Vector2(120f, 60f - 60f * i));
 				}
 			}
-			// the area dungeon floor's tiled background (missing art: a blank texture)
-			if (c.GetType().Name == "DungeonDraggableTilesView") ((UITexture)Get(c, "background")).mainTexture = new Texture2D(256, 256);
 			// parts that the code's own state brings in: the age confirmation of the CP purchase, the shop's limited items
 			// button (shown when the server lists some), the limited items' empty-list caution
 			if (c is ChargeCPController) ((Component)Get(c, "ageConfirmationPanel")).gameObject.SetActive(false);

@@ -122,6 +122,64 @@ namespace Tests
 			Assert.Single(values, l => l.Contains("\"[#AA14D0]10\""));
 		}
 
+		/// <summary>The deck's sort option picked in its dialog orders the deck; the element picked in the filter dialog (fire) leaves its card only.</summary>
+		[Fact]
+		public void DeckSortAndFilterApplyTheOptionsPicked()
+		{
+			Open("Deck");
+			server.Run("tap sortButton");
+			server.Run("tap listItemPrefab(Clone)/button#3");
+			server.Run("tap sortDialogPanel/sortButton");
+			Assert.Contains("sortButtonOrder \"[#24162A]SortOrderAssistAbilityText\"", EngineHost.Screen());
+
+			Assert.DoesNotContain("elementButtonList0", EngineHost.Screen());
+			server.Run("tap filterButton");
+			server.Run("tap elementButtonList0");
+			server.Run("tap filterDialogPanel/acceptButton");
+			Assert.Equal("1", ListOrder());
+			Assert.Contains("FilterButtonTextAtSetting", EngineHost.Screen());
+		}
+
+		/// <summary>The deck's village button opens the picker of the villages and their units (a locked one disabled); its confirmation closes it.</summary>
+		[Fact]
+		public void DeckVillagePickerListsTheUnitsAndClosesOnConfirm()
+		{
+			Open("Deck");
+			Assert.DoesNotContain("AssignedTroops", EngineHost.Screen());
+			server.Run("tap selectVillageButton");
+			string screen = EngineHost.Screen();
+			Assert.Contains("[CommonUIRadioBtn: Castle]", screen);
+			Assert.Contains("[CommonUIRadioBtn: Unit1]", screen);
+			Assert.Contains("[CommonUIRadioBtn: Unit2 : Unit 2 unlocks at castle level 3] (disabled)", screen);
+			server.Run("tap radioButtonPrefab(Clone)#2");
+			server.Run("tap unitSelectPanel/acceptButton");
+			Assert.DoesNotContain("AssignedTroops", EngineHost.Screen());
+			Assert.Contains("unitText \"Unit1", EngineHost.Screen());
+		}
+
+		/// <summary>A card with a supporting card: the detail's assist view leads to the assist deck of that card, which opens without a fault.</summary>
+		[Fact]
+		public void AssistViewOfAMainCardOpensTheAssistDeck()
+		{
+			WithData(new[] { "admin_tools/force_login.json", "startup/synchronize.json" }, login =>
+			{
+				var answer = LitJson.JsonMapper.ToObject(login);
+				answer["login_user_info"]["card"][2]["assist_target_card_id"] = 1;
+				return answer.ToJson();
+			}, () =>
+			{
+				Open("Deck");
+				OpenCardDetail(1);
+				server.Run("tap assistCardButton");
+				server.Run("tap commonButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "AssistDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				server.Run("wait 30");
+				string screen = EngineHost.Screen();
+				Assert.Contains("mainCardLabel \"Main\"", screen);
+				Assert.DoesNotContain("CommonDialog", screen);
+			});
+		}
+
 		/// <summary>Runs the body while the server stand-in's files (their test copies) are changed, put back after.</summary>
 		static void WithData(string[] paths, Func<string, string> change, Action body)
 		{

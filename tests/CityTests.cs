@@ -93,6 +93,124 @@ namespace Tests
 			Assert.NotNull(Asked("/alliance/join.php {\"alliance_id\":12,\"greeting\":\"Hello\"}"));
 		}
 
+		/// <summary>
+		/// A queued build brings the queue's side button; its panel lists the build with a cancel button (cancelled after the
+		/// confirmation) and offers finishing the village's builds now for CP (the player's 200, after the confirmation).
+		/// </summary>
+		[Fact]
+		public void FacilityQueueCancelsABuildAndFinishesTheBuildsNow()
+		{
+			// the player's 200 CP in the answers that carry the user's points (the login's, the news', the build's)
+			Action<LitJson.JsonData> login = answer => answer["login_user_info"]["user_point"]["free_cp_this_world"] = 200;
+			Action<LitJson.JsonData> top = answer => answer["user_point"]["free_cp_this_world"] = 200;
+			ServerFixture.WithData("admin_tools/force_login.json", login, () => ServerFixture.WithData("startup/synchronize.json", login,
+				() => ServerFixture.WithData("info/check_new.json", top, () => ServerFixture.WithData("facility/build.json", top, () =>
+			{
+				ToCity();
+				Assert.Null(EngineHost.Find("actionButtonPrefab(Clone)"));
+				for (int i = 0; i < 2; i++)
+				{
+					server.Run("tap facilityButton#2");
+					server.Run("tap extensionButton");
+					server.Run("tap rightButton");
+					Assert.True(ServerFixture.Wait(() => EngineHost.Find("actionButtonPrefab(Clone)") != null, 10), EngineHost.Screen());
+					server.Run("tap actionButtonPrefab(Clone)");
+					Assert.Contains("MessageText \"LevelUpFacility Gold Mine(Lv2)\"", EngineHost.Screen());
+					if (i == 0)
+					{
+						server.Run("tap cancelButton");
+						server.Run("tap rightButton");
+						Assert.True(ServerFixture.Wait(() => Asked("/facility/cancel.php {\"queue_id\":1}") != null, 10));
+					}
+				}
+				server.Run("tap finishConstructionNowButton");
+				server.Run("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => Asked("/facility/charge.php {\"village_id\":1}") != null, 10), EngineHost.Screen());
+			}))));
+		}
+
+		/// <summary>The village's queue of turning into territory shows its bar in City; the bar's cancel (confirmed) asks the server to cancel it.</summary>
+		[Fact]
+		public void VillageTurningIntoTerritoryShowsItsBarWhichCancelsIt()
+		{
+			Action<LitJson.JsonData> queue = answer => answer["login_user_info"]["queue_territory"] = LitJson.JsonMapper.ToObject("[{\"queue_id\": 5, \"user_id\": 2, "
+				+ "\"create_date\": \"2017-04-01 12:00:00\", \"reserve_date\": \"2099-01-01 00:00:00\", \"operation_kind_id\": 205, \"village_id\": 1, "
+				+ "\"map_tile_x\": 0, \"map_tile_y\": 0, \"return_fame\": null, \"reload_time\": null}]");
+			ServerFixture.WithData("admin_tools/force_login.json", queue, () => ServerFixture.WithData("startup/synchronize.json", queue, () =>
+			{
+				ToCity();
+				Assert.Contains("textLabel \"DuringVillageToTerritory\"", EngineHost.Screen());
+				server.Run("tap VillageToTerritoryView/cancelButton");
+				server.Run("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => Asked("/village/cancel_territory.php {\"village_id\":1}") != null, 10));
+				Assert.DoesNotContain("DuringVillageToTerritory", EngineHost.Screen());
+			}));
+		}
+
+		/// <summary>A world whose end is shown: City's bar tells the end date and opens the world's detail (its setting master).</summary>
+		[Fact]
+		public void WorldEndBarShowsTheEndDateAndOpensTheWorldsDetail()
+		{
+			Action<LitJson.JsonData> visible = list => list["game_world"][0]["is_world_end_date_visible"] = true;
+			ServerFixture.WithData("admin_tools/force_login_world.json", visible, () =>
+			{
+				ToCity();
+				Assert.Contains("timeText \"2030/01/01 00:00:00\"", EngineHost.Screen());
+				server.Run("tap openRewardInfomationOfGameEndButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"[000000]The world ends on 2030-01-01.\""), 10), EngineHost.Screen());
+			});
+		}
+
+		/// <summary>A key quest of City (the castle to level 2): the goddess's balloon tells it, and a facility's outline shows the tutorial's guide.</summary>
+		[Fact]
+		public void CityKeyQuestShowsTheGoddessBalloonAndTheGuide()
+		{
+			Action<LitJson.JsonData> quest = answer => answer["login_user_info"]["key_quest"] = LitJson.JsonMapper.ToObject("{\"quest_id\": 20, \"is_complete\": false, "
+				+ "\"asset\": null, \"navigate_scene_name\": \"City\", \"key_quest\": {\"balloon_text\": [\"Level up your castle.\"], \"quest_name\": \"Castle\", "
+				+ "\"quest_conditions\": \"Castle Lv2\", \"quest_reward\": []}}");
+			ServerFixture.WithData("admin_tools/force_login.json", quest, () => ServerFixture.WithData("startup/synchronize.json", quest, () =>
+			{
+				ToCity();
+				Assert.Contains("balloonText \"Level up your castle.\"", EngineHost.Screen());
+				Assert.Null(EngineHost.Find("TutorialGuide"));
+				server.Run("tap facilityButton#2");
+				Assert.NotNull(EngineHost.Find("TutorialGuide"));
+			}));
+		}
+
+		/// <summary>
+		/// The recommended alliances' search with a mood picked in its popup (a tap centres it): the 23 alliances found come
+		/// in pages of ten, and the third page's button shows the last three.
+		/// </summary>
+		[Fact]
+		public void RecommendedAllianceSearchPagesTheAlliancesFound()
+		{
+			ServerFixture.WithData("alliance/search_recommendation_alliance.json", answer =>
+			{
+				answer["recommended_alliance"] = LitJson.JsonMapper.ToObject("[]");
+				for (int i = 1; i <= 23; i++)
+					answer["recommended_alliance"].Add(LitJson.JsonMapper.ToObject("{\"alliance\": {\"alliance_id\": " + (100 + i) + ", \"alliance_name\": \"Alliance " + i + "\"}, "
+						+ "\"description\": \"\", \"experience_id\": 1, \"leader_name\": \"Leader " + i + "\", \"max_member\": 30, \"member\": 10, \"mood_id\": 1}"));
+			}, () =>
+			{
+				server.LoginToCity();
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("header \"RecommendedAlliance\""), 30), EngineHost.Screen());
+				Assert.DoesNotContain("pagerButtons", EngineHost.Screen());
+				server.Run("tap searchButton");
+				server.Run("tap moodSelectButton");
+				server.Run("tap itemSelectionListItemPrefab(Clone)#2");
+				server.Run("tap acceptButton");
+				Assert.Contains("selectedMoodNameLabel \"Friendly\"", EngineHost.Screen());
+				server.Run("tap excuteButton");
+				Assert.True(ServerFixture.Wait(() => Asked("/alliance/search_recommendation_alliance.php {\"mood_id\":1,\"experience_id\":0}") != null && EngineHost.Screen().Contains("pagerButtons2"), 10), EngineHost.Screen());
+				Assert.DoesNotContain("pagerButtons3", EngineHost.Screen());
+				Assert.Contains("[UIButton: Alliance 10]", EngineHost.Screen());
+				server.Run("tap pagerButtons2");
+				Assert.Contains("[UIButton: Alliance 23]", EngineHost.Screen());
+				Assert.DoesNotContain("[UIButton: Alliance 10]", EngineHost.Screen());
+			});
+		}
+
 		[Fact]
 		public void FooterCityButtonReentersCityWhichAsksTheLoginBonusAndShowsTheVillage()
 		{

@@ -114,6 +114,54 @@ namespace Tests
 			});
 		}
 
+		/// <summary>A won duel's report: the win's picture plays; only at its end do the result's message and the Next (Close) button come, which closes the report.</summary>
+		[Fact]
+		public void DuelResultEnablesItsNextButtonWhenTheWinHasPlayed()
+		{
+			string own = "{\"grade\": 1, \"formation_id\": 1, \"name\": \"Player\", \"combat_power\": 100, \"card\": [{\"card_number\": 1, \"max_hp\": 100, \"start_hp\": 100, \"end_hp\": 80}, null, null]}";
+			string report = "[{\"duel_id\": 7, \"date\": \"2017-04-01 12:00:00\", \"is_victory\": true, \"title\": \"Duel\", \"own\": " + own
+				+ ", \"opponent\": " + own.Replace("Player", "Rival").Replace("80", "0") + ", \"before_rank_point\": 0, \"after_rank_point\": 10}]";
+			string info = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ServerData", "pvp", "duel_info.json"));
+			WithData("pvp/duel_info.json", info.Replace("\"duel_report\": []", "\"duel_report\": " + report), () =>
+			{
+				Open("DuelButton", "Duel");
+				// the versus, the hit points, then the result
+				for (int i = 0; i < 3; i++) server.Run("tap screenTapButton");
+				Assert.Contains("(disabled)", Line("nextButton"));
+				Assert.True(ServerFixture.Wait(() => !Line("nextButton").Contains("(disabled)"), 10), Line("nextButton"));
+				Assert.Contains("\"DuelPointChangeResult DuelRankPoint 0 10\"", Line("winLoseMessage"));
+				server.Run("tap nextButton");
+				Assert.Null(Line("nextButton"));
+			});
+		}
+
+		/// <summary>The chain duel's order change: the panel opens on its button with each order's label, own decks and the next opponent's.</summary>
+		[Fact]
+		public void ChainDuelOrderChangeShowsTheOrdersAndBothSidesDecks()
+		{
+			string chain = "{\"banner_image_name\": \"\", \"next_duel_time\": \"2017-04-02 00:00:00\", \"next_match_time\": \"2017-04-02 00:00:00\", "
+				+ "\"record_win\": 0, \"record_lose\": 0, \"remain_match_count\": 3, \"rating\": 1000, \"rank\": 0, \"decks\": ["
+				+ string.Join(", ", new[] { 1, 2, 3 }.Select(id => "{\"card_id\": [" + id + ", null, null], \"formation_id\": 1}")) + "], "
+				+ "\"next_opponent\": {\"name\": \"Rival\", \"decks\": ["
+				+ string.Join(", ", new[] { 300, 150, 200 }.Select(power => "{\"card_number\": [1, null, null], \"formation_id\": 1, \"combat_power\": " + power + "}")) + "]}, "
+				+ "\"card_was_lost\": false, \"order_names\": [\"First\", \"Second\", \"Third\"], \"chain_duel_report\": [], "
+				+ "\"card_rarity_collabo_point_bonus_list\": [], \"collabo_bonus_unit_flags\": [null, null, null]}";
+			WithData("pvp/duel_info.json", DuelInfo("chain_duel", chain), () =>
+			{
+				Open("DuelButton", "Duel");
+				server.Run("tap specialDuelButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "ChainDuel" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				Assert.Null(Line("submitButton"));
+				server.Run("tap orderButton");
+				string screen = EngineHost.Screen();
+				Assert.Contains("orderLabelList0 [UISlicedSprite: First]", screen);
+				Assert.Contains("orderLabelList2 [UISlicedSprite: Third]", screen);
+				Assert.Contains("\"ChainDuelOrderChangeOpponentName Rival\"", Line("opponentName"));
+				Assert.Equal(6, screen.Split('\n').Count(l => l.Contains("combatPowerValue ")));
+				Assert.Contains("combatPowerValue \"300\"", screen);
+			});
+		}
+
 		[Fact]
 		public void TowerListsFloorsAndOpensTheChallengeUnit()
 		{
@@ -170,6 +218,34 @@ namespace Tests
 			});
 		}
 
+		/// <summary>
+		/// A battle of one turn (card 1 slashes the floor's card for 30): the playback shows the turn, the action's invocation
+		/// and its damage, then the result; the result's close opens the report's detail page.
+		/// </summary>
+		[Fact]
+		public void TowerBattlePlaysItsTurnToTheResult()
+		{
+			string turn = "[{\"action_info\": [{\"action_card_id\": 1, \"action_name\": \"Slash\", \"is_assist\": false, \"target_info\": "
+				+ "[{\"accept_card_id\": 1001, \"effect\": \"30\", \"effect_type\": 1, \"hit_status\": 1, \"is_kill\": false}]}]}]";
+			string unit = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ServerData", "tower", "get_tower_unit.json"));
+			string report = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ServerData", "tower", "get_tower_report.json"));
+			WithData("tower/get_tower_unit.json", unit.Replace("\"front_card_id\": null", "\"front_card_id\": 1"), () =>
+			WithData("tower/get_tower_report.json", report.Replace("\"turn_info\": []", "\"turn_info\": " + turn), () =>
+			{
+				Open("TowerButton", "Tower");
+				server.Run("tap huntButton");
+				server.Run("tap challengeButton");
+				// the challenge unit's own challenge button (the unit view is listed first)
+				server.Run("tap challengeButton");
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"BattlePlaybackTurnStart 1\""), 30), EngineHost.Screen());
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("label \"Slash\""), 10), EngineHost.Screen());
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("battlePlaybackResultPanelPrefab (Prefab)/closeButton") != null, 30), EngineHost.Screen());
+				server.Run("tap battlePlaybackResultPanelPrefab (Prefab)/closeButton");
+				Assert.True(ServerFixture.Wait(() => { lock (server.Requests) return server.Requests.Any(r => r.Contains("/pve_report/detail") && r.Contains("report_id=1")); }, 30));
+			}));
+		}
+
 		/// <summary>The duel info of the server's data with a special duel held (league or chain).</summary>
 		static string DuelInfo(string key, string json)
 		{
@@ -183,7 +259,9 @@ namespace Tests
 		{
 			string league = "{\"league_id\": 1, \"league_title\": \"League\", \"league_period\": \"04/01-04/07\", \"team_name\": \"Team A\", "
 				+ "\"next_duel_time\": \"2017-04-02 00:00:00\", \"record_win\": 0, \"record_lose\": 0, \"remain_match_count\": 3, \"team_rank\": 1, "
-				+ "\"team_members\": [{\"user_id\": 2, \"grade\": 1, \"name\": \"Player\", \"combat_power\": 10, \"card_numbers\": [], \"is_leader\": true}]}";
+				+ "\"team_members\": [{\"user_id\": 2, \"grade\": 1, \"name\": \"Player\", \"combat_power\": 10, \"card_numbers\": [1, 2, 3], \"is_leader\": true}, "
+				+ "{\"user_id\": 5, \"grade\": 2, \"name\": \"Ally One\", \"combat_power\": 20, \"card_numbers\": [2, 3], \"is_leader\": false}, "
+				+ "{\"user_id\": 6, \"grade\": 3, \"name\": \"Ally Two\", \"combat_power\": 30, \"card_numbers\": [1], \"is_leader\": false}]}";
 			WithData("pvp/duel_info.json", DuelInfo("league_duel", league), () =>
 			{
 				Open("DuelButton", "Duel");
@@ -193,6 +271,9 @@ namespace Tests
 				Assert.True(server.Asked("/pvp/league_duel_member_info.php"));
 				Assert.Contains("\"Team A\"", Line("teamName"));
 				Assert.Contains("\"League\"", Line("leagueTitle"));
+				// the other members' rows, each with its deck's cards
+				Assert.Contains("memberName \"Ally One\"", EngineHost.Screen());
+				Assert.Contains("memberName \"Ally Two\"", EngineHost.Screen());
 
 				// the leader is told that the order can change; the order screen shows the team
 				server.Run("tap CommonDialog (Prefab)/centerButton");

@@ -167,7 +167,7 @@ namespace Tests
 
 		/// <summary>
 		/// A second world, new to the player and the list's current one: WorldSelection offers its registration. The registration
-		/// tells the goddess's intro, the castle's location (random), the confirmation, then registers in that world.
+		/// tells the goddess's intro, the castle's location (the inner north-east), the confirmation, then registers in that world.
 		/// </summary>
 		[Fact]
 		public void RegisterInANewWorld()
@@ -181,12 +181,12 @@ namespace Tests
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("dialogText \"DialogRegisterNewGameIntro\""), 30), EngineHost.Screen());
 				Step("tap tapButton");
 				Assert.True(ServerFixture.Wait(() => server.Asked("/startup/direction_info.php") && EngineHost.Find("locationRandom/button") != null, 30), EngineHost.Screen());
-				Step("tap locationRandom/button");
+				Step("tap locationInnerNorthEast/button");
 				Step("tap rightButton");
 				Assert.Contains("World : World 2", EngineHost.Screen());
 				Step("tap rightButton");
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("dialogText \"DialogRegisterNewGameEnd\""), 60), EngineHost.Screen());
-				Assert.True(server.Requests.Exists(r => r.Contains("/startup/regist.php") && r.Contains("\"card_number\":1,\"world_id\":2,\"direction_id\":0")));
+				Assert.True(server.Requests.Exists(r => r.Contains("/startup/regist.php") && r.Contains("\"card_number\":1,\"world_id\":2,\"direction_id\":1")));
 				Step("tap tapButton");
 				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Campaign" || EngineHost.CurrentScene == "City", 60), "scene " + EngineHost.CurrentScene);
 			});
@@ -213,18 +213,95 @@ namespace Tests
 		{
 			WithServerData("startup/game_login.json", login => login["agreement_flg"] = false, () =>
 			{
-				server.Boot();
-				Step("tap backButton");
-				WaitScene("Title");
-				Assert.True(ServerFixture.Wait(() => EngineHost.Find("closeButton") != null, 30));
-				Step("tap closeButton");
-				Step("tap startButton");
-				Step("tap rightButton");
-				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("/world/login_agreement.php?login_token=token-2"), 30), EngineHost.Screen());
-				Step("open http://127.0.0.1:" + server.Port + "/world/login_agreement.php?agreement_flag=true");
-				WaitScene("Opening");
+				AgreeToOpening();
 				Step("tap nextBtn");
 				WaitScene("WorldSelection");
+			});
+		}
+
+		/// <summary>The opening plays its clips (each sentence stepped in between its start and end) and then goes on by itself.</summary>
+		[Fact]
+		public void OpeningPlaysItsSentencesAndEndsAtWorldSelection()
+		{
+			WithServerData("startup/game_login.json", login => login["agreement_flg"] = false, () =>
+			{
+				AgreeToOpening();
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("firstSentence \"OpeningFirstSentence\""), 10), EngineHost.Screen());
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"OpeningThirdSentence\""), 30), EngineHost.Screen());
+				WaitScene("WorldSelection");
+			});
+		}
+
+		/// <summary>A first login: the title's new game, the agreement page and its hook, the Opening scene.</summary>
+		void AgreeToOpening()
+		{
+			server.Boot();
+			Step("tap backButton");
+			WaitScene("Title");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Find("closeButton") != null, 30));
+			Step("tap closeButton");
+			Step("tap startButton");
+			Step("tap rightButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("/world/login_agreement.php?login_token=token-2"), 30), EngineHost.Screen());
+			Step("open http://127.0.0.1:" + server.Port + "/world/login_agreement.php?agreement_flag=true");
+			WaitScene("Opening");
+		}
+
+		/// <summary>The user searched for at ForceLogin and picked from the list (the second of two) is the one that logs in.</summary>
+		[Fact]
+		public void ForceLoginLogsInAsTheUserPickedFromTheSearch()
+		{
+			server.Boot();
+			Step("tap searchButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("3:Second Player"), 20), EngineHost.Screen());
+			Step("tap ListItemPrefab(Clone)/radioButton#2");
+			Assert.Contains("3 Login", EngineHost.Screen());
+			Step("tap loginButton");
+			Assert.True(ServerFixture.Wait(() => server.Requests.Exists(r => r.Contains("/admin_tools/force_login.php") && r.Contains("\"user_id\":3")), 30));
+		}
+
+		/// <summary>
+		/// A login bonus of thirty days: its first day is received (the dialog tells it and the next one); closed, the
+		/// second tab shows the last two days and the empty cells of its row.
+		/// </summary>
+		[Fact]
+		public void LoginBonusShowsTheReceivedDayAndItsTabs()
+		{
+			WithServerData("login_bonus/get_login_bonus_list.json", answer =>
+			{
+				var bonus = LitJson.JsonMapper.ToObject("{\"title\": \"Daily Bonus\", \"banner_image_id\": null, \"bonus_type\": 1, \"logged_in_days\": 1, \"term\": null, \"items\": []}");
+				for (int day = 1; day <= 30; day++)
+					bonus["items"].Add(LitJson.JsonMapper.ToObject("{\"item_name\": \"Gold\", \"image_id\": 1, \"item_state\": " + (day == 1 ? 2 : 3) + ", \"goal_days\": " + day + ", \"card_number\": null, \"skills\": null, \"quantity\": " + day * 100 + "}"));
+				answer["login_bonus_list"].Add(bonus);
+			}, () =>
+			{
+				server.LoginToCity();
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("dialogTitleLabel \"LoginBonusDialogTitle\""), 30), EngineHost.Screen());
+				Assert.Contains("quantityLabel \"100\"", EngineHost.Screen());
+				Step("tap okButton");
+				Step("tap tabButtons1");
+				string screen = EngineHost.Screen();
+				Assert.Contains("quantityLabel \"3000\"", screen);
+				Assert.DoesNotContain("quantityLabel \"100\"", screen);
+				Step("tap LoginBonusPanel(Clone)/closeButton");
+				Assert.DoesNotContain("Daily Bonus", EngineHost.Screen());
+			});
+		}
+
+		/// <summary>The login's TRANSITION error names StopAccountExplanation: after the error dialog, its form; the form's close link goes to Title.</summary>
+		[Fact]
+		public void StoppedAccountIsShownTheExplanationFormThenTheTitle()
+		{
+			WithServerData("admin_tools/force_login.json", answer => answer["rpcoderError"] = LitJson.JsonMapper.ToObject("{\"errorType\": \"TRANSITION\", \"message\": \"Stopped\", \"targetScene\": \"StopAccountExplanation\"}"), () =>
+			{
+				server.Boot();
+				Step("tap loginButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"[#24162A]Stopped\""), 30), EngineHost.Screen());
+				Step("tap centerButton");
+				WaitScene("StopAccountExplanation");
+				Assert.True(ServerFixture.Wait(() => server.Requests.Exists(r => r.StartsWith("GET /form/explanation_form.php")), 30));
+				Step("open http://127.0.0.1:" + server.Port + "/form/explanation_form.php?close=true");
+				WaitScene("Title");
 			});
 		}
 
@@ -266,7 +343,8 @@ namespace Tests
 
 		/// <summary>
 		/// The new world, of a player who played World 1 before its split: registering takes World 1 over (the only world
-		/// to take over: its confirmation opens at once), then the confirmation of what is taken, the castle's location, the registration.
+		/// to take over: its confirmation opens at once), then the confirmation of what is taken, the castle's location (the
+		/// outer south-west), the registration.
 		/// </summary>
 		[Fact]
 		public void TakeOverWorldRegistersWithTheTakenOverWorld()
@@ -284,11 +362,11 @@ namespace Tests
 				Step("tap rightButton");
 				WaitScene("TakeOverUserRegistration");
 				Assert.True(ServerFixture.Wait(() => server.Asked("/startup/direction_info.php") && EngineHost.Find("locationRandom/button") != null, 30), EngineHost.Screen());
-				Step("tap locationRandom/button");
+				Step("tap locationOuterSouthWest/button");
 				Step("tap rightButton");
 				Step("tap rightButton");
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("dialogText \"DialogRegisterNewGameEnd\""), 60), EngineHost.Screen());
-				Assert.True(server.Requests.Exists(r => r.Contains("/startup/take_over_regist.php") && r.Contains("\"world_id\":2,\"select_world_id\":1,\"direction_id\":0")));
+				Assert.True(server.Requests.Exists(r => r.Contains("/startup/take_over_regist.php") && r.Contains("\"world_id\":2,\"select_world_id\":1,\"direction_id\":8")));
 				Step("tap tapButton");
 				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Campaign" || EngineHost.CurrentScene == "City", 60), "scene " + EngineHost.CurrentScene);
 			});

@@ -202,6 +202,32 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WarInformation", 60), "scene " + EngineHost.CurrentScene);
 		}
 
+		/// <summary>
+		/// A war under way, whose synchronisation gives the player's unit: the war map's deck button opens the war deck with
+		/// the unit's cards (its unit has no formation), whose Done goes back to the war map.
+		/// </summary>
+		[Fact]
+		public void WarDeckOpensOnTheWarsUnitAndGoesBack()
+		{
+			var login = ServerFixture.Data("startup/synchronize.json")["login_user_info"];
+			ServerFixture.WithData("war/war_info.json", info => info["war_state"] = 3, () => ServerFixture.WithData("war/synchronize.json", sync =>
+			{
+				sync["war_synchronize_info"]["card"] = LitJson.JsonMapper.ToObject(login["card"].ToJsonString());
+				sync["war_synchronize_info"]["unit"] = LitJson.JsonMapper.ToObject(login["unit"].ToJsonString());
+			}, () =>
+			{
+				FromFooter("WarInformationButton", "WarInformation");
+				server.Run("tap warMapButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WarMap" && EngineHost.Find("deckButtonPrefab(Clone)") != null, 60), "scene " + EngineHost.CurrentScene);
+				server.Run("tap deckButtonPrefab(Clone)");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WarDeck" && EngineHost.Screen().Contains("unitText \"Unit1"), 60), "scene " + EngineHost.CurrentScene);
+				Assert.Contains("CardsSelected  3/5", EngineHost.Screen());
+				Assert.DoesNotContain("CommonDialog", EngineHost.Screen());
+				server.Run("tap exitButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WarMap", 60), "scene " + EngineHost.CurrentScene);
+			}));
+		}
+
 		[Fact]
 		public void BestRecordOpensTheWarRecordPage()
 		{

@@ -40,6 +40,44 @@ namespace Tests
 			server.Run("open " + GameModel.Current.HtmlBaseURL + pathAndQuery);
 		}
 
+		/// <summary>The footer's scene buttons carry their titles; its scroll button moves the menu on (the back one comes on) and its chat button opens the chat.</summary>
+		[Fact]
+		public void FooterScrollsItsMenuAndOpensTheChat()
+		{
+			server.LoginToCity();
+			Assert.Contains("WarInformationButton [UIListItem: WarInformation]", EngineHost.Screen());
+			Assert.Contains("scrollPrevButton [UIButton: ] (disabled)", EngineHost.Screen());
+			server.Run("tap scrollNextButton");
+			Assert.DoesNotContain("scrollPrevButton [UIButton: ] (disabled)", EngineHost.Screen());
+			server.Run("tap chatButton");
+			Assert.True(ServerFixture.Wait(() => server.Requests.Exists(r => r.Contains("/chat/get_new_chat_info.php {\"acquisition_num\":20}")), 10));
+			Assert.Contains("speakButton", EngineHost.Screen());
+		}
+
+		/// <summary>The reward settings' world list centres the world tapped in it; confirmed, that world is registered and shown.</summary>
+		[Fact]
+		public void RewardSettingsRegisterTheWorldPickedInTheList()
+		{
+			ServerFixture.WithData("profile/get_user_profile.json", profile => profile["show_reward_settings_button"] = true, () =>
+			ServerFixture.WithData("legion/get_receive_reward_world_info.json", info =>
+			{
+				info["selected_world_id"] = 1;
+				foreach (int id in new[] { 1, 2, 3 }) info["world_info"].Add(LitJson.JsonMapper.ToObject("{\"world_id\": " + id + ", \"world_name\": \"World " + id + "\"}"));
+			}, () =>
+			{
+				server.LoginToCity();
+				Tap("ProfileButton", "Profile");
+				Tap("rewardSettingsButton", "RewardSettings");
+				Assert.Contains("selectedWorldNameLabel \"World 1\"", EngineHost.Screen());
+				server.Run("tap worldSelectButton");
+				server.Run("tap listItemPrefab(Clone)#2");
+				server.Run("tap acceptButton");
+				server.Run("tap CommonDialog (Prefab)/centerButton");
+				Assert.True(ServerFixture.Wait(() => LastRequest("POST /legion/register_receive_reward_world.php") == "POST /legion/register_receive_reward_world.php {\"select_world_id\":2}", 10));
+				Assert.Contains("selectedWorldNameLabel \"World 2\"", EngineHost.Screen());
+			}));
+		}
+
 		/// <summary>
 		/// The profile's reward settings lead to the cards carried into the event world: at the first visit a player with
 		/// fewer cards than the slots gets all of them set, and confirming registers them all.

@@ -78,6 +78,29 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// The shop's button of the limited items shows only while the server lists some: with a set on sale it opens their
+		/// screen, which lists the set (and no caution of an empty list).
+		/// </summary>
+		[Fact]
+		public void ShopLimitedItemsButtonOpensTheListedSets()
+		{
+			Open("ShopButton", "Shop");
+			Assert.Null(EngineHost.Find("limitedItemAcceptButton"));
+			ServerFixture.WithData("master/small_masters.json", masters =>
+			{
+				var sets = masters.Keys.Contains("small_masters") ? masters["small_masters"]["limited_item_set_master"] : masters["limited_item_set_master"];
+				sets.Add(LitJson.JsonMapper.ToObject("{\"limited_item_set_id\": 1, \"name\": \"Starter Set\", \"limited_item_list\": [], \"required_cp\": 100, \"sale_term_minutes\": 1440}"));
+			}, () => ServerFixture.WithData("limited/get_resident_limited_item.json",
+				answer => answer["resident_limited_item_list"].Add(LitJson.JsonMapper.ToObject("{\"item_set_id\": 1, \"end_sale_date\": \"2099-01-01 00:00:00\"}")), () =>
+			{
+				Open("ShopButton", "Shop");
+				Tap("limitedItemAcceptButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "ResidentLimitedItem" && EngineHost.Screen().Contains("titleLabel \"Starter Set\""), 30), EngineHost.Screen());
+				Assert.DoesNotContain("ResidentLimitedItemCautionMessage", EngineHost.Screen());
+			}));
+		}
+
+		/// <summary>
 		/// The deck cost-up used from the items held: only the item the player holds a coupon for can be used; using it
 		/// shows the server's result.
 		/// </summary>

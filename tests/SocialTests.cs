@@ -62,6 +62,48 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// A remark's delete button deletes it (confirmed; the newest remark, the player's own, first); a second world room
+		/// has its own tab, whose tap shows that room's remarks.
+		/// </summary>
+		[Fact]
+		public void ChatDeletesTheOwnRemarkAndSwitchesRoomsByTheirTabs()
+		{
+			ServerFixture.WithData("chat/get_new_chat_info.json", answer =>
+			{
+				answer["group_info_list"].Add(LitJson.JsonMapper.ToObject("{\"identifier_id\": 2, \"name\": \"Trade\", \"disp_group_type\": 5, \"can_shout\": true, \"remain_remark_num\": 10}"));
+				var own = LitJson.JsonMapper.ToObject(answer["chat_info_list"][0].ToJson());
+				own["remark_id"] = 2;
+				own["remark_user_id"] = 2;
+				own["remark_user_name"] = "Player";
+				own["message"] = "Mine";
+				answer["chat_info_list"].Add(own);
+				var trade = LitJson.JsonMapper.ToObject(answer["chat_info_list"][0].ToJson());
+				trade["remark_id"] = 3;
+				trade["group_identifier_id"] = 2;
+				trade["message"] = "Selling swords";
+				answer["chat_info_list"].Add(trade);
+			}, () =>
+			{
+				server.LoginToCity();
+				server.Run("tap chatButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/get_new_chat_info.php", "\"acquisition_num\":20"), 20));
+				server.Run("tap changeTabGroupButton");
+				server.Run("tap worldGroupButton");
+				Assert.Contains("Mine", EngineHost.Screen());
+				Assert.DoesNotContain("Selling swords", EngineHost.Screen());
+				server.Run("tap deleteButton");
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/delete_chat_remark.php", "\"remark_id\":2,\"group_identifier_id\":1"), 20));
+				Assert.DoesNotContain("Mine", EngineHost.Screen());
+
+				Assert.Contains("nameLabel \"Trade\"", EngineHost.Screen());
+				server.Run("tap ChatTabBtn(Clone)#2");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("Selling swords"), 20), EngineHost.Screen());
+				Assert.DoesNotContain("Hello", EngineHost.Screen());
+			});
+		}
+
+		/// <summary>
 		/// The remaining world remarks are the answer's: after one that leaves none, the next is refused without a request.
 		/// The panel's close button closes the chat through the footer, so the footer's chat button opens it again.
 		/// </summary>
@@ -250,6 +292,22 @@ namespace Tests
 			OpenCave();
 			server.Run("tap rewardListButton");
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "DungeonRewards" && EngineHost.Screen().Contains("dungeon/limited_info?TSSID=session-2&id=1"), 30), "scene " + EngineHost.CurrentScene);
+		}
+
+		/// <summary>The profile's trophies: the count of each rank the server gives (first and third) on its rank's label.</summary>
+		[Fact]
+		public void ProfileShowsTheTrophiesOfEachRank()
+		{
+			ServerFixture.WithData("profile/get_user_profile.json", profile => profile["trophys"] = LitJson.JsonMapper.ToObject("[{\"rank\": 1, \"amount\": 2}, {\"rank\": 3, \"amount\": 1}]"), () =>
+			{
+				server.LoginToCity();
+				server.Run("tap ProfileButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Profile" && EngineHost.Screen().Contains("trophyHeaderLabel"), 30), "scene " + EngineHost.CurrentScene);
+				string screen = EngineHost.Screen();
+				Assert.Contains("trophyLabels0 \"2\"", screen);
+				Assert.Contains("trophyLabels1 \"\"", screen);
+				Assert.Contains("trophyLabels2 \"1\"", screen);
+			});
 		}
 
 		[Fact]
