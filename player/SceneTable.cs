@@ -460,6 +460,15 @@ namespace Player
 					((Component)Get(c, name)).gameObject.SetActive(false);
 			// the assist deck's card detail is brought in when a card is tapped
 			if (c is AssistDeckController) ((Component)Get(c, "cardDetailView")).gameObject.SetActive(false);
+			// the card detail's skill view, which the skill stock's union finds by its prefab name; the union panel prefab holds
+			// its panels' views (their Awake runs as the copy is made)
+			if (c is CardDetailPopupView) ((Component)Get(c, "skillView")).name = "CardSkillView";
+			if (c is CardSkillView)
+			{
+				var union = Prefab((GameObject)Get(c, "skillUnionAddPanelPrefab")).gameObject.AddComponent<CardSkillUnionAddPanelView>();
+				((GameObject)Get(union, "cardSkillUnionAddPanel")).AddComponent<CardSkillUnionAddView>();
+				((GameObject)Get(union, "cardSkillConfirmUnionAddPanel")).AddComponent<CardSkillConfirmUnionAddView>();
+			}
 			// the duel result's win or lose picture plays its clip (the duel animation's handler on it ends it)
 			if (c is WinLosePanelView)
 			{

@@ -381,8 +381,11 @@ public class CardSkillView : MonoBehaviour
 	/// </summary>
 	public void UpdateSkillDetail()
 	{
-		// The skill detail panel must already exist, which only happens after the skill detail
-		// button is tapped once.
+		// The skill detail panel exists only after the skill detail button is tapped once: until then there is none to update.
+		if (!this.skillDetailPanelObject)
+		{
+			return;
+		}
 		CardSkillDetailView cardSkillDetailView = this.skillDetailPanelObject.GetComponent<CardSkillDetailView>();
 
 		// Passes false as the last argument, where the button handler passes true.

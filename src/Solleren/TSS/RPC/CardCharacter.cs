@@ -265,9 +265,12 @@ namespace Solleren.TSS.RPC
             return other.Skill.Count(s => s != null && !own.Contains(s.SkillId));
         }
 
-        public string GetSkillDetailText(int skillId)
+        /// <summary>
+        /// The text of the skill at index of this card's skills, at its level.
+        /// </summary>
+        public string GetSkillDetailText(int index)
         {
-            var skill = Skill == null ? null : Skill.FirstOrDefault(s => s != null && s.SkillId == skillId);
+            var skill = Skill == null || index >= Skill.Count ? null : Skill[index];
             return skill == null ? string.Empty : skill.GetSkillDetailText(skill.SkillLevel);
         }
 
