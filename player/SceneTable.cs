@@ -219,6 +219,21 @@ namespace Player
 					Set((Component)Get(deck, "deckUnitView"), "formationChangeButton", null);
 					Set((Component)Get(deck, "deckUnitView"), "formationEffectDetailButton", null);
 				}
+				// the union's skill enchant and limit break pickers are panels of its panel manager (each view on its picker's
+				// object), out until brought in, as are their confirmations; the CP picker is out until opened
+				if (go.GetComponent<UnionController>() is UnionController union)
+				{
+					var unionDeck = (Component)Get(union, "unionDeckView");
+					foreach (Component picker in new[] { (Component)Get(unionDeck, "enchantSkillSelectionPanel"), ((GameObject)Get(unionDeck, "selectLimitBreakSkillPanel")).GetComponent(typeof(UnionController).Assembly.GetType("LimitBreakSkillSelectionPanelController")) })
+					{
+						var view = picker.gameObject.AddComponent(typeof(UnionController).Assembly.GetType("OperateSkillSelectionPanelView"));
+						Set(view, "panelManager", Get(unionDeck, "uiPanelManager"));
+						Set(picker, "view", view);
+						picker.gameObject.SetActive(false);
+						((Component)Get(Get(picker, "confirmPanel"), "view")).gameObject.SetActive(false);
+					}
+					((Component)Get(unionDeck, "cpSelectPanel")).gameObject.SetActive(false);
+				}
 				// nor has the tower's unit
 				if (go.GetComponent<TowerDeckController>() is TowerDeckController tower)
 				{
@@ -422,6 +437,15 @@ namespace Player
 			}
 			// the hunt time dialog's buttons, one per hunt length a dungeon offers (the count is not in the code: four)
 			if (c is HuntTimeSelectionView) SceneList(c, "selectButtons", 4);
+			// the union's enchant lightning: its two slanted lines, eight more and the four upright ones (indexes 10 to 13) that it places
+			if (c is SkillEnchantLightningEffectView)
+			{
+				SceneList(c, "ParticleNodes", 14);
+				// and the text's lighting up
+				DefaultClip((Animation)Get(c, "skillEnchantTextEffect"), "SkillEnchantTextEffect");
+			}
+			// the union animation's skill limit break, which it rewinds after playing
+			if (c is UnionAnimationView) DefaultClip((Animation)Get(c, "skillLimitBreakAnimation"), "SkillLimitBreak");
 			// the base URL popup starts closed; its list centres on an item tapped in it (the grid's centring)
 			if (c is BaseURLSelectionPopupView)
 			{
@@ -460,6 +484,15 @@ namespace Player
 					((Component)Get(c, name)).gameObject.SetActive(false);
 			// the assist deck's card detail is brought in when a card is tapped
 			if (c is AssistDeckController) ((Component)Get(c, "cardDetailView")).gameObject.SetActive(false);
+			// the village deck's dialogs likewise, its card detail too; its filter dialog filters its card list, whose no-hit text
+			// sits in the balloon it hides
+			if (c is VillageDeckController)
+			{
+				foreach (string name in new[] { "sortDialogPanel", "filterDialogPanel", "cardDetailView" }) ((Component)Get(c, name)).gameObject.SetActive(false);
+				var list = (Component)Get(c, "cardListView");
+				Set((Component)Get(c, "filterDialogPanel"), "cardListView", list);
+				((Component)Get(list, "noHitBalloonText")).transform.parent = new GameObject("noHitBalloon") { transform = { parent = list.transform } }.transform;
+			}
 			// the card detail's skill view, which the skill stock's union finds by its prefab name; the union panel prefab holds
 			// its panels' views (their Awake runs as the copy is made)
 			if (c is CardDetailPopupView) ((Component)Get(c, "skillView")).name = "CardSkillView";
@@ -642,6 +675,13 @@ namespace Player
 			var clip = new AnimationClip { name = name };
 			foreach (var called in events) clip.AddEvent(new AnimationEvent { functionName = called.function, time = called.time });
 			animation.AddClip(clip, name);
+		}
+
+		/// <summary>The animation's default clip (its clip in the scene or prefab file).</summary>
+		static void DefaultClip(Animation animation, string name)
+		{
+			Clip(animation.gameObject, name);
+			animation.clip = animation.GetClip(name);
 		}
 
 		/// <summary>A prefab that the code copies, out of the scene (under an inactive holder beside it): its parts are laid out on it.</summary>

@@ -163,6 +163,11 @@ public class VillageDeckController : GameEventDrivenBehavior, IVillageDeckViewEv
 
 	private void OnSynchronized()
 	{
+		// A sync that ends before Initialize has set the views up has nothing to refresh: Initialize reads the same model.
+		if (!initialized)
+		{
+			return;
+		}
 		// -1 stands for "no card set", so IsSameCard below can still be asked when the model had
 		// no card.
 		int lastVillageCardId = villageCardModel.VillageCardId != null ? villageCardModel.VillageCardId.Value : -1;
