@@ -252,13 +252,11 @@ namespace Player
 					Set((Component)Get(warDeck, "deckUnitView"), "formationChangeButton", null);
 					Set((Component)Get(warDeck, "deckUnitView"), "formationEffectDetailButton", null);
 				}
-				// a deck view's filter dialog filters that view's card list; the list's no-hit text sits in the balloon it hides
+				// a deck view's filter dialog filters that view's card list
 				foreach (DeckView view in go.GetComponentsInChildren<DeckView>(true))
 				{
 					CardListView list = ((GameObject)Get(view, "cardListViewGameObject")).GetComponent<CardListView>();
 					Set(((Component)Get(view, "filterDialogPanel")).GetComponent<FilterDialogWindow>(), "cardListView", list);
-					var text = (Component)Get(list, "noHitBalloonText");
-					if (text != null && text.transform.parent == list.transform) text.transform.parent = new GameObject("noHitBalloon") { transform = { parent = list.transform } }.transform;
 				}
 				// CityController tells the outline's detail button by its name in the scene file
 				if (go.GetComponent<CityController>() is CityController city)
@@ -484,15 +482,21 @@ namespace Player
 					((Component)Get(c, name)).gameObject.SetActive(false);
 			// the assist deck's card detail is brought in when a card is tapped
 			if (c is AssistDeckController) ((Component)Get(c, "cardDetailView")).gameObject.SetActive(false);
-			// the village deck's dialogs likewise, its card detail too; its filter dialog filters its card list, whose no-hit text
-			// sits in the balloon it hides
+			// the village deck's dialogs likewise, its card detail too; its filter dialog filters its card list
 			if (c is VillageDeckController)
 			{
 				foreach (string name in new[] { "sortDialogPanel", "filterDialogPanel", "cardDetailView" }) ((Component)Get(c, name)).gameObject.SetActive(false);
-				var list = (Component)Get(c, "cardListView");
-				Set((Component)Get(c, "filterDialogPanel"), "cardListView", list);
-				((Component)Get(list, "noHitBalloonText")).transform.parent = new GameObject("noHitBalloon") { transform = { parent = list.transform } }.transform;
+				Set((Component)Get(c, "filterDialogPanel"), "cardListView", Get(c, "cardListView"));
 			}
+			// the assist deck's main card slot sits left of its assist card slot
+			if (c is AssistDeckView)
+			{
+				((GameObject)Get(c, "mainCardSetArea")).transform.localPosition = new Vector3(-100f, 50f, 0f);
+				((GameObject)Get(c, "assistCardSetArea")).transform.localPosition = new Vector3(100f, 50f, 0f);
+			}
+			// a card list's no-hit text sits in the balloon it hides
+			if (c is CardListView && Get(c, "noHitBalloonText") is Component noHit && noHit.transform.parent == c.transform)
+				noHit.transform.parent = new GameObject("noHitBalloon") { transform = { parent = c.transform } }.transform;
 			// the card detail's skill view, which the skill stock's union finds by its prefab name; the union panel prefab holds
 			// its panels' views (their Awake runs as the copy is made)
 			if (c is CardDetailPopupView) ((Component)Get(c, "skillView")).name = "CardSkillView";

@@ -251,6 +251,7 @@ public class AssistCardInfoView : MonoBehaviour
 
         switch (assistStatus)
         {
+            case CardCharacter.AssistStatus.NONE:
             case CardCharacter.AssistStatus.ASSIST:
                 eventInterface.OnChangeSceneToAssistDeck();
                 break;
