@@ -177,7 +177,7 @@ namespace Player
 				{
 					Transform lots = ((GameObject)Resources.Load("NGUI/Lot/Lot")).GetComponent<LotView>().GetComponentInChildren<LotListView>(true).transform;
 					foreach (Type view in new[] { typeof(LuckyBagLotListItemView), typeof(SpecialLotListItemView), typeof(BoxLotListItemView), typeof(GoldLotListItemView), typeof(TicketLotListItemView), typeof(LiteLotListItemView) })
-						lots.Find(char.ToLower(view.Name[0]) + view.Name.Substring(1).Replace("View", "Prefab")).GetComponent(view);
+						Prefab(lots.Find(char.ToLower(view.Name[0]) + view.Name.Substring(1).Replace("View", "Prefab")).gameObject).GetComponent(view);
 					// the page dots' prefab is not one of the dots that their row clears
 					lots.Find("lotPageListView/lotPageListItemPrefab").parent = lots;
 				}
@@ -494,6 +494,11 @@ namespace Player
 				((GameObject)Get(c, "mainCardSetArea")).transform.localPosition = new Vector3(-100f, 50f, 0f);
 				((GameObject)Get(c, "assistCardSetArea")).transform.localPosition = new Vector3(100f, 50f, 0f);
 			}
+			// a dialog button's press is its own object's (its OnClick gets the click)
+			if (c is DialogButtonView && ((Component)Get(c, "button")).gameObject != c.gameObject) Set(c, "button", c.gameObject.AddComponent<UIButton>());
+			// a drawn card's new and indemnity icons hold their texts
+			if (c is DrawResultCardInfoListItem)
+				foreach (string icon in new[] { "newIcon", "indemnityIcon" }) ((Component)Get(c, icon + "Text")).transform.SetParent(((Component)Get(c, icon)).transform, false);
 			// a card list's no-hit text sits in the balloon it hides
 			if (c is CardListView && Get(c, "noHitBalloonText") is Component noHit && noHit.transform.parent == c.transform)
 				noHit.transform.parent = new GameObject("noHitBalloon") { transform = { parent = c.transform } }.transform;

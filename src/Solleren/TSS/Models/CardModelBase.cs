@@ -260,7 +260,7 @@ namespace Solleren.TSS.Models
 		{
 			if (TroopQueue.GetByCardID(cardId) != null)
 				return false;
-			return GetNowTroops(cardId, false) < GetMaxTroopCount(cardId);
+			return GetMaxTroopCount(cardId) > 0;
 		}
 
 		/// <summary>兵力ボーナスを反映する（兵力に応じた能力値は表示側で求めるので既定では何もしない。
