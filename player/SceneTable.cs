@@ -499,6 +499,8 @@ namespace Player
 			// a drawn card's new and indemnity icons hold their texts
 			if (c is DrawResultCardInfoListItem)
 				foreach (string icon in new[] { "newIcon", "indemnityIcon" }) ((Component)Get(c, icon + "Text")).transform.SetParent(((Component)Get(c, icon)).transform, false);
+			// a select scroll list (the age confirmation's years and months) snaps to the item a drag leaves at its point
+			if (c is CommonSelectScrollList) ((EZGUI.UIScrollList)Get(c, "scrollList")).snap = true;
 			// a card list's no-hit text sits in the balloon it hides
 			if (c is CardListView && Get(c, "noHitBalloonText") is Component noHit && noHit.transform.parent == c.transform)
 				noHit.transform.parent = new GameObject("noHitBalloon") { transform = { parent = c.transform } }.transform;
@@ -547,7 +549,14 @@ namespace Player
 			}
 			// parts that the code's own state brings in: the age confirmation of the CP purchase, the shop's limited items
 			// button (shown when the server lists some), the limited items' empty-list caution
-			if (c is ChargeCPController) ((Component)Get(c, "ageConfirmationPanel")).gameObject.SetActive(false);
+			if (c is ChargeCPController)
+			{
+				((Component)Get(c, "ageConfirmationPanel")).gameObject.SetActive(false);
+				// and its unsupported devices' notice, a panel holding its view
+				var caution = ((Component)Get(c, "cautionPanel")).gameObject;
+				caution.SetActive(false);
+				caution.AddComponent<ChargeCPCautionView>();
+			}
 			if (c is ShopController) ((Component)Get(c, "limitedItemAcceptButton")).gameObject.SetActive(false);
 			if (c is ResidentLimitedItemView) ((Component)Get(c, "cautionMessage")).gameObject.SetActive(false);
 			// the chat: a remark's delete button calls the remark's handler; a tab button of the tab prefab takes the tap
