@@ -182,8 +182,11 @@ namespace Tests
 			Assert.Contains("explanation \"[#24162A]quest_navi_1 page 1\"", EngineHost.Screen());
 			server.Run("tap panelNextButton");
 			Assert.Contains("explanation \"[#24162A]quest_navi_1 page 2\"", EngineHost.Screen());
+			// the last page: Next is disabled (the dismissed first page still counts)
+			Assert.Contains("panelNextButton [UIButton: ] (disabled)", EngineHost.Screen());
 			server.Run("tap panelPrevButton");
 			Assert.Contains("explanation \"[#24162A]quest_navi_1 page 1\"", EngineHost.Screen());
+			Assert.Contains("panelNextButton [UIButton: ]\n", EngineHost.Screen());
 		}
 
 		[Fact]

@@ -157,6 +157,7 @@ namespace EZGUI
         }
     }
 
+    [Serializable]
     public class TextureAnim
     {
         public string name;

@@ -1,4 +1,4 @@
-// Stand-in for EZGUI's panels (UIPanelBase, UIPanel, UIBistateInteractivePanel, UIPanelManager) and UIManager: bringing in shows (SetActive), dismissing hides.
+// Stand-in for EZGUI's panels (UIPanelBase, UIPanel, UIBistateInteractivePanel, UIPanelManager) and UIManager: bringing in shows (SetActive), dismissing hides (a UIPanel's contents, a bistate panel itself).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,6 +11,7 @@ namespace EZGUI
         public object data;
         protected bool m_controlIsEnabled = true;
         protected readonly List<GameObject> children = new List<GameObject>();
+        readonly List<GameObject> dismissed = new List<GameObject>();
         EZInputDelegate input;
         EZTransitionList transitions = new EZTransitionList(new[] { new EZTransition("Bring In Forward"), new EZTransition("Bring In Back"), new EZTransition("Dismiss Forward"), new EZTransition("Dismiss Back") });
 
@@ -37,14 +38,28 @@ namespace EZGUI
             set { m_controlIsEnabled = value; }
         }
 
+        /// <summary>Shows the panel with the contents its dismissal (through any panel of its object) took out of view.</summary>
         public virtual void BringIn()
         {
             gameObject.SetActive(true);
+            foreach (UIPanelBase panel in GetComponents<UIPanelBase>())
+            {
+                foreach (GameObject go in panel.dismissed)
+                    if (go != null)
+                        go.SetActive(true);
+                panel.dismissed.Clear();
+            }
         }
 
+        /// <summary>Takes the panel's contents out of view; the panel itself stays active, so code that counts a manager's panels still finds it.</summary>
         public virtual void Dismiss()
         {
-            gameObject.SetActive(false);
+            foreach (Transform child in transform)
+                if (child.gameObject.activeSelf)
+                {
+                    dismissed.Add(child.gameObject);
+                    child.gameObject.SetActive(false);
+                }
         }
 
         public void AddChild(GameObject go)
@@ -95,6 +110,12 @@ namespace EZGUI
         public bool IsShowing
         {
             get { return State == STATE.SHOWING; }
+        }
+
+        /// <summary>Hides the panel: its object goes inactive.</summary>
+        public override void Dismiss()
+        {
+            gameObject.SetActive(false);
         }
 
         public void Reveal()
