@@ -37,6 +37,8 @@ namespace Tests
 			var tiles = EngineHost.AllObjects.Where(o => o.activeInHierarchy && o.name == "mapTile(Clone)").ToList();
 			int index = tiles.FindIndex(t => map.Coordinate.ConvertBack(t.transform.localPosition.x, t.transform.localPosition.y) == p);
 			Assert.True(index >= 0, "tile " + p.X + "," + p.Y + " is not shown");
+			// the screen names each tile as the tap takes it
+			Assert.Contains("mapTile(Clone) (mapTile(Clone)#" + (index + 1) + ")\n", EngineHost.Screen());
 			return "mapTile(Clone)#" + (index + 1);
 		}
 

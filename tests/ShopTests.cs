@@ -66,6 +66,7 @@ namespace Tests
 			{
 				Open("LotButton", "Lot");
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("title \"Lite Lot\""), 10), EngineHost.Screen());
+				Assert.Contains("2_lotCategoryListItemPrefab(Clone)\n", EngineHost.Screen());
 				server.Run("drag 2_lotCategoryListItemPrefab(Clone) 1_lotCategoryListItemPrefab(Clone)");
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("title \"Gold Lot\""), 10), EngineHost.Screen());
 			}, ("lot/lot_info.json", info), ("master/lineup_master.json", lineup));

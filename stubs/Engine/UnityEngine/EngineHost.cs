@@ -687,7 +687,7 @@ namespace UnityEngine
             return null;
         }
 
-        // One line per active object that shows a text or a control, or is a scene root; hidden ones are left out.
+        // One line per active object that shows a text or a control, takes a finger (Tappable), or is a scene root; hidden ones are left out.
         // Where several active objects share a name, each line ends with what to type for it: (name#1), (name#2) ...
         public static string Screen()
         {
@@ -718,7 +718,7 @@ namespace UnityEngine
                     }
                 }
                 bool isRoot = (object)go.transform.parent == null;
-                if (parts.Count == 0 && !isRoot) continue;
+                if (parts.Count == 0 && !isRoot && !Tappable(go)) continue;
                 int depth = 0;
                 for (Transform t = go.transform.parent; (object)t != null; t = t.parent) depth++;
                 sb.Append(new string(' ', depth * 2)).Append(go.name);
@@ -727,6 +727,18 @@ namespace UnityEngine
                 sb.Append('\n');
             }
             return sb.ToString();
+        }
+
+        // An object with no text or control that a finger reaches: one the input hits (a collider, a receiver of NGUI's press,
+        // click, drag or drop), or a copy of a prefab with a game script in a list that the finger drags or a sprite of the world that
+        // the scene's camera shows (a map tile, which the game finds from Input's point).
+        static bool Tappable(GameObject go)
+        {
+            if (go.components.Any(IsHidden)) return false;
+            if (go.components.Any(c => c is Collider || new[] { "OnPress", "OnClick", "OnDrag", "OnDrop" }.Any(m => FindMethod(c.GetType(), m, -1) != null))) return true;
+            return go.name.EndsWith("(Clone)") && go.components.Any(c => Serialization.IsGameType(c.GetType()))
+                && (NGUITools.FindInParents<UIScrollView>(go) != null || go.GetComponentInParent<EZGUI.UIScrollList>() != null
+                    || CameraFor(go) == Camera.main && go.components.Any(c => c is EZGUI.SpriteRoot));
         }
 
         // A sprite, label or control that its UI library hides (EZGUI's Hide) is not on the screen.
