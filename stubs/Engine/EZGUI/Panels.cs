@@ -1,4 +1,4 @@
-// Stand-in for EZGUI's panels (UIPanelBase, UIPanel, UIBistateInteractivePanel, UIPanelManager) and UIManager: bringing in shows (SetActive), dismissing hides (a UIPanel's contents, a bistate panel itself).
+// Stand-in for EZGUI's panels (UIPanelBase, UIPanel, UIBistateInteractivePanel, UIPanelManager) and UIManager: bringing in shows (SetActive), dismissing hides; a manager's page that it leaves for another stays active with its contents out of view.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,7 +11,8 @@ namespace EZGUI
         public object data;
         protected bool m_controlIsEnabled = true;
         protected readonly List<GameObject> children = new List<GameObject>();
-        readonly List<GameObject> dismissed = new List<GameObject>();
+        readonly List<GameObject> outOfView = new List<GameObject>();
+        protected bool left;
         EZInputDelegate input;
         EZTransitionList transitions = new EZTransitionList(new[] { new EZTransition("Bring In Forward"), new EZTransition("Bring In Back"), new EZTransition("Dismiss Forward"), new EZTransition("Dismiss Back") });
 
@@ -38,26 +39,33 @@ namespace EZGUI
             set { m_controlIsEnabled = value; }
         }
 
-        /// <summary>Shows the panel with the contents its dismissal (through any panel of its object) took out of view.</summary>
+        /// <summary>Shows the panel with the contents that a manager took out of view (through any panel of its object).</summary>
         public virtual void BringIn()
         {
             gameObject.SetActive(true);
             foreach (UIPanelBase panel in GetComponents<UIPanelBase>())
             {
-                foreach (GameObject go in panel.dismissed)
+                foreach (GameObject go in panel.outOfView)
                     if (go != null)
                         go.SetActive(true);
-                panel.dismissed.Clear();
+                panel.outOfView.Clear();
+                panel.left = false;
             }
         }
 
-        /// <summary>Takes the panel's contents out of view; the panel itself stays active, so code that counts a manager's panels still finds it.</summary>
         public virtual void Dismiss()
         {
+            gameObject.SetActive(false);
+        }
+
+        /// <summary>A manager leaving the panel for another: its contents go out of view while the panel stays active, so code that counts the manager's panels still finds it.</summary>
+        internal void Leave()
+        {
+            left = true;
             foreach (Transform child in transform)
                 if (child.gameObject.activeSelf)
                 {
-                    dismissed.Add(child.gameObject);
+                    outOfView.Add(child.gameObject);
                     child.gameObject.SetActive(false);
                 }
         }
@@ -101,21 +109,15 @@ namespace EZGUI
         public bool dismissOnOutsideClick;
         public bool dismissOnPeerClick;
 
-        /// <summary>Showing while brought in, that is while the panel's object is active.</summary>
+        /// <summary>Showing while brought in, that is while the panel's object is active and no manager has left it.</summary>
         public STATE State
         {
-            get { return gameObject.activeSelf ? STATE.SHOWING : STATE.HIDDEN; }
+            get { return gameObject.activeSelf && !left ? STATE.SHOWING : STATE.HIDDEN; }
         }
 
         public bool IsShowing
         {
             get { return State == STATE.SHOWING; }
-        }
-
-        /// <summary>Hides the panel: its object goes inactive.</summary>
-        public override void Dismiss()
-        {
-            gameObject.SetActive(false);
         }
 
         public void Reveal()
@@ -163,13 +165,13 @@ namespace EZGUI
             panels.RemoveAll(p => p == null || p.gameObject == go);
         }
 
-        /// <summary>Dismisses the current panel and brings in the given one.</summary>
+        /// <summary>Leaves the current panel and brings in the given one.</summary>
         public void BringIn(UIPanelBase panel)
         {
             if (panel == null)
                 return;
             if (current != null && current != panel)
-                current.Dismiss();
+                current.Leave();
             if (current != null && current != panel)
                 history.Add(current);
             current = panel;
@@ -220,7 +222,7 @@ namespace EZGUI
             var back = history[history.Count - 1];
             history.RemoveAt(history.Count - 1);
             if (current != null)
-                current.Dismiss();
+                current.Leave();
             current = back;
             if (back != null)
                 back.BringIn();
