@@ -217,11 +217,15 @@ namespace Player
 					Set((Component)Get(dungeonDeck, "deckUnitView"), "formationChangeButton", null);
 					Set((Component)Get(dungeonDeck, "deckUnitView"), "formationEffectDetailButton", null);
 				}
-				// a deck view's filter dialog filters that view's card list; the list's no-hit text sits in the balloon it hides
+				// a deck view's filter dialog filters that view's card list
 				foreach (DeckView view in go.GetComponentsInChildren<DeckView>(true))
 				{
 					CardListView list = ((GameObject)Get(view, "cardListViewGameObject")).GetComponent<CardListView>();
 					Set(((Component)Get(view, "filterDialogPanel")).GetComponent<FilterDialogWindow>(), "cardListView", list);
+				}
+				// a card list's no-hit text sits in the balloon it hides (the deck's, the village deck's, the assist deck's)
+				foreach (CardListView list in go.GetComponentsInChildren<CardListView>(true))
+				{
 					var text = (Component)Get(list, "noHitBalloonText");
 					if (text != null && text.transform.parent == list.transform) text.transform.parent = new GameObject("noHitBalloon") { transform = { parent = list.transform } }.transform;
 				}

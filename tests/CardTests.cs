@@ -134,5 +134,25 @@ namespace Tests
 			lock (server.Requests) Assert.Contains(server.Requests, r => r.StartsWith("POST /union/levelup.php") && r.Contains("\"base_card_id\":1,\"material_card_id\":[2]"));
 		}
 
+		/// <summary>Card 1, partnered by card 3: its detail's partner panel opens the assist deck (the button acts on release), whose list shows the cards.</summary>
+		[Fact]
+		public void PartnerButtonOpensTheAssistDeckWithItsCardList()
+		{
+			var login = ServerFixture.Data("startup/world_login.json");
+			var sync = ServerFixture.Data("startup/synchronize.json");
+			login["login_user_info"]["card"][2]["assist_target_card_id"] = 1;
+			sync["login_user_info"]["card"][2]["assist_target_card_id"] = 1;
+			ServerFixture.WithData(() =>
+			{
+				Open("Deck");
+				server.Run("tap thumbnailButton#3");
+				server.Run("tap assistCardButton");
+				Assert.Contains("cardType \"MainCard\"", EngineHost.Screen());
+				server.Run("tap commonButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "AssistDeck", 30), "scene " + EngineHost.CurrentScene);
+				server.Run("wait 30");
+				Assert.Contains("CardCountText \"NumberOfCards  3/100\"", EngineHost.Screen());
+			}, ("startup/world_login.json", login), ("startup/synchronize.json", sync));
+		}
 	}
 }
