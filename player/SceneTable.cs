@@ -30,7 +30,7 @@ namespace Player
 			{ "Title", new[] { "TitleController" } },
 			{ "Option", new[] { "OptionController" } },
 			{ "ClearUserLog", new[] { "ClearUserLogController" } },
-			{ "Opening", new[] { "OpeningController" } },
+			{ "Opening", new[] { "OpeningController", "OpeningAnimation" } },
 			{ "WorldSelection", new[] { "WorldSelectionController" } },
 			{ "WorldSwitching", new[] { "WorldSwitchingController" } },
 			{ "UserRegistration", new[] { "RegisterNewWorldController" } },
@@ -40,8 +40,9 @@ namespace Player
 			{ "TakeOverConfirmation", new[] { "TakeOverConfirmationController" } },
 			{ "TakeOverUserRegistration", new[] { "TakeOverUserRegistrationController" } },
 			{ "Activation", new[] { "ActivationController" } },
+			{ "StopAccountExplanation", new[] { "StopAccountExplanationController" } },
 			{ "Campaign", new[] { "CampaignController" } },
-			{ "City", new[] { "CityController", "CityTutorialController", "NewInfoController", "CameraController" } },
+			{ "City", new[] { "CityController", "CityTutorialController", "NewInfoController", "CameraController", "VillageToTerritoryView", "GameEndInformationView" } },
 			{ "Map", new[] { "WorldMapController", "MapSidePanelController" } },
 			{ "Deck", new[] { "DeckController", "DeckTutorialController" } },
 			{ "VillageDeck", new[] { "VillageDeckController" } },
@@ -102,7 +103,7 @@ namespace Player
 		static readonly HashSet<string> noFooter = new HashSet<string>
 		{
 			BootScene, "ForceLogin", "Title", "Option", "ClearUserLog", "Opening", "WorldSelection", "WorldSwitching", "UserRegistration",
-			"TakeOverWorld", "TakeOverAdvancedWorld", "TakeOverCards", "TakeOverConfirmation", "TakeOverUserRegistration",
+			"TakeOverWorld", "TakeOverAdvancedWorld", "TakeOverCards", "TakeOverConfirmation", "TakeOverUserRegistration", "StopAccountExplanation",
 		};
 
 		/// <summary>Builds the engine's scene table.</summary>
@@ -195,6 +196,19 @@ namespace Player
 							foreach (MonoBehaviour b in go.GetComponentsInChildren<MonoBehaviour>(true))
 								if (b.GetType().GetField("deckViewGameObject", BindingFlags.Instance | BindingFlags.NonPublic) != null) Set(b, "deckViewGameObject", holder);
 						}
+				// the deck's village and unit picker is a panel of the view's panel manager, a root of the scene that it finds by the
+				// name "UIPanelManager", out until brought in
+				foreach (var picker in new[] { (typeof(DeckUnitView), "unitSelectPanel", typeof(DeckVillageListView)), (typeof(VillageDeckView), "villageSelectPanel", typeof(VillageDeckVillageListView)) })
+					foreach (Component view in go.GetComponentsInChildren(picker.Item1, true))
+					{
+						var manager = (Component)Get(view, "panelManager");
+						manager.name = "UIPanelManager";
+						manager.transform.parent = null;
+						var panel = (Component)Get(view, picker.Item2);
+						panel.transform.SetParent(manager.transform, false);
+						panel.gameObject.AddComponent(picker.Item3);
+						panel.gameObject.SetActive(false);
+					}
 				// DeckTutorialController finds the deck view by the name the scene file gave it
 				foreach (CardDeckView view in go.GetComponentsInChildren<CardDeckView>(true)) view.name = "CardDeckView";
 				// the deck screen's sort and filter act on the controller's deck view; the village units' deck has no
@@ -216,6 +230,12 @@ namespace Player
 				{
 					Set((Component)Get(dungeonDeck, "deckUnitView"), "formationChangeButton", null);
 					Set((Component)Get(dungeonDeck, "deckUnitView"), "formationEffectDetailButton", null);
+				}
+				// nor has the war's unit
+				if (go.GetComponent<WarDeckController>() is WarDeckController warDeck)
+				{
+					Set((Component)Get(warDeck, "deckUnitView"), "formationChangeButton", null);
+					Set((Component)Get(warDeck, "deckUnitView"), "formationEffectDetailButton", null);
 				}
 				// a deck view's filter dialog filters that view's card list
 				foreach (DeckView view in go.GetComponentsInChildren<DeckView>(true))
@@ -241,7 +261,55 @@ namespace Player
 					var button = new GameObject(CityController.UI_NAME_FACILITY_CONSTRUCTION_BUTTON);
 					button.transform.SetParent(listItem.transform, false);
 					button.AddComponent<UIButton>();
+					// the scene's GUI camera, which CityTutorialController finds by its name
+					var gui = (GameObject)Get(city, "guiCamera");
+					gui.name = "GUICamera";
+					gui.AddComponent<Camera>();
+					// each panel holds its view from the start (the queue's makes its side button, or dismisses itself with no
+					// queue); the side buttons of the panels sit on one bar of the scene; the other panels start dismissed
+					var sideButtons = new GameObject("sidePanelButtons");
+					sideButtons.transform.SetParent(city.transform, false);
+					foreach (var panelView in new[] { ("facilityQueuePanel", typeof(FacilityQueueView)), ("villageListPanel", typeof(VillageListView)), ("battleQueuePanel", typeof(BattleQueueView)), ("facilityDetailPanel", typeof(FacilityDetailView)) })
+					{
+						var cityPanel = (Component)Get(city, panelView.Item1);
+						Component view = cityPanel.GetComponent(panelView.Item2);
+						if (view.GetType().GetField("sidePanelButtons", BindingFlags.Instance | BindingFlags.NonPublic) != null) Set(view, "sidePanelButtons", sideButtons);
+						if (view is FacilityQueueView == false) cityPanel.gameObject.SetActive(false);
+					}
+					// a queue row holds its cancel button
+					var cancel = new GameObject("cancelButton");
+					cancel.transform.SetParent(Prefab((GameObject)Get(((Component)Get(city, "facilityQueuePanel")).GetComponent<FacilityQueueView>(), "facilityQueueListItemPrefab")), false);
+					cancel.AddComponent<CommonUIButton>();
+					// the tutorial's and the new info's panels are the city's own
+					foreach (MonoBehaviour other in objects.SelectMany(o => o.GetComponents<MonoBehaviour>()))
+					{
+						if (other.GetType().Name == "CityTutorialController")
+						{
+							Set(other, "panelManager", Get(city, "panelManager"));
+							Set(other, "facilityOutlineView", ((Component)Get(city, "facilityOutlinePanel")).GetComponent<FacilityOutlineView>());
+						}
+						if (other is NewInfoController) Set(other, "battleQueueView", ((Component)Get(city, "battleQueuePanel")).GetComponent<BattleQueueView>());
+					}
 				}
+				// the opening's animation clips: the first sentence, the four sentences that it steps through between their start
+				// and end, the title; each clip's events call the animation's methods
+				if (go.GetComponent<OpeningAnimation>() != null)
+				{
+					string[] sentences = { "Second", "Third", "Fourth", "Fifth" };
+					Clip(go, "OPAnimation01", ("FirstSentenceEnd", 2f));
+					for (int i = 0; i < sentences.Length; i++) Clip(go, "OPAnimation0" + (i + 2), (sentences[i] + "SentenceStart", 0.5f), (sentences[i] + "SentenceEnd", 4f));
+					Clip(go, "OPAnimation06", ("AnimationEnd", 2f));
+				}
+				// the city's bars of the village turning into territory and of the world's end are panels
+				if (go.GetComponent<VillageToTerritoryView>() != null || go.GetComponent<GameEndInformationView>() != null) go.AddComponent<UIPanel>();
+				// a world or user row of the force login lists holds its radio button
+				if (go.GetComponent<ForceLoginController>() is ForceLoginController forceLogin)
+					foreach (string name in new[] { "worldListItemPrefab", "ListItemPrefab" })
+					{
+						var radio = new GameObject("radioButton");
+						radio.transform.SetParent(Prefab(((Transform)Get(forceLogin, name)).gameObject), false);
+						radio.AddComponent<EZGUI.UIRadioBtn>();
+					}
 				// the registration's views are the panels of its panel manager (each with its UIPanel, out until brought in);
 				// the location and legion views share the scene's panel manager and goddess speech
 				if (go.GetComponent<RegisterNewWorldController>() is RegisterNewWorldController register)
@@ -304,7 +372,8 @@ namespace Player
 					warSide.gameObject.AddComponent<EZGUI.UIPanelManager>();
 				}
 				if (!go.GetComponents<MonoBehaviour>().Any(c => c.GetType().Name == "CameraController")) continue;
-				go.AddComponent<Camera>();
+				// the camera the controller moves is its own
+				Set(go.GetComponents<MonoBehaviour>().First(c => c.GetType().Name == "CameraController"), "targetCamera", go.AddComponent<Camera>());
 				go.tag = "MainCamera";
 				sceneCamera.tag = "Untagged";
 			}
@@ -375,6 +444,117 @@ namespace Player
 				((Component)Get(c, "scrollViewBackground")).name = "ScrollBackground";
 				((Component)Get(Get(contents, "commentView"), "commentTextAreaBg")).name = "CommentTextBackground";
 			}
+			// a selection popup's centring sits on the grid it centres, the grid in the popup's scroll view; an item tapped is centred
+			if (c.GetType().GetField("uiCenterOnChild", BindingFlags.Instance | BindingFlags.NonPublic) != null && Get(c, "grid") is UIGrid grid && ((Component)Get(c, "uiCenterOnChild")).gameObject != grid.gameObject)
+			{
+				if (c.GetType().GetField("scrollView", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(c) is UIScrollView scrollView) grid.transform.SetParent(scrollView.transform, false);
+				Set(c, "uiCenterOnChild", grid.gameObject.AddComponent<UICenterOnChild>());
+			}
+			if (c is RewardSettingsWorldSelectionPopupListItem || c is RecommendedAllianceSelectionPopupListItem || c is PrivateGroupChatSelectionPopupListItem)
+				c.gameObject.AddComponent<UICenterOnClick>();
+			// a sort or type dialog's list item holds its button; the filter dialog's option buttons: six elements, seven rarities,
+			// eight costs, the two skill type pickers, three card types; the deck's dialogs are hidden until revealed
+			if (c is SortDialogWindow || c is SelectTypeDialogWindow)
+				new GameObject("button") { transform = { parent = Prefab((GameObject)Get(c, "listItemPrefab")) } }.AddComponent<UIButton>();
+			if (c is FilterDialogWindow)
+				foreach (var options in new[] { ("elementButtonList", 6), ("rarityButtonList", 7), ("costButtonList", 8), ("typeButtonList", 2), ("cardTypeButtonList", 3) })
+					SceneList(c, options.Item1, options.Item2);
+			if (c is DeckView || c is AssistDeckController)
+				foreach (string name in new[] { "sortDialogPanel", "filterDialogPanel", "selectTypeDialogPanel" })
+					((Component)Get(c, name)).gameObject.SetActive(false);
+			// the assist deck's card detail is brought in when a card is tapped
+			if (c is AssistDeckController) ((Component)Get(c, "cardDetailView")).gameObject.SetActive(false);
+			// the duel result's win or lose picture plays its clip (the duel animation's handler on it ends it)
+			if (c is WinLosePanelView)
+			{
+				var sprite = ((Component)Get(c, "winLoseSprite")).gameObject;
+				sprite.AddComponent<DuelAnimation>();
+				Clip(sprite, "DuelWin", ("DuelWinOrLoseAnimationEnd", 1.5f));
+				Clip(sprite, "DuelLose", ("DuelWinOrLoseAnimationEnd", 1.5f));
+			}
+			// the league duel: the other members' rows of the team (two), each member's row with its deck's three cards (the
+			// user's row too)
+			if (c is LeagueDuelController) SceneList(c, "leagueDuelMembers", 2);
+			if (c is LeagueDuelMemberItem)
+			{
+				SceneList(c, "cards", 3);
+				// each card's picture (a drawn sprite) shows a loading icon until its thumbnail comes
+				foreach (Component card in (List<EZGUI.SimpleSprite>)Get(c, "cards"))
+					if (card.GetComponentInChildren<EZGUI.PackedSprite>(true) == null)
+					{
+						card.gameObject.AddComponent<MeshRenderer>();
+						new GameObject("loadingIcon") { transform = { parent = card.transform } }.AddComponent<EZGUI.PackedSprite>();
+					}
+			}
+			// the chain duel's order: its panel opens on the order button; a label and a row's place per deck of the chain (three),
+			// own rows left, the opponent's right
+			if (c is ChainDuelOrderChangePanel) c.gameObject.SetActive(false);
+			if (c is ChainDuelOrderView && ((List<Vector2>)Get(c, "ownOrderItemPosList")).Count == 0)
+			{
+				SceneList(c, "orderLabelList", 3);
+				for (int i = 0; i < 3; i++)
+				{
+					((List<Vector2>)Get(c, "ownOrderItemPosList")).Add(new Vector2(-120f, 60f - 60f * i));
+					((List<Vector2>)Get(c, "opponentOrderItemPosList")).Add(new Vector2(120f, 60f - 60f * i));
+				}
+			}
+			// parts that the code's own state brings in: the age confirmation of the CP purchase, the shop's limited items
+			// button (shown when the server lists some), the limited items' empty-list caution
+			if (c is ChargeCPController) ((Component)Get(c, "ageConfirmationPanel")).gameObject.SetActive(false);
+			if (c is ShopController) ((Component)Get(c, "limitedItemAcceptButton")).gameObject.SetActive(false);
+			if (c is ResidentLimitedItemView) ((Component)Get(c, "cautionMessage")).gameObject.SetActive(false);
+			// the chat: a remark's delete button calls the remark's handler; a tab button of the tab prefab takes the tap
+			if (c is ChatMessageView) ((UIButton)Get(c, "deleteButton")).onClick.Add(new EventDelegate((MonoBehaviour)c, "OnDeleteButtonClick"));
+			if (c is ChatTabButton && c.GetComponents<UIButton>().Length == 0) c.gameObject.AddComponent<UIButton>();
+			// the profile's trophy counts (first, second and third rank); the recommended alliances' search pages (five, shown
+			// for a search's result)
+			if (c is ProfileTrophyView) SceneList(c, "trophyLabels", 3);
+			if (c is RecommendedAllianceView)
+			{
+				SceneList(c, "pagerButtons", 5);
+				foreach (Component pager in (List<UIButton>)Get(c, "pagerButtons")) pager.gameObject.SetActive(false);
+			}
+			// the battle playback's invocation and status effects play their clip (the default one), which ends them
+			if (c is BattlePlaybackInvocationEffect || c is BattlePlaybackStatusEffect)
+			{
+				Clip(c.gameObject, c.GetType().Name, ("OnAnimationEnd", 1f));
+				c.GetComponent<Animation>().clip = c.GetComponent<Animation>().GetClip(c.GetType().Name);
+			}
+			// the login bonus panel: a tab button and a content per tab (four), the limited bonus's one content, each content in
+			// its item container
+			if (c is LoginBonusTabView) SceneList(c, "tabButtons", 4);
+			// its dialog shows the item received and the next one
+			if (c is LoginBonusPanelDialogView) SceneList(c, "itemViews", 2);
+			if (c is LoginBonusPanelView)
+			{
+				foreach (var contents in new[] { ("defaultTabContentList", "defaultItemContainer", 4), ("LimitedTabContentList", "limitedItemContainer", 1) })
+				{
+					SceneList(c, contents.Item1, contents.Item3);
+					foreach (Component content in (Array)Get(c, contents.Item1)) content.transform.SetParent(((Component)Get(c, contents.Item2)).transform, false);
+				}
+			}
+			// each location button of the registration's map holds the direction its field names
+			if (c is LocationSelectView)
+				foreach (UserRegistrationModel.DirectionID id in Enum.GetValues(typeof(UserRegistrationModel.DirectionID)))
+					typeof(LocationView).GetField("id", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Get(c, "location" + id), id);
+			// the footer prefab's menu: a button per scene in the order of the footer's scene list (labelled with the scene's
+			// title), each calling the footer's handler for it, as do the scroll and chat buttons
+			if (c is Footer)
+			{
+				var menu = ((Component)Get(c, "menuList")).GetComponent<EZGUI.UIScrollList>();
+				string[] scenes = { "City", "Map", "Deck", "Quest", "Lot", "Union", "Duel", "Dungeon", "Tower", "WarInformation", "Alliance", "Ranking", "Profile", "Help", "Shop", "InGameNews", "Title" };
+				menu.sceneItems = scenes.Select(scene =>
+				{
+					var item = new GameObject(scene + "Button").AddComponent<EZGUI.UIListItem>();
+					item.transform.SetParent(menu.transform, false);
+					item.Text = Solleren.TSS.Constant.ReadOnlyMemory.SceneTitleTable[scene].Title;
+					Invokes(item, c, "On" + (scene == "WarInformation" ? "War" : scene) + "Button");
+					return item.gameObject;
+				}).ToArray();
+				Invokes((EZGUI.AutoSpriteControlBase)Get(c, "scrollPrevButton"), c, "OnScrollPrevButton");
+				Invokes((EZGUI.AutoSpriteControlBase)Get(c, "scrollNextButton"), c, "OnScrollNextButton");
+				Invokes((EZGUI.AutoSpriteControlBase)Get(c, "chatButton"), c, "OnChatButton");
+			}
 			// the sortie panel's unit tabs (the count is not in the code: three)
 			if (c is SortieTabController) SceneList(c, "tabList", 3);
 			// the tile detail's buttons are its action buttons, each shown on an own territory
@@ -387,6 +567,21 @@ namespace Player
 				}
 			if (c is TowerFloorDetailView)
 				foreach (string name in new[] { "npcCardCharacterTexture", "buttons", "grayBackGround", "imageLoadingIcon" }) SceneList(c, name, 3);
+			// the area dungeon's queue synchronizer sits beside its controller, which asks its own object for it
+			if (c is AreaDungeonController && c.GetComponent<DungeonQueueSynchronizer>() == null) c.gameObject.AddComponent<DungeonQueueSynchronizer>();
+			// the area dungeon's hint panel: the frame's background and frame (sprites) and arrow that it sizes, its close
+			// button, and the route hint's pages (each fading in and out) with their texts
+			if (c is AreaDungeonTutorialPanelView)
+			{
+				SceneList(c, "adjustableGameObjects", 3);
+				foreach (GameObject part in ((GameObject[])Get(c, "adjustableGameObjects")).Take(2)) if (part.GetComponent<UISprite>() == null) part.AddComponent<UISprite>();
+				SceneList(c, "closeButton", 1);
+				SceneList(c, "panelsForRouteTutorial", 5);
+				foreach (UIWidget page in (UIWidget[])Get(c, "panelsForRouteTutorial")) if (page.GetComponent<TweenAlpha>() == null) page.gameObject.AddComponent<TweenAlpha>();
+				SceneList(c, "tutorialTextWithImage", 5);
+			}
+			// the floor's tiled background texture (missing art: a blank one)
+			if (c.GetType().Name == "DungeonDraggableTilesView" && ((UITexture)Get(c, "background")).mainTexture == null) ((UITexture)Get(c, "background")).mainTexture = new Texture2D(256, 256);
 		}
 
 		/// <summary>
@@ -433,6 +628,32 @@ namespace Player
 			var area = new GameObject(name);
 			area.transform.SetParent(owner.transform, false);
 			foreach (string field in fields) ((Component)Get(owner, field)).transform.SetParent(area.transform, false);
+		}
+
+		/// <summary>A clip of the object's Animation whose events call the methods at the times given.</summary>
+		static void Clip(GameObject owner, string name, params (string function, float time)[] events)
+		{
+			Animation animation = owner.GetComponents<Animation>().FirstOrDefault() ?? owner.AddComponent<Animation>();
+			var clip = new AnimationClip { name = name };
+			foreach (var called in events) clip.AddEvent(new AnimationEvent { functionName = called.function, time = called.time });
+			animation.AddClip(clip, name);
+		}
+
+		/// <summary>A prefab that the code copies, out of the scene (under an inactive holder beside it): its parts are laid out on it.</summary>
+		static Transform Prefab(GameObject prefab)
+		{
+			var holder = new GameObject("prefabs");
+			holder.transform.SetParent(prefab.transform.parent, false);
+			holder.SetActive(false);
+			prefab.transform.SetParent(holder.transform, false);
+			return prefab.transform;
+		}
+
+		/// <summary>The control calls the script's method when tapped (its methodToInvoke in the scene or prefab file).</summary>
+		static void Invokes(EZGUI.AutoSpriteControlBase control, Component script, string method)
+		{
+			control.scriptWithMethodToInvoke = (MonoBehaviour)script;
+			control.methodToInvoke = method;
 		}
 
 		static object Get(object owner, string name)

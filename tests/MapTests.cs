@@ -113,6 +113,37 @@ namespace Tests
 		}
 
 		[Fact]
+		public void NpcFortIsRegisteredForBaseCaptureAfterConfirmationThenOpensItsInformation()
+		{
+			TapTile(new Point(12, 8));
+			server.Run("tap detailButton");
+			server.Run("tap baseCaptureButton/_button");
+			server.Run("tap leftButton");
+			Assert.False(server.Asked("/base_capture/register_base_capture.php"));
+			server.Run("tap baseCaptureButton/_button");
+			server.Run("tap rightButton");
+			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/base_capture/register_base_capture.php") && r.Contains("\"map_pos\":{\"x\":12,\"y\":8}")), 30));
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains(TermDefinition.Instance.BaseCaptureRegistrationFinishedDialogMessage), 30), EngineHost.Screen());
+			server.Run("tap centerButton");
+			// registered: the same button now opens the target's detail over the map
+			Assert.Contains("[CommonUIButton: " + TermDefinition.Instance.BaseCaptureInformationButtonLabel + "]", EngineHost.Screen());
+			server.Run("tap baseCaptureButton/_button");
+			Assert.True(ServerFixture.Wait(() => server.Asked("/base_capture/get_base_capture_detail.php") && EngineHost.Screen().Contains("positionButton [CommonUIButton: Fort (12,8)]"), 30), EngineHost.Screen());
+		}
+
+		[Fact]
+		public void DraggedMapFetchesTheTilesAroundItsNewCentre()
+		{
+			FromFooter("MapButton", "Map");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"Castle\""), 30), EngineHost.Screen());
+			// the fort's tile dragged to the screen's centre: a drag, not a tap on it
+			server.Run("drag " + Tile(new Point(12, 8)) + " 568,320");
+			Assert.Equal(new Point(12, 8), GameModel.Current.WorldMap.CurrentTilePoint);
+			Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<WorldMapTileOutlineView>(), v => v.gameObject.activeInHierarchy);
+			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/map/map.php") && r.Contains("\"map_x\":12,\"map_y\":8")), 30));
+		}
+
+		[Fact]
 		public void WorldMapShowsTilesFromMapData()
 		{
 			FromFooter("MapButton", "Map");
@@ -171,6 +202,32 @@ namespace Tests
 			server.Run("tap finishButton");
 			Assert.True(ServerFixture.Wait(() => server.Asked("/war/set_deck.php"), 30));
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WarInformation", 60), "scene " + EngineHost.CurrentScene);
+		}
+
+		/// <summary>
+		/// A war under way, whose synchronisation gives the player's unit: the war map's deck button opens the war deck with
+		/// the unit's cards (its unit has no formation), whose Done goes back to the war map.
+		/// </summary>
+		[Fact]
+		public void WarDeckOpensOnTheWarsUnitAndGoesBack()
+		{
+			var login = ServerFixture.Data("startup/synchronize.json")["login_user_info"];
+			ServerFixture.WithData("war/war_info.json", info => info["war_state"] = 3, () => ServerFixture.WithData("war/synchronize.json", sync =>
+			{
+				sync["war_synchronize_info"]["card"] = LitJson.JsonMapper.ToObject(login["card"].ToJsonString());
+				sync["war_synchronize_info"]["unit"] = LitJson.JsonMapper.ToObject(login["unit"].ToJsonString());
+			}, () =>
+			{
+				FromFooter("WarInformationButton", "WarInformation");
+				server.Run("tap warMapButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WarMap" && EngineHost.Find("deckButtonPrefab(Clone)") != null, 60), "scene " + EngineHost.CurrentScene);
+				server.Run("tap deckButtonPrefab(Clone)");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WarDeck" && EngineHost.Screen().Contains("unitText \"Unit1"), 60), "scene " + EngineHost.CurrentScene);
+				Assert.Contains("CardsSelected  3/5", EngineHost.Screen());
+				Assert.DoesNotContain("CommonDialog", EngineHost.Screen());
+				server.Run("tap exitButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WarMap", 60), "scene " + EngineHost.CurrentScene);
+			}));
 		}
 
 		[Fact]
