@@ -100,6 +100,8 @@ namespace Tests
 			server.Run("tap detailButton");
 			double fame = GameModel.Current.City.ResourceStatus.Fame.Current;
 			server.Run("tap levelUpButton/_button");
+			// the confirmation names the fame it costs
+			Assert.Contains("LevelUpConfirmation 10", EngineHost.Screen());
 			server.Run("tap leftButton");
 			Assert.False(server.Asked("/village/levelup_territory.php"));
 			Assert.DoesNotContain("LevelUpConfirmation", EngineHost.Screen());

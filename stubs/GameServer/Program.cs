@@ -12,7 +12,8 @@ namespace GameServer
 	/// <summary>
 	/// POST /&lt;area&gt;/&lt;name&gt;.php answers &lt;datadir&gt;/&lt;area&gt;/&lt;name&gt;.json (<c>{}</c> where there is none);
 	/// other paths are files of &lt;datadir&gt;. Each request is printed on standard output. The one thing it computes:
-	/// the answers' server time (<c>server_time</c>) is its own clock's, as a file can't hold "now".
+	/// the answers' server time (<c>server_time</c>) and the fame's last count (<c>latest_update_time</c>) are its own
+	/// clock's, as a file can't hold "now".
 	/// </summary>
 	public static class Server
 	{
@@ -73,7 +74,7 @@ namespace GameServer
 			{
 				string json = Path.ChangeExtension(file, ".json");
 				answer = Encoding.UTF8.GetBytes(Regex.Replace(File.Exists(json) ? File.ReadAllText(json) : "{}",
-					"(\"server_time\"\\s*:\\s*)\"[^\"]*\"", "$1\"" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "\""));
+					"(\"(?:server_time|latest_update_time)\"\\s*:\\s*)\"[^\"]*\"", "$1\"" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "\""));
 				type = "application/json; charset=utf-8";
 			}
 			else if (file.StartsWith(Path.GetFullPath(dataDir)) && File.Exists(file))
