@@ -172,7 +172,7 @@ namespace Tests
 		[Fact]
 		public void RegisterInANewWorld()
 		{
-			WithServerData("startup/game_world.json", list => NewWorld(list, false), () =>
+			ServerFixture.WithData("startup/game_world.json", list => NewWorld(list, false), () =>
 			{
 				TitleToWorldSelection();
 				Assert.Contains("worldName \"World 2\"", EngineHost.Screen());
@@ -196,7 +196,7 @@ namespace Tests
 		[Fact]
 		public void DraggingTheWorldListSelectsTheWorldItStopsAt()
 		{
-			WithServerData("startup/game_world.json", list => NewWorld(list, false), () =>
+			ServerFixture.WithData("startup/game_world.json", list => NewWorld(list, false), () =>
 			{
 				TitleToWorldSelection();
 				Assert.Contains("worldName \"World 2\"", EngineHost.Screen());
@@ -211,7 +211,7 @@ namespace Tests
 		[Fact]
 		public void AgreementAtFirstLoginLeadsThroughTheOpeningToWorldSelection()
 		{
-			WithServerData("startup/game_login.json", login => login["agreement_flg"] = false, () =>
+			ServerFixture.WithData("startup/game_login.json", login => login["agreement_flg"] = false, () =>
 			{
 				server.Boot();
 				Step("tap backButton");
@@ -249,7 +249,7 @@ namespace Tests
 		[Fact]
 		public void ANewPlayerIsRecommendedAWorldAndRegistersThere()
 		{
-			WithServerData("startup/game_world.json", list =>
+			ServerFixture.WithData("startup/game_world.json", list =>
 			{
 				list["game_world"][0]["regist_flg"] = false;
 				list["game_world"][0]["recommended_world_flg"] = true;
@@ -271,7 +271,7 @@ namespace Tests
 		[Fact]
 		public void TakeOverWorldRegistersWithTheTakenOverWorld()
 		{
-			WithServerData("startup/game_world.json", list => NewWorld(list, true), () =>
+			ServerFixture.WithData("startup/game_world.json", list => NewWorld(list, true), () =>
 			{
 				TitleToWorldSelection();
 				Step("tap registButton");
@@ -337,7 +337,7 @@ namespace Tests
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("centerButton"), 60), EngineHost.Screen());
 				Assert.True(server.Requests.Exists(r => r.Contains("/startup/take_over_regist.php") && r.Contains("\"world_id\":2,")));
 				Step("tap centerButton");
-				Assert.Contains("AdvancedWorldTakeOverConfirmDialogText20World 1", EngineHost.Screen());
+				Assert.Contains("AdvancedWorldTakeOverConfirmDialogText20 Upper 3World 1", EngineHost.Screen());
 				Step("tap rightButton");
 				WaitScene("TakeOverAdvancedWorld");
 				Assert.True(ServerFixture.Wait(() => server.Requests.Exists(r => r.Contains("/startup/taking_over_world.php") && r.Contains("\"world_id\":3")), 30));
@@ -346,7 +346,7 @@ namespace Tests
 			}));
 		}
 
-		/// <summary>A mistake that throws before login (a user id that is no number) is logged to analytics with no user.</summary>
+		/// <summary>A mistake that throws before login (a user id that is no number) is logged to analytics with the empty user (id 0).</summary>
 		[Fact]
 		public void AnExceptionBeforeLoginIsLoggedWithNoUser()
 		{
@@ -354,7 +354,7 @@ namespace Tests
 			Step("type userIdInput abc");
 			Step("tap searchButton");
 			var hits = GoogleAnalyticsV4.getInstance().hits;
-			Assert.Contains(hits, h => h.StartsWith("exception: ") && h.Contains("FormatException") && h.Contains("UserID: -"));
+			Assert.Contains(hits, h => h.StartsWith("exception: ") && h.Contains("FormatException") && h.Contains("UserID: 0\n"));
 		}
 
 		/// <summary>
@@ -364,8 +364,8 @@ namespace Tests
 		[Fact]
 		public void TakeOverCardsOfTheOtherPlayedWorldAreConfirmedWithTheirAbilities()
 		{
-			WithServerData("startup/game_world.json", list => NewWorld(list, true), () =>
-			WithServerData("startup/taking_over_world.json", worlds =>
+			ServerFixture.WithData("startup/game_world.json", list => NewWorld(list, true), () =>
+			ServerFixture.WithData("startup/taking_over_world.json", worlds =>
 			{
 				var third = LitJson.JsonMapper.ToObject(worlds["taking_over_world"][0].ToJson());
 				third["world_id"] = 3;
@@ -408,24 +408,6 @@ namespace Tests
 			second["taking_over_flg"] = takingOver;
 			second["before_regist_flg"] = takingOver;
 			list["game_world"].Add(second);
-		}
-
-		/// <summary>Runs a test with a file of the server's data changed (the test's copy), put back after.</summary>
-		static void WithServerData(string file, Action<LitJson.JsonData> change, Action test)
-		{
-			string path = Path.Combine(AppContext.BaseDirectory, "ServerData", file);
-			string saved = File.ReadAllText(path);
-			try
-			{
-				var data = LitJson.JsonMapper.ToObject(saved);
-				change(data);
-				File.WriteAllText(path, data.ToJson());
-				test();
-			}
-			finally
-			{
-				File.WriteAllText(path, saved);
-			}
 		}
 	}
 }

@@ -242,8 +242,7 @@ namespace Solleren.TSS.Models
                 ModelChanged(this, oldModels, _models);
         }
 
-        /// <summary>ログイン中のプレイヤー（ログインするまでは null）</summary>
-        public UserModel User { get { return LoginInfo.IsLogin ? _models.User : null; } }
+        public UserModel User { get { return _models.User; } }
         public MasterModel Master { get { return _models.Master; } }
         public CardModel Card { get { return _models.Card; } }
         public WorldMapModel WorldMap { get { return _models.WorldMap; } }

@@ -49,6 +49,7 @@ namespace Solleren.TSS.Models
 
 		public UserModel(GameModel game) : base(game)
 		{
+			SimpleUser = new SimpleUser();
 			NewInfoUpdated = new EventSource<NewInfoNotification>();
 			Birthdate = new NotifyingValue<DateTime?>();
 			TotalPurchaseAmount = new NotifyingValue<double>();
