@@ -223,7 +223,7 @@ namespace Tests
 		[Fact]
 		public void OpeningPlaysItsSentencesAndEndsAtWorldSelection()
 		{
-			WithServerData("startup/game_login.json", login => login["agreement_flg"] = false, () =>
+			ServerFixture.WithData("startup/game_login.json", login => login["agreement_flg"] = false, () =>
 			{
 				AgreeToOpening();
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("firstSentence \"OpeningFirstSentence\""), 10), EngineHost.Screen());
@@ -267,7 +267,7 @@ namespace Tests
 		[Fact]
 		public void LoginBonusShowsTheReceivedDayAndItsTabs()
 		{
-			WithServerData("login_bonus/get_login_bonus_list.json", answer =>
+			ServerFixture.WithData("login_bonus/get_login_bonus_list.json", answer =>
 			{
 				var bonus = LitJson.JsonMapper.ToObject("{\"title\": \"Daily Bonus\", \"banner_image_id\": null, \"bonus_type\": 1, \"logged_in_days\": 1, \"term\": null, \"items\": []}");
 				for (int day = 1; day <= 30; day++)
@@ -292,7 +292,7 @@ namespace Tests
 		[Fact]
 		public void StoppedAccountIsShownTheExplanationFormThenTheTitle()
 		{
-			WithServerData("admin_tools/force_login.json", answer => answer["rpcoderError"] = LitJson.JsonMapper.ToObject("{\"errorType\": \"TRANSITION\", \"message\": \"Stopped\", \"targetScene\": \"StopAccountExplanation\"}"), () =>
+			ServerFixture.WithData("admin_tools/force_login.json", answer => answer["rpcoderError"] = LitJson.JsonMapper.ToObject("{\"errorType\": \"TRANSITION\", \"message\": \"Stopped\", \"targetScene\": \"StopAccountExplanation\"}"), () =>
 			{
 				server.Boot();
 				Step("tap loginButton");
