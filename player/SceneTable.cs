@@ -258,6 +258,12 @@ namespace Player
 					CardListView list = ((GameObject)Get(view, "cardListViewGameObject")).GetComponent<CardListView>();
 					Set(((Component)Get(view, "filterDialogPanel")).GetComponent<FilterDialogWindow>(), "cardListView", list);
 				}
+				// a card list's no-hit text sits in the balloon it hides (the deck's, the village deck's, the assist deck's)
+				foreach (CardListView list in go.GetComponentsInChildren<CardListView>(true))
+				{
+					var text = (Component)Get(list, "noHitBalloonText");
+					if (text != null && text.transform.parent == list.transform) text.transform.parent = new GameObject("noHitBalloon") { transform = { parent = list.transform } }.transform;
+				}
 				// CityController tells the outline's detail button by its name in the scene file
 				if (go.GetComponent<CityController>() is CityController city)
 				{
@@ -501,9 +507,6 @@ namespace Player
 				foreach (string icon in new[] { "newIcon", "indemnityIcon" }) ((Component)Get(c, icon + "Text")).transform.SetParent(((Component)Get(c, icon)).transform, false);
 			// a select scroll list (the age confirmation's years and months) snaps to the item a drag leaves at its point
 			if (c is CommonSelectScrollList) ((EZGUI.UIScrollList)Get(c, "scrollList")).snap = true;
-			// a card list's no-hit text sits in the balloon it hides
-			if (c is CardListView && Get(c, "noHitBalloonText") is Component noHit && noHit.transform.parent == c.transform)
-				noHit.transform.parent = new GameObject("noHitBalloon") { transform = { parent = c.transform } }.transform;
 			// the card detail's skill view, which the skill stock's union finds by its prefab name; the union panel prefab holds
 			// its panels' views (their Awake runs as the copy is made)
 			if (c is CardDetailPopupView) ((Component)Get(c, "skillView")).name = "CardSkillView";
