@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.Json.Nodes;
 using Solleren.TSS.Models;
 using UnityEngine;
 using Xunit;
@@ -96,18 +97,21 @@ namespace Tests
 		[Fact]
 		public void TroopProductionOffersTheRoomLeftAndSendsTheTypedCount()
 		{
-			Open("Deck");
-			OpenCardDetail(1);
-			server.Run("tap troopButton");
-			// 40 servants of 100: room for 60; each costs twice the card's cost (1) in mana
-			Assert.Contains("maxProductionText \"/60\"", EngineHost.Screen());
-			server.Run("type productionInputField 10");
-			Assert.Contains("requiredManaText \"20\"", EngineHost.Screen());
+			ServerFixture.WithData(() =>
+			{
+				Open("Deck");
+				OpenCardDetail(1);
+				server.Run("tap troopButton");
+				// 60 servants of 100: room for 40 (more than the troops held); each costs twice the card's cost (1) in mana
+				Assert.Contains("maxProductionText \"/40\"", EngineHost.Screen());
+				server.Run("type productionInputField 10");
+				Assert.Contains("requiredManaText \"20\"", EngineHost.Screen());
 
-			server.Run("tap productionButton");
-			server.Run("tap rightButton");
-			Assert.True(ServerFixture.Wait(() => server.Asked("/card/train_troop.php"), 10));
-			lock (server.Requests) Assert.Contains(server.Requests, r => r.StartsWith("POST /card/train_troop.php") && r.Contains("{\"card_id\":1,\"train_count\":10}"));
+				server.Run("tap productionButton");
+				server.Run("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/card/train_troop.php"), 10));
+				lock (server.Requests) Assert.Contains(server.Requests, r => r.StartsWith("POST /card/train_troop.php") && r.Contains("{\"card_id\":1,\"train_count\":10}"));
+			}, PlayerCards(cards => cards[0]["troop_count"] = 60));
 		}
 
 		[Fact]
@@ -287,6 +291,156 @@ namespace Tests
 				server.Run("wait 30");
 				Assert.Contains("CardCountText \"NumberOfCards  3/100\"", EngineHost.Screen());
 			}, ("startup/world_login.json", login), ("startup/synchronize.json", sync));
+		}
+			/// <summary>The player's cards as the login, the synchronize and the card list answer them, each changed alike.</summary>
+		static (string, JsonNode)[] PlayerCards(Action<JsonArray> change)
+		{
+			return new[] { "admin_tools/force_login.json", "startup/synchronize.json", "card/card_character.json" }.Select(path =>
+			{
+				var data = ServerFixture.Data(path);
+				change((data["login_user_info"] ?? data)["card"].AsArray());
+				return (path, data);
+			}).ToArray();
+		}
+
+		/// <summary>The card master with card number 2 (Knight) of the given card type.</summary>
+		static (string, JsonNode) KnightOfType(int cardType)
+		{
+			var master = ServerFixture.Data("master/card_master.json");
+			master["card_character_mst"][1]["card_type"] = cardType;
+			return ("master/card_master.json", master);
+		}
+
+		/// <summary>
+		/// A stocked skill taken into card 1 from its detail's empty skill row: the stock is sent, and after the result the
+		/// row shows the skill with its own text.
+		/// </summary>
+		[Fact]
+		public void StockedSkillJoinsTheCardFromItsEmptySkillRow()
+		{
+			var skill = JsonNode.Parse("{\"skill_id\": 2, \"skill_level\": 2, \"skill_exp\": 0, \"skill_max_level\": 3, \"enchant_id\": null}");
+			var masters = ServerFixture.Data("master/skill_master.json");
+			var guard = masters["skill_mst"][0].DeepClone();
+			guard["skill_id"] = 2;
+			guard["skill_name"] = "Guard";
+			guard["skill_comment"] = "Defence up";
+			// a passive skill (the card's own is its one active skill)
+			guard["skill_type"] = 2;
+			masters["skill_mst"].AsArray().Add(guard);
+			var joined = ServerFixture.Data("card/card_character.json")["card"][0].DeepClone();
+			joined["skill"].AsArray().Add(skill.DeepClone());
+			ServerFixture.WithData(() =>
+			{
+				Open("Deck");
+				OpenCardDetail(1);
+				server.Run("tap button#2");
+				Assert.Contains("skillName \"Guard Lv2\"", EngineHost.Screen());
+				server.Run("tap skillDetailItemPrefab (Prefab)/button");
+				server.Run("tap okButton");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/union/add_stock_skill.php"), 10));
+				lock (server.Requests) Assert.Contains(server.Requests, r => r.StartsWith("POST /union/add_stock_skill.php {\"card_id\":1,\"stock_id\":1}"));
+				server.Run("tap centerButton");
+
+				string screen = EngineHost.Screen();
+				Assert.DoesNotContain("SkillStockConfirmFeedback", screen);
+				Assert.Contains("comment \"Defence up\" (comment#2)", screen);
+			}, ("master/skill_master.json", masters), ("union/get_stock_skill.json", new JsonObject { ["skill_stock"] = new JsonArray(new JsonObject { ["stock_id"] = 1, ["skill"] = skill }) }),
+				("union/add_stock_skill.json", new JsonObject { ["cards"] = new JsonArray(joined) }));
+		}
+
+		/// <summary>Card 1 (its skill at the given level of its maximum) joined by the Knight as a material of the type; the skill picked is fused.</summary>
+		void UnionOnTheMaterial(int cardType, int level, int maxLevel, string path)
+		{
+			ServerFixture.WithData(() =>
+			{
+				Open("Union");
+				server.Run("drag thumbnailButton#1 348,104");
+				server.Run("drag thumbnailButton#2 572,104");
+				server.Run("tap unionButton");
+				// the picker of the card's skills: its first
+				server.Run("tap button#1");
+				server.Run("tap acceptButton");
+				// the fusion's animation, then its next button
+				server.Run("wait 200");
+				server.Run("tap nextButton");
+				lock (server.Requests) Assert.Contains(server.Requests, r => r.StartsWith("POST " + path + " {\"skill_id\":1,\"base_card_id\":1,\"material_card_id\":2}"));
+			}, PlayerCards(cards => { cards[0]["skill"][0]["skill_level"] = level; cards[0]["skill"][0]["skill_max_level"] = maxLevel; }).Append(KnightOfType(cardType)).ToArray());
+		}
+
+		[Fact]
+		public void UnionEnchantsTheSkillPickedWithAnEnchantMaterial()
+		{
+			UnionOnTheMaterial(7, 12, 20, "/union/skill_enchant.php");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("SkillEnchantTipsMessage Slash"), 10), EngineHost.Screen());
+		}
+
+		[Fact]
+		public void UnionBreaksTheLimitOfTheSkillPickedWithALimitBreakMaterial()
+		{
+			UnionOnTheMaterial(5, 3, 3, "/union/skill_limit_break.php");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("SkillLimitBreakTipsMessage Slash"), 10), EngineHost.Screen());
+		}
+
+		/// <summary>The castle's village card: the village deck lists the player's village card, which dragged into its place is saved.</summary>
+		[Fact]
+		public void VillageDeckSetsTheVillageCardDraggedIntoItsPlace()
+		{
+			var master = KnightOfType(10);
+			ServerFixture.WithData(() =>
+			{
+				server.LoginToCity();
+				server.Run("tap facilityButton#1");
+				server.Run("tap cardSetButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "VillageDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				server.Run("wait 30");
+				Assert.Contains("CardCountText \"NumberOfVillageCards 1\"", EngineHost.Screen());
+				// the card's place at (16, 30) of the 568 x 320 layout
+				server.Run("drag thumbnailButton#1 600,380");
+				server.Run("tap confirmButton");
+				server.Run("tap acceptButton");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/village/card_set.php"), 10));
+				lock (server.Requests) Assert.Contains(server.Requests, r => r.StartsWith("POST /village/card_set.php {\"village_id\":1,\"card_id\":2}"));
+			}, master);
+		}
+
+		/// <summary>Card 1, with no partner: its detail's partner panel opens the assist deck, where the Knight dragged to the assist place is set.</summary>
+		[Fact]
+		public void AssistDeckSetsTheCardDraggedToTheAssistPlace()
+		{
+			Open("Deck");
+			OpenCardDetail(1);
+			server.Run("tap assistCardButton");
+			server.Run("tap commonButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "AssistDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			server.Run("wait 30");
+			// the assist place at (100, 50) of the layout
+			server.Run("drag thumbnailButton#2 768,420");
+			server.Run("tap confirmButton");
+			Assert.True(ServerFixture.Wait(() => server.Asked("/assist/set_assist.php"), 10), EngineHost.Screen());
+			lock (server.Requests) Assert.Contains(server.Requests, r => r.StartsWith("POST /assist/set_assist.php {\"main_card_id\":1,\"assist_card_ids\":[2]}"));
+		}
+
+		/// <summary>The picture box counts the player's cards and hands over each completion reward in turn.</summary>
+		[Fact]
+		public void PictureBoxCountsThePlayersCardsAndHandsOverEachReward()
+		{
+			var box = ServerFixture.Data("picturebox/get_number.json");
+			foreach (string message in new[] { "Three cards", "Three elements" })
+				box["rewards"].AsArray().Add(new JsonObject { ["dialog_message"] = message, ["card_holder_reward_id"] = null, ["card_holder_after_num"] = null, ["reward_item"] = null });
+			ServerFixture.WithData(() =>
+			{
+				server.LoginToCity();
+				server.Run("tap facilityButton#1");
+				server.Run("tap cardSetButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "VillageDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				server.Run("tap pictureBoxButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("Three cards"), 30), EngineHost.Screen());
+				Assert.Contains("registeredCardNumber \"3 / 3\"", EngineHost.Screen());
+				server.Run("tap centerButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("Three elements"), 10), EngineHost.Screen());
+				server.Run("tap centerButton");
+				lock (server.Requests) Assert.Equal(2, server.Requests.Count(r => r.StartsWith("POST /picturebox/acquire_reward.php")));
+			}, ("picturebox/get_number.json", box));
 		}
 	}
 }
