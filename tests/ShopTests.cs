@@ -37,11 +37,11 @@ namespace Tests
 			lock (server.Requests) return server.Requests.LastOrDefault(r => r.StartsWith("POST " + path));
 		}
 
-		/// <summary>Runs body while the server's answers give the player cp CP (the login, synchronize, new-info and lot answers).</summary>
-		static void WithCp(int cp, Action body)
+		/// <summary>Runs body while the server's answers give the player cp CP, or as many of the points named (the login, synchronize, new-info and lot answers).</summary>
+		static void WithCp(int cp, Action body, string points = "free_cp_this_world")
 		{
-			Action<LitJson.JsonData> login = answer => answer["login_user_info"]["user_point"]["free_cp_this_world"] = cp;
-			Action<LitJson.JsonData> top = answer => answer["user_point"]["free_cp_this_world"] = cp;
+			Action<LitJson.JsonData> login = answer => answer["login_user_info"]["user_point"][points] = cp;
+			Action<LitJson.JsonData> top = answer => answer["user_point"][points] = cp;
 			ServerFixture.WithData("admin_tools/force_login.json", login, () => ServerFixture.WithData("startup/synchronize.json", login,
 				() => ServerFixture.WithData("info/check_new.json", top, () => ServerFixture.WithData("lot/lot_info.json", top, body))));
 		}
@@ -272,6 +272,99 @@ namespace Tests
 				Assert.Contains(" 200 1000", screen);
 				Assert.Contains("currentPage \"1-2/2\"", screen);
 			}, ("startup/get_cp_log.json", log));
+		}
+			[Fact]
+		public void ShopItemBoughtWithTheCpHeldShowsTheServersMessage()
+		{
+			WithCp(100, () =>
+			{
+				Open("ShopButton", "Shop");
+				Tap("purchaseButton(Clone)");
+				// the 2-day item, 50 CP
+				Tap("lButton");
+				Tap("CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("The item was bought."), 20), EngineHost.Screen());
+				Assert.Equal("POST /charge/buy_item.php {\"charge_item_id\":3}", Request("/charge/buy_item.php"));
+			});
+		}
+
+		/// <summary>The screen's name of the list item text that shows value (text#n).</summary>
+		static string ListText(string value)
+		{
+			string line = EngineHost.Screen().Split('\n').First(l => l.Trim().StartsWith("text \"" + value + "\" (text#"));
+			return line.Substring(line.LastIndexOf('(') + 1).TrimEnd(')');
+		}
+
+		/// <summary>A player with no birthdate is asked for it first: the year and month dragged into place are registered.</summary>
+		[Fact]
+		public void ChargeCpRegistersTheBirthdatePickedInItsLists()
+		{
+			Open("ShopButton", "Shop");
+			Tap("purchaseCPButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "ChargeCP" && EngineHost.Find("ageText") != null, 30), EngineHost.Screen());
+			Assert.Contains("acceptButton [UIButton: Confirm] (disabled)", EngineHost.Screen());
+			server.Run("drag " + ListText("1999") + " " + ListText(TermDefinition.Instance.Hyphen4));
+			server.Run("drag " + ListText("6") + " " + ListText(TermDefinition.Instance.Hyphen2));
+			Tap("acceptButton");
+			Tap("CommonDialog (Prefab)/rightButton");
+			Assert.True(ServerFixture.Wait(() => server.Asked("/charge/set_birthdate.php"), 10));
+			Assert.Equal("POST /charge/set_birthdate.php {\"birthdate\":\"1999-06\"}", Request("/charge/set_birthdate.php"));
+		}
+
+		/// <summary>A lot drawn for CP asks first; its confirmation's draw button draws it.</summary>
+		[Fact]
+		public void CpLotDrawsAfterItsConfirmation()
+		{
+			var info = ServerFixture.Data("lot/lot_info.json");
+			info["lot_info"]["lot_category"] = new JsonArray(4);
+			info["lot_info"]["gold_lot_info"] = JsonNode.Parse("[{\"lot_group_id\": 1, \"image_url\": \"lot_gold_1\", \"gold_ticket\": 0, \"ticket_lot_type\": 0, \"lot\": [{\"lot_id\": 3, \"price\": 300, \"lot_price_type\": 3, \"continue_drawable_max_count\": 1}]}]");
+			var draw = ServerFixture.Data("lot/draw.json");
+			draw["lot_info"] = info["lot_info"].DeepClone();
+			ServerFixture.WithData(() =>
+			{
+				Open("LotButton", "Lot");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("drawLotPrice \"[FFFFFF]LotPrice 300\""), 10), EngineHost.Screen());
+				Tap("drawLotButton");
+				Assert.Contains("DrawLotConfirmCp 300", EngineHost.Screen());
+				Tap("buttonPrefab(Clone)#2");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/lot/draw.php"), 10));
+				Assert.Contains("\"lot_id\":3", Request("/lot/draw.php"));
+			}, ("lot/lot_info.json", info), ("lot/draw.json", draw));
+		}
+
+		/// <summary>A lot the server can't draw for a full card holder offers the union, which its button opens.</summary>
+		[Fact]
+		public void FullCardHolderLeadsFromTheLotToTheUnion()
+		{
+			var info = ServerFixture.Data("lot/lot_info.json");
+			info["lot_info"]["lite_lot_info"][0]["lot"][0]["can_not_draw_reason"] = new JsonArray(1);
+			ServerFixture.WithData(() =>
+			{
+				Open("LotButton", "Lot");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("drawLotButton") != null, 10), EngineHost.Screen());
+				Tap("drawLotButton");
+				Assert.Contains("CanNotDrawReasonConfirmFullCard 100", EngineHost.Screen());
+				Tap("buttonPrefab(Clone)#3");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Union", 20), "scene " + EngineHost.CurrentScene);
+				Assert.False(server.Asked("/lot/draw.php"));
+			}, ("lot/lot_info.json", info));
+		}
+
+		[Fact]
+		public void MedalExchangeLeadsToThePresentBox()
+		{
+			WithCp(30, () =>
+			{
+				Open("ShopButton", "Shop");
+				Tap("medalShopButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("prizeName \"Gold Lot Ticket\""), 30), EngineHost.Screen());
+				Tap("exchangeButton");
+				Tap("CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("MedalExchangeSummary"), 10), EngineHost.Screen());
+				Assert.Equal("POST /medal/exchange_medalprize.php {\"prize_id\":1}", Request("/medal/exchange_medalprize.php"));
+				Tap("CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "PresentBox", 20), "scene " + EngineHost.CurrentScene);
+			}, "goddess_medal");
 		}
 	}
 }
