@@ -500,8 +500,8 @@ namespace Player
 				((GameObject)Get(c, "mainCardSetArea")).transform.localPosition = new Vector3(-100f, 50f, 0f);
 				((GameObject)Get(c, "assistCardSetArea")).transform.localPosition = new Vector3(100f, 50f, 0f);
 			}
-			// a dialog button's press is its own object's (its OnClick gets the click)
-			if (c is DialogButtonView && ((Component)Get(c, "button")).gameObject != c.gameObject) Set(c, "button", c.gameObject.AddComponent<UIButton>());
+			// a dialog button's click calls its view's handler
+			if (c is DialogButtonView) ((UIButton)Get(c, "button")).onClick.Add(new EventDelegate((MonoBehaviour)c, "OnClick"));
 			// a drawn card's new and indemnity icons hold their texts
 			if (c is DrawResultCardInfoListItem)
 				foreach (string icon in new[] { "newIcon", "indemnityIcon" }) ((Component)Get(c, icon + "Text")).transform.SetParent(((Component)Get(c, icon)).transform, false);

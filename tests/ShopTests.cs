@@ -326,7 +326,7 @@ namespace Tests
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("drawLotPrice \"[FFFFFF]LotPrice 300\""), 10), EngineHost.Screen());
 				Tap("drawLotButton");
 				Assert.Contains("DrawLotConfirmCp 300", EngineHost.Screen());
-				Tap("buttonPrefab(Clone)#2");
+				Tap("buttonPrefab(Clone)/button#2");
 				Assert.True(ServerFixture.Wait(() => server.Asked("/lot/draw.php"), 10));
 				Assert.Contains("\"lot_id\":3", Request("/lot/draw.php"));
 			}, ("lot/lot_info.json", info), ("lot/draw.json", draw));
@@ -344,7 +344,7 @@ namespace Tests
 				Assert.True(ServerFixture.Wait(() => EngineHost.Find("drawLotButton") != null, 10), EngineHost.Screen());
 				Tap("drawLotButton");
 				Assert.Contains("CanNotDrawReasonConfirmFullCard 100", EngineHost.Screen());
-				Tap("buttonPrefab(Clone)#3");
+				Tap("buttonPrefab(Clone)/button#3");
 				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Union", 20), "scene " + EngineHost.CurrentScene);
 				Assert.False(server.Asked("/lot/draw.php"));
 			}, ("lot/lot_info.json", info));
