@@ -394,6 +394,7 @@ namespace Tests
 				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "VillageDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
 				server.Run("wait 30");
 				Assert.Contains("CardCountText \"NumberOfVillageCards 1\"", EngineHost.Screen());
+				Assert.DoesNotContain("CommonDialog", EngineHost.Screen());
 				// the card's place at (16, 30) of the 568 x 320 layout
 				server.Run("drag thumbnailButton#1 600,380");
 				server.Run("tap confirmButton");
