@@ -251,6 +251,8 @@ namespace Player
 					var panel = (Component)typeof(CityController).GetField("facilityOutlinePanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(city);
 					var outline = panel.GetComponent<FacilityOutlineView>();
 					((EZGUI.UIButton)typeof(FacilityOutlineView).GetField("detailButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(outline)).name = CityController.UI_NAME_FACILITY_DETAIL_BUTTON;
+					// the village card's part of the outline sits on the castle's background
+					((Component)Get(outline, "villageSkillInfoView")).transform.SetParent(((Component)Get(outline, "villageBackground")).transform, false);
 					// the construction list's item prefab: a list item holding the construction button that CityController tells by its name
 					var listItem = (Component)Get(((Component)Get(city, "constructionPanel")).GetComponent<ConstructionMenuView>(), "ConstructionListItem");
 					listItem.gameObject.AddComponent<EZGUI.UIListItemContainer>();
@@ -295,6 +297,13 @@ namespace Player
 					Clip(go, "OPAnimation01", ("FirstSentenceEnd", 2f));
 					for (int i = 0; i < sentences.Length; i++) Clip(go, "OPAnimation0" + (i + 2), (sentences[i] + "SentenceStart", 0.5f), (sentences[i] + "SentenceEnd", 4f));
 					Clip(go, "OPAnimation06", ("AnimationEnd", 2f));
+				}
+				// the quest's navigation is out until the page starts one; its pages are pictures that stay under the one brought in
+				if (go.GetComponent<QuestController>() is QuestController quest)
+				{
+					var navigation = (Component)Get(quest, "navigationController");
+					navigation.gameObject.SetActive(false);
+					Prefab((GameObject)Get(navigation, "questNavigationPanelPrefab")).gameObject.AddComponent<UIPanel>().deactivateAllOnDismiss = false;
 				}
 				// the city's bars of the village turning into territory and of the world's end are panels
 				if (go.GetComponent<VillageToTerritoryView>() != null || go.GetComponent<GameEndInformationView>() != null) go.AddComponent<UIPanel>();

@@ -42,9 +42,13 @@ namespace EZGUI
             gameObject.SetActive(true);
         }
 
+        /// <summary>Whether dismissing takes the panel out (its object inactive); one left in keeps its place, as no transition moves it.</summary>
+        public bool deactivateAllOnDismiss = true;
+
         public virtual void Dismiss()
         {
-            gameObject.SetActive(false);
+            if (deactivateAllOnDismiss)
+                gameObject.SetActive(false);
         }
 
         public void AddChild(GameObject go)
