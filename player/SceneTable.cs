@@ -286,7 +286,12 @@ namespace Player
 							Set(other, "panelManager", Get(city, "panelManager"));
 							Set(other, "facilityOutlineView", ((Component)Get(city, "facilityOutlinePanel")).GetComponent<FacilityOutlineView>());
 						}
-						if (other is NewInfoController) Set(other, "battleQueueView", ((Component)Get(city, "battleQueuePanel")).GetComponent<BattleQueueView>());
+						if (other is NewInfoController)
+						{
+							Set(other, "battleQueueView", ((Component)Get(city, "battleQueuePanel")).GetComponent<BattleQueueView>());
+							// the advice is out until one is shown
+							((Component)Get(Get(other, "adviceController"), "adviceView")).gameObject.SetActive(false);
+						}
 					}
 				}
 				// the opening's animation clips: the first sentence, the four sentences that it steps through between their start
@@ -418,6 +423,8 @@ namespace Player
 				((Camera)Get(c, "GUICamera")).orthographicSize = 160f;
 				((GameObject)Get(c, "frameObject")).GetComponent<EZGUI.SimpleSprite>().SetSize(140f, 100f);
 			}
+			// a card's troop view: the amount and time in production are parts of its production view
+			if (c is CardTroopView) foreach (string name in new[] { "productionAmount", "productionTime" }) ((Component)Get(c, name)).transform.SetParent(((GameObject)Get(c, "productionView")).transform, false);
 			if (c is DuelView) SceneList(c, "formationBelts", 3);
 			if (c is DeckUnitView) SceneList(c, "formationGuardBelts", 3);
 			// a chain duel's entry: one row per deck of the chain (three), each with its deck's cards and formation positions
