@@ -307,13 +307,8 @@ namespace Player
 					for (int i = 0; i < sentences.Length; i++) Clip(go, "OPAnimation0" + (i + 2), (sentences[i] + "SentenceStart", 0.5f), (sentences[i] + "SentenceEnd", 4f));
 					Clip(go, "OPAnimation06", ("AnimationEnd", 2f));
 				}
-				// the quest's navigation is out until the page starts one; its pages are pictures that stay under the one brought in
-				if (go.GetComponent<QuestController>() is QuestController quest)
-				{
-					var navigation = (Component)Get(quest, "navigationController");
-					navigation.gameObject.SetActive(false);
-					Prefab((GameObject)Get(navigation, "questNavigationPanelPrefab")).gameObject.AddComponent<UIPanel>().deactivateAllOnDismiss = false;
-				}
+				// the quest's navigation is out until the page starts one
+				if (go.GetComponent<QuestController>() is QuestController quest) ((Component)Get(quest, "navigationController")).gameObject.SetActive(false);
 				// the city's bars of the village turning into territory and of the world's end are panels
 				if (go.GetComponent<VillageToTerritoryView>() != null || go.GetComponent<GameEndInformationView>() != null) go.AddComponent<UIPanel>();
 				// a world or user row of the force login lists holds its radio button

@@ -53,13 +53,9 @@ namespace EZGUI
             }
         }
 
-        /// <summary>Whether dismissing takes the panel out (its object inactive); one left in keeps its place, as no transition moves it.</summary>
-        public bool deactivateAllOnDismiss = true;
-
         public virtual void Dismiss()
         {
-            if (deactivateAllOnDismiss)
-                gameObject.SetActive(false);
+            gameObject.SetActive(false);
         }
 
         /// <summary>A manager leaving the panel for another: its contents go out of view while the panel stays active, so code that counts the manager's panels still finds it.</summary>
