@@ -110,6 +110,25 @@ namespace Tests
 			lock (server.Requests) Assert.Contains(server.Requests, r => r.StartsWith("POST /card/train_troop.php") && r.Contains("{\"card_id\":1,\"train_count\":10}"));
 		}
 
+		/// <summary>A card's troops in production are cancelled after the confirmation, which tells the mana coming back.</summary>
+		[Fact]
+		public void TroopProductionIsCancelled()
+		{
+			Open("Deck");
+			OpenCardDetail(1);
+			server.Run("tap troopButton");
+			server.Run("type productionInputField 10");
+			server.Run("tap productionButton");
+			server.Run("tap rightButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("troopButton [UIButton: CancelProduction]"), 10), EngineHost.Screen());
+			Assert.Contains("10InProductionAmount", EngineHost.Screen());
+			server.Run("tap troopButton");
+			Assert.Contains("TroopProductCancel", EngineHost.Screen());
+			server.Run("tap rightButton");
+			Assert.True(ServerFixture.Wait(() => server.Asked("/card/cancel_train_troop.php") && EngineHost.Screen().Contains("troopButton [UIButton: ProduceServant]"), 10), EngineHost.Screen());
+			Assert.DoesNotContain("InProductionAmount", EngineHost.Screen());
+		}
+
 		[Fact]
 		public void ResistanceGraphShowsTheCardsSixElements()
 		{

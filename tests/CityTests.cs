@@ -58,6 +58,26 @@ namespace Tests
 			lock (server.Requests) return server.Requests.LastOrDefault(r => r.StartsWith("POST " + path));
 		}
 
+		/// <summary>Runs the body while the login's and the synchronize's user info carry the change.</summary>
+		static void WithUserInfo(Action<LitJson.JsonData> change, Action body)
+		{
+			Action<LitJson.JsonData> info = answer => change(answer["login_user_info"]);
+			ServerFixture.WithData("admin_tools/force_login.json", info, () => ServerFixture.WithData("startup/synchronize.json", info, body));
+		}
+
+		/// <summary>Runs frames until the screen shows the text.</summary>
+		static void Shows(string text)
+		{
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains(text), 10), EngineHost.Screen());
+		}
+
+		/// <summary>Taps and waits for the scene to be shown.</summary>
+		void TapTo(string name, string scene)
+		{
+			server.Run("tap " + name);
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == scene && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+		}
+
 		/// <summary>A dungeon that can be explored is offered by the guide at the first City visit; its button leads there.</summary>
 		[Fact]
 		public void DungeonGuideShowsAtTheFirstCityVisitAndLeadsToTheDungeon()
@@ -139,7 +159,8 @@ namespace Tests
 			ServerFixture.WithData("admin_tools/force_login.json", queue, () => ServerFixture.WithData("startup/synchronize.json", queue, () =>
 			{
 				ToCity();
-				Assert.Contains("textLabel \"DuringVillageToTerritory\"", EngineHost.Screen());
+				// the bar comes with the queue's update (City's synchronize)
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("textLabel \"DuringVillageToTerritory\""), 10), EngineHost.Screen());
 				server.Run("tap VillageToTerritoryView/cancelButton");
 				server.Run("tap rightButton");
 				Assert.True(ServerFixture.Wait(() => Asked("/village/cancel_territory.php {\"village_id\":1}") != null, 10));
@@ -158,6 +179,8 @@ namespace Tests
 				Assert.Contains("timeText \"2030/01/01 00:00:00\"", EngineHost.Screen());
 				server.Run("tap openRewardInfomationOfGameEndButton");
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"[000000]The world ends on 2030-01-01.\""), 10), EngineHost.Screen());
+				// the rewards' table, a cell a parameter
+				Assert.Contains("label \"[000000]100 CP\"", EngineHost.Screen());
 			});
 		}
 
@@ -430,6 +453,270 @@ namespace Tests
 				server.Run("tap adviceView/button");
 				Assert.DoesNotContain("adviceText", EngineHost.Screen());
 			}, ("startup/synchronize.json", sync));
+		}
+
+		/// <summary>The castle's detail renames the village with the typed name; the village list keeps the one village (the answer is that village).</summary>
+		[Fact]
+		public void CastleDetailRenamesTheVillage()
+		{
+			ToCity();
+			server.Run("tap facilityButton#1");
+			server.Run("tap FacilityDetailButton");
+			server.Run("tap changeVillageNameButton");
+			Assert.Contains("inputText [UITextField: Castle]", EngineHost.Screen());
+			server.Run("type inputText New Home");
+			server.Run("tap acceptButton");
+			Assert.True(ServerFixture.Wait(() => Asked("/facility/set_village_name.php {\"village_id\":1,\"village_name\":\"New Home\"}") != null, 10));
+			Shows("SetBookmarkSuccess");
+			server.Run("tap centerButton");
+			server.Run("tap areaButtonPrefab (Prefab)");
+			Assert.Contains("cityText \"Castle(10,10)\"", EngineHost.Screen());
+			Assert.DoesNotContain("cityText \"(0,0)\"", EngineHost.Screen());
+		}
+
+		/// <summary>
+		/// The village list moves City to the second village; its castle's detail turns it into territory after the confirmation
+		/// (an hour, the small masters'), and the village's bar shows.
+		/// </summary>
+		[Fact]
+		public void SecondVillagePickedInTheListTurnsIntoTerritoryFromItsCastle()
+		{
+			WithUserInfo(info =>
+			{
+				var village = LitJson.JsonMapper.ToObject(info["village"][0].ToJson());
+				village["village_id"] = 2;
+				village["village_name"] = "Outpost";
+				village["village_x"] = 11;
+				for (int i = 0; i < village["facility"].Count; i++) village["facility"][i]["village_id"] = 2;
+				info["village"].Add(village);
+			}, () =>
+			{
+				ToCity();
+				server.Run("tap areaButtonPrefab (Prefab)");
+				Assert.Contains("cityText \"Outpost(11,10)\"", EngineHost.Screen());
+				server.Run("tap moveButton#2");
+				Assert.True(ServerFixture.Wait(() => GameModel.Current.WorldMap.Village.CurrentVillageId == 2 && !EZGUI.UIManager.InputLocked(), 10));
+				server.Run("wait 30");
+				server.Run("tap facilityButton#1");
+				server.Run("tap FacilityDetailButton");
+				server.Run("tap destructionButton");
+				Assert.Contains("DestroyVillageConfirmation\\n\\n所用時 01:00:00", EngineHost.Screen());
+				server.Run("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => Asked("/village/village_to_territory.php {\"village_id\":2}") != null, 10));
+				Shows("textLabel \"DuringVillageToTerritory\"");
+			});
+		}
+
+		/// <summary>A gold mine at its top level is rebuilt into its successor (the master's rebuild facility) after the confirmation.</summary>
+		[Fact]
+		public void TopLevelFacilityIsRebuiltIntoItsSuccessor()
+		{
+			WithUserInfo(info => info["village"][0]["facility"][1]["facility_level"] = 3, () =>
+			{
+				ToCity();
+				server.Run("tap facilityButton#2");
+				Assert.Contains("extensionButton [UIButton: RebuildFacility]", EngineHost.Screen());
+				server.Run("tap extensionButton");
+				Assert.Contains("RebuildFacilityConfirmation Gold Mine Gold Mine II", EngineHost.Screen());
+				server.Run("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => Asked("/facility/build.php {\"village_id\":1,\"panel_id\":2,\"facility_id\":101,\"use_cp\":false}") != null, 10));
+			});
+		}
+
+		/// <summary>With two builds queued, a third is added for CP: the outline offers it at the item's price and the build is sent with use_cp.</summary>
+		[Fact]
+		public void ThirdBuildIsQueuedForCp()
+		{
+			WithUserInfo(info =>
+			{
+				info["queue_facility"] = LitJson.JsonMapper.ToObject("[{\"queue_id\": 11, \"create_date\": \"2017-04-01 12:00:00\", \"reserve_date\": \"2030-01-01 00:00:00\", "
+					+ "\"operation_kind_id\": 202, \"village_id\": 1, \"panel_id\": 2}, {\"queue_id\": 12, \"create_date\": \"2017-04-01 12:00:00\", "
+					+ "\"reserve_date\": \"2030-01-01 01:00:00\", \"operation_kind_id\": 202, \"village_id\": 1, \"panel_id\": 6}]");
+				info["user_point"]["free_cp_this_world"] = 200;
+			}, () =>
+			{
+				ToCity();
+				server.Run("tap facilityButton#1");
+				Assert.Contains("chargeExtensionButton [UIButton: PrepareExtensionFacility\\n100CP]", EngineHost.Screen());
+				server.Run("tap chargeExtensionButton");
+				Assert.Contains("ChargeExtendFacilityConfirmation Castle 100", EngineHost.Screen());
+				server.Run("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => Asked("/facility/build.php {\"village_id\":1,\"panel_id\":1,\"use_cp\":true}") != null, 10));
+			});
+		}
+
+		/// <summary>The key quest's button opens its panel: the info button opens the quest's page, the go-to button its scene.</summary>
+		[Fact]
+		public void KeyQuestPanelOpensTheQuestsPageAndItsScene()
+		{
+			WithUserInfo(info => info["key_quest"] = LitJson.JsonMapper.ToObject("{\"quest_id\": 4, \"is_complete\": false, \"asset\": null, \"navigate_scene_name\": \"Deck\", "
+				+ "\"key_quest\": {\"balloon_text\": [], \"quest_name\": \"Unit\", \"quest_conditions\": \"Set a card in a unit\", \"quest_reward\": []}}"), () =>
+			{
+				ToCity();
+				server.Run("tap questButtonPrefab(Clone)");
+				Assert.Contains("requirement \"Set a card in a unit\"", EngineHost.Screen());
+				TapTo("infoButton", "Quest");
+				Assert.True(ServerFixture.Wait(() => { lock (server.Requests) return server.Requests.Any(r => r.StartsWith("GET /quest/tutorial.php?id=4")); }, 10));
+				TapTo("CityButton", "City");
+				server.Run("tap questButtonPrefab(Clone)");
+				TapTo("navigationButton", "Deck");
+			});
+		}
+
+		/// <summary>A key quest done: its panel opens in City by itself, and its button leads to the quest page.</summary>
+		[Fact]
+		public void FinishedKeyQuestOpensItsPanelWhichLeadsToTheQuests()
+		{
+			WithUserInfo(info => info["key_quest"] = LitJson.JsonMapper.ToObject("{\"quest_id\": 4, \"is_complete\": true, \"asset\": null, \"navigate_scene_name\": \"Deck\", "
+				+ "\"key_quest\": {\"balloon_text\": [], \"quest_name\": \"Unit\", \"quest_conditions\": \"\", \"quest_reward\": []}}"), () =>
+			{
+				ToCity();
+				Shows("header \"[#24162A]UnitKeyQuestAchievement\"");
+				TapTo("navigationButton", "Quest");
+			});
+		}
+
+		/// <summary>A tip the server offers pops up in City with its name; closed, the server is told.</summary>
+		[Fact]
+		public void TipPopsUpAndIsClosed()
+		{
+			WithUserInfo(info => info["notification"]["can_show_tips"] = true, () => ServerFixture.WithData("tips/get_tips_item.json",
+				answer => answer["tips_master"].Add(LitJson.JsonMapper.ToObject("{\"tips_id\": 7, \"name\": \"Build your village\"}")), () =>
+			{
+				server.LoginToCity();
+				Shows("tipsNameLabel \"Build your village\"");
+				server.Run("tap declineButton");
+				Assert.True(ServerFixture.Wait(() => Asked("/tips/close_tips_item.php {\"tips_id\":7}") != null, 10));
+				Assert.DoesNotContain("tipsNameLabel", EngineHost.Screen());
+			}));
+		}
+
+		/// <summary>A limited item set on sale pops up in City (the advice waits); declined and confirmed, the server is told and it closes.</summary>
+		[Fact]
+		public void LimitedItemSetOnSalePopsUp()
+		{
+			WithUserInfo(info => info["notification"]["can_buy_limited_item_set"] = true, () => ServerFixture.WithData("limited/get_limited_item.json",
+				answer => answer["limited_item_set_id"].Add(1), () => ServerFixture.WithData("master/small_masters.json",
+				masters => masters["small_masters"]["limited_item_set_master"].Add(LitJson.JsonMapper.ToObject("{\"limited_item_set_id\": 1, \"name\": \"Starter Set\", "
+					+ "\"limited_item_list\": [], \"required_cp\": 100, \"sale_term_minutes\": 1440}")), () =>
+			{
+				server.LoginToCity();
+				Shows("limitedItemLabel \"Starter Set\"");
+				Assert.DoesNotContain("adviceText", EngineHost.Screen());
+				server.Run("tap declineButton");
+				Assert.Contains("LimitedItemCloseConfirmResident 24", EngineHost.Screen());
+				server.Run("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => Asked("/limited/decline_limited_item.php {\"user_id\":2,\"limited_item_set_id\":1}") != null, 10));
+				Assert.DoesNotContain("limitedItemLabel", EngineHost.Screen());
+			})));
+		}
+
+		/// <summary>Territories that the alliance's officers removed are told in a dialog listing them, which offers the mail.</summary>
+		[Fact]
+		public void TerritoriesRemovedByTheAllianceAreTold()
+		{
+			WithUserInfo(info => info["notification"]["has_removed_territory_by_alliance_post"] = true, () =>
+			{
+				server.LoginToCity();
+				Shows("AlliancePostNotificationRemovedTerritory");
+				Assert.Contains("\\nTerritory", EngineHost.Screen());
+				Assert.Contains("rightButton [UIButton: GoTo MailScene]", EngineHost.Screen());
+			});
+		}
+
+		/// <summary>A strife in battle: City's guide offers it, and its button leads to the strife's information.</summary>
+		[Fact]
+		public void StrifeInBattleIsOfferedByTheGuide()
+		{
+			ServerFixture.WithData("strife/get_current_match_info.json", answer => answer["strife_match_info"]["war_state"] = 3, () =>
+			{
+				server.LoginToCity();
+				Shows("GuideAcceptAfterStrifeStart");
+				TapTo("CommonDialog (Prefab)/rightButton", "StrifeInformation");
+			});
+		}
+
+		/// <summary>News newer than the last look brings City's news button, which opens the notice page.</summary>
+		[Fact]
+		public void NewsButtonOpensTheNoticePage()
+		{
+			WithUserInfo(info => info["notification"]["news_express_dt"] = "2017-04-01 12:00:00", () =>
+			{
+				server.LoginToCity();
+				Shows("newsButtonPrefab(Clone)");
+				server.Run("tap newsButtonPrefab(Clone)");
+				Assert.True(ServerFixture.Wait(() => { lock (server.Requests) return server.Requests.Any(r => r.StartsWith("GET /notice/index.php?time_stamp=")); }, 10));
+				Assert.DoesNotContain("newsButtonPrefab(Clone)", EngineHost.Screen());
+			});
+		}
+
+		/// <summary>A panel quest cleared: City tells it first, then the other news (the advice of the fame enough for a new village) follow.</summary>
+		[Fact]
+		public void ClearedPanelQuestIsToldBeforeTheAdvice()
+		{
+			WithUserInfo(info => info["resource_status"]["fame"]["total"] = 200, () => ServerFixture.WithData("admin_tools/force_login.json",
+				answer => answer["login_user_info"]["notification"]["panel_quest_cleared"] = true, () =>
+			{
+				server.LoginToCity();
+				Shows("PanelQuestClearMessage");
+				Assert.DoesNotContain("adviceText", EngineHost.Screen());
+				server.Run("tap CommonDialog (Prefab)/centerButton");
+				Shows("adviceText \"UNLOCKED_NEW_VILLAGE_1\"");
+			}));
+		}
+
+		/// <summary>A mission of the panel board shows its detail, whose button leads to the mission's scene.</summary>
+		[Fact]
+		public void PanelMissionsDetailLeadsToItsScene()
+		{
+			ToCity();
+			TapTo("QuestButton", "Quest");
+			server.Run("open " + Page("change_scene=PanelQuest"));
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "PanelQuest" && EngineHost.Screen().Contains("\"[4B1601]Mission 2\""), 20), "scene " + EngineHost.CurrentScene);
+			server.Run("tap itemButton#2");
+			Assert.Contains("conditionLabel \"Visit Deck\"", EngineHost.Screen());
+			TapTo("transitionButton", "Deck");
+		}
+
+		/// <summary>Fame enough for a new village brings its advice, which leads to the map.</summary>
+		[Fact]
+		public void NewVillageAdviceLeadsToTheMap()
+		{
+			WithUserInfo(info => info["resource_status"]["fame"]["total"] = 200, () =>
+			{
+				ToCity();
+				Shows("adviceText \"UNLOCKED_NEW_VILLAGE_1\"");
+				TapTo("adviceView/jumpButton", "Map");
+			});
+		}
+
+		/// <summary>
+		/// A player in the tutorial starts at the quest page; the footer keeps the tower closed (a message), and the page's
+		/// navigation ends at its scene, the deck, where the goddess guides the unit's setup (the key quest's tutorial).
+		/// </summary>
+		[Fact]
+		public void TutorialStartsAtTheQuestsWhoseNavigationLeadsToTheDecksGuide()
+		{
+			WithUserInfo(info =>
+			{
+				info["is_tutorial"] = true;
+				info["key_quest"] = LitJson.JsonMapper.ToObject("{\"quest_id\": 4, \"is_complete\": false, \"asset\": null, \"navigate_scene_name\": \"Deck\", "
+					+ "\"key_quest\": {\"balloon_text\": [], \"quest_name\": \"Unit\", \"quest_conditions\": \"\", \"quest_reward\": []}}");
+			}, () =>
+			{
+				server.Boot();
+				Assert.True(ServerFixture.Wait(() => !EZGUI.UIManager.InputLocked() && GameModel.Current.World != null, 30));
+				TapTo("loginButton", "Quest");
+				server.Run("tap TowerButton");
+				Assert.Contains("TowerInTutorialMessage", EngineHost.Screen());
+				server.Run("tap centerButton");
+				Assert.Equal("Quest", EngineHost.CurrentScene);
+				Assert.DoesNotContain("panelNextButton", EngineHost.Screen());
+				server.Run("open " + Page("start_quest_navi=" + Uri.EscapeDataString("{\"asset_name\":\"quest_navi_1\",\"next_scene_name\":\"Deck\"}")));
+				server.Run("tap panelNextButton");
+				TapTo("changeSceneButton", "Deck");
+				Shows("balloonText \"SetupUnitMessage\"");
+			});
 		}
 	}
 }

@@ -306,5 +306,38 @@ namespace Tests
 			Assert.Contains("{\"user_id\":5}", LastRequest("POST /profile/get_user_profile.php"));
 			Assert.Equal("Help", EngineHost.CurrentScene);
 		}
+
+		/// <summary>The profile's login bonus history lists each bonus with its term and days; its back button returns to the profile.</summary>
+		[Fact]
+		public void LoginBonusHistoryListsTheBonusesReceived()
+		{
+			ServerFixture.WithData("login_bonus/get_login_bonus_report_list.json", answer =>
+			{
+				answer["login_bonus_report_list"].Add(LitJson.JsonMapper.ToObject("{\"title\": \"Daily Bonus\", \"term\": \"2017-04-01 - 2017-04-30\", \"reports\": [\"Day 1: Gold x100\", \"Day 2: Gold x200\"]}"));
+				answer["login_bonus_report_list"].Add(LitJson.JsonMapper.ToObject("{\"title\": \"Spring Bonus\", \"term\": \"2017-03-01 - 2017-03-31\", \"reports\": [\"Day 1: KP x10\"]}"));
+			}, () =>
+			{
+				server.LoginToCity();
+				Tap("ProfileButton", "Profile");
+				Tap("loginBonusReportButton", "LoginBonusReport");
+				Assert.Contains("contentLabel \"Day 1: Gold x100\\nDay 2: Gold x200\"", EngineHost.Screen());
+				Assert.Contains("dateLabel \"2017-03-01 - 2017-03-31\"", EngineHost.Screen());
+				Tap("backButton", "Profile");
+			});
+		}
+
+		/// <summary>The news page's collaboration links: the start is reported to the KPI service, the install opens the partner's page.</summary>
+		[Fact]
+		public void NewsPageCollaborationLinksReachTheKpiAndThePartnersPage()
+		{
+			server.LoginToCity();
+			Tap("InGameNewsButton", "InGameNews");
+			OpenLink("/tips/index?collabo_start=" + Uri.EscapeDataString("{\"event_type\":\"install\",\"event_value\":\"partner\",\"event_id\":\"3\"}"));
+			Assert.Contains("setCustomEventParameter install=partner", Partytrack.Calls);
+			Assert.Contains("sendEvent 3", Partytrack.Calls);
+			string store = GameModel.Current.HtmlBaseURL + "/store/index.php";
+			OpenLink("/tips/index?collabo_install=" + Uri.EscapeDataString("{\"cropro_url\":\"" + store + "\"}"));
+			Assert.Contains(store, EngineHost.OpenedUrls);
+		}
 	}
 }
