@@ -718,5 +718,23 @@ namespace Tests
 				Shows("balloonText \"SetupUnitMessage\"");
 			});
 		}
+
+		/// <summary>A build speed-up coupon held: the queue's finish-now button offers the coupon, and the builds are finished with it.</summary>
+		[Fact]
+		public void BuildsAreFinishedWithACouponHeld()
+		{
+			WithUserInfo(info => info["queue_facility"] = LitJson.JsonMapper.ToObject("[{\"queue_id\": 11, \"create_date\": \"2017-04-01 12:00:00\", "
+				+ "\"reserve_date\": \"2030-01-01 00:00:00\", \"operation_kind_id\": 202, \"village_id\": 1, \"panel_id\": 2}]"), () =>
+				ServerFixture.WithData("item/get_user_coupon.json", answer => answer["user_coupon"]["coupon_speed_build"] = 1, () =>
+			{
+				ToCity();
+				server.Run("tap actionButtonPrefab(Clone)");
+				Assert.Contains("finishConstructionNowButton [UIButton: FacilityQueueAllExecutionConfirmationTicket 1]", EngineHost.Screen());
+				server.Run("tap finishConstructionNowButton");
+				Assert.Contains("ChargeItemSpeedBuildFormat Build Speed-up Coupon", EngineHost.Screen());
+				server.Run("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => Asked("/facility/charge.php {\"village_id\":1}") != null, 10));
+			}));
+		}
 	}
 }
