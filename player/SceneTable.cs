@@ -42,7 +42,7 @@ namespace Player
 			{ "Activation", new[] { "ActivationController" } },
 			{ "StopAccountExplanation", new[] { "StopAccountExplanationController" } },
 			{ "Campaign", new[] { "CampaignController" } },
-			{ "City", new[] { "CityController", "CityTutorialController", "NewInfoController", "CameraController", "VillageToTerritoryView", "GameEndInformationView" } },
+			{ "City", new[] { "CityTutorialController", "CityController", "NewInfoController", "CameraController", "VillageToTerritoryView", "GameEndInformationView" } },
 			{ "Map", new[] { "WorldMapController", "MapSidePanelController" } },
 			{ "Deck", new[] { "DeckController", "DeckTutorialController" } },
 			{ "VillageDeck", new[] { "VillageDeckController" } },
@@ -258,11 +258,15 @@ namespace Player
 					// the village card's part of the outline sits on the castle's background
 					((Component)Get(outline, "villageSkillInfoView")).transform.SetParent(((Component)Get(outline, "villageBackground")).transform, false);
 					// the construction list's item prefab: a list item holding the construction button that CityController tells by its name
-					var listItem = (Component)Get(((Component)Get(city, "constructionPanel")).GetComponent<ConstructionMenuView>(), "ConstructionListItem");
+					var menu = ((Component)Get(city, "constructionPanel")).GetComponent<ConstructionMenuView>();
+					var listItem = (Component)Get(menu, "ConstructionListItem");
 					listItem.gameObject.AddComponent<EZGUI.UIListItemContainer>();
 					var button = new GameObject(CityController.UI_NAME_FACILITY_CONSTRUCTION_BUTTON);
 					button.transform.SetParent(listItem.transform, false);
 					button.AddComponent<UIButton>();
+					Prefab(listItem.gameObject);
+					// the construction list, which the tutorial finds by its name
+					((Component)Get(menu, "scrollList")).name = "FacilityMasterList";
 					// the scene's GUI camera, which CityTutorialController finds by its name
 					var gui = (GameObject)Get(city, "guiCamera");
 					gui.name = "GUICamera";

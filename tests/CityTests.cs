@@ -184,7 +184,7 @@ namespace Tests
 			});
 		}
 
-		/// <summary>A key quest of City (the castle to level 2): the goddess's balloon tells it, and a facility's outline shows the tutorial's guide.</summary>
+		/// <summary>A key quest of City (the castle to level 2): the goddess's balloon tells it, the tutorial asks for the castle, whose outline shows the tutorial's guide.</summary>
 		[Fact]
 		public void CityKeyQuestShowsTheGoddessBalloonAndTheGuide()
 		{
@@ -195,8 +195,10 @@ namespace Tests
 			{
 				ToCity();
 				Assert.Contains("balloonText \"Level up your castle.\"", EngineHost.Screen());
-				Assert.Null(EngineHost.Find("TutorialGuide"));
-				server.Run("tap facilityButton#2");
+				// the tutorial's first step at City's start: the goddess asks for the castle's panel; the outline's guide follows
+				Assert.Contains("balloonText \"CastleLevelUpTo2SelectPanelMessage\"", EngineHost.Screen());
+				server.Run("tap facilityButton#1");
+				Assert.DoesNotContain("CastleLevelUpTo2SelectPanelMessage", EngineHost.Screen());
 				Assert.NotNull(EngineHost.Find("TutorialGuide"));
 			}));
 		}
