@@ -33,7 +33,7 @@ public static class AnimationUtility
 		}
 	}
 
-	public static void SetSpeedTo(this Animation animation, float speed)
+	public static void SetSpeedTo(Animation animation, float speed)
 	{
 		foreach (AnimationState state in animation)
 		{
@@ -46,15 +46,15 @@ public static class AnimationUtility
 		return new Task(() => Await(animation, name, interval));
 	}
 
-	public static Task CreateAnimationTask(this Animation animation, string name)
+	public static Task CreateAnimationTask(Animation animation, string name)
 	{
 		return new Task(() => AwaitAnimationFinish(animation, name, 0, 0));
 	}
-	public static Task CreateAnimationTask(this Animation animation, string name, float beforeDelay)
+	public static Task CreateAnimationTask(Animation animation, string name, float beforeDelay)
 	{
 		return new Task(() => AwaitAnimationFinish(animation, name, beforeDelay, 0));
 	}
-	public static Task CreateAnimationTask(this Animation animation, string name, float beforeDelay, float afterDelay)
+	public static Task CreateAnimationTask(Animation animation, string name, float beforeDelay, float afterDelay)
 	{
 		var a = animation.GetClip(name);
 		// Looping or clamp-forever clips keep IsPlaying true, so waiting for them to finish would

@@ -72,7 +72,7 @@ public class AreaDungeonCurrentSearchUnitView : AreaDungeonView
 		}
 
 		DungeonModel dungeon = GameModel.Current.Dungeon;
-		this.unitView.DisplayUnit(dungeon.CurrentUnit, dungeon.CurrentUnitIndex, null);
+		this.unitView.DisplayUnit(dungeon.CurrentUnit, dungeon.CurrentUnitIndex);
 	}
 
 	private void OnOpenCardDetail()

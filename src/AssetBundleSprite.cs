@@ -74,9 +74,17 @@ public class AssetBundleSprite : MonoBehaviour
 		}
 
 		/// <summary>
+		/// イメージを読み込む（読み込み完了の通知なし）
+		/// </summary>
+		public void LoadImage (string assetBundleName, string textureName)
+		{
+				LoadImage(assetBundleName, textureName, null);
+		}
+
+		/// <summary>
 		/// イメージを読み込む
 		/// </summary>
-		public void LoadImage (string assetBundleName, string textureName, System.Action onLoadFinish = null)
+		public void LoadImage (string assetBundleName, string textureName, System.Action onLoadFinish)
 		{
 				LoadImage(assetBundleName, textureName, imageUVs, onLoadFinish);
 		}

@@ -137,10 +137,10 @@ public class AssetLoadControlUpdate : MonoBehaviour
 			return false;
 		}
 
-		// A file that keeps its loaded status and is already marked not found is never requested
-		// again. Other not-found files are retried.
+		// An assembly-app file already marked not found is never requested again. Other not-found
+		// files are retried.
 		if (LoadContentsMaster.LOAD_STATE_TYPE.NOT_FOUND == loadContentsMaster.LoadStatus
-				&& LoadContentsMaster.LOAD_FILE_TYPE.USE_LOADED_STATUS == loadContentsMaster.FileType)
+				&& LoadContentsMaster.CONTENTS_CATEGORY.ASSEMBLY_APP == loadContentsMaster.FileType)
 		{
 			return false;
 		}

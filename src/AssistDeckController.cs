@@ -178,7 +178,7 @@ public class AssistDeckController : MonoBehaviour, IAssistDeckViewEvent
         }
         
         // ドラッグ状態を取得する
-        if (this.cardDragView.GetCardDragState() == CardDragView.CardDragState.IDLE)
+        if (this.cardDragView.GetCardDragState() == CardDragView.CardDragState.NONE)
         {
             // ドラッグ対象がない場合は、以降の処理を行わない
             return;

@@ -90,7 +90,7 @@ public class BattlePlaybackTaskFactory
             var relativeInfos = effectInfos.FindAll(x => card.Id == x.AcceptCardId);
             if (relativeInfos.Count == 0) { continue; }
 
-            hasDamageEffect = hasDamageEffect || relativeInfos.Any(info => info.EffectType == (int)BattleReportModel.EffectType.Attack);
+            hasDamageEffect = hasDamageEffect || relativeInfos.Any(info => info.EffectType == (int)BattleReportModel.EffectType.Damage);
             var effectTask = CreateEffectTask(card, relativeInfos);
             enemyEffectTasks.Add(effectTask);
         }
@@ -215,7 +215,7 @@ public class BattlePlaybackTaskFactory
         {
             switch ((BattleReportModel.EffectType)info.EffectType)
             {
-                case BattleReportModel.EffectType.Attack:
+                case BattleReportModel.EffectType.Damage:
                     damageTasks.Add(CreateDamageEffectTask(card, info));
                     break;
                 default:

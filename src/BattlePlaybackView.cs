@@ -312,7 +312,8 @@ public class BattlePlaybackView : MonoBehaviour{
 		// Zip stops at the shorter sequence, so extra infos beyond the slot count are dropped and
 		// unused slots stay inactive. Evaluation is lazy, so cards are only activated and filled
 		// when AddRange enumerates the result.
-		return Solleren.Extensions.IEnumerableExtensions.Zip(infos.Where(isCorrectType), cards,
+		return infos.Where(isCorrectType)
+			.Zip(cards,
 				(info, card) => {
 					Utility.SetActive(card.gameObject, true);
 					card.SetData(this.Speed, isNpc, info, isAllyInfo ? BattleReportModel.Stand.Ally : BattleReportModel.Stand.Enemy);

@@ -69,7 +69,7 @@ public class BattleQueueListItem : MonoBehaviour
 			case Constants.TimeDisplayType.ArrivalTime:
 				string time = string.Empty;
 				time = TermDefinition.Instance.ArrivalDispatchTime;
-				return time + " " + Utility.DateTimeParse(queue.GetReserveDate());
+				return time + " " + queue.GetReserveDate().DateTimeParse();
 			case Constants.TimeDisplayType.RemainingTime:
 			default:
 				string restTimeSec = queue.GetRemainingTimeString(GameModel.Current.Now);

@@ -19,6 +19,7 @@ public class BattleReportModel : ModelBase
 		Positive,
 		Negative,
 		Heal,
+		Damage = Attack,	// ダメージ（攻撃の別名）
 	}
 
 	public enum HitStatus

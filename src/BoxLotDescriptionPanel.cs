@@ -1,5 +1,6 @@
 using Solleren.TSS;
 using Solleren.TSS.Models;
+using Solleren.TSS.Models.Help;
 using EZGUI;
 
 public class BoxLotDescriptionPanel : CommonGuidePanel

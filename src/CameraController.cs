@@ -136,7 +136,7 @@ public class CameraController : MonoBehaviour {
     /// </summary>
 	private void HitCheck() {
 		// タッチされていない場合
-		if( input.GetState(touchNumber) == TouchState.Nil ) 
+		if( input.GetState(touchNumber) == TouchState.Standby ) 
         {
 			ChangeState( CameraStates.Standby );
 			return;

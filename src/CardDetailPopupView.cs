@@ -567,7 +567,7 @@ public class CardDetailPopupView : GameEventDrivenBehavior, ICardDetailPopupView
 
 		// With no unit being edited, an empty array stands in, so the else branch below handles
 		// that case.
-		var cardIds = editingUnit == null ? new int?[ 0 ] : editingUnit.GetCardIds( null );
+		var cardIds = editingUnit == null ? new int?[ 0 ] : editingUnit.GetCardIds();
 		
 		// While a unit is being edited, its unsaved card list counts as well as any saved unit. A
 		// card placed in a different saved unit also counts as set.
@@ -1058,7 +1058,7 @@ public class CardDetailPopupView : GameEventDrivenBehavior, ICardDetailPopupView
 				// 最後の通常カードの場合
 				SimpleMessageDialog( TermDefinition.Instance.SellCardErrorMessageHasOne );
 			}
-			else if ( unit != null && unit.MoveType != (int)UnitSet.MoveType.Stay )
+			else if ( unit != null && unit.MoveType != Solleren.TSS.RPC.Unit.MoveTypes.SETTING )
 			{
 				SimpleMessageDialog( TermDefinition.Instance.SellCardErrorMessage );
 			}

@@ -14,6 +14,7 @@ public class CardDragView : MonoBehaviour
 		DRAG_START,
 		DRAGGING,
 		DRAG_END,
+		NONE = IDLE,	// ドラッグしていない（IDLE の別名）
 	}
 	
 	public class CardMoveStruct

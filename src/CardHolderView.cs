@@ -62,7 +62,7 @@ public class CardHolderView : EventDrivenBehavior
     {
         if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)
         {
-            lotController.PurchaseExpandCardHolder(1, 1, true);
+            lotController.PurchaseExpandCardHolder();
         }
     }
 }

@@ -294,7 +294,7 @@ public class CardListView : GameEventDrivenBehavior
 
         // Zip stops at the shorter sequence, so only as many thumbnails as page items are added to
         // the panel.
-        var zc = Solleren.Extensions.IEnumerableExtensions.Zip(thumbnailList, models, (thumb, item) => new { thumb, item }).ToList();
+        var zc = thumbnailList.Zip(models, (thumb, item) => new { thumb, item }).ToList();
 
         foreach (var i in zc)
         {
@@ -612,7 +612,12 @@ public class CardListView : GameEventDrivenBehavior
         FilteringAndRefreshCardList(ViewModel.BaseCardId, savedFilterDialog, false);
     }
 
-    public int FilteringAndRefreshCardList(int? baseCardId, FilterDialogWindow filterDialog, bool needPageReset = true)
+    public int FilteringAndRefreshCardList(int? baseCardId, FilterDialogWindow filterDialog)
+    {
+        return FilteringAndRefreshCardList(baseCardId, filterDialog, true);
+    }
+
+    public int FilteringAndRefreshCardList(int? baseCardId, FilterDialogWindow filterDialog, bool needPageReset)
     {
         RemoveAllCardList();
         DisableCardThumbnailList();

@@ -1,8 +1,9 @@
 using UnityEngine;
 using EZGUI;
+using Solleren.TSS.API;
 using Solleren.TSS;
 using Solleren.TSS.RPC;
-using LotKind = Solleren.TSS.Models.Lot.LotKind;
+using LotKind = Solleren.TSS.RPC.LotKind;
 using Solleren.TSS.Models;
 using GameResX;
 

@@ -1,6 +1,5 @@
 using System.Linq;
 using Solleren.TSS.Models;
-using Lot = Solleren.TSS.Models.Lot;
 using UnityEngine;
 
 public class DrawAgainBalloonListItem : MonoBehaviour

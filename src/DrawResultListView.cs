@@ -5,6 +5,8 @@ using System.Linq;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models.Lot;
+using Solleren.TSS.Logging;
+using Solleren.TSS.Framework;
 
 public class DrawResultListView : MonoBehaviour {
 	[SerializeField]

@@ -61,9 +61,9 @@ public class DungeonItemView : Solleren.TSS.Infrastructure.GameEventDrivenBehavi
 
     public bool IsCampaignDungeon
     {
-        // Any non-empty LimitedDungeonTerm marks a campaign dungeon; the same test picks the name
+        // Any non-empty CampaignExpiredDate marks a campaign dungeon; the same test picks the name
         // colour, icon and reward button in SetDataInternal.
-        get { return !string.IsNullOrEmpty(_dungeon.LimitedDungeonTerm); }
+        get { return !string.IsNullOrEmpty(_dungeon.CampaignExpiredDate); }
     }
 
     protected override void SubscribeModel(GameModel.ChildModels model)
@@ -425,14 +425,14 @@ public class DungeonItemView : Solleren.TSS.Infrastructure.GameEventDrivenBehavi
 
         // Campaign cards show the deadline and reward button and raise the name to leave room for
         // the message.
-        if (!string.IsNullOrEmpty(dungeon.LimitedDungeonTerm))
+        if (!string.IsNullOrEmpty(dungeon.CampaignExpiredDate))
         {
             // キャンペーン情報がある場合
             dungeonName.Text = campaignDungeonNameColorTag + name;
             dungeonTypeIcon.SetUVs(robberyIconUv);
 
             pos.y = 86f;
-            campaignMessage.Text = dungeon.LimitedDungeonTerm;
+            campaignMessage.Text = dungeon.CampaignExpiredDate;
             rewardButton.Hide(false);
             
             var adjustr = adjust;
@@ -469,7 +469,7 @@ public class DungeonItemView : Solleren.TSS.Infrastructure.GameEventDrivenBehavi
         }
 
         // The icon sits left of the name, so it must be placed after the name has been resized.
-        SetDungeonTypeIconPosition(!string.IsNullOrEmpty(dungeon.LimitedDungeonTerm));
+        SetDungeonTypeIconPosition(!string.IsNullOrEmpty(dungeon.CampaignExpiredDate));
 
         // 狩りの空きがない場合は cover を表示
         UpdateHuntLabelAndButton(dungeon);

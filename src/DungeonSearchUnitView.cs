@@ -102,6 +102,14 @@ public	class	DungeonSearchUnitView : MonoBehaviour
   }
 
   /// <summary>
+  /// 表示Unitの更新（ロック中の通知は受けない）
+  /// </summary>
+  public void DisplayUnit( Unit unit, int unitIndex )
+  {
+    DisplayUnit(unit, unitIndex, null);
+  }
+
+  /// <summary>
   /// 表示Unitの更新
   /// </summary>
   public void DisplayUnit( Unit unit, int unitIndex, Action<string> hasUnlockUnit)

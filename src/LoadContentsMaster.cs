@@ -21,6 +21,14 @@ public class LoadContentsMaster
 	}
 
 	/// <summary>
+	/// 読み込むファイルの区分. アセンブリアプリのファイルは読み込み済みの状態を参照する.
+	/// </summary>
+	public static class CONTENTS_CATEGORY
+	{
+		public const LOAD_FILE_TYPE ASSEMBLY_APP = LOAD_FILE_TYPE.USE_LOADED_STATUS;
+	}
+
+	/// <summary>
 	/// ロードの状態
 	/// </summary>
 	public enum LOAD_STATE_TYPE

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using Solleren.TSS.Models.Asset;
 using Solleren.TSS.Models.Lot;
 using Solleren.TSS;
 using Solleren.TSS.RPC;

@@ -2,6 +2,7 @@ using UnityEngine;
 using EZGUI;
 using Solleren.TSS;
 using Solleren.TSS.Models;
+using Solleren.TSS.Models.Asset;
 using Solleren.TSS.Models.Lot;
 using Solleren.TSS.Constant;
 using Solleren.TSS.RPC;

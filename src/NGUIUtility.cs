@@ -243,7 +243,7 @@ public static class NGUIUtility
 
     private static int GetNextPanelDepth(GameObject parent, int depthMargin, int defaultDepth, Direction dir)
     {
-        var current = parent.GetComponentsInChildrenWithoutSelf<UIPanel>(includeInactive: true);
+        var current = parent.GetComponentsInChildrenWithoutSelf<UIPanel>(isIncludeInactive: true);
         if (current == null)
         {
             return defaultDepth;
@@ -255,7 +255,7 @@ public static class NGUIUtility
 
     private static int GetNextWidgetDepth(GameObject parent, int defaultDepth, Direction dir)
     {
-        var current = parent.GetComponentsInChildrenWithoutSelf<UIWidget>(includeInactive: true);
+        var current = parent.GetComponentsInChildrenWithoutSelf<UIWidget>(isIncludeInactive: true);
         if (current == null)
         {
             return defaultDepth;
@@ -345,7 +345,7 @@ public static class NGUIUtility
         return NGUITools.AddChild(parent, prefab);
     }
 
-    public static T InstantiateGetComponent<T>(this GameObject parent, GameObject prefab)
+    public static T InstantiateGetComponent<T>(GameObject parent, GameObject prefab)
         where T : Component
     {
         var go = Instantiate(parent, prefab);
@@ -370,17 +370,17 @@ public static class NGUIUtility
         obj.layer = parent.layer;
     }
 
-    public static string WrapTextWithColorTag(this string text, string colorTag)
+    public static string WrapTextWithColorTag(string text, string colorTag)
     {
         return colorTag + text + "[-]";
     }
 
-    public static string WrapTextWithUnderlineTag(this string text)
+    public static string WrapTextWithUnderlineTag(string text)
     {
         return "[u]" + text + "[/u]";
     }
 
-    public static string WrapTextWithURLTag(this string text, string url)
+    public static string WrapTextWithURLTag(string text, string url)
     {
         return string.Format("[url={0}]{1}[/url]", url, text);
     }

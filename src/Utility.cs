@@ -90,7 +90,7 @@ public static class Utility
     /// </summary>
     /// <param name="source">ソース.</param>
     /// <param name="target">ターゲット.</param>
-    public static void SetLayer(this GameObject source, GameObject target)
+    public static void SetLayer(GameObject source, GameObject target)
     {
         // Only the target object itself changes layer; its children keep theirs.
         target.layer = source.layer;
@@ -102,7 +102,7 @@ public static class Utility
     /// <param name="instance">インスタンス化したfabID.</param>
     /// <param name="parent">指定した親オブジェクト（nullを指定した場合はTransform.parent=nullを指定して解除する).</param>
     /// <param name="setLayer">Layer情報も合わせて変更するか？</param>
-    public static void SetParent(this GameObject instance, GameObject parent, bool setLayer)
+    public static void SetParent(GameObject instance, GameObject parent, bool setLayer)
     {
         if (instance != null)
         {
@@ -139,7 +139,7 @@ public static class Utility
     /// <summary>
     /// 指定したタイプのコンポーネントを子階層から検索します.
     /// </summary>
-    public static T GetComponentInChild<T>(this Transform parent) where T : Component
+    public static T GetComponentInChild<T>(Transform parent) where T : Component
     {
         // The implicit bool test is false for both null and destroyed transforms.
         if (!parent) { return (T)null; }
@@ -252,7 +252,7 @@ public static class Utility
     /// <summary>
     /// 指定したインスタンスのステータスを取得します.アクティブ状態はTrueです.
     /// </summary>
-    public static bool IsActive(this GameObject instance)
+    public static bool IsActive(GameObject instance)
     {
         // Returns false for a null or destroyed instance; otherwise it reports the object's own
         // flag regardless of its parents.
@@ -262,7 +262,7 @@ public static class Utility
     /// <summary>
     /// 指定したインスタンスのステータスを取得します.表示状態はTrueです.
     /// </summary>
-    public static bool IsActiveInHierarchy(this GameObject instance)
+    public static bool IsActiveInHierarchy(GameObject instance)
     {
         // Returns true only when the object and all of its parents are active.
         return instance && instance.activeInHierarchy;
@@ -290,7 +290,7 @@ public static class Utility
     /// <summary>
     /// 指定したインスタンスのステータスを変更します.
     /// </summary>
-    public static void SetActiveSelf(this GameObject instance, bool state)
+    public static void SetActiveSelf(GameObject instance, bool state)
     {
         if (instance == null) { return; }
 
@@ -586,12 +586,20 @@ public static class Utility
     }
 
     /// <summary>
+    /// #112233 などのカラーコードから、不透明な UnityEngine.Color の値で返す関数
+    /// </summary>
+    public static UnityEngine.Color GetColor(string colorCode)
+    {
+        return GetColor(colorCode, 1f);
+    }
+
+    /// <summary>
     /// #112233 などのカラーコードから、タイプ UnityEngine.Color の値で返す関数
     /// </summary>
     /// <param name="colorCode">#112233 などのカラーコード.</param>
     /// <param name="alpha">ユニティのRGBAのAが指定できるようになっている.</param>
     /// <returns>色の情報.</returns>
-    public static UnityEngine.Color GetColor(string colorCode, float alpha = 1f)
+    public static UnityEngine.Color GetColor(string colorCode, float alpha)
     {
         UnityEngine.Color color = UnityEngine.Color.white;
         

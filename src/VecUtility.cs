@@ -8,44 +8,44 @@ public static class VecUtility
 {
     // work with Vector2
 
-    public static Vector2 SetX(this Vector2 src, float val)
+    public static Vector2 SetX(Vector2 src, float val)
     {
         src.x = val;
         return src;
     }
 
-    public static Vector2 SetY(this Vector2 src, float val)
+    public static Vector2 SetY(Vector2 src, float val)
     {
         src.y = val;
         return src;
     }
 
-    public static Vector2 Clamp(this Vector2 value, Vector2 min, Vector2 max)
+    public static Vector2 Clamp(Vector2 value, Vector2 min, Vector2 max)
     {
         // The vector is clamped per component. Where min exceeds max, max wins.
         return Vector2.Min(Vector2.Max(min, value), max);
     }
 
-    public static Vector2 Abs(this Vector2 src)
+    public static Vector2 Abs(Vector2 src)
     {
         return new Vector2(Math.Abs(src.x), Math.Abs(src.y));
     }
 
     // work with Vector3
 
-    public static Vector3 SetX(this Vector3 src, float val)
+    public static Vector3 SetX(Vector3 src, float val)
     {
         src.x = val;
         return src;
     }
 
-    public static Vector3 SetY(this Vector3 src, float val)
+    public static Vector3 SetY(Vector3 src, float val)
     {
         src.y = val;
         return src;
     }
 
-    public static Vector3 SetZ(this Vector3 src, float val)
+    public static Vector3 SetZ(Vector3 src, float val)
     {
         src.z = val;
         return src;
@@ -59,19 +59,19 @@ public static class VecUtility
 
     // work with Vector4
 
-    public static Vector4 SetX(this Vector4 src, float val)
+    public static Vector4 SetX(Vector4 src, float val)
     {
         src.x = val;
         return src;
     }
 
-    public static Vector4 SetY(this Vector4 src, float val)
+    public static Vector4 SetY(Vector4 src, float val)
     {
         src.y = val;
         return src;
     }
 
-    public static Vector4 SetZ(this Vector4 src, float val)
+    public static Vector4 SetZ(Vector4 src, float val)
     {
         src.z = val;
         return src;

@@ -144,7 +144,7 @@ public class VillageDeckController : GameEventDrivenBehavior, IVillageDeckViewEv
 			return;
 		}
 		// ドラッグしていなければ処理をパスしする
-		if (cardDragView.GetCardDragState() == CardDragView.CardDragState.IDLE)
+		if (cardDragView.GetCardDragState() == CardDragView.CardDragState.NONE)
 		{
 			return;
 		}
@@ -373,8 +373,9 @@ public class VillageDeckController : GameEventDrivenBehavior, IVillageDeckViewEv
 
 	private void CardDragStart(GameObject card, bool cloneAndDrag)
 	{
-		// Overlay, lock and the move-status check are all on.
-		cardDragView.CardDragStart(card, cloneAndDrag, true, true, true);
+		// releaseEndClose and the other flags are passed as named arguments to keep the boolean
+		// parameters apart.
+		cardDragView.CardDragStart(card, cloneAndDrag, isWeakenedForcedOverlayDragDataVillageDeck: true, isWeakenedForcedOverlayDragPlayAnimation: true, releaseEndClose: true);
 
 		// The list is locked for the whole drag and unlocked in CardDragEnd, so a second drag
 		// cannot start from it.
@@ -490,7 +491,7 @@ public class VillageDeckController : GameEventDrivenBehavior, IVillageDeckViewEv
 			ReflectsHPStatus = true,
 			ReflectsMoraleStatus = true
 		};
-		thumb.SetData(viewModel, true, true, true, false);
+		thumb.SetData(viewModel, isSetIcon: true, isDownLoadIcon: true, isReflectsMoraleColor: true, isNotNewIcon: false);
 		thumb.isDeckSet = viewModel.IsDeckSet;
 		var button = thumb.gameObject.GetComponentInChildren<UIButton>();
 		button.SetInputDelegate(OnClickCardThumbnail);
@@ -547,8 +548,8 @@ public class VillageDeckController : GameEventDrivenBehavior, IVillageDeckViewEv
 
 		Utility.CardCharacterSort.SaveSortOrder(profkey, orderSetting);
 		cardListView.ViewModel.OrderSetting = orderSetting;
-		// The order Type is passed as both the new and the previous sort type.
-		cardListView.RefreshCardList(null, orderSetting.Type, orderSetting.Type);
+		// The order Type is passed as both sort and filter key.
+		cardListView.RefreshCardList(sortKey: orderSetting.Type, filterKey: orderSetting.Type);
 		cardListView.ViewModel.PageReset();
 
 		villageDeckView.SetSortButtonOrderText(Utility.CardCharacterSort.GetSortText(orderSetting));

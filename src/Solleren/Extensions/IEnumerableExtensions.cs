@@ -61,8 +61,7 @@ namespace Solleren.Extensions
             }
         }
 
-        // Not an extension: System.Linq.Enumerable.Zip does the same and would make .Zip ambiguous.
-        public static IEnumerable<V> Zip<T, U, V>(IEnumerable<T> list1, IEnumerable<U> list2, Func<T, U, V> selector)
+        public static IEnumerable<V> Zip<T, U, V>(this IEnumerable<T> list1, IEnumerable<U> list2, Func<T, U, V> selector)
         {
             using (var enumerator1 = list1.GetEnumerator())
             using (var enumerator2 = list2.GetEnumerator())

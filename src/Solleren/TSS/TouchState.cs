@@ -20,6 +20,7 @@ namespace Solleren.TSS
 			Flick,		// Flick
 			PinchIn,	// pinch in
 			PinchOut,	// Pinch out
+			Standby = Nil,	// 待機（Nil の別名）
 		}
 	}
 }

@@ -19,7 +19,7 @@ namespace Solleren.TSS.Models
 			// list.
 			Cards.LoadAction = (Loaded, OnError) =>
 			{
-				return Game.Api.GetCardCharacterAsync(new List<int?>(), null).OnComplete(t =>
+				return Game.Api.GetCardCharacterAsync(new List<int?>()).OnComplete(t =>
 				{
 					if (t.Error == null)
 					{
@@ -174,7 +174,7 @@ namespace Solleren.TSS.Models
 		public override Task<UnionLevelUpResponse> UnionLevelUp(int baseId, IEnumerable<int> materialIds, bool isCharge)
 		{
 			GameModel.Current.IndicatorController.BeginIndicator();
-			var task = Game.Api.UnionLevelUpAsync(baseId, new List<int>(materialIds), isCharge, dryRun: false).OnComplete(t =>
+			var task = Game.Api.UnionLevelUpAsync(baseId, new List<int>(materialIds), isCharge, calc: false).OnComplete(t =>
 			{
 				if (t.Error == null)
 				{
@@ -202,8 +202,8 @@ namespace Solleren.TSS.Models
 		public override Task<UnionLevelUpResponse> UnionCalcLevelUp(int baseId, IEnumerable<int> materialIds, bool isCharge)
 		{
 			GameModel.Current.IndicatorController.BeginIndicator();
-			// dryRun: true asks only for a preview, so the local cards and SP are left unchanged.
-			var task = Game.Api.UnionLevelUpAsync(baseId, new List<int>(materialIds), isCharge, dryRun: true).OnComplete(t =>
+			// calc: true asks only for a preview, so the local cards and SP are left unchanged.
+			var task = Game.Api.UnionLevelUpAsync(baseId, new List<int>(materialIds), isCharge, calc: true).OnComplete(t =>
 				{
 					GameModel.Current.IndicatorController.EndIndicator();
 				});
@@ -306,7 +306,7 @@ namespace Solleren.TSS.Models
 		public override void SellCardCharacter(IEnumerable<int> cardIds, Action<SellCardCharacterResponse> successFunc)
 		{
 			GameModel.Current.IndicatorController.BeginIndicator();
-			Game.StartTask(Game.Api.SellCardCharacterAsync(cardId: new List<int>(cardIds)).OnComplete(t =>
+			Game.StartTask(Game.Api.SellCardCharacterAsync(cardIds: new List<int>(cardIds)).OnComplete(t =>
 			{
 				if (t.Error == null)
 				{
@@ -336,7 +336,7 @@ namespace Solleren.TSS.Models
 		public override Task<ProtectCardCharacterResponse> ProtectCardCharacter(IEnumerable<int> cardIds, bool protectFlg)
 		{
 			GameModel.Current.IndicatorController.BeginIndicator();
-			var task = Game.Api.ProtectCardCharacterAsync(cardId: new List<int>(cardIds), protectFlg: protectFlg).OnComplete(t =>
+			var task = Game.Api.ProtectCardCharacterAsync(cardIds: new List<int>(cardIds), protectFlg: protectFlg).OnComplete(t =>
 			{
 				if (t.Error == null)
 				{
@@ -364,7 +364,7 @@ namespace Solleren.TSS.Models
 			{
 				GameModel.Current.IndicatorController.BeginIndicator();
 				var isSupport = CurrentRole == CardCharacter.Role.SUPPORT;
-				Game.StartTask(Game.Api.SetUnitCardCharacterAsync(villageId, editingUnit.UnitId, isSupport, cardId: new List<int?>(editingUnit.GetCardIds(CardCharacter.Role.ATTACK)), supportCardId: new List<int?>(editingUnit.GetCardIds(CardCharacter.Role.SUPPORT))).OnComplete(t =>
+				Game.StartTask(Game.Api.SetUnitCardCharacterAsync(villageId, editingUnit.UnitId, isSupport, attackCardIds: new List<int?>(editingUnit.GetCardIds(CardCharacter.Role.ATTACK)), supportCardIds: new List<int?>(editingUnit.GetCardIds(CardCharacter.Role.SUPPORT))).OnComplete(t =>
 				{
 					GameModel.Current.IndicatorController.EndIndicator();
 					if (t.Error == null)

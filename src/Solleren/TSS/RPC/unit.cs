@@ -154,10 +154,18 @@ public class Unit : IEntityItem, IJsonLoadable<Unit>
         return GetCardIds(null).SequenceEqual(editingUnit.GetCardIds(null));
     }
     /// <summary>
+    /// 六つの枠がすべて空かどうか
+    /// </summary>
+    public bool IsEmpty()
+    {
+        return IsEmpty(null);
+    }
+
+    /// <summary>
     /// 空かどうか
     /// </summary>
     /// <param name="role">Role.</param>
-    public bool IsEmpty(CardCharacter.Role? role = null)
+    public bool IsEmpty(CardCharacter.Role? role)
     {
         // With null role all six slots must be empty.
         return this.GetCardIds(role).All(x => x == null);
@@ -254,9 +262,26 @@ public class Unit : IEntityItem, IJsonLoadable<Unit>
 		return (Unit)this.MemberwiseClone();
 	}
     /// <summary>
+    /// 六つの枠のカードIDsを取得する
+    /// </summary>
+    public int?[] GetCardIds()
+    {
+        return GetCardIds(null);
+    }
+
+    /// <summary>
+    /// 移動種別の値 (MoveType)
+    /// </summary>
+    public static class MoveTypes
+    {
+        /// <summary>配置中（拠点に待機）</summary>
+        public const int SETTING = (int)UnitSet.MoveType.Stay;
+    }
+
+    /// <summary>
     /// カードIDsを取得する
     /// </summary>
-    public int?[] GetCardIds(CardCharacter.Role? cardRole = null)
+    public int?[] GetCardIds(CardCharacter.Role? cardRole)
     {
         if (cardRole != null)
         {
