@@ -2,8 +2,10 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
+using Solleren.RPC;
 using Solleren.IteratorTasks;
 using Solleren.TSS.Models.Tasks;
+using Solleren.TSS.Models.Tasks.Actions;
 using Solleren.TSS.RPC;
 
 /// <summary>

@@ -2,6 +2,7 @@ using UnityEngine;
 
 using EZGUI;
 
+using Solleren.Tappsy;
 
 /// <summary>
 /// ヒント表示View

@@ -1,6 +1,7 @@
 using Solleren.IteratorTasks;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
+using Solleren.Util;
 using UnityEngine;
 
 /// <summary>

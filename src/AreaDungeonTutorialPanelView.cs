@@ -1,5 +1,6 @@
 using System.Linq;
 using System;
+using Solleren.Util;
 using UnityEngine;
 using Solleren.TSS.Models;
 public class AreaDungeonTutorialPanelView : MonoBehaviour

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Solleren.Util;
 
 /// <summary>
 /// Base for side panels: opening and closing are reported to the event interface so the controller

@@ -3,6 +3,7 @@ using UnityEngine;
 
 using EZGUI;
 
+using Solleren.Tappsy;
 
 /// <summary>
 /// アシストアビリティのカラムViewクラス

@@ -8,6 +8,8 @@ using Solleren.TSS;
 using Solleren.TSS.Constant;
 using Solleren.TSS.Models;
 using Solleren.TSS.Models.Card;
+using Solleren.TSS.Models.Disp;
+using Solleren.TSS.Models.Sprite;
 using Solleren.TSS.RPC;
 using Solleren.TSS.ViewModels;
 using System.Linq;

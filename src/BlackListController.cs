@@ -1,4 +1,5 @@
 using Solleren.TSS.Models;
+using Solleren.UI;
 using UnityEngine;
 using EventDrivenBehavior = Solleren.TSS.Infrastructure.EventDrivenBehavior;
 

@@ -4,8 +4,11 @@ using System;
 
 using UniRx;
 
+using Solleren.TSS.Controller.GameSetting;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
+using Solleren.TSS.Rest;
+using Solleren.TSS.Rest.RestRequest;
 
 public class BoxLotAllDrawConfirmView : NGUIBase
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using EZGUI;
 using UnityEngine;
+using Solleren.TSS.Etc;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Infrastructure;

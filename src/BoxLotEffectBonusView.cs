@@ -2,9 +2,11 @@ using System;
 using System.Collections;
 using EZGUI;
 using UnityEngine;
+using Solleren.TSS.Etc;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Infrastructure;
+using Solleren.TSS.Presenters;
 
 /// <summary>
 /// Bonus banner that slides in from the right, glows with particles, and slides out to the left.

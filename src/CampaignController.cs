@@ -2,6 +2,7 @@ using UnityEngine;
 using Solleren.TSS.CameraBehavior;
 using Solleren.TSS.Constant;
 using Solleren.TSS.Models;
+using Solleren.TSS.FxModels;
 using Solleren.TSS.Infrastructure;
 
 /// <summary>

@@ -3,6 +3,7 @@ using UnityEngine;
 using EZGUI;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models;
+using Solleren.TSS.Etc;
 using UnityPrototype;
 
 /// <summary>

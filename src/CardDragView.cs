@@ -1,6 +1,7 @@
 using UnityEngine;
 using EZGUI;
 using Solleren.TSS.Constant;
+using Solleren.TSS.Controllers;
 using System;
 
 public class CardDragView : MonoBehaviour

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using Solleren.TSS.Talk.Constant;
 using Solleren.TSS.Constant;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;

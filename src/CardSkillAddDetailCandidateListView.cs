@@ -118,7 +118,7 @@ public class CardSkillAddDetailCandidateListView : MonoBehaviour
 		var detailText = skillMaster.GetSkillDetailText(curSkillLevel);
 		// A null exp falls back to the total exp for the chosen level.
 		var curSkillExp = skillExp ?? skillMaster.GetTotalExp(curSkillLevel);
-		skillDetail.SetData(skillMaster, detailText, curSkillLevel, curSkillExp, skillMaster.GetLimitMaxLevel(curSkillLevel), skillMaster.IsLimitBreak2(curSkillLevel), hasEnchanted);
+		skillDetail.SetData(skillMaster, detailText, curSkillLevel, curSkillExp, hasEnchanted);
 	}
 
 	private void SetEnchantDetail(CardModelBase cardModel, int index, CardMasterPair pair, Skill selectedSkill)

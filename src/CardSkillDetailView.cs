@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using EZGUI;
 using Solleren.TSS;
+using Solleren.TSS.Masters;
 using Solleren.TSS.Models;
 
 public class CardSkillDetailView : MonoBehaviour

@@ -1,5 +1,6 @@
 using Solleren.IteratorTasks;
 using Solleren.TSS;
+using Solleren.TSS.Controllers;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 using System;

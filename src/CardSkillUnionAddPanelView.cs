@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Solleren.IteratorTasks;
+using Solleren.TSS.Controllers;
 using Solleren.TSS;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;

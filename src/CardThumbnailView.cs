@@ -426,7 +426,7 @@ public class CardThumbnailView : CardThumbnailViewBase
                 // A card in the current unit in the current role stays neutral; cards used by
                 // other units are shown as disabled.
                 bool flag = !_isCheckCurrentUnit && IsCurrentRoleAndUnit;
-                SetOverlayColor(flag ? OverlayStatus.ENABLE : OverlayStatus.DISABLE, registeredAsSupport);
+                SetOverlayColor(flag ? OverlayStatus.NEUTRAL : OverlayStatus.DISABLE, registeredAsSupport);
 
                 // 村エレメントなら今編成されてる方だけ触り続けられるように
                 // 注視地の拡張状態により、出撃している土地のカード移動登録可能になるようボタンを有効化
@@ -506,12 +506,20 @@ public class CardThumbnailView : CardThumbnailViewBase
         this.SetRankIcon(rank);
     }
 
+    /// <summary>
+    /// 兵数の表示. hidesBuff なら表示しない、isBusy（訓練中）なら警告色.
+    /// </summary>
+    private new void SetTroopText(bool hidesBuff, int troops, bool isBusy)
+    {
+        base.SetTroopText(hidesBuff, troops, isBusy);
+    }
+
     private void SetTroops(int troops)
     {
         this.SetTroopText(
-            hide: !(_vm.IsShowTroopCount),
+            hidesBuff: !(_vm.IsShowTroopCount),
             troops: troops,
-            isTraining: this._vm.CardModel.TroopQueue.CheckTraining(this.CardId.Value)
+            isBusy: this._vm.CardModel.TroopQueue.CheckTraining(this.CardId.Value)
         );
 
         /// 兵隊MAX愛称アイコンの制御

@@ -82,7 +82,8 @@ public abstract class CardThumbnailViewBase : GameEventDrivenBehavior
         ENABLE = 0,
         DISABLE,
         ENGAGED,
-        SUPPORTING
+        SUPPORTING,
+        NEUTRAL = ENABLE,	// 通常表示（ENABLE の別名）
     }
 
     private Material cardThumbMaterial;

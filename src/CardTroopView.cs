@@ -3,11 +3,14 @@ using System.Collections;
 using System.Collections.Generic;
 using EZGUI;
 using Solleren.TSS.Collections;
+using Solleren.TSS.Common;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Models;
 using Solleren.TSS.Models.Card;
 using Solleren.TSS.Constant;
+using Solleren.TSS.Server;
 using Solleren.TSS.RPC;
+using Solleren.TSS.RPC.Extension;
 using Solleren.TSS.ViewModels;
 using Solleren.IteratorTasks;
 

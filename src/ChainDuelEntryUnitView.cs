@@ -5,6 +5,7 @@ using EZGUI;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 using Solleren.Extensions;
+using Solleren.SocialLib.Services;
 
 /// <summary>
 /// One entered deck: order name, deck label, total power, card images and formation labels.

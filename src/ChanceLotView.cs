@@ -2,6 +2,7 @@ using Solleren.TSS;
 using Solleren.TSS.Constant;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
+using Solleren.TSS.Sound;
 using EZGUI;
 using System;
 using UniRx;

@@ -4,11 +4,14 @@ using UnityEngine;
 using UniRx;
 using Solleren.Extensions;
 using Solleren.IteratorTasks;
+using Solleren.UFW.Iterable;
+using Solleren.UFW.Network;
 
 using Solleren.TSS;
 using Constants = Solleren.TSS.Constant.Constants;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
+using Config = Solleren.TSS.Constant.Config;
 
 public class ChargeItemPopupController
 {

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using Solleren.Extensions;
 using Solleren.IteratorTasks;
+using Solleren.IteratorTasks.Implement;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 using Solleren.Extensions;
 using Solleren.IteratorTasks;
+using Solleren.IteratorTasks.Implement;
 
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models;

@@ -6,6 +6,7 @@ using Solleren.TSS.Constant;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
+using Solleren.TSS.Utilities;
 using Solleren.TSS.ViewModels;
 using Solleren.TSS.Views;
 using EZGUI;

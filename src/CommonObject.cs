@@ -6,6 +6,7 @@ using Assets.Scripts.Common;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models;
+using Solleren.TSS.UI.TSSNGUI;
 using Solleren.TSS.Views;
 using LitJson.Solleren;
 using Solleren.IteratorTasks;

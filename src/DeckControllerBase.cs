@@ -7,6 +7,7 @@ using Solleren.TSS.Infrastructure;
 using Solleren.IteratorTasks;
 using UnityEngine.UI;
 using System;
+using Solleren.TSS.Actors;
 
 /// <summary>
 /// [共通]デッキコントローラーベース

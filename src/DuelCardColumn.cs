@@ -4,6 +4,8 @@ using EZGUI;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Constant;
 using Solleren.TSS.Models;
+using Solleren.TSS.RPC.DynamicParameters;
+using Solleren.TSS.Models.GameModelExtensions;
 using McuDataUtility;
 
 public class DuelCardColumn : MonoBehaviour {

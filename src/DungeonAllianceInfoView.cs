@@ -1,5 +1,6 @@
 #pragma warning disable 0168
 #pragma warning disable 0219
+using Solleren.UnityUtility.RxExtension;
 using Solleren.TSS.Models;
 using System.Collections.Generic;
 using System.Linq;

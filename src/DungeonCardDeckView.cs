@@ -3,6 +3,7 @@
 using Solleren.TSS.Models;
 using UnityEngine;
 using UniRx;
+using TSSAdvancedUI.InformationDialog;
 
 
 /// <summary>

@@ -5,6 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.RPC;
+using Solleren.TSS.Communicator;
 using Solleren.TSS.Models;
 using Solleren.TSS.Constant;
 using Solleren.TSS.ViewModels;

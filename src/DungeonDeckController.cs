@@ -2,6 +2,7 @@ using System;
 
 using UnityEngine;
 
+using Solleren.TSS.Communicator;
 using Solleren.TSS.Constant;
 using Solleren.TSS.Models;
 using Solleren.TSS.ViewModels;

@@ -6,6 +6,7 @@ using Solleren.TSS;
 using Solleren.TSS.Map;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
+using Solleren.TSS.Rx.Extensions;
 using UnityEngine;
 using Range = Solleren.TSS.Models.Range;
 using Position = Solleren.TSS.RPC.Position;

@@ -2,6 +2,7 @@ using UnityEngine;
 
 using EZGUI;
 
+using Solleren.UIControl;
 
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models;

@@ -1,5 +1,7 @@
 using UnityEngine;
 
+using Solleren.UIControl;
+using Solleren.Attributes;
 using Solleren.Extensions;
 
 using Solleren.TSS.RPC;

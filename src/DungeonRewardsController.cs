@@ -1,6 +1,8 @@
 using UnityEngine;
 using Solleren.TSS.Models;
 using Solleren.TSS.Infrastructure;
+using Solleren.TSS.WebApi;
+using Solleren.TSS.WebApi.Models;
 
 /// <summary>
 /// Opens the dungeon reward web page, listens for page hooks, and swaps between the page and the

@@ -2,6 +2,7 @@ using System;
 
 using Solleren.Extensions;
 using Solleren.TSS.Models;
+using Solleren.TSS.Manager;
 using Solleren.TSS.RPC;
 using Solleren.TSS.ViewModels;
 

@@ -1,3 +1,4 @@
+using Solleren.TSS.Manager;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 using UnityEngine;

@@ -1,5 +1,6 @@
 using Solleren.Extensions;
 using Solleren.TSS.Constant;
+using Solleren.TSS.Controllers;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 using System;

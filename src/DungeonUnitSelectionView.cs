@@ -6,6 +6,8 @@ using UnityEngine;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Models;
 using Solleren.TSS.ViewModels;
+using Solleren.TSS.View;
+using Solleren.TSS.Event;
 using Solleren.TSS.Constant;
 using UniRx;
 

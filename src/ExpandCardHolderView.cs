@@ -2,6 +2,7 @@ using EZGUI;
 using Solleren.TSS;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
+using Solleren.TSS.Sound;
 using UniRx;
 using UnityEngine;
 using System;

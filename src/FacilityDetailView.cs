@@ -4,8 +4,11 @@ using System.Linq;
 
 using UnityEngine;
 
+using Solleren.TSS.Config;
 using Solleren.TSS.Constant;
+using Solleren.TSS.HTTP;
 using Solleren.TSS.Infrastructure;
+using Solleren.TSS.Utils;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models;
 using Solleren.TSS.ViewModels;

@@ -1,4 +1,5 @@
 using Solleren.TSS.Constant;
+using Solleren.TSS.Extend;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 using EZGUI;

@@ -5,10 +5,14 @@ using MsgPack;
 using System.Collections.Generic;
 using Solleren.TSS.Models;
 using Solleren.IteratorTasks;
+using Solleren.TSS.View;
+using Solleren.TSS.View.Parts;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models.Tasks;
 using LitJson.Solleren;
+using Solleren.TSS.ExtraUtility;
 using EZGUI;
+using Solleren.TSS.Data;
 
 
 public class ForceLoginController : MonoBehaviour

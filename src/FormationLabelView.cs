@@ -3,6 +3,7 @@ using EZGUI;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 using Solleren.Extensions;
+using Solleren.SocialLib.Services;
 
 /// <summary>
 /// Sets the label text and background color for one formation position.

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using Solleren.TSS.View;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Models;
 using EZGUI;

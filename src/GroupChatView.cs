@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Solleren.Api;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models;
 using static Solleren.TSS.Models.ChatModel;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Solleren.TSS.RPC;
+using Solleren.UnityScript.HtmlAnalyzer;
 
 /// <summary>
 /// HTMLへの値セット用データ

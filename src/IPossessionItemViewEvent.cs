@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Solleren.TSS.Services;
 using Solleren.TSS.RPC;
 
 /// <summary>

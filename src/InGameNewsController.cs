@@ -3,6 +3,7 @@ using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Models;
 using LitJson.Solleren;
 using System;
+using Solleren.TSS.Data;
 
 public class InGameNewsController : EventDrivenBehavior
 {

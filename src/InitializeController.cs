@@ -1,5 +1,7 @@
 using UnityEngine;
 using Solleren.IteratorTasks;
+using Solleren.IteratorTasks.Toolkit.Path;
+using Solleren.IteratorTasks.Toolkit;
 using Solleren.TSS.Models;
 
 

@@ -1,6 +1,7 @@
 using System;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
+using Solleren.TSS.Sound;
 using EZGUI;
 using UniRx;
 using UnityEngine;

@@ -1,5 +1,6 @@
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
+using Solleren.TSS.Rest;
 
 /// <summary>
 /// 抽卡画面テスト用モック初期化クラス

@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UniRx;
+using Solleren.TSS.Common;
 using Unit = UniRx.Unit;
 using Solleren.TSS.Constant;
+using Solleren.TSS.Master;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Solleren.TSS.View;
 using EZGUI;
 using Solleren.TSS.Models.Tasks;
 using Solleren.TSS.Models;

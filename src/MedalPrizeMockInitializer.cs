@@ -1,3 +1,4 @@
+using Solleren.TSS.Framework;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 

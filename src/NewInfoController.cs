@@ -10,8 +10,10 @@ using Solleren.TSS.Constant;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Models;
 using Solleren.TSS.Models.Tasks;
+using Solleren.TSS.Models.Ability;
 
 using Solleren.TSS.RPC;
+using AbilityType = Solleren.TSS.Models.CharacterModel.AbilityType;
 using Solleren.IteratorTasks;
 
 

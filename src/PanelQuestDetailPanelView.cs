@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using Solleren.TSS.RPC;
+using Solleren.TSS.Extension;
 using Solleren.TSS.Models;
 
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models;
+using Solleren.TSS.Extension;
 
 public class PanelQuestEventController : IPanelQuestEvent
 {

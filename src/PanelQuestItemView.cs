@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using Solleren.IteratorTasks;
 using Solleren.TSS.RPC;
+using Solleren.TSS.Extension;
 using UnityEngine;
 
 public class PanelQuestItemView : MonoBehaviour

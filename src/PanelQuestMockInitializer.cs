@@ -1,5 +1,6 @@
 using UnityEngine;
 using Solleren.TSS.Models;
+using Solleren.TSS.Framework;
 using Solleren.TSS.RPC;
 
 /// <summary>

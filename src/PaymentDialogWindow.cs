@@ -1,3 +1,4 @@
+using Solleren.TSS.Extend;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
 using EZGUI;

@@ -3,6 +3,7 @@ using Solleren.TSS.Models;
 using Solleren.TSS.Infrastructure;
 using Solleren.NativeCodes;
 using Solleren.TSS.RPC;
+using Solleren.TSS.Models.Serialization;
 using System.Linq;
 using System.Collections.Generic;
 using Solleren.TSS.Models.Tasks;

@@ -1,6 +1,7 @@
 using System;
 using EZGUI;
 using UnityEngine;
+using Solleren.TSS.Models.View;
 
 /// <summary>
 /// One toggle row in the push settings list; the slider shows on as 1 and off as 0.

@@ -1,10 +1,12 @@
 using UnityEngine;
 using EZGUI;
 using Solleren.TSS.Infrastructure;
+using Solleren.TSS.Infrastructure.Extension;
 using Solleren.TSS.Models;
 using AssetBundleControl;
 using Solleren.TSS.Constant;
 using Solleren.IteratorTasks;
+using Solleren.TSS.Constant.Term;
 
 /// <summary>
 /// 探索クエストの制御クラス

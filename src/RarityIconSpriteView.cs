@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Solleren.UnityUtility;
 
 /// <summary>
 /// Runs in the editor too, so Start applies the serialized rarity's UVs while editing the scene.

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Solleren.UnityUtility;
 
 /// <summary>
 /// Runs in the editor too, so the serialized report type shows its icon while editing.

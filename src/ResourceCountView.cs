@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Solleren.UnityUtility;
 using EZGUI;
 
 public class ResourceCountView : MonoBehaviour

@@ -3,6 +3,7 @@ using EZGUI;
 using EZGUI.Translation;
 using System;
 using UniRx;
+using Solleren.UnityUtility;
 
 public class ResourceTimeView : MonoBehaviour {
 

@@ -69,6 +69,20 @@ public class SkillDetail : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// 最大レベルと限界突破2はマスタのそのレベルの値を表示する
+    /// </summary>
+    public void SetData(
+        SkillMaster skillMaster,
+        string skillDetailText,
+        int skillLevel,
+        int? skillExp,
+        bool hasEnchanted)
+    {
+        SetData(skillMaster, skillDetailText, skillLevel, skillExp,
+            skillMaster.GetLimitMaxLevel(skillLevel), skillMaster.IsLimitBreak2(skillLevel), hasEnchanted);
+    }
+
     public void SetData(
         SkillMaster skillMaster,
         string skillDetailText,

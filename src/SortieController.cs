@@ -1,6 +1,7 @@
 using EZGUI;
 using UnityEngine;
 
+using Solleren.TSS.Audio;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Map;
 using Solleren.TSS.Models;

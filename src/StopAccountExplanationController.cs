@@ -1,9 +1,11 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Solleren.TSS.Helpers;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.ViewModels;
+using Solleren.TSS.Models.Login;
 
 public class StopAccountExplanationController : EventDrivenBehavior
 {

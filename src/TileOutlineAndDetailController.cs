@@ -3,6 +3,7 @@ using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Map;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
+using Solleren.TSS.View;
 using EZGUI;
 using System;
 using System.Linq;

@@ -1,5 +1,6 @@
 using System.Collections;
 using Solleren.TSS.Models;
+using Solleren.TSS.Models.Utils;
 using UnityEngine;
 using System;
 using UniRx;

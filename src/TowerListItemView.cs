@@ -1,5 +1,6 @@
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models;
+using Solleren.TSS.Contents;
 using UnityEngine;
 
 

@@ -3,6 +3,7 @@ using System.Linq;
 using Solleren.Extensions;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
+using Solleren.TSS.Models.UI;
 using TouchScript.Layers.UI;
 using UnityEngine;
 using UniRx;

@@ -5,6 +5,7 @@ using Solleren.TSS.Constant;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
+using Solleren.TSS.Helpers;
 
 /// <summary>
 /// Opens the tower battle report web pages and acts on hook messages sent back from the page.

@@ -2,10 +2,12 @@ using Solleren.TSS.Constant;
 using Solleren.TSS.Models;
 using Solleren.TSS.Models.Tasks;
 using Solleren.TSS.RPC;
+using Solleren.TSS.Scene;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Cmn = Solleren.TSS.Models.Common;
 
 /// <summary>
 /// Screen for placing one guardian card on the town being edited, showing its skill and a

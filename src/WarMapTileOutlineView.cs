@@ -10,6 +10,7 @@ using Solleren.TSS.Models;
 using Solleren.TSS.Map;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.RPC;
+using Event = Solleren.TSS.Models.Event;
 using Point = Solleren.TSS.Models.Point;
 using Solleren.TSS.Views;
 

@@ -5,6 +5,7 @@ using Solleren.TSS.Constant;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Map;
 using Solleren.TSS.Models;
+using Solleren.TSS.Properties;
 using Solleren.TSS.RPC;
 using EZGUI;
 using UnityEngine;

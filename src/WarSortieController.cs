@@ -4,6 +4,7 @@ using Solleren.IteratorTasks;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Map;
 using Solleren.TSS.Models;
+using Solleren.TSS.Properties;
 using Solleren.TSS.RPC;
 using EZGUI;
 using UnityEngine;

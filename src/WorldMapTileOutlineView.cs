@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 
 using Solleren.TSS.Constant;
+using Solleren.TSS.Extensions;
 using Solleren.TSS.Infrastructure;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;

@@ -13,6 +13,7 @@ using Solleren.Extensions;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models;
 using Solleren.TSS.Models.Tasks;
+using Solleren.TSS.Models.KPI;
 
 public class WorldSelectionController : MonoBehaviour
 {

@@ -1,5 +1,6 @@
 using System.Linq;
 using Solleren.Extensions;
+using Solleren.TSS.RestraintChecker;
 using UnityEngine;
 
 namespace Logging

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Solleren.TSS.WebApi;
 using Solleren.TSS.RPC;
 namespace Solleren.Extensions
 {

@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Collections;
 using Solleren.IteratorTasks;
 using Solleren.TSS.Models.Tasks;
+using Solleren.TSS.WebApi.Models;
 using Solleren.TSS.Models;
 
 namespace Solleren.Extensions

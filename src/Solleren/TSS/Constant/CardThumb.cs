@@ -1,4 +1,5 @@
 using Solleren.Extensions;
+using Solleren.TSS.Master;
 using Solleren.TSS.RPC;
 using UnityEngine;
 

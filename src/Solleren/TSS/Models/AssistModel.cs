@@ -1,4 +1,5 @@
 using Solleren.IteratorTasks;
+using Solleren.TSS.Master;
 using Solleren.TSS.Models.Tasks;
 using Solleren.TSS.RPC;
 using System;

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Solleren.TSS.RPC;
+using SollerenFramework;
 
 namespace Solleren.TSS.Models
 {

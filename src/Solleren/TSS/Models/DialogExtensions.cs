@@ -2,9 +2,12 @@ using System;
 using Solleren.IteratorTasks;
 using Solleren.TSS.Models.Tasks;
 using Solleren.TSS.RPC;
+using Solleren.TSS.Models.Master;
+using Solleren.TSS.Models.Items;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models.Tasks;
 using Solleren;
+using Solleren.TSS.Models.Character;
 
 namespace Solleren.TSS.Models {
   /// <summary>

@@ -2,7 +2,13 @@ using System;
 using System.Collections.Generic;
 
 using Solleren.TSS.RPC;
+using Solleren.TSS.Models.Master;
+using Solleren.TSS.Models.Items;
+using Solleren.TSS.Models.Raid;
+using Solleren.TSS.Models.Field;
+using Solleren.TSS.Scenario.Battle;
 using Solleren.TSS.Models.Tasks;
+using Solleren.TSS.Models.Character;
 using Solleren.TSS.Models.Card;
 
 namespace Solleren.TSS.Models {

@@ -1,6 +1,9 @@
 using Solleren.IteratorTasks;
 using Solleren.TSS.Models.Card;
+using Solleren.TSS.Models.Execute;
+using Solleren.TSS.Models.Present;
 using Solleren.TSS.Models.Tasks;
+using Solleren.TSS.Models.Union;
 using Solleren.TSS.RPC;
 using System;
 using System.Collections.Generic;

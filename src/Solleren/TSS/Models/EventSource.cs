@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Solleren.TSS.Models.Effects;
 
 namespace Solleren.TSS.Models
 {

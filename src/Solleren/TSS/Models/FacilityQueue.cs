@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Solleren.IteratorTasks;
 using Solleren.TSS.RPC;
+using Solleren.TSS.RPC.ApiServices;
 using UnityEngine;
 using Solleren.TSS.Models.Tasks;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Solleren.Extensions;
 using Solleren.IteratorTasks;
+using Solleren.Unity;
 using Solleren.TSS.Constant;
 using Solleren.TSS.Models.Tasks;
 using Solleren.TSS.RPC;

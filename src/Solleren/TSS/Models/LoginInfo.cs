@@ -1,3 +1,4 @@
+using Solleren.TSS.IO;
 using SharedLib.System;
 using System;
 

@@ -5,6 +5,7 @@ using UnityEngine;
 using Solleren.IteratorTasks;
 using Solleren.TSS.Map;
 using Solleren.TSS.Models.Map;
+using Solleren.TSS.Models.Users;
 using Solleren.TSS.RPC;
 
 namespace Solleren.TSS.Models {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models.Tasks;
+using Solleren.TSS.Scenes;
 using Solleren.IteratorTasks;
 using Solleren.TSS.Models.Card;
 

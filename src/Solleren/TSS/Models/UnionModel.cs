@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Solleren.IteratorTasks;
+using Solleren.Tasks;
 using Solleren.TSS.Constant;
 using Solleren.TSS.RPC;
 using System.Linq;

@@ -9,6 +9,7 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 
 using LitJson.Solleren;
+using Solleren.ExtensionMethodsForJsonData;
 
 namespace Solleren.TSS.RPC
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Solleren.TSS.RPC;
+using Solleren.TSS.Network;
 namespace Solleren.TSS.RPC {
 	public partial class APIDummyServer: APIInterface, IResponseRaiser
 	{

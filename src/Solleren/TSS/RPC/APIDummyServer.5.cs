@@ -11,7 +11,11 @@ namespace Solleren.TSS.RPC
     using Solleren.TSS;
     using InstalledApi;
 
+    using TSS.WebApp.RpcClientUtil;
+    using TSS.WebApp.RpcClientUtil.Solleren;
 
+    using TSS.HttpResultHandle;
+    using TSS.HttpResultHandle.Solleren;
     using LitJson.Solleren;
     public partial class APIDummyServer : APIInterface, IResponseRaiser
     {

@@ -1,3 +1,4 @@
+using Solleren.TSS.RPC.Json;
 using System;
 using System.Collections;
 

@@ -6,6 +6,7 @@ namespace Solleren.TSS.RPC {
 	using Miscellaneous2;
 	using Miscellaneous;
 	using Rpcoder;
+	using Solleren.TSS.Util;
 	using Solleren;
 	using LitJson.Solleren;
 	using Newtonsoft.Json;

@@ -1,3 +1,4 @@
+using Solleren.TSS.RPC.JSON;
 using System.Linq;
 using UnityEngine;
 

@@ -1,8 +1,11 @@
 using UnityEngine;
+using Solleren.SLG.RPC;
 using LitJson.Solleren;
 using System.Linq;
 
 using LitJson.Solleren;
+using Solleren.SLG.RPC;
+using Solleren.SLG;
 
 namespace Solleren.TSS.RPC
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Solleren.Sonic;
 
 namespace Solleren.TSS.RPC
 {

@@ -1,9 +1,12 @@
 using UnityEngine;
+using Solleren.SLG.RPC;
 using LitJson.Solleren;
 using System.Linq;
 
 using System.Collections.Generic;
 using LitJson.Solleren;
+using Solleren.SLG.RPC;
+using Solleren.SLG;
 
 namespace Solleren.TSS.RPC
 {

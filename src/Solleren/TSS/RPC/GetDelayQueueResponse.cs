@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using Solleren.SLG.RPC;
 using LitJson.Solleren;
 using System.Linq;
 
@@ -7,6 +8,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using LitJson.Solleren;
+using Solleren.SLG.RPC;
+using Solleren.SLG;
 
 namespace Solleren.TSS.RPC
 {

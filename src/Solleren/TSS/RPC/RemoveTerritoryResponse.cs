@@ -1,11 +1,14 @@
 using UnityEngine;
 using System.Collections;
+using Solleren.SLG.RPC;
 using LitJson.Solleren;
 using System.Linq;
 
 using System.Collections;
 using System.Collections.Generic;
 using LitJson.Solleren;
+using Solleren.SLG.RPC;
+using Solleren.SLG;
 
 namespace Solleren.TSS.RPC
 {

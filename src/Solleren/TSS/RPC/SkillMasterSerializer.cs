@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Solleren.Sonic;
 using Solleren.TSS.Models.Tasks;
 
 namespace Solleren.TSS.RPC

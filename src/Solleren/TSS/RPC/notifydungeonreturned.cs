@@ -1,3 +1,4 @@
+using Solleren.TSS.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 using LitJson.Solleren;

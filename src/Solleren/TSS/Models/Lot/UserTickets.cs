@@ -1,3 +1,4 @@
+using Solleren.TSS.Models.Const;
 
 namespace Solleren.TSS.Models.Lot
 {

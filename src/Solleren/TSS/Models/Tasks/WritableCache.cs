@@ -1,5 +1,6 @@
 using Solleren.TSS.RPC;
 using Solleren.IteratorTasks;
+using Solleren.GeneratedDataBase;
 using Mono.Data.Sqlite;
 using System;
 
