@@ -382,6 +382,7 @@ public class CameraController : MonoBehaviour {
         Stop, // 停止
         Slide, // スライド
         Zoom, // ズーム
+        Idle = Standby, // 待機（Standby の別名）
     }
 
 	public event Action<CameraStates> CameraStateChanged;

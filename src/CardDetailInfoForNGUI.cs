@@ -70,6 +70,14 @@ public class CardDetailInfoForNGUI : NGUIBase
 	private Action onClose;
 	private int? _lastCardNumber;
 	
+	/// <summary>
+	/// イラストのタップ無しで初期化する
+	/// </summary>
+	public void Initialize()
+	{
+		Initialize(false);
+	}
+	
 	public void Initialize(bool tapCardIllustEnable, bool isResetFullScreen = true)
 	{
 		this.tapCardIllustEnable = tapCardIllustEnable;
@@ -106,6 +114,21 @@ public class CardDetailInfoForNGUI : NGUIBase
 		cardDetailIllust.UnloadCardIllustAsset = true;
 		
 		ShowModalScreen(false);
+	}
+	
+	public void SetParams(int cardNumber)
+	{
+		SetParams(cardNumber, false);
+	}
+	
+	public void SetParams(int cardNumber, bool isMaximalStatus)
+	{
+		SetParams(cardNumber, isMaximalStatus, null, null);
+	}
+	
+	public void SetParams(int cardNumber, bool isMaximalStatus, int? skillLevel, List<Skill> skills)
+	{
+		SetParams(cardNumber, isMaximalStatus, skillLevel, skills, null);
 	}
 	
 	public void SetParams(int cardNumber, bool isMaximalStatus, int? skillLevel, List<Skill> skills, int? customAbilityId)

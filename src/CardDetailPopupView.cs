@@ -308,6 +308,20 @@ public class CardDetailPopupView : GameEventDrivenBehavior, ICardDetailPopupView
 
 	public void PopupFromCardList(
 		CardMasterPair pair, CardModelBase cardModel, MapModelBase map, Solleren.TSS.RPC.Unit editingUnit,
+		Action onBackButtonFunc, CardDetailViewStatus viewStatus )
+	{
+		PopupFromCardList( pair, cardModel, map, editingUnit, onBackButtonFunc, null, viewStatus );
+	}
+	
+	public void PopupFromCardList(
+		CardMasterPair pair, CardModelBase cardModel, MapModelBase map, Solleren.TSS.RPC.Unit editingUnit,
+		Action onBackButtonFunc, Action onSellButtonFunc, CardDetailViewStatus viewStatus )
+	{
+		PopupFromCardList( pair, cardModel, map, editingUnit, onBackButtonFunc, onSellButtonFunc, viewStatus, null );
+	}
+	
+	public void PopupFromCardList(
+		CardMasterPair pair, CardModelBase cardModel, MapModelBase map, Solleren.TSS.RPC.Unit editingUnit,
 		Action onBackButtonFunc, Action onSellButtonFunc, CardDetailViewStatus viewStatus, Action OnCardSkillChange )
 	{
 		this.cardModel = cardModel;

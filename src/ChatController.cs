@@ -552,7 +552,7 @@ public class ChatController : IChatViewEvent , IGroupChatViewEvent
         ChatModel.ChatDataActionType actionType;
         // Scrolling up with a negative starting remark id is a pull to refresh; with a real id it
         // loads older messages.
-        if (directionType == ChatDirectionType.UpNew)
+        if (directionType == ChatDirectionType.Upward)
         {
             actionType =
                 (startingRemarkId < 0)
@@ -1589,7 +1589,7 @@ public class ChatController : IChatViewEvent , IGroupChatViewEvent
         var tabType = GameModel.Current.Chat.GetChatTabGroupType();
         var isPrivate = tabType == ChatModel.ChatTabGroupType.PrivateChatGroup;
         // Every group other than private chat is counted against the group chat cap.
-        var dispType = isPrivate ? ChatDispGroupType.PrivateChatGroup : ChatDispGroupType.AllianceGroup;
+        var dispType = isPrivate ? ChatDispGroupType.PrivateChatGroup : ChatDispGroupType.GroupChat;
         var chatNum = chatModel.GetGroupChatNum(dispType);
         var chatMax = isPrivate ? chatModel.PrivateGroupChatMaxNum : chatModel.GroupChatMaxNum;
         // True means the cap is reached; an equal count already counts as full.

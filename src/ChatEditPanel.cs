@@ -341,7 +341,7 @@ public abstract class ChatEditPanel : NGUIBase
         // The message template receives the group name as {0}.
         GameModel.Current.Dialog.ShowCloseDialog(
             TermDefinition.Instance.ConfirmationDialogTitle,
-             string.Format(msg, currentGroupChatInfo.GroupInfo.Name), null);
+             string.Format(msg, currentGroupChatInfo.GroupInfo.Name));
 
         GameModel.Current.IndicatorController.EndIndicator();
     }
@@ -364,7 +364,7 @@ public abstract class ChatEditPanel : NGUIBase
         ClosePanel();
         GameModel.Current.Dialog.ShowCloseDialog(
             TermDefinition.Instance.ConfirmationDialogTitle,
-            string.Format(TermDefinition.Instance.GroupMenuEditEndConfirmText, currentGroupChatInfo.GroupInfo.Name), null);
+            string.Format(TermDefinition.Instance.GroupMenuEditEndConfirmText, currentGroupChatInfo.GroupInfo.Name));
         GameModel.Current.IndicatorController.EndIndicator();
     }
 

@@ -243,7 +243,7 @@ public class ChatMessageView : NGUIBase
 		}
 		// Any remark type other than Normal must have an entry in userNameColorTags, or the lookup
 		// throws KeyNotFoundException.
-		string userNameColor = (Info.RemarkType != ChatRemarkType.NormalMessage) ? userNameColorTags[Info.RemarkType] : normalMessageColorTag;
+		string userNameColor = (Info.RemarkType != ChatRemarkType.Normal) ? userNameColorTags[Info.RemarkType] : normalMessageColorTag;
 		userName = userName.WrapTextWithColorTag(userNameColor);
 
 		message.text = userName + messageText;
@@ -258,7 +258,7 @@ public class ChatMessageView : NGUIBase
 	protected void SetDisplayPartOfChatMessage(ChatInfo chatInfo)
 	{
 		// リンクボタンの存在チェック、表示・非表示設定
-		if(linkButton != null && chatInfo.LinkType != ChatLinkType.None)
+		if(linkButton != null && chatInfo.LinkType != ChatLinkType.Unknown)
 		{
 			// Height is read after message.text is set, so it reflects the wrapped text; spacingY
 			// is taken off because the last line has no trailing gap.

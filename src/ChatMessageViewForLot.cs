@@ -26,7 +26,7 @@ public class ChatMessageViewForLot : ChatMessageView
 
 		userName = string.Format(ChatMessageView.userNameFormat, dateString, userName);
 		string userNameColor = string.Empty;
-		if(Info.RemarkType == ChatRemarkType.NormalMessage)
+		if(Info.RemarkType == ChatRemarkType.Normal)
 		{
 			userNameColor = normalMessageColorTag;
 		}

@@ -335,7 +335,7 @@ public class CityController : GameEventDrivenBehavior
 	{
 		// Any camera movement other than Idle or Stop closes the managed panels so they do not
 		// float over a moving view.
-		if (state != CameraController.CameraStates.Standby && state != CameraController.CameraStates.Stop) {
+		if (state != CameraController.CameraStates.Idle && state != CameraController.CameraStates.Stop) {
 			panelManager.Dismiss();
 		}
 	}
@@ -757,11 +757,11 @@ public class CityController : GameEventDrivenBehavior
 		case ACTION_TYPE_BUILD_FACILITY:
 			// Only the unpaid build and extend paths hide the tutorial here.
 			HideTutorial();
-			cityModel.FacilityQueue.Build (villageId, SelectedPanelId, MasterFacilityId, false);
+			cityModel.FacilityQueue.Build (villageId, SelectedPanelId, MasterFacilityId);
 			break;
 		case ACTION_TYPE_EXTEND_FACILITY:
 			HideTutorial();
-			cityModel.FacilityQueue.Extend (villageId, SelectedPanelId, false);
+			cityModel.FacilityQueue.Extend (villageId, SelectedPanelId);
 			break;
 		case ACTION_TYPE_CHARGE_BUILD_FACILITY:
 			cityModel.FacilityQueue.Build (villageId, SelectedPanelId, MasterFacilityId, true);
@@ -782,7 +782,7 @@ public class CityController : GameEventDrivenBehavior
 				var facility = GameModel.Current.WorldMap.Village.Villages.GetById<Village> (villageId).GetFacility (SelectedPanelId);
 				// RebuildFacilityId is read with .Value and throws if the master has none.
 				var rebuildFacilityId = GameModel.Current.Master.GetFacilityMaster (facility.FacilityId).RebuildFacilityId.Value;
-				cityModel.FacilityQueue.Rebuild (villageId, SelectedPanelId, rebuildFacilityId, false);
+				cityModel.FacilityQueue.Rebuild (villageId, SelectedPanelId, rebuildFacilityId);
 				break;
 			}
 		case ACTION_TYPE_CHARGE_REBUILD_FACILITY: {

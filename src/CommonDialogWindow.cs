@@ -562,10 +562,18 @@ public class CommonDialogWindow : MonoBehaviour
 
     public class ButtonStruct : ICommonDialogButton
     {
-        public ButtonStruct(string text, Action<string> onClick, string data = null)
+        /// <summary>
+        /// データ無しのボタン
+        /// </summary>
+        public ButtonStruct(string text, Action<string> onClick)
+            : this(text, onClick, null)
+        {
+        }
+
+        public ButtonStruct(string text, Action<string> func, string data)
         {
             this.Text = text;
-            this.Func = onClick;
+            this.Func = func;
             this.Data = data;
         }
 

@@ -592,7 +592,12 @@ public class DeckUnitView : GameEventDrivenBehavior
 		);
     }
 
-    public void Initialize(IDeckViewEvent deckViewEventInterface, DeckControllerBase controller, DeckView deckView, bool useTroop, bool showBonusStatus, Action<Point> openMap = null)
+    public void Initialize(IDeckViewEvent deckViewEventInterface, DeckControllerBase controller, DeckView deckView, bool useTroop, bool showBonusStatus)
+    {
+        Initialize(deckViewEventInterface, controller, deckView, useTroop, showBonusStatus, null);
+    }
+
+    public void Initialize(IDeckViewEvent deckViewEventInterface, DeckControllerBase controller, DeckView deckView, bool useTroop, bool showBonusStatus, Action<Point> openMap)
     {
         Initialize(deckViewEventInterface, controller, deckView, CardCharacter.Role.ATTACK, useTroop, showBonusStatus, TermDefinition.Instance.DragHereToCard, TermDefinition.Instance.DragHereToSupportCard, openMap);
     }

@@ -765,7 +765,12 @@ public class DeckView : MonoBehaviour
 
 	#region ソート
 
-	public void CreateSortDialog(Action closeFunc = null)
+	public void CreateSortDialog()
+	{
+		CreateSortDialog(null);
+	}
+
+	public void CreateSortDialog(Action closeFunc)
 	{
 		_closeSortDialogFunc = closeFunc;
 
@@ -868,7 +873,12 @@ public class DeckView : MonoBehaviour
 
 	#region フィルタ
 
-	public void CreateFilterDialog(Action closeFunc = null)
+	public void CreateFilterDialog()
+	{
+		CreateFilterDialog(null);
+	}
+
+	public void CreateFilterDialog(Action closeFunc)
 	{
 		_closeFilterDialogFunc = closeFunc;
 

@@ -122,6 +122,18 @@ public class DialogView : NGUIBase
     }
 
     /// <summary>
+    /// ボタンに価格の種類を付けないダイアログ (LotPriceType.FreeFirst)
+    /// </summary>
+    public void ShowDialog(
+        List<ButtonStruct> buttonStructures,
+        string title,
+        string message,
+        bool isCloseButton)
+    {
+        ShowDialog(buttonStructures, title, message, isCloseButton, LotPriceType.FreeFirst);
+    }
+
+    /// <summary>
     /// buttonStructures must hold one to three entries. With none, AdjustUI still sizes the
     /// background, but no button is placed.
     /// </summary>
@@ -130,7 +142,7 @@ public class DialogView : NGUIBase
         string title,
         string message,
         bool isCloseButton,
-        LotPriceType lotPriceType = LotPriceType.FreeFirst,
+        LotPriceType lotPriceType,
         TicketLotType? ticketLotType = null)
     {
         Open();
@@ -273,8 +285,16 @@ public class DialogView : NGUIBase
     public static ButtonStruct CreateButtonStruct(
         ButtonPositionLayout.LayoutPosition layoutPosition,
         Constants.ButtonSpriteType spriteType,
+        string mainText)
+    {
+        return CreateButtonStruct(layoutPosition, spriteType, mainText, null);
+    }
+
+    public static ButtonStruct CreateButtonStruct(
+        ButtonPositionLayout.LayoutPosition layoutPosition,
+        Constants.ButtonSpriteType spriteType,
         string mainText,
-        int? costNumber = null,
+        int? costNumber,
         Action onClick = null)
     {
 

@@ -59,6 +59,20 @@ public class InputDialog : MonoBehaviour
     #region public method
 
     /// <summary>
+    /// ダイアログ表示（取り消しボタンは閉じるだけ）
+    /// </summary>
+    public void Display(
+        string message,
+        string title,
+        string defaultText,
+        string acceptButtonText,
+        string declineButtonText,
+        Action<string> onAccept)
+    {
+        Display(message, title, defaultText, acceptButtonText, declineButtonText, onAccept, null);
+    }
+
+    /// <summary>
     /// ダイアログ表示
     /// </summary>
     /// <param name="message">メッセージ</param>
@@ -75,7 +89,7 @@ public class InputDialog : MonoBehaviour
         string acceptButtonText,
         string declineButtonText,
         Action<string> onAccept,
-        Action onDecline = null)
+        Action onDecline)
     {
         // Texts and callbacks are set before activation, so the dialog never shows stale values
         // from a previous use.

@@ -225,7 +225,7 @@ public class LimitedItemPanelView : NGUIBase
 			skillLevel = skills[0].SkillLevel;
 		}
 		// パラメータセット
-		cardDetailInfo.SetParams(characterNumber, false, skillLevel, skills, null);
+		cardDetailInfo.SetParams(characterNumber, false, skillLevel, skills);
 
 		// カード情報表示
 		cardDetailInfo.Open(null, false);

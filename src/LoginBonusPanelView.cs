@@ -493,7 +493,7 @@ public class LoginBonusPanelView : NGUIBase
         {
             // カードを開く
             cardDetailInfo = NGUIRoot.InstantiateGetComponent<CardDetailInfoForNGUI>(cardDetailInfoPrefab);
-            cardDetailInfo.Initialize(false);
+            cardDetailInfo.Initialize();
 			cardDetailInfo.ShowModalScreen(true);
         }
 

@@ -41,7 +41,7 @@ public class ManageVillageButton : MonoBehaviour
         if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)
         {
             // The path is relative. The web view is responsible for resolving it.
-            GameModel.Current.WebView.OpenWebView("/manage/territory_status.php", null, null);
+            GameModel.Current.WebView.OpenWebView("/manage/territory_status.php");
         }
     }
 

@@ -7,11 +7,16 @@ public class MapTileLabelView : MonoBehaviour {
 
 	private Rect uv { get; set; }
 
+	public void SetType(Solleren.TSS.RPC.AllianceRelation type)
+	{
+		SetType(type, null);
+	}
+
 	/// <summary>
 	/// A legion id overrides the alliance relation; legion ids other than 1 to 4 leave the previous
 	/// UV in place while still applying it to the sprite.
 	/// </summary>
-	public void SetType(Solleren.TSS.RPC.AllianceRelation type, int? legionId = null)
+	public void SetType(Solleren.TSS.RPC.AllianceRelation type, int? legionId)
 	{
 		if (legionId != null)
 		{

@@ -131,7 +131,7 @@ public class MatchInfoItemView : MonoBehaviour
                     {
                         {"alliance_id", allianceWarInfo.AllianceId.ToString()},
                     };
-                    GameModel.Current.WebView.OpenWebViewWithCloseButton("/war/member.php", param, null);
+                    GameModel.Current.WebView.OpenWebViewWithCloseButton("/war/member.php", param);
                     return ;
                 }
             
@@ -151,7 +151,7 @@ public class MatchInfoItemView : MonoBehaviour
                 {
                     {"team_id", teamInfo.TeamId.ToString()},
                 };
-                GameModel.Current.WebView.OpenWebViewWithCloseButton("/strife/member.php", param, null);
+                GameModel.Current.WebView.OpenWebViewWithCloseButton("/strife/member.php", param);
             }
             else
             {

@@ -350,7 +350,7 @@ public class MedalShopController : MonoBehaviour
             }
         }
         
-        cardDetailInfo.SetParams(cardNumber, false, skillLevel, skills, null);
+        cardDetailInfo.SetParams(cardNumber, false, skillLevel, skills);
         cardDetailInfo.Open(null);
     }
 

@@ -53,7 +53,11 @@ using UnityEngine;
 		private CoordinateTransformer Coordinate { get; set; }
 		private List<MiniMapIconInfo> minimapIconInfos { get; set; }
 
-		public void Initialize(MapControllerBase mapController, ImportantInstallationsMaster importInstallationsMaster = null) {
+		public void Initialize(MapControllerBase mapController) {
+			Initialize(mapController, null);
+		}
+
+		public void Initialize(MapControllerBase mapController, ImportantInstallationsMaster importInstallationsMaster) {
 			villages = mapController.Villages;
 			if (importInstallationsMaster != null) {
 				minimapIconInfos = importInstallationsMaster.MiniMapIconInfo;

@@ -319,7 +319,7 @@ public class PanelQuestView : NGUIBase
         this.cardDetailInfo.Initialize(false, isResetFullscreen);
         this.cardDetailInfo.ShowModalScreen(true);
 
-        this.cardDetailInfo.SetParams(cardNumber, false, null, null, null);
+        this.cardDetailInfo.SetParams(cardNumber, false);
         this.cardDetailInfo.Open();
     }
 

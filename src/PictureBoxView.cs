@@ -293,7 +293,7 @@ public class PictureBoxView : MonoBehaviour
 
     private void OpenCardInfo(int cardNumber, bool _isMaximalStatus, int _skillLevel, List<Skill> _skills)
     {
-        cardDetailInfo.SetParams(cardNumber, _isMaximalStatus, _skillLevel, _skills, null);
+        cardDetailInfo.SetParams(cardNumber, _isMaximalStatus, _skillLevel, _skills);
         cardDetailInfo.Open(null, false);
     }
 

@@ -28,7 +28,12 @@ public class RewardItemTextureView : MonoBehaviour
     [SerializeField]
     NGUIButton button;
 
-    public void SetData(RewardItem item, bool isResetFullscreen, Action<int, bool> onCardDetail = null)
+    public void SetData(RewardItem item, bool isResetFullscreen)
+    {
+        SetData(item, isResetFullscreen, null);
+    }
+
+    public void SetData(RewardItem item, bool isResetFullscreen, Action<int, bool> onCardDetail)
     {
         this.rewardTexture.transform.localPosition = new Vector3(0f, 0f, 0f);
         // Resets the width to twice the height for every item, because the CountryMedal branch and

@@ -151,7 +151,12 @@ public class SkillSelectDialogWindow : MonoBehaviour
 		/// </summary>
 		public SkillMaster skillMst;
 
-		public ButtonStruct(string text, Action func, SkillMaster skillMst = null, string message = null)
+		public ButtonStruct(string text, Action func)
+			: this(text, func, null, null)
+		{
+		}
+
+		public ButtonStruct(string text, Action func, SkillMaster skillMst, string message)
 		{
 			this.text = text;
 			this.func = func;

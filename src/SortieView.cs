@@ -464,7 +464,7 @@ public class SortieView : EventDrivenBehavior
             new CommonDialogWindow.ButtonStruct(TermDefinition.Instance.BaseCaptureInformationButtonLabel, infoButton),
             new List<IUIListObject>() { CreateArrivalTimeTextItem() },
             CommonDialogWindow.DialogSize.MiddleWide,
-            CommonDialogWindow.AlignmentType.Center, null, null, null);
+            CommonDialogWindow.AlignmentType.Center);
 
         return;
     }

@@ -64,7 +64,7 @@ public class StrifeCardDeckView : MonoBehaviour
             else
             {
                 Debug.Log("ERROR: Invalid API Responce - GetWarCardIds");
-                var exception = new Solleren.TSS.Models.Tasks.RpcoderException("RESTART" ,TermDefinition.Instance.InvalidServerResponseMessage + "\n[GetWarCardIds]", null);
+                var exception = new Solleren.TSS.Models.Tasks.RpcoderException("RESTART" ,TermDefinition.Instance.InvalidServerResponseMessage + "\n[GetWarCardIds]");
                 GameModel.Current.HandleRpcoderException(new Solleren.TSS.Models.Tasks.RpcoderException[] { exception });
             }
         });
@@ -145,7 +145,7 @@ public class StrifeCardDeckView : MonoBehaviour
         }
 
         CardDetailViewStatus viewStatus = new CardDetailViewStatus(CardDetailType.Strife);
-        cardDetailPanel.PopupFromCardList(cardAndMaster, cardModel, GameModel.Current.WorldMap, null, OnTouchDetailClose, null, viewStatus, null);
+        cardDetailPanel.PopupFromCardList(cardAndMaster, cardModel, GameModel.Current.WorldMap, null, OnTouchDetailClose, viewStatus: viewStatus);
     }
 
     private void OnTouchDetailClose()

@@ -172,7 +172,7 @@ public class StrifeInfoFooterView : MonoBehaviour
         // The reward list and history pages open in a web view by path rather than as local
         // screens.
         if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)
-			GameModel.Current.WebView.OpenWebViewWithCloseButton("/strife/reward.php", null, null);
+			GameModel.Current.WebView.OpenWebViewWithCloseButton("/strife/reward.php");
     }
 
     private void OnStrifeResultButton(ref POINTER_INFO ptr)
@@ -185,6 +185,6 @@ public class StrifeInfoFooterView : MonoBehaviour
     private void OnStrifeHistoryButton(ref POINTER_INFO ptr)
     {
         if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)
-			GameModel.Current.WebView.OpenWebViewWithCloseButton("/strife/history_list.php", null, null);
+			GameModel.Current.WebView.OpenWebViewWithCloseButton("/strife/history_list.php");
     }
 }

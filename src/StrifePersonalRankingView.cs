@@ -11,7 +11,7 @@ public class StrifePersonalRankingView : WarPersonalRankingView
 	{
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)
 		{
-			GameModel.Current.WebView.OpenWebViewWithCloseButton("/strife/personal_ranking.php", null, null);
+			GameModel.Current.WebView.OpenWebViewWithCloseButton("/strife/personal_ranking.php");
 		}
 	}
 }

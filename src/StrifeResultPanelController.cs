@@ -114,7 +114,7 @@ public class StrifeResultPanelController : WarResultPanelController
     {
         if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)
         {
-            GameModel.Current.WebView.OpenWebViewWithCloseButton("/strife/personal_ranking.php", null, null);
+            GameModel.Current.WebView.OpenWebViewWithCloseButton("/strife/personal_ranking.php");
         }
     }
 
@@ -122,7 +122,7 @@ public class StrifeResultPanelController : WarResultPanelController
     {
         if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)
         {
-            GameModel.Current.WebView.OpenWebViewWithCloseButton("/strife/best_record.php", null, null);
+            GameModel.Current.WebView.OpenWebViewWithCloseButton("/strife/best_record.php");
         }
     }
 

@@ -159,8 +159,7 @@ public class TakeOverCardListItem : MonoBehaviour
                     null,
                     OnDetailCloseCallBack,
                     null,
-                    viewStatus,
-                    null);
+                    viewStatus);
             }
         }
     }

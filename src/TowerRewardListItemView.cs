@@ -32,7 +32,7 @@ public class TowerRewardListItemView : NGUIBase {
 
         cardDetailInfo.Initialize(false, isFullScreen);
         cardDetailInfo.ShowModalScreen(true);
-        cardDetailInfo.SetParams(cardNumber, false, null, null, null);
+        cardDetailInfo.SetParams(cardNumber);
         cardDetailInfo.Open(null, false);
 
         // 大画面レンジで表示してしまうと透過させたレンジが重なってしまう。そのための対応です。同様の処理がCardDetailInfo の　Startで行われていますので同じ事をしています。

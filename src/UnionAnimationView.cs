@@ -96,13 +96,21 @@ public class UnionAnimationView : MonoBehaviour
 	}
 
 	/// <summary>
+	/// データ設定（スキルの変化なし）
+	/// </summary>
+	public void SetData(CardModelBase cardModel, int baseCardId, IEnumerable<int> materialCardIds)
+	{
+		SetData(cardModel, baseCardId, materialCardIds, null);
+	}
+
+	/// <summary>
 	/// データ設定
 	/// </summary>
 	/// <param name="cardModel">カードモデル</param>
 	/// <param name="baseCardId">ベースカードID</param>
 	/// <param name="materialCardIds">素材カードIDリスト</param>
 	/// <param name="operatedSkillId">計算によって変化するスキルID</param>
-	public void SetData(CardModelBase cardModel, int baseCardId, IEnumerable<int> materialCardIds, int? operatedSkillId = null)
+	public void SetData(CardModelBase cardModel, int baseCardId, IEnumerable<int> materialCardIds, int? operatedSkillId)
 	{
 		this.cardModel = cardModel;
 

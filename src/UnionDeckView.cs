@@ -1105,7 +1105,7 @@ public class UnionDeckView : MonoBehaviour {
 		var materialCardIds = GetCardIds();
 
 		uiPanelManager.BringIn(unionAnimationPanel.GetComponent<EZGUI.UIBistateInteractivePanel>());
-		view.SetData(cardModel, baseCardId, materialCardIds, operatedSkillId: skillId);
+		view.SetData(cardModel, baseCardId, materialCardIds, limitBreakSkillId: skillId);
 
 		// The card is saved before the union so that the result window can show its state before
 		// and after.
@@ -1156,7 +1156,7 @@ public class UnionDeckView : MonoBehaviour {
 		beforeCard = cardModel.Cards.GetCardAndMaster (baseCardId).Card;
 
 		var view = unionAnimationPanel.GetComponent<UnionAnimationView>();
-		view.SetData(cardModel, baseCardId, materialCardIds, operatedSkillId: skillId);
+		view.SetData(cardModel, baseCardId, materialCardIds, limitBreakSkillId: skillId);
 
 		var materialCardId = materialCardIds.First();
 		this.cardModel.UnionEnchantSkill(skillId, baseCardId, materialCardId)

@@ -123,14 +123,22 @@ public class VillageCardDetailPanelController : EventDrivenBehavior
 	}
 
 	/// <summary>
+	/// Opens for an owned card, with no back or sell callback.
+	/// </summary>
+	public void Open(CardMasterPair pair, CardModelBase cardModel)
+	{
+		Open(pair, cardModel, null, null);
+	}
+
+	/// <summary>
 	/// Opens for an owned card. The pair and model must stay valid while the panel is open, because
 	/// Close and Sell read them later.
 	/// </summary>
 	public void Open(
 		CardMasterPair pair,
 		CardModelBase cardModel,
-		Action onBackButtonFunc = null,
-		Action onSellButtonFunc = null)
+		Action onBackButtonFunc,
+		Action onSellButtonFunc)
 	{
 		gameObject.SetActive(true);
 		GetComponent<NGUIRootHandler>().SetForceFullScreen(true);

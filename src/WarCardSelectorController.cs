@@ -62,7 +62,7 @@ public class WarCardSelectorController : MonoBehaviour
                 else
                 {
                     Debug.Log("ERROR: Invalid API Responce - GetWarCardIds");
-                    var exception = new Solleren.TSS.Models.Tasks.RpcoderException("RESTART", TermDefinition.Instance.InvalidServerResponseMessage + "\n[GetWarCardIds]", null);
+                    var exception = new Solleren.TSS.Models.Tasks.RpcoderException("RESTART", TermDefinition.Instance.InvalidServerResponseMessage + "\n[GetWarCardIds]");
                     GameModel.Current.HandleRpcoderException(exception);
                 }
             });

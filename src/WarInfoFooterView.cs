@@ -137,7 +137,7 @@ public class WarInfoFooterView : MonoBehaviour
     {
         if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)
         {
-            GameModel.Current.WebView.OpenWebViewWithCloseButton("/war/reward.php", null, null);
+            GameModel.Current.WebView.OpenWebViewWithCloseButton("/war/reward.php");
         }
     }
 
@@ -163,7 +163,7 @@ public class WarInfoFooterView : MonoBehaviour
     {
         if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)
         {
-            GameModel.Current.WebView.OpenWebViewWithCloseButton("/war/history_list.php", null, null);
+            GameModel.Current.WebView.OpenWebViewWithCloseButton("/war/history_list.php");
         }
     }
 }

@@ -50,7 +50,7 @@ public class WarInfoPersonalRankingView : MonoBehaviour
     {
         if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)
         {
-            GameModel.Current.WebView.OpenWebViewWithCloseButton("/war/personal_ranking.php", null, null);
+            GameModel.Current.WebView.OpenWebViewWithCloseButton("/war/personal_ranking.php");
         }
     }
 }

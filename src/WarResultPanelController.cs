@@ -279,7 +279,7 @@ public class WarResultPanelController : MonoBehaviour {
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP) {
 			// This path is relative, so it relies on the web view to resolve it against its base
 			// address.
-			GameModel.Current.WebView.OpenWebViewWithCloseButton("/war/personal_ranking.php", null, null);
+			GameModel.Current.WebView.OpenWebViewWithCloseButton("/war/personal_ranking.php");
 		}
 	}
 	

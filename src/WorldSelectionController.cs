@@ -96,7 +96,7 @@ public class WorldSelectionController : MonoBehaviour
         if (!PlayerPrefs.HasKey("FirstOwnerId") || !PlayerPrefs.HasKey("IsActivated"))
         {
             // ウェルカムリクエストを投げていない場合は最初からやり直し
-            var e = new RpcoderException("RESTART", TermDefinition.Instance.ErrorLoginToken, null);
+            var e = new RpcoderException("RESTART", TermDefinition.Instance.ErrorLoginToken);
             GameModel.Current.HandleRpcoderException(e);
             return;
         }

@@ -212,7 +212,7 @@ namespace Solleren.TSS.Models
             // Unknown and own dispatches always sync; enemy attacks sync only when they land on a
             // tile where one of the player's stationed units stands.
             return
-                item.DispatchState == DispatchState.None
+                item.DispatchState == DispatchState.Unknown
                 || item.DispatchState == DispatchState.Myself
                 || (item.DispatchState.IsEnemy() && IsMyUnitThere(item.TargetX, item.TargetY));
         }

@@ -77,6 +77,14 @@ namespace Solleren.TSS.Models {
     #region ShowCloseDialog
     /// <summary>
     /// メッセージを表示するダイアログ
+    /// "閉じる"ボタンがついている（閉じた時の処理なし）
+    /// </summary>
+    public static void ShowCloseDialog(this IDialogManager manager, string title, string message) {
+      manager.ShowCloseDialog(title, message, null);
+    }
+
+    /// <summary>
+    /// メッセージを表示するダイアログ
     /// "閉じる"ボタンがついている
     /// </summary>
     /// <param name="message">表示するメッセージ</param>
@@ -193,6 +201,21 @@ namespace Solleren.TSS.Models {
     #endregion
 
     /// <summary>
+    /// 三つのボタンとリストのダイアログ（タイトルと閉じるボタンなし）
+    /// </summary>
+    public static void ShowDialog(this IDialogManager manager, string confirmText, CommonDialogWindow.ICommonDialogButton right, CommonDialogWindow.ICommonDialogButton left, CommonDialogWindow.ICommonDialogButton center,
+      System.Collections.Generic.List<EZGUI.IUIListObject> list, CommonDialogWindow.DialogSize size, CommonDialogWindow.AlignmentType alignmentType) {
+      manager.ShowDialog(confirmText, right, left, center, list, size, alignmentType, null, null, null);
+    }
+
+    /// <summary>
+    /// ボタンを押すとメッセージを閉じてactionを実行するダイアログを表示（タイトルなし、サイズ自動）
+    /// </summary>
+    public static void ShowDialog(this IDialogManager manager, string message, string rightText, Action rightAction, string leftText, Action leftAction) {
+      manager.ShowDialog(message, rightText, rightAction, leftText, leftAction, null, CommonDialogWindow.DialogSize.Auto);
+    }
+
+    /// <summary>
     /// ボタンを押すとメッセージを閉じてactionを実行するダイアログを表示
     /// </summary>
     /// <param name="message">メッセージ</param>
@@ -201,7 +224,7 @@ namespace Solleren.TSS.Models {
     /// <param name="leftText">左ボタンの文言</param>
     /// <param name="leftAction">左ボタンを押したときの処理</param>
     public static void ShowDialog(this IDialogManager manager, string message, string rightText, Action rightAction, string leftText, Action leftAction,
-      string title = null, CommonDialogWindow.DialogSize dialogSize = CommonDialogWindow.DialogSize.Auto) {
+      string title, CommonDialogWindow.DialogSize dialogSize) {
       // A null manager makes every helper here a silent no-op, including the awaitable ones, whose
       // task then never completes.
       if (manager == null) {

@@ -517,6 +517,14 @@ namespace Solleren.TSS.Models
             }));
         }
 
+        /// <summary>
+        /// 施設を建てる（CP を使わない）
+        /// </summary>
+        public void Build(int villageId, int panelId, int facilityId)
+        {
+            Build(villageId, panelId, facilityId, false);
+        }
+
         public void Build(int villageId, int panelId, int facilityId, bool useCp)
         {
             BuildInternal(villageId, panelId, facilityId, useCp, false, false);
@@ -678,6 +686,14 @@ namespace Solleren.TSS.Models
             }));
         }
 
+        /// <summary>
+        /// 施設を拡張する（CP を使わない）
+        /// </summary>
+        public void Extend(int villageId, int panelId)
+        {
+            Extend(villageId, panelId, false);
+        }
+
         public void Extend(int villageId, int panelId, bool useCp)
         {
             Village village = _villages.GetById<Village>(villageId);
@@ -687,6 +703,14 @@ namespace Solleren.TSS.Models
             // Set after BuildInternal, which may run later once masters load.
             facility.IsBuilding = true;
             village.UpdateFacility(facility);
+        }
+
+        /// <summary>
+        /// 施設を建て替える（CP を使わない）
+        /// </summary>
+        public void Rebuild(int villageId, int panelId, int facilityId)
+        {
+            Rebuild(villageId, panelId, facilityId, false);
         }
 
         public void Rebuild(int villageId, int panelId, int facilityId, bool useCp)

@@ -26,7 +26,7 @@ namespace Solleren.TSS.Models
 		/// <summary>
 		/// Set the callback to be acquired when fading in or out
 		/// </summary>
-		void SetFadeCallback(System.Action onFadeInBegins, System.Action onFadeInCompleted, System.Action onFadeOutBegins = null, System.Action onFadeOutCompleted = null);
+		void SetFadeCallback(System.Action onFadeInBegins, System.Action onFadeInCompleted, System.Action onFadeOutBegins, System.Action onFadeOutCompleted);
 
         /// <summary>
 		/// FadeIn with the default ScreenType

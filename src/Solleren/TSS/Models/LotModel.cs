@@ -70,10 +70,18 @@ namespace Solleren.TSS.Models
         }
 
         /// <summary>
+        /// くじを引く（売却するカードなし）
+        /// </summary>
+        public Task<DrawLotResponse> DrawLot(int? lotId, int continueCount)
+        {
+            return DrawLot(lotId, continueCount, null);
+        }
+
+        /// <summary>
         /// On success the gauge is buffered before LotInfo is overwritten. Reversing these steps
         /// would store the new gauge instead of the old one.
         /// </summary>
-        public Task<DrawLotResponse> DrawLot(int? lotId, int continueCount, List<int?> sellCardIds = null)
+        public Task<DrawLotResponse> DrawLot(int? lotId, int continueCount, List<int?> sellCardIds)
         {
             GameModel.Current.IndicatorController.BeginIndicator();
             var task = Game.Api.DrawLotAsync(lotId, continueCount, sellCardIds).OnComplete(t =>

@@ -62,8 +62,20 @@ namespace Solleren.TSS.Models
 			return pageParam.DeepCopy ();
 		}
 
+		// WebView系の画面を開く＋次画面も「戻る」ボタンを付ける（クエリなし）
+		public void OpenWebViewWithCloseButton(string phpPath)
+		{
+			OpenWebViewWithCloseButton (phpPath, null, null);
+		}
+
+		// WebView系の画面を開く＋次画面も「戻る」ボタンを付ける（開いた時の処理なし）
+		public void OpenWebViewWithCloseButton(string phpPath, Dictionary<string, string> query)
+		{
+			OpenWebViewWithCloseButton (phpPath, query, null);
+		}
+
 		// WebView系の画面を開く＋次画面も「戻る」ボタンを付ける
-		public void OpenWebViewWithCloseButton(string phpPath, Dictionary<string, string> query = null, Action onOpenPage = null)
+		public void OpenWebViewWithCloseButton(string phpPath, Dictionary<string, string> query, Action onOpenPage)
 		{
 			OpenWebView (phpPath, query, onOpenPage, () => GameModel.Current.SceneChanger.Back ());
 		}
@@ -98,8 +110,20 @@ namespace Solleren.TSS.Models
 			}
 		}
 
+		// WebView系の画面を開く（クエリなし）
+		public void OpenWebView(string phpPath)
+		{
+			OpenWebView (phpPath, null, null);
+		}
+
+		// WebView系の画面を開く（開いた時の処理なし）
+		public void OpenWebView(string phpPath, Dictionary<string, string> query)
+		{
+			OpenWebView (phpPath, query, null);
+		}
+
 		// WebView系の画面を開く
-		public void OpenWebView(string phpPath, Dictionary<string, string> query = null, Action onOpenPage = null)
+		public void OpenWebView(string phpPath, Dictionary<string, string> query, Action onOpenPage)
 		{
 			OpenWebView (phpPath, query, onOpenPage, null);
 		}

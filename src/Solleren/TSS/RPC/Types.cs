@@ -65,7 +65,9 @@ namespace Solleren.TSS.RPC
     public enum ChatDirectionType
     {
         UpNew,
-        DownOld
+        DownOld,
+        /// <summary>上方向（UpNew の別名）</summary>
+        Upward = UpNew
     }
 
     public enum ChatDispGroupType
@@ -87,7 +89,9 @@ namespace Solleren.TSS.RPC
     {
         None,
         FriendlyAlliance,
-        AntagonisticAlliance
+        AntagonisticAlliance,
+        /// <summary>リンクなし（None の別名）</summary>
+        Unknown = None
     }
 
     public enum ChatRemarkType
@@ -96,7 +100,9 @@ namespace Solleren.TSS.RPC
         SystemMessage,
         AllianceTopic,
         WorldTopic,
-        GetCardMessage
+        GetCardMessage,
+        /// <summary>通常の発言（NormalMessage の別名）</summary>
+        Normal = NormalMessage
     }
 
     public enum DispatchState
@@ -108,7 +114,9 @@ namespace Solleren.TSS.RPC
         FriendAttack,
         AntagonistAttack,
         Friend,
-        Legion
+        Legion,
+        /// <summary>派遣状態なし（None の別名）</summary>
+        Unknown = None
     }
 
     public enum DungeonAreaLockState

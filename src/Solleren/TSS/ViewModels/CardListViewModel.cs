@@ -222,7 +222,12 @@ namespace Solleren.TSS.ViewModels
 			}
 		}
 
-		public void SetBaseCardOnOrderChanged(CardCharacter baseCard, bool isRecycle = false)
+		public void SetBaseCardOnOrderChanged(CardCharacter baseCard)
+		{
+			SetBaseCardOnOrderChanged(baseCard, false);
+		}
+
+		public void SetBaseCardOnOrderChanged(CardCharacter baseCard, bool isRecycle)
 		{
 			_baseCard = baseCard;
 			OnOrderChanged(isRecycle);

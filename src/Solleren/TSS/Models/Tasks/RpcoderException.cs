@@ -6,6 +6,13 @@ namespace Solleren.TSS.Models.Tasks
 	public class RpcoderException : Exception
 	{
         /// <summary>
+        /// No target scene.
+        /// </summary>
+        public RpcoderException(string errorType, string message) : this(errorType, message, null)
+        {
+        }
+
+        /// <summary>
         /// A null message is stored as an empty string, so Message is never null.
         /// </summary>
         public RpcoderException(string errorType, string message, string targetScene) : base(message == null ? string.Empty : message) 
