@@ -80,10 +80,10 @@ public abstract class CardThumbnailViewBase : GameEventDrivenBehavior
     public enum OverlayStatus
     {
         ENABLE = 0,
+        NEUTRAL = ENABLE,	// 通常表示（ENABLE の別名）
         DISABLE,
         ENGAGED,
-        SUPPORTING,
-        NEUTRAL = ENABLE,	// 通常表示（ENABLE の別名）
+        SUPPORTING
     }
 
     private Material cardThumbMaterial;

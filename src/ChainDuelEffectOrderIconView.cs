@@ -60,6 +60,8 @@ public class ChainDuelEffectOrderIconView : MonoBehaviour
     public enum DirectionType
     {
         Right,
+        LEFT = Right + 1,	// Left の別名
+        RIGHT = Right,		// Right の別名（次の Left は Right + 1 のまま）
         Left
     }
 }

@@ -18,7 +18,7 @@ public class DuelController : EventDrivenBehavior {
 		// The duel unit and view are built only after both the duel data and the duel card list
 		// have loaded; if the card load fails, the scene-ready notice is never sent.
 		GameModel.Current.Duel.UpdateDuel (r => {
-			var task = new Solleren.IteratorTasks.Task (GameModel.Current.DuelCard.Cards.LoadIfInvalid ()).OnComplete (t => {
+			var task = GameModel.Current.DuelCard.Cards.LoadIfInvalid ().OnComplete (t => {
 				if (t.Error == null) {
 					// Must run before SetData so the view sees the single duel unit built from the
 					// registered deck.

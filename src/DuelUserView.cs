@@ -92,7 +92,7 @@ public class DuelUserView : MonoBehaviour
 		{
 			Utility.SetActive(this.orderIcon.gameObject, true);
 			ChainDuelEffectOrderIconView.OrderType orderType = (ChainDuelEffectOrderIconView.OrderType)orderNameNum;
-			ChainDuelEffectOrderIconView.DirectionType direction = (!isOwn) ? ChainDuelEffectOrderIconView.DirectionType.Right : ChainDuelEffectOrderIconView.DirectionType.Left;
+			ChainDuelEffectOrderIconView.DirectionType direction = (!isOwn) ? ChainDuelEffectOrderIconView.DirectionType.RIGHT : ChainDuelEffectOrderIconView.DirectionType.LEFT;
 			// Exactly two order names means the icon uses the blurred background.
 			bool needBlurBg = GameModel.Current.Duel.ChainDuel.OrderNames.Count == 2;
 			this.orderIcon.SetImage(orderType, direction, needBlurBg);

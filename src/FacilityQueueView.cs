@@ -130,7 +130,7 @@ public class FacilityQueueView : GameEventDrivenBehavior {
 
         for (int i = 0; i < scrollList.Count; i++) {
             var info = queue[i];
-            var facility = ((Village)GameModel.Current.WorldMap.Village.CurrentVillage).GetFacility(info.PanelId);
+            var facility = GameModel.Current.WorldMap.Village.CurrentVillage.GetFacility(info.PanelId);
             // The row keeps its previous text and id when the plot no longer holds a facility.
             if (facility == null)
                 continue;
@@ -371,7 +371,7 @@ public class FacilityQueueView : GameEventDrivenBehavior {
         var selectedQueueId = (int)ptr.targetObj.Data;
         var cityModel = GameModel.Current.City;
         var queue = GameModel.Current.City.FacilityQueue.Get(selectedQueueId);
-        var facility = ((Village)GameModel.Current.WorldMap.Village.CurrentVillage).GetFacility(queue.PanelId);
+        var facility = GameModel.Current.WorldMap.Village.CurrentVillage.GetFacility(queue.PanelId);
         var queueDescription = GetQueueDescription(facility, queue, cityModel);
         GameModel.Current.ShowDialog(
             TermDefinition.Instance.FacilityQueueCancelText + queueDescription + TermDefinition.Instance.FacilityQueueCancelAfterText + "\n\n" + TermDefinition.Instance.CancelBuildNotComeBackCP,

@@ -301,7 +301,7 @@ public class FacilityView : MonoBehaviour
                 // Removals are tinted red; all other operations are white.
                 var color = queue.OperationKindId == (int)QueueOperationKind.Remove ? "[#FF6666]" : "[#FFFFFF]";
                 string text;
-                if (GameModel.Current.City.TimeDisplayType == Constants.TimeDisplayType.RemainingTime)
+                if (GameModel.Current.City.TimeDisplayType == FacilityQueue.FacilityQueueTimeDisplayType.RemainingTime)
                 {
                     text = color + queue.GetRemainingTimeString(GameModel.Current.Now);
                     if (isHomeFacility)

@@ -7,7 +7,7 @@ public class FacilityViewModel {
     /// Null when the current village has no facility on this plot.
     /// </summary>
     public static Facility GetFacility(int panelId) {
-        var village = GameModel.Current.WorldMap.Village.CurrentVillage as Village;
+        var village = GameModel.Current.WorldMap.Village.CurrentVillage;
         return village.GetFacility(panelId);
     }
 
@@ -23,8 +23,8 @@ public class FacilityViewModel {
     }
 
     public static bool IsHomeFacility(int facilityId) {
-        return facilityId == (int)FacilityMaster.FacilityIdDefinitions.Castle
-            || facilityId == (int)FacilityMaster.FacilityIdDefinitions.Fort;
+        return facilityId == (int)FacilityMaster.FacilityIds.FACILITY_BED
+            || facilityId == (int)FacilityMaster.FacilityIds.FACILITY_BEDWARES;
     }
 
     public static bool IsMaterial(int facilityId)

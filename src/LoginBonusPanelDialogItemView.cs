@@ -59,13 +59,13 @@ public class LoginBonusPanelDialogItemView : NGUIBase
     {
         if (item.ImageId != null)
         {
-            itemSprite.LoadPresentIconImage(item.ImageId.Value, 60);
+            itemSprite.LoadPresentIconImage(item.ImageId.Value, sizeId: 60);
             return;
         }
 
         if (item.CardNumber != null)
         {
-            itemSprite.LoadSquareCharacterThumbnail(item.CardNumber.Value, 60);
+            itemSprite.LoadSquareCharacterThumbnail(item.CardNumber.Value, sizeId: 60);
         }
     }
 

@@ -72,7 +72,7 @@ public class LoginBonusPopup : MonoBehaviour
 
     public void SetData(Solleren.TSS.RPC.LoginBonus bonus)
     {
-        Message.Text = bonus.Title;
+        Message.Text = bonus.Message;
 
 
         // Campaign bonuses use the header row at pixel 256; every other type uses the row at 128.
@@ -85,9 +85,9 @@ public class LoginBonusPopup : MonoBehaviour
             Header.SetLowerLeftPixel(0, 128);
         }
 
-        if (bonus.Term != null)
+        if (bonus.Period != null)
         {
-            CampaignPeriod.Text = bonus.Term;
+            CampaignPeriod.Text = bonus.Period;
         }
         else
         {
@@ -100,14 +100,14 @@ public class LoginBonusPopup : MonoBehaviour
         for (int i = 0; i < 5; i++)
         {
             itemDay[i].SetData(bonus.Items[i]);
-            // Days before LoggedInDays are greyed as claimed and day LoggedInDays is enlarged as today;
-            // later days stay unchanged. For example, LoggedInDays 2 greys days 0 and 1 and enlarges
+            // Days before DayCount are greyed as claimed and day DayCount is enlarged as today;
+            // later days stay unchanged. For example, DayCount 2 greys days 0 and 1 and enlarges
             // day 2.
-            if (bonus.LoggedInDays > i)
+            if (bonus.DayCount > i)
             {
                 itemDay[i].AlreadyObtained();
             }
-            else if (bonus.LoggedInDays == i)
+            else if (bonus.DayCount == i)
             {
                 itemDay[i].DoubleSize();
             }

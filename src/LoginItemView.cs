@@ -13,8 +13,8 @@ public class LoginItemView : MonoBehaviour {
 
 	public void SetData(Solleren.TSS.RPC.LoginBonusItem bonus)
 	{
-		SetTexture(bonus.ImageId.GetValueOrDefault());
-		countTxt.Text = bonus.Quantity.ToString();
+		SetTexture(bonus.ImageId);
+		countTxt.Text = bonus.ItemCount.ToString();
 	}
 
 	/// <summary>
@@ -28,6 +28,14 @@ public class LoginItemView : MonoBehaviour {
 	public void AlreadyObtained()
 	{
 		sprite.SetColor(Color.grey);
+	}
+
+	/// <summary>
+	/// An item without an image id takes the Unknown cell.
+	/// </summary>
+	void SetTexture(int? id)
+	{
+		SetTexture(id ?? (int)Solleren.TSS.RPC.LoginBonusItem.ImageType.Unknown);
 	}
 
 	/// <summary>

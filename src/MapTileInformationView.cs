@@ -167,7 +167,7 @@ public class MapTileInformationView : MonoBehaviour
 				{
 					this.clearPointView.gameObject.SetActive(true);
 				}
-				var total = tileData.TotalClearPoint.ToString();
+				var total = tileData.TotalClearPoint;
 				total = total + "/Pt";
 				var point = tileData.ClearPoint;
 				var minutes = tileData.ClearPointMinutes;

@@ -121,9 +121,9 @@ public class PushNotificationSettingView : MonoBehaviour
     /// </summary>
     private void InitializeUI()
     {
-        this.title.Text = TermDefinition.Instance.Title_PushNotificationSetting;
-        this.saveButton.Text = TermDefinition.Instance.PushNotificationSettingSaveButtonLabel;
-        this.closeButton.Text = TermDefinition.Instance.Close;
+        this.title.Text = Solleren.TSS.Constant.Term.TermDefinition.Instance.Title_PushNotificationSetting;
+        this.saveButton.Text = Solleren.TSS.Constant.Term.TermDefinition.Instance.PushNotificationSettingSaveButtonLabel;
+        this.closeButton.Text = Solleren.TSS.Constant.Term.TermDefinition.Instance.Close;
 
         this.saveButton.SetInputDelegate(OnSaveButton);
         this.closeButton.SetInputDelegate(OnCloseButton);
@@ -135,8 +135,8 @@ public class PushNotificationSettingView : MonoBehaviour
     private IEnumerator CreateListItems()
     {
         // 項目名を設定する
-        string columnTitle = TermDefinition.Instance.PushNotificationSettingBatchSettingLabel;
-        string columnDescription = TermDefinition.Instance.PushNotificationSettingBatchSettingDescription;
+        string columnTitle = Solleren.TSS.Constant.Term.TermDefinition.Instance.PushNotificationSettingBatchSettingLabel;
+        string columnDescription = Solleren.TSS.Constant.Term.TermDefinition.Instance.PushNotificationSettingBatchSettingDescription;
 
         PushNotificationListItem item = Utility.InstantiateGetComponent<PushNotificationListItem>(null, this.listItemPrefab);
         // Waits one frame after instantiation before reading the container and adding it to the
@@ -201,7 +201,7 @@ public class PushNotificationSettingView : MonoBehaviour
             if (this.IsChange)
             {
                 GameModel.Current.ShowConfirmDialog(
-                    TermDefinition.Instance.PushNotificationSettingsExitWarning,
+                    Solleren.TSS.Constant.Term.TermDefinition.Instance.PushNotificationSettingsExitWarning,
                     () =>
                     {
                         IsChange = false;

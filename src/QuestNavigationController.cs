@@ -198,7 +198,7 @@ public class QuestNavigationController : MonoBehaviour
         }
         catch
         {
-            explanationText = @"[#24162A]" + TermDefinition.Instance.Not_Exist_ResourceInfo;
+            explanationText = @"[#24162A]" + Solleren.TSS.Constant.Term.TermDefinition.Instance.Not_Exist_ResourceInfo;
         }
 
         // Turns literal backslash-n sequences from the stored text into real line breaks.
@@ -290,12 +290,12 @@ public class QuestNavigationController : MonoBehaviour
             if (string.IsNullOrEmpty(title))
             {
                 // Without a scene title the button acts as close, returning to the quest page.
-                this.changeSceneButton.Text = TermDefinition.Instance.Close;
+                this.changeSceneButton.Text = Solleren.TSS.Constant.Term.TermDefinition.Instance.Close;
                 ((AutoSpriteControlBase)this.changeSceneButton).SetInputDelegate(OnClose);
             }
             else
             {
-                this.changeSceneButton.Text = string.Format(TermDefinition.Instance.GoTo, title);
+                this.changeSceneButton.Text = string.Format(Solleren.TSS.Constant.Term.TermDefinition.Instance.GoTo, title);
                 ((AutoSpriteControlBase)this.changeSceneButton).SetInputDelegate(OnChangeSceneButton);
             }
         }

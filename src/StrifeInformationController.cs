@@ -77,11 +77,11 @@ public class StrifeInformationController : EventDrivenBehavior, IStrifeViewEvent
                 strifeInformationView.OpenBeforeTheStartView(strifeModel);
                 break;
 
-            case StrifeModel.StrifeStates.InStrife:
+            case StrifeModel.StrifeStates.StrifeInProgress:
                 strifeInformationView.OpenInStrifeView(strifeModel);
                 break;
 
-            case StrifeModel.StrifeStates.AfterStrife:
+            case StrifeModel.StrifeStates.StrifeFinish:
                 strifeInformationView.OpenAfterStrifeView(strifeModel.StrifeState, strifeModel.GetStrifeTeamList(), strifeModel.WarResult, strifeModel.HasFinished);
                 break;
 

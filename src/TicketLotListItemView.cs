@@ -47,11 +47,11 @@ public class TicketLotListItemView : BaseLotListItemView
         ticket.text = string.Format(TermDefinition.Instance.LotPrice, ticketLotInfo.Ticket);
         // くじを引くボタンを割り当てる
         var enabled = ticketLotInfo.Lot.LotPriceType == LotPriceType.Ticket &&
-            ticketLotInfo.TicketLotType != TicketLotType.Gold &&
+            ticketLotInfo.TicketLotType != TicketLotType.Ticket &&
             ticketLotInfo.TicketLotType != TicketLotType.ContinueGold &&
             ticketLotInfo.Lot.IsRemain;
         // Both buttons share one enabled flag: the lot must be ticket-priced and in stock, and
-        // must not be of the Gold or ContinueGold ticket type.
+        // must not be of the Ticket or ContinueGold ticket type.
         drawLotButton.Text = (enabled ? "[FFFFFF]" : "[C8C8C8]") + string.Format(TermDefinition.Instance.DrawLotCount, 1);
         drawLotButton.Button.isEnabled = enabled;
         // ドロワー

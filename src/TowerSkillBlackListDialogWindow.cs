@@ -64,12 +64,12 @@ public class TowerSkillBlackListDialogWindow : MonoBehaviour
         GameModel.Current.IndicatorController.EndIndicator();
 
         okButton.Text = TermDefinition.Instance.Close;
-        okButton.SetInputDelegate((ref POINTER_INFO ptr) => {
+        okButton.SetInputDelegate(ptr => {
             if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP) {
                 panel.Hide();
             }
         });
-        background.CloseButton.SetInputDelegate(  (ref POINTER_INFO ptr) => {
+        background.CloseButton.SetInputDelegate(  ptr => {
             if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP) {
                 panel.Hide();
             }

@@ -82,7 +82,7 @@ public class TowerUnitView : EventDrivenBehavior {
         var skillBlackList = floor.TowerSkillBlackList;
         var hasBlackList = skillBlackList != null && skillBlackList.Count > 0;
         if (hasBlackList) {
-            showSkillBlackListButton.SetInputDelegate((ref POINTER_INFO ptr) => {
+            showSkillBlackListButton.SetInputDelegate(ptr => {
                 if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP) {
                     var title = string.Format(TermDefinition.Instance.TowerUnitSkillBlackList, floor.FloorName);
                     skillBlackListDialog.GetComponent<TowerSkillBlackListDialogWindow>().Show(skillBlackList, title, CloseSkillBlackListDialog);

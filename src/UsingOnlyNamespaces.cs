@@ -19,7 +19,6 @@ namespace Solleren.TSS.Common { internal static class UsingOnlyNamespace { } }
 namespace Solleren.TSS.Communicator { internal static class UsingOnlyNamespace { } }
 namespace Solleren.TSS.Config { internal static class UsingOnlyNamespace { } }
 namespace Solleren.TSS.Constant.Config { internal static class UsingOnlyNamespace { } }
-namespace Solleren.TSS.Constant.Term { internal static class UsingOnlyNamespace { } }
 namespace Solleren.TSS.Contents { internal static class UsingOnlyNamespace { } }
 namespace Solleren.TSS.Controller.GameSetting { internal static class UsingOnlyNamespace { } }
 namespace Solleren.TSS.Controllers { internal static class UsingOnlyNamespace { } }

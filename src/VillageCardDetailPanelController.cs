@@ -353,7 +353,7 @@ public class VillageCardDetailPanelController : EventDrivenBehavior
 	void ShowSellCardWarningMessageDialog(Action removeFunc)
 	{
 		var pair = cardMasterPair;
-		var cardRarityMaster = GameModel.Current.Master.GetRarityMaster(pair.Master.Rarity);
+		var cardRarityMaster = GameModel.Current.Master.GetRarityMaster(pair.Master);
 		var warningMessage = "[#FF3C3C]";
 
 		var term = TermDefinition.Instance;

@@ -20,6 +20,13 @@ using Solleren.TSS.Views;
 public class WarMapTileOutlineView : EventDrivenBehavior {
 
 	/// <summary>
+	/// 村の種類の値 (SimpleVillage.VillageType): Main は本拠地
+	/// </summary>
+	static class VillageType {
+		public const int Main = (int)Solleren.TSS.Map.VillageType.CODE_VILLAGE_ATTRIBUTE_CASTLE;
+	}
+
+	/// <summary>
 	/// 戦争マップ詳細Window
 	/// </summary>
 	[SerializeField]
@@ -445,7 +452,7 @@ public class WarMapTileOutlineView : EventDrivenBehavior {
 		    Solleren.TSS.RPC.AllianceRelation.Alliance == mapTileData.Detail.RelationType.Value)
 		{
 			// Only a main village counts as the castle.
-			if (mapTileData.Detail.SimpleVillage.VillageType == (int)VillageType.CODE_VILLAGE_ATTRIBUTE_CASTLE)
+			if (mapTileData.Detail.SimpleVillage.VillageType == VillageType.Main)
 			{
 				return true;
 			}

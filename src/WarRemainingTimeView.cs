@@ -70,7 +70,7 @@ public class WarRemainingTimeView : MonoBehaviour
 
         public bool BeginsWar()
         {
-            return GameModel.Current.Strife.StrifeState >= StrifeModel.StrifeStates.StrifeBeforeTheStart;
+            return GameModel.Current.Strife.StrifeState >= StrifeModel.StrifeStates.WarBeforeTheStart;
         }
 
         public TimeSpan GetWaitingTime()

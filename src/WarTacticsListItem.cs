@@ -26,7 +26,7 @@ public class WarTacticsListItem : MonoBehaviour
 
         // Permanent tactics show the remaining count, red at zero. Other types reuse the point
         // label as a red max-level marker when nothing remains.
-        if (master.Type == (int)WarMapModel.WarTacticsType.Permanence)
+        if (master.Type == (int)WarMapModel.WarTacticsType.Permanent)
         {
             if (remain.HasValue)
             {

@@ -148,9 +148,10 @@ namespace Solleren.TSS.Map
             get { return Detail != null && Detail.IsClearPoint == true; }
         }
 
-        public int? TotalClearPoint
+        /// <summary>制圧ポイントの合計（表示する文字列）</summary>
+        public string TotalClearPoint
         {
-            get { return Detail == null ? null : Detail.TotalClearPoint; }
+            get { return Detail == null ? string.Empty : Detail.TotalClearPoint.ToString(); }
         }
 
         public int? ClearPoint

@@ -341,14 +341,15 @@ namespace Solleren.TSS.Models {
           // 連戦決闘結果
           if (t.Result.ChainDuel != null) {
             foreach (var d in t.Result.ChainDuel.ChainDuelReport) {
-              var duelReport = new DuelReport {
-                DuelId = d.DuelId,
-                Date = d.Date,
-                IsVictory = d.IsVictory,
-                Title = d.Title,
-                PresentMessage = d.PresentMessage,
-                BeforeRankPoint = d.RatingFrom,
-                AfterRankPoint = d.RatingTo };
+              var duelReport = new DuelReport(
+                duelId: d.DuelId,
+                date: d.Date,
+                isVictory: d.IsVictory,
+                title: d.Title,
+                presentMessage: d.PresentMessage,
+                sharedMessage: string.Empty,
+                ratingFrom: d.RatingFrom,
+                ratingTo: d.RatingTo);
 
               duelReport.chainDuelReport = d;
 

@@ -12,6 +12,15 @@ namespace Solleren.TSS.Models
 {
     public class FacilityQueue : Queue<QueueFacility>
     {
+        /// <summary>
+        /// 施設キューの時間の表示の種類 (Constants.TimeDisplayType の値)
+        /// </summary>
+        public static class FacilityQueueTimeDisplayType
+        {
+            public const Constant.Constants.TimeDisplayType RemainingTime = Constant.Constants.TimeDisplayType.RemainingTime;
+            public const Constant.Constants.TimeDisplayType ArrivalTime = Constant.Constants.TimeDisplayType.ArrivalTime;
+        }
+
         private VillageSet _villages;
         private int _temporaryDestroyItemNum;
 

@@ -91,6 +91,9 @@ namespace Solleren.TSS.Models
             InStrife       = 3,  //合戦開始
             AfterStrife    = 4,  //合戦終了
             RewardReceived = 5,  //報酬受け取り後
+            WarBeforeTheStart = StrifeBeforeTheStart, //合戦開始直前（別名）
+            StrifeInProgress = InStrife,   //合戦開始（別名）
+            StrifeFinish   = AfterStrife,  //合戦終了（別名）
         };
 
         private StrifeStates strifeState = StrifeStates.BeforeEntry;
@@ -387,13 +390,17 @@ namespace Solleren.TSS.Models
                         MyRank = CurrentWarMatchInfo.MyRank;
 
                         // Team rows are copied into the shared war list in its alliance shape.
+                        // Castle count and war time are left null because the strife response does
+                        // not supply them.
                         var teams = t.Result.CurrentWarMatch.TeamStrifeList.Select(team =>
                             new AllianceWarInfo {
                                 AllianceId  = team.TeamId,
                                 AllianceName= team.TeamName,
-                                AllianceRate = team.TeamRate,
-                                AllianceScore = team.TeamScore,
-                                MemberNum   = team.MemberNum
+                                AverageRate = team.TeamRate,
+                                CastleCount = null,
+                                Score       = team.TeamScore,
+                                UserCount   = team.MemberNum,
+                                WarTime     = null
                             }).ToList();
 
                         Game.War.AllianceWarList = teams;

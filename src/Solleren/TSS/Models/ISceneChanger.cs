@@ -27,13 +27,13 @@ namespace Solleren.TSS.Models
         bool Back();
         bool Back(SceneChanger.SceneChangeScreenType screenType);
         void Change(string sceneName);
-        void Change(string sceneName, global::SceneChanger.SceneChangeScreenType screenType);
-        void Change(string sceneName, bool isSceneStack,global::SceneChanger.SceneChangeScreenType screenType);
+        void Change(string sceneName, TSS.Models.SceneChanger.SceneChangeScreenType screenType);
+        void Change(string sceneName, bool isSceneStack,TSS.Models.SceneChanger.SceneChangeScreenType screenType);
         /// <summary>
         /// Changes scene after popping the stack.
         /// </summary>
         void ChangeSceneAfterPop(string sceneName);
-        void ChangeSceneAfterPop(string sceneName, global::SceneChanger.SceneChangeScreenType screenType);
+        void ChangeSceneAfterPop(string sceneName, TSS.Models.SceneChanger.SceneChangeScreenType screenType);
         /// <summary>
         /// ForceChange changes scene by force.
         /// </summary>
@@ -43,9 +43,9 @@ namespace Solleren.TSS.Models
         /// </summary>
         void NotifyThatSceneChangeIsReady();
         void Reload();
-        void Reload(global::SceneChanger.SceneChangeScreenType screenType);
+        void Reload(TSS.Models.SceneChanger.SceneChangeScreenType screenType);
         void AdjustScreen();
-        void AdjustScreen(global::SceneChanger.SceneChangeScreenType screenType);
+        void AdjustScreen(TSS.Models.SceneChanger.SceneChangeScreenType screenType);
         /// <summary>
         /// Restores the scene stack from the given stack.
         /// </summary>

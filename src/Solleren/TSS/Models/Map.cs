@@ -247,6 +247,11 @@ namespace Solleren.TSS.Models {
 			Completed,
 		}
 
+		/// <summary>The panel's state (State) as the map data reads it: Empty is not loaded yet.</summary>
+		public static class PanelState {
+			public const LoadingState Empty = LoadingState.NotLoaded;
+		}
+
 		public const int Log2N = 7;
 		public const int N = 1 << Log2N; // 128
 		public const int BlockSize = N * N;

@@ -99,7 +99,7 @@ namespace Solleren.TSS.Models
                 }
 
                 var outlinePanel = _outline.GetPanel(x, y);
-                if (outlinePanel.State == MapOutlinePanel.LoadingState.NotLoaded)
+                if (outlinePanel.State == MapOutlinePanel.PanelState.Empty)
                 {
                     var task = _outline.LoadAsync(x, y);
                     var r = MapOutlinePanel.GetPanelRangeFromPosition(x, y);

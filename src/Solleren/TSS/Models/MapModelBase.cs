@@ -14,6 +14,16 @@ namespace Solleren.TSS.Models {
 	/// view state, tile classification, resource output math and the alliance bookmark set.
 	/// </summary>
 	public abstract class MapModelBase : ModelBase {
+		/// <summary>
+		/// 村の種類の値 (SimpleVillage.VillageType, Solleren.TSS.Map.VillageType の番号)
+		/// </summary>
+		protected static class VillageType {
+			public const int VillageTypeCastle = (int)Solleren.TSS.Map.VillageType.CODE_VILLAGE_ATTRIBUTE_CASTLE;
+			public const int VillageTypeVillage = (int)Solleren.TSS.Map.VillageType.CODE_VILLAGE_ATTRIBUTE_VILLAGE;
+			public const int VillageTypeBattleVillage = (int)Solleren.TSS.Map.VillageType.CODE_VILLAGE_ATTRIBUTE_FORT;
+			public const int VillageTypeTerritory = (int)Solleren.TSS.Map.VillageType.CODE_VILLAGE_ATTRIBUTE_TERRITORY;
+		}
+
 		private event Action _OnAllianceBookmarksUpdated;
 
 		public event Action OnAllianceBookmarksUpdated {
@@ -218,19 +228,19 @@ namespace Solleren.TSS.Models {
 			{
 				relationType = MapDetailRelationType.EmptyTerritory;
 			}
-			else if ((tile.Detail.RelationType.Value == (AllianceRelation.Myself)) && ((tile.Detail.SimpleVillage.VillageType == ((int)VillageType.CODE_VILLAGE_ATTRIBUTE_TERRITORY))))
+			else if ((tile.Detail.RelationType.Value == (AllianceRelation.Myself)) && ((tile.Detail.SimpleVillage.VillageType == (VillageType.VillageTypeTerritory))))
 			{
   				relationType = MapDetailRelationType.OwnTerritory;
 			}
 			else if ((tile.Detail.RelationType.Value == AllianceRelation.Myself) &&
-				 (tile.Detail.SimpleVillage.VillageType == (int)VillageType.CODE_VILLAGE_ATTRIBUTE_VILLAGE ||
-				  tile.Detail.SimpleVillage.VillageType == (int)VillageType.CODE_VILLAGE_ATTRIBUTE_FORT))
+				 (tile.Detail.SimpleVillage.VillageType == VillageType.VillageTypeVillage ||
+				  tile.Detail.SimpleVillage.VillageType == VillageType.VillageTypeBattleVillage))
 			{
 				relationType = MapDetailRelationType.OwnVillage;
 			}
 			else if (tile.Detail.RelationType.Value == (AllianceRelation.Myself)
 					 && tile.Detail.SimpleVillage.VillageType 
-					 == ((int)VillageType.CODE_VILLAGE_ATTRIBUTE_CASTLE))
+					 == (VillageType.VillageTypeCastle))
 			{
 				relationType = MapDetailRelationType.OwnCastle;
 			}
@@ -291,7 +301,7 @@ namespace Solleren.TSS.Models {
 						rankTextList.Add (tile.Detail.SimpleVillage.NpcPower.ToString());
 						return rankTextList;
 					}
-					if (tile.Detail.SimpleVillage.VillageType != (int)VillageType.CODE_VILLAGE_ATTRIBUTE_CASTLE) {
+					if (tile.Detail.SimpleVillage.VillageType != VillageType.VillageTypeCastle) {
 						rankTextList.Add(TermDefinition.Instance.TileRank);
 						rankTextList.Add(tile.TilePower.ToString());
 						return rankTextList;

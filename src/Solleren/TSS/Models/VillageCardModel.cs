@@ -86,7 +86,7 @@ namespace Solleren.TSS.Models
 
 		public void UpdateVillageCard()
 		{
-			var village = GameModel.Current.WorldMap.Village.CurrentVillage as Village;
+			var village = GameModel.Current.WorldMap.Village.CurrentVillage;
 			villageId		= village.VillageId;
 			villageCardId	= village.VillageCardId;
 
@@ -104,7 +104,7 @@ namespace Solleren.TSS.Models
 		/// </summary>
 		public bool CanSetToCurrentVillage(CardCharacter card)
 		{
-			var village = GameModel.Current.WorldMap.Village.CurrentVillage as Village;
+			var village = GameModel.Current.WorldMap.Village.CurrentVillage;
 
 			foreach (var facility in village.Facility)
 			{

@@ -803,6 +803,7 @@ namespace Solleren.TSS.Models
         {
             /// <summary>永続型</summary>
             Permanence = 0,
+            Permanent = Permanence,
 
             /// <summary>即時型</summary>
             Immediately = 1,

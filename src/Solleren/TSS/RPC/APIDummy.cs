@@ -575,7 +575,12 @@ namespace Solleren.TSS.RPC
         /// </summary>
         public IEnumerator CancelStrifeQueueBattle(int queueId, Action<CancelStrifeQueueBattleResponse> success)
         {
-            return CancelStrifeQueueBattle(queueId, success, null, null, null);
+            return CancelStrifeQueueBattle(queueId, success, null);
+        }
+
+        public IEnumerator CancelStrifeQueueBattle(int queueId, Action<CancelStrifeQueueBattleResponse> success, RpcoderErrorHandler error)
+        {
+            return CancelStrifeQueueBattle(queueId, success, error, null, null);
         }
     }
 }

@@ -64,7 +64,7 @@ namespace Solleren.TSS.RPC {
 							// The response is turned into a JSON string and then parsed back into
 							// JsonData, so listeners get a detached JSON tree rather than the
 							// typed response object.
-							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
+							RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -120,7 +120,7 @@ namespace Solleren.TSS.RPC {
 							QueueId = queueId,
 						Success = (x => {
 							success(x);
-							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
+							RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -163,7 +163,7 @@ namespace Solleren.TSS.RPC {
 							DungeonId = dungeonId,
 						Success = (x => {
 							success(x);
-							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
+							RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -205,7 +205,7 @@ namespace Solleren.TSS.RPC {
 							QueueId = queueId,
 						Success = (x => {
 							success(x);
-							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
+							RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -246,7 +246,7 @@ namespace Solleren.TSS.RPC {
 					return RunWithCancellationToken(GetDuelLogic(new GetDuelRequest(){
 						Success = (x => {
 							success(x);
-							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
+							RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -283,7 +283,7 @@ namespace Solleren.TSS.RPC {
 					return RunWithCancellationToken(GetTowerInfoLogic(new GetTowerInfoRequest(){
 						Success = (x => {
 							success(x);
-							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
+							RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -320,7 +320,7 @@ namespace Solleren.TSS.RPC {
 					return RunWithCancellationToken(GetTowerUnitLogic(new GetTowerUnitRequest(){
 						Success = (x => {
 							success(x);
-							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
+							RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -361,7 +361,7 @@ namespace Solleren.TSS.RPC {
 							FloorId = floorId,
 						Success = (x => {
 							success(x);
-							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
+							RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -411,7 +411,7 @@ namespace Solleren.TSS.RPC {
 							CardId = cardId,
 						Success = (x => {
 							success(x);
-							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
+							RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -459,7 +459,7 @@ namespace Solleren.TSS.RPC {
 							Stamina = stamina,
 						Success = (x => {
 							success(x);
-							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
+							RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -502,7 +502,7 @@ namespace Solleren.TSS.RPC {
 							UseCp = useCp,
 						Success = (x => {
 							success(x);
-							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
+							RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -544,7 +544,7 @@ namespace Solleren.TSS.RPC {
 							ReportId = reportId,
 						Success = (x => {
 							success(x);
-							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
+							RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -586,7 +586,7 @@ namespace Solleren.TSS.RPC {
 							IsChainDuel = isChainDuel,
 						Success = (x => {
 							success(x);
-							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
+							RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -632,7 +632,7 @@ namespace Solleren.TSS.RPC {
 							Deck = deck,
 						Success = (x => {
 							success(x);
-							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
+							RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -670,7 +670,7 @@ namespace Solleren.TSS.RPC {
 					return RunWithCancellationToken(DissolveDuelLogic(new DissolveDuelRequest(){
 						Success = (x => {
 							success(x);
-							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
+							RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -716,7 +716,7 @@ namespace Solleren.TSS.RPC {
 							Deck = deck,
 						Success = (x => {
 							success(x);
-							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
+							RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -754,7 +754,7 @@ namespace Solleren.TSS.RPC {
 					return RunWithCancellationToken(DissolveChainDuelLogic(new DissolveChainDuelRequest(){
 						Success = (x => {
 							success(x);
-							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
+							RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -796,7 +796,7 @@ namespace Solleren.TSS.RPC {
 							DuelId = duelId,
 						Success = (x => {
 							success(x);
-							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
+							RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);
@@ -836,7 +836,7 @@ namespace Solleren.TSS.RPC {
 					return RunWithCancellationToken(GetLeagueDuelMemberOrderInfoLogic(new GetLeagueDuelMemberOrderInfoRequest(){
 						Success = (x => {
 							success(x);
-							((IResponseRaiser)this).RaiseResponded(x.ToJson().ToJsonData());
+							RaiseResponded(x.ToJson().ToJsonData());
 						}),
 						Error = error ?? ErrorHandler,
 					}), throwIfCancelRequested);

@@ -26,7 +26,7 @@ namespace Solleren.TSS.RPC {
 		    // The response goes through ToJson and is parsed back into a generic JSON object, so
 		    // listeners get data that is not tied to the typed response class. Any field that
 		    // ToJson leaves out is also absent here.
-		    ((IResponseRaiser)this).RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
+		    RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
 		}
 		, Error = (error == null ? ErrorHandler : error)
 	    };
@@ -82,7 +82,7 @@ namespace Solleren.TSS.RPC {
 		    // The hook decides what response object x is. This wrapper adds nothing to it before
 		    // the caller's success callback runs.
 		    success (x);
-		    ((IResponseRaiser)this).RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
+		    RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
 		}
 		, Error = (error == null ? ErrorHandler : error)
 	    };
@@ -125,7 +125,7 @@ namespace Solleren.TSS.RPC {
 	        WorldIds = worldIds
 	        , Success = x => {
 		    success (x);
-		    ((IResponseRaiser)this).RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
+		    RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
 		}
 		, Error = (error == null ? ErrorHandler : error)
 	    };
@@ -165,7 +165,7 @@ namespace Solleren.TSS.RPC {
 	        CardNumber = cardNumber
 	        , Success = x => {
 		    success (x);
-		    ((IResponseRaiser)this).RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
+		    RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
 		}
 		, Error = (error == null ? ErrorHandler : error)
 	    };
@@ -201,7 +201,7 @@ namespace Solleren.TSS.RPC {
 	        CardNumber = cardNumber
 	        , Success = x => {
 		    success (x);
-		    ((IResponseRaiser)this).RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
+		    RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
 		}
 		, Error = (error == null ? ErrorHandler : error)
 	    };
@@ -233,7 +233,7 @@ namespace Solleren.TSS.RPC {
 	    var request = new APIDummyServer.GetCardAbilityMasterRequest () {
 	        Success = x => {
 		    success (x);
-		    ((IResponseRaiser)this).RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
+		    RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
 		}
 		, Error = (error == null ? ErrorHandler : error)
 	    };
@@ -262,7 +262,7 @@ namespace Solleren.TSS.RPC {
 	    var request = new APIDummyServer.GetCardAssistAbilityMasterRequest () {
 	        Success = x => {
 		    success (x);
-		    ((IResponseRaiser)this).RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
+		    RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
 		}
 		, Error = (error == null ? ErrorHandler : error)
 	    };
@@ -298,7 +298,7 @@ namespace Solleren.TSS.RPC {
 	        FacilityId = facilityId
 	        , Success = x => {
 		    success (x);
-		    ((IResponseRaiser)this).RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
+		    RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
 		}
 		, Error = (error == null ? ErrorHandler : error)
 	    };
@@ -333,7 +333,7 @@ namespace Solleren.TSS.RPC {
 	        SkillId = skillId
 	        , Success = x => {
 		    success (x);
-		    ((IResponseRaiser)this).RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
+		    RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
 		}
 		, Error = (error == null ? ErrorHandler : error)
 	    };
@@ -362,7 +362,7 @@ namespace Solleren.TSS.RPC {
 	    var request = new APIDummyServer.GetSkillLearnMasterRequest () {
 	        Success = x => {
 		    success (x);
-		    ((IResponseRaiser)this).RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
+		    RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
 		}
 		, Error = (error == null ? ErrorHandler : error)
 	    };
@@ -391,7 +391,7 @@ namespace Solleren.TSS.RPC {
 	    var request = new APIDummyServer.GetSkillElementRestrictionMasterRequest () {
 	        Success = x => {
 		    success (x);
-		    ((IResponseRaiser)this).RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
+		    RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
 		}
 		, Error = (error == null ? ErrorHandler : error)
 	    };
@@ -420,7 +420,7 @@ namespace Solleren.TSS.RPC {
 	    var request = new APIDummyServer.GetSkillExclusionMasterRequest () {
 	        Success = x => {
 		    success (x);
-		    ((IResponseRaiser)this).RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
+		    RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
 		}
 		, Error = (error == null ? ErrorHandler : error)
 	    };
@@ -449,7 +449,7 @@ namespace Solleren.TSS.RPC {
 	    var request = new APIDummyServer.GetSkillUnionCPMasterRequest () {
 	        Success = x => {
 		    success (x);
-		    ((IResponseRaiser)this).RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
+		    RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
 		}
 		, Error = (error == null ? ErrorHandler : error)
 	    };
@@ -478,7 +478,7 @@ namespace Solleren.TSS.RPC {
 	    var request = new APIDummyServer.GetSkillEnchantMasterRequest () {
 	        Success = x => {
 		    success (x);
-		    ((IResponseRaiser)this).RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
+		    RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
 		}
 		, Error = (error == null ? ErrorHandler : error)
 	    };
@@ -507,7 +507,7 @@ namespace Solleren.TSS.RPC {
 	    var request = new APIDummyServer.GetMapTileMasterRequest () {
 	        Success = x => {
 		    success (x);
-		    ((IResponseRaiser)this).RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
+		    RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
 		}
 		, Error = (error == null ? ErrorHandler : error)
 	    };
@@ -536,7 +536,7 @@ namespace Solleren.TSS.RPC {
 	    var request = new APIDummyServer.GetChargeItemMasterRequest () {
 	        Success = x => {
 		    success (x);
-		    ((IResponseRaiser)this).RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
+		    RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
 		}
 		, Error = (error == null ? ErrorHandler : error)
 	    };
@@ -569,7 +569,7 @@ namespace Solleren.TSS.RPC {
 	    var request = new APIDummyServer.GetSmallMastersRequest () {
 	        Success = x => {
 		    success (x);
-		    ((IResponseRaiser)this).RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
+		    RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
 		}
 		, Error = (error == null ? ErrorHandler : error)
 	    };
@@ -598,7 +598,7 @@ namespace Solleren.TSS.RPC {
 	    var request = new APIDummyServer.GetFilterMastersRequest () {
 	        Success = x => {
 		    success (x);
-		    ((IResponseRaiser)this).RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
+		    RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
 		}
 		, Error = (error == null ? ErrorHandler : error)
 	    };
@@ -639,7 +639,7 @@ namespace Solleren.TSS.RPC {
 	        , ProductList = productList
 	        , Success = x => {
 		    success (x);
-		    ((IResponseRaiser)this).RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
+		    RaiseResponded (JsonMapper.ToObject (x.ToJson ()));
 		}
 		, Error = (error == null ? ErrorHandler : error)
 	    };

@@ -38,6 +38,21 @@ namespace Solleren.TSS.RPC
 
         public int? RateDifference { get; set; }
 
+        /// <summary>平均レート (AllianceRate)</summary>
+        public int AverageRate { get { return AllianceRate; } set { AllianceRate = value; } }
+
+        /// <summary>スコア (AllianceScore)</summary>
+        public int? Score { get { return AllianceScore; } set { AllianceScore = value; } }
+
+        /// <summary>人数 (MemberNum)</summary>
+        public int? UserCount { get { return MemberNum; } set { MemberNum = value; } }
+
+        /// <summary>城の数（サーバーは送らない）</summary>
+        public int? CastleCount { get; set; }
+
+        /// <summary>戦争の時間（サーバーは送らない）</summary>
+        public string WarTime { get; set; }
+
         /// <summary>
         /// Each empty nullable is written as a JSON null, so its key is always present.
         /// AllianceName is passed to ToJson unchecked.

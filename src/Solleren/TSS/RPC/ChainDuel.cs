@@ -244,8 +244,8 @@ namespace Solleren.TSS.RPC
                                 }
                         }
 
-                        message += "[#24162A]" + string.Format(TermDefinition.Instance.CollaboChainDuelAnnouncementMessage, string.Join(",", targetNumberList.ToArray()));
-                        message += "\n\n[#FF3C3C]" + TermDefinition.Instance.GetCollaboPointLabel.Trim() + string.Format(TermDefinition.Instance.PercentUp, collaboPercent).Trim();
+                        message += "[#24162A]" + string.Format(Solleren.TSS.TermDefinition.Instance.CollaboChainDuelAnnouncementMessage, string.Join(",", targetNumberList.ToArray()));
+                        message += "\n\n[#FF3C3C]" + Solleren.TSS.TermDefinition.Instance.GetCollaboPointLabel.Trim() + string.Format(Solleren.TSS.TermDefinition.Instance.PercentUp, collaboPercent).Trim();
 
                         return message;
                 }

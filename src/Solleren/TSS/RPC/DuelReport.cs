@@ -30,8 +30,24 @@ namespace Solleren.TSS.RPC
                         LeagueDuelReport = leagueDuelReport;
                 }
 
+                /// <summary>
+                /// A chain duel's report as a duel report: the ratings before and after stand as the
+                /// rank points.
+                /// </summary>
+                public DuelReport(int duelId, string date, bool isVictory, string title, string presentMessage, string sharedMessage, int ratingFrom, int ratingTo) {
+                        DuelId = duelId;
+                        Date = date;
+                        IsVictory = isVictory;
+                        Title = title;
+                        PresentMessage = presentMessage;
+                        SharedMessage = sharedMessage;
+                        BeforeRankPoint = ratingFrom;
+                        AfterRankPoint = ratingTo;
+                }
+
                 public bool IsLastReport { get; set; }
                 public ChainDuelReport chainDuelReport { get; set; }
+                public string SharedMessage { get; set; }
 
                 public int DuelId{ get; set; }
 

@@ -68,6 +68,15 @@ namespace Solleren.TSS.RPC
 		}
 
 		/// <summary>
+		/// 拠点の本拠となる施設（城と砦）
+		/// </summary>
+		public enum FacilityIds
+		{
+			FACILITY_BED = FacilityIdDefinitions.Castle,
+			FACILITY_BEDWARES = FacilityIdDefinitions.Fort,
+		}
+
+		/// <summary>
 		/// Values of DependenceType in a dependence group: Exclusive forbids the listed buildings,
 		/// Indispensable requires one of them.
 		/// </summary>

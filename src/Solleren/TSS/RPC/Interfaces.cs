@@ -144,5 +144,20 @@ namespace Solleren.TSS.RPC
         /// implementation.
         /// </summary>
         bool ValidateCost(double cost, int troopCount);
+
+        /// <summary>
+        /// 村カードID. 村カードを置く拠点 (Village) だけが持つ; ほかは null.
+        /// </summary>
+        int? VillageCardId { get { return null; } }
+
+        /// <summary>
+        /// 施設. 施設のある拠点 (Village) だけが持つ; ほかは空.
+        /// </summary>
+        System.Collections.Generic.List<Facility> Facility { get { return new System.Collections.Generic.List<Facility>(); } }
+
+        /// <summary>
+        /// 施設の取得. 施設のある拠点 (Village) だけが返す; ほかは null.
+        /// </summary>
+        Facility GetFacility(int? panelId) { return null; }
     }
 }

@@ -26,6 +26,12 @@ namespace Solleren.TSS.RPC
 		public int LoggedInDays { get; set; }
 		public List<LoginBonusItem> Items { get; set; }
 		public int BonusType { get; set; }
+		/// <summary>ポップアップのメッセージ (Title)</summary>
+		public string Message { get { return Title; } }
+		/// <summary>キャンペーン期間 (Term)</summary>
+		public string Period { get { return Term; } }
+		/// <summary>ログイン日数 (LoggedInDays)</summary>
+		public int DayCount { get { return LoggedInDays; } }
 		
 		public override string ToString()
 		{

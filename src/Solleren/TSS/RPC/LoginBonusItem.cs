@@ -31,6 +31,8 @@ namespace Solleren.TSS.RPC
 		public int? CardNumber { get; set; }
 		public List<Skill> Skills { get; set; }
 		public int Quantity { get; set; }
+		/// <summary>個数 (Quantity)</summary>
+		public int ItemCount { get { return Quantity; } }
 		
 		public override string ToString()
 		{

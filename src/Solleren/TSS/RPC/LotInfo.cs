@@ -377,7 +377,7 @@ namespace Solleren.TSS.RPC
                     }
 
                     // Lots that are not priced in gold are ignored, even when they have run out.
-                    if (this.LiteLotInfo[i].Lot[j].LotPriceType == LotPriceType.Kp
+                    if (this.LiteLotInfo[i].Lot[j].LotPriceType == LotPriceType.Gold
                         && !this.LiteLotInfo[i].Lot[j].IsRemain)
                     {
                         return false;

@@ -65,9 +65,9 @@ namespace Solleren.TSS.RPC
     public enum ChatDirectionType
     {
         UpNew,
-        DownOld,
         /// <summary>上方向（UpNew の別名）</summary>
-        Upward = UpNew
+        Upward = UpNew,
+        DownOld
     }
 
     public enum ChatDispGroupType
@@ -76,47 +76,47 @@ namespace Solleren.TSS.RPC
         NoticeGroup,
         FriendlyAllianceGroup,
         AllianceGroup,
+        /// <summary>同盟内のグループチャット（AllianceGroup の別名）</summary>
+        GroupChat = AllianceGroup,
         LegionGroup,
         WorldGroup,
         WorldTopicGroup,
         PrivateChatGroup,
-        LegionFortFallInfoGroup,
-        /// <summary>同盟内のグループチャット（AllianceGroup の別名）</summary>
-        GroupChat = AllianceGroup
+        LegionFortFallInfoGroup
     }
 
     public enum ChatLinkType
     {
         None,
-        FriendlyAlliance,
-        AntagonisticAlliance,
         /// <summary>リンクなし（None の別名）</summary>
-        Unknown = None
+        Unknown = None,
+        FriendlyAlliance,
+        AntagonisticAlliance
     }
 
     public enum ChatRemarkType
     {
         NormalMessage,
+        /// <summary>通常の発言（NormalMessage の別名）</summary>
+        Normal = NormalMessage,
         SystemMessage,
         AllianceTopic,
         WorldTopic,
-        GetCardMessage,
-        /// <summary>通常の発言（NormalMessage の別名）</summary>
-        Normal = NormalMessage
+        GetCardMessage
     }
 
     public enum DispatchState
     {
         None,
+        /// <summary>派遣状態なし（None の別名）</summary>
+        Unknown = None,
         Myself,
         Alliance,
         EnemyAttack,
         FriendAttack,
         AntagonistAttack,
         Friend,
-        Legion,
-        /// <summary>派遣状態なし（None の別名）</summary>
-        Unknown = None
+        Legion
     }
 
     public enum DungeonAreaLockState
@@ -186,6 +186,8 @@ namespace Solleren.TSS.RPC
         FreeFirst,
         Free,
         Kp,
+        /// <summary>ゴールド（Kp の別名）</summary>
+        Gold = Kp,
         Cp,
         LowCostCp,
         Ticket
@@ -238,6 +240,8 @@ namespace Solleren.TSS.RPC
     public enum TicketLotType
     {
         Gold,
+        /// <summary>チケット（Gold の別名）</summary>
+        Ticket = Gold,
         ContinueGold,
         Knight,
         Hero,

@@ -44,8 +44,8 @@ namespace Solleren.TSS.Models.Tasks
                                            groupChatInfo: groupChatInfo,
                                            success: success,
                                            error: ThrowOnError,
-                                           throwIfCancelRequested: throwIfCancellationRequested,
-                                           reportProgress: report));
+                                           checkCancellationRequested: throwIfCancellationRequested,
+                                           progress: report));
             // Attach the source before returning so the caller can cancel through the task. If
             // this assignment is removed, the cancellation check can never fire.
             task.Cancellation = cts;
@@ -100,8 +100,8 @@ namespace Solleren.TSS.Models.Tasks
                                            acquisitionNum: acquisitionNum,
                                            success: success,
                                            error: ThrowOnError,
-                                           throwIfCancelRequested: throwIfCancellationRequested,
-                                           reportProgress: report));
+                                           checkCancellationRequested: throwIfCancellationRequested,
+                                           progress: report));
             // Without this assignment, the caller would have no way to reach cts and the request
             // could not be cancelled.
             task.Cancellation = cts;
@@ -150,8 +150,8 @@ namespace Solleren.TSS.Models.Tasks
                                            groupIdentifierId: groupIdentifierId,
                                            success: success,
                                            error: ThrowOnError,
-                                           throwIfCancelRequested: throwIfCancellationRequested,
-                                           reportProgress: report));
+                                           checkCancellationRequested: throwIfCancellationRequested,
+                                           progress: report));
             // Exposes the source so the delete request can be cancelled through the returned task.
             task.Cancellation = cts;
             return task;
@@ -199,8 +199,8 @@ namespace Solleren.TSS.Models.Tasks
                                            groupIdentifierId: groupIdentifierId,
                                            success: success,
                                            error: ThrowOnError,
-                                           throwIfCancelRequested: throwIfCancellationRequested,
-                                           reportProgress: report));
+                                           checkCancellationRequested: throwIfCancellationRequested,
+                                           progress: report));
             // Attach the source before returning the task.
             task.Cancellation = cts;
             return task;
@@ -247,8 +247,8 @@ namespace Solleren.TSS.Models.Tasks
                                            groupIdentifierId: groupIdentifierId,
                                            success: success,
                                            error: ThrowOnError,
-                                           throwIfCancelRequested: throwIfCancellationRequested,
-                                           reportProgress: report));
+                                           checkCancellationRequested: throwIfCancellationRequested,
+                                           progress: report));
             // Makes the request cancellable through the returned task.
             task.Cancellation = cts;
             return task;
@@ -295,8 +295,8 @@ namespace Solleren.TSS.Models.Tasks
                                            userName: userName,
                                            success: success,
                                            error: ThrowOnError,
-                                           throwIfCancelRequested: throwIfCancellationRequested,
-                                           reportProgress: report));
+                                           checkCancellationRequested: throwIfCancellationRequested,
+                                           progress: report));
             // Without this assignment, the search could not be cancelled.
             task.Cancellation = cts;
             return task;
@@ -347,8 +347,8 @@ namespace Solleren.TSS.Models.Tasks
                                            userId: userId,
                                            success: success,
                                            error: ThrowOnError,
-                                           throwIfCancelRequested: throwIfCancellationRequested,
-                                           reportProgress: report));
+                                           checkCancellationRequested: throwIfCancellationRequested,
+                                           progress: report));
             // Exposes the source so the invite can be cancelled through the task.
             task.Cancellation = cts;
             return task;
@@ -395,8 +395,8 @@ namespace Solleren.TSS.Models.Tasks
                                            groupIdentifierId: groupIdentifierId,
                                            success: success,
                                            error: ThrowOnError,
-                                           throwIfCancelRequested: throwIfCancellationRequested,
-                                           reportProgress: report));
+                                           checkCancellationRequested: throwIfCancellationRequested,
+                                           progress: report));
             // Attach the source so the leave request can be cancelled.
             task.Cancellation = cts;
             return task;
@@ -447,8 +447,8 @@ namespace Solleren.TSS.Models.Tasks
                                            userId: userId,
                                            success: success,
                                            error: ThrowOnError,
-                                           throwIfCancelRequested: throwIfCancellationRequested,
-                                           reportProgress: report));
+                                           checkCancellationRequested: throwIfCancellationRequested,
+                                           progress: report));
             // Exposes the source through the task.
             task.Cancellation = cts;
             return task;
@@ -493,8 +493,8 @@ namespace Solleren.TSS.Models.Tasks
                                            userId: userId,
                                            success: success,
                                            error: ThrowOnError,
-                                           throwIfCancelRequested: throwIfCancellationRequested,
-                                           reportProgress: report));
+                                           checkCancellationRequested: throwIfCancellationRequested,
+                                           progress: report));
             // Attach the source so the profile fetch can be cancelled.
             task.Cancellation = cts;
             return task;
@@ -539,8 +539,8 @@ namespace Solleren.TSS.Models.Tasks
                                            targetUserId: targetUserId,
                                            success: success,
                                            error: ThrowOnError,
-                                           throwIfCancelRequested: throwIfCancellationRequested,
-                                           reportProgress: report));
+                                           checkCancellationRequested: throwIfCancellationRequested,
+                                           progress: report));
             // Makes the village fetch cancellable.
             task.Cancellation = cts;
             return task;
@@ -589,8 +589,8 @@ namespace Solleren.TSS.Models.Tasks
                                            targetVillageId: targetVillageId,
                                            success: success,
                                            error: ThrowOnError,
-                                           throwIfCancelRequested: throwIfCancellationRequested,
-                                           reportProgress: report));
+                                           checkCancellationRequested: throwIfCancellationRequested,
+                                           progress: report));
             // Exposes the source through the task.
             task.Cancellation = cts;
             return task;
@@ -635,8 +635,8 @@ namespace Solleren.TSS.Models.Tasks
                                            comment: comment,
                                            success: success,
                                            error: ThrowOnError,
-                                           throwIfCancelRequested: throwIfCancellationRequested,
-                                           reportProgress: report));
+                                           checkCancellationRequested: throwIfCancellationRequested,
+                                           progress: report));
             // Attach the source before returning.
             task.Cancellation = cts;
             return task;
@@ -681,8 +681,8 @@ namespace Solleren.TSS.Models.Tasks
                                            name: name,
                                            success: success,
                                            error: ThrowOnError,
-                                           throwIfCancelRequested: throwIfCancellationRequested,
-                                           reportProgress: report));
+                                           checkCancellationRequested: throwIfCancellationRequested,
+                                           progress: report));
             // Makes the rename cancellable through the task.
             task.Cancellation = cts;
             return task;
@@ -724,8 +724,8 @@ namespace Solleren.TSS.Models.Tasks
             var task = new Task<GetBlackListResponse>(success => api.GetBlackList(
                                            success: success,
                                            error: ThrowOnError,
-                                           throwIfCancelRequested: throwIfCancellationRequested,
-                                           reportProgress: report));
+                                           checkCancellationRequested: throwIfCancellationRequested,
+                                           progress: report));
             // Exposes the source through the task.
             task.Cancellation = cts;
             return task;
@@ -770,8 +770,8 @@ namespace Solleren.TSS.Models.Tasks
                                            userId: userId,
                                            success: success,
                                            error: ThrowOnError,
-                                           throwIfCancelRequested: throwIfCancellationRequested,
-                                           reportProgress: report));
+                                           checkCancellationRequested: throwIfCancellationRequested,
+                                           progress: report));
             // Attach the source so the add can be cancelled.
             task.Cancellation = cts;
             return task;
@@ -816,8 +816,8 @@ namespace Solleren.TSS.Models.Tasks
                                            userId: userId,
                                            success: success,
                                            error: ThrowOnError,
-                                           throwIfCancelRequested: throwIfCancellationRequested,
-                                           reportProgress: report));
+                                           checkCancellationRequested: throwIfCancellationRequested,
+                                           progress: report));
             // Exposes the source through the task.
             task.Cancellation = cts;
             return task;
@@ -862,8 +862,8 @@ namespace Solleren.TSS.Models.Tasks
                                            userId: userId,
                                            success: success,
                                            error: ThrowOnError,
-                                           throwIfCancelRequested: throwIfCancellationRequested,
-                                           reportProgress: report));
+                                           checkCancellationRequested: throwIfCancellationRequested,
+                                           progress: report));
             // Attach the source before returning.
             task.Cancellation = cts;
             return task;
@@ -908,8 +908,8 @@ namespace Solleren.TSS.Models.Tasks
                                            userId: userId,
                                            success: success,
                                            error: ThrowOnError,
-                                           throwIfCancelRequested: throwIfCancellationRequested,
-                                           reportProgress: report));
+                                           checkCancellationRequested: throwIfCancellationRequested,
+                                           progress: report));
             // Makes the item fetch cancellable.
             task.Cancellation = cts;
             return task;

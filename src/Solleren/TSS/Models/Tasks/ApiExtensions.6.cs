@@ -38,8 +38,8 @@ namespace Solleren.TSS.Models.Tasks
                 villageId: villageId,
                 success: success,
                 error: ThrowOnError,
-                throwIfCancelRequested: throwIfCancellationRequested,
-                reportProgress: report));
+                cancel: throwIfCancellationRequested,
+                progress: report));
             // The source is attached after the task is built. Until this line runs,
             // task.Cancellation does not hold cts, so cancellation through the task can only
             // affect the request from here on.
@@ -74,8 +74,8 @@ namespace Solleren.TSS.Models.Tasks
                 villageId: villageId,
                 success: success,
                 error: ThrowOnError,
-                throwIfCancelRequested: throwIfCancellationRequested,
-                reportProgress: report));
+                cancel: throwIfCancellationRequested,
+                progress: report));
             task.Cancellation = cts;
 
             return task;
@@ -102,8 +102,8 @@ namespace Solleren.TSS.Models.Tasks
                 villageId: villageId,
                 success: success,
                 error: ThrowOnError,
-                throwIfCancelRequested: throwIfCancellationRequested,
-                reportProgress: report));
+                cancel: throwIfCancellationRequested,
+                progress: report));
             task.Cancellation = cts;
 
             return task;
@@ -129,8 +129,8 @@ namespace Solleren.TSS.Models.Tasks
             Task<GetDungeonResponse> task = new Task<GetDungeonResponse>(success => api.GetDungeon(
                 success: success,
                 error: ThrowOnError,
-                throwIfCancelRequested: throwIfCancellationRequested,
-                reportProgress: report));
+                cancel: throwIfCancellationRequested,
+                progress: report));
             task.Cancellation = cts;
 
             return task;
@@ -157,8 +157,8 @@ namespace Solleren.TSS.Models.Tasks
                 dungeonId: dungeonId,
                 success: success,
                 error: ThrowOnError,
-                throwIfCancelRequested: throwIfCancellationRequested,
-                reportProgress: report));
+                cancel: throwIfCancellationRequested,
+                progress: report));
             task.Cancellation = cts;
 
             return task;
@@ -185,8 +185,8 @@ namespace Solleren.TSS.Models.Tasks
                 dungeonId: dungeonId,
                 success: success,
                 error: ThrowOnError,
-                throwIfCancelRequested: throwIfCancellationRequested,
-                reportProgress: report));
+                cancel: throwIfCancellationRequested,
+                progress: report));
             task.Cancellation = cts;
 
             return task;
@@ -215,8 +215,8 @@ namespace Solleren.TSS.Models.Tasks
                 floorNumber: floorNumber,
                 success: success,
                 error: ThrowOnError,
-                throwIfCancelRequested: throwIfCancellationRequested,
-                reportProgress: report));
+                cancel: throwIfCancellationRequested,
+                progress: report));
             task.Cancellation = cts;
 
             return task;
@@ -245,8 +245,8 @@ namespace Solleren.TSS.Models.Tasks
                 floorNumber: floorNumber,
                 success: success,
                 error: ThrowOnError,
-                throwIfCancelRequested: throwIfCancellationRequested,
-                reportProgress: report));
+                cancel: throwIfCancellationRequested,
+                progress: report));
             task.Cancellation = cts;
 
             return task;
@@ -272,8 +272,8 @@ namespace Solleren.TSS.Models.Tasks
             Task<GetDungeonCardCharacterResponse> task = new Task<GetDungeonCardCharacterResponse>(success => api.GetDungeonCardCharacter(
                 success: success,
                 error: ThrowOnError,
-                throwIfCancelRequested: throwIfCancellationRequested,
-                reportProgress: report));
+                cancel: throwIfCancellationRequested,
+                progress: report));
             task.Cancellation = cts;
 
             return task;
@@ -300,8 +300,8 @@ namespace Solleren.TSS.Models.Tasks
                 dungeonReportId: dungeonReportId,
                 success: success,
                 error: ThrowOnError,
-                throwIfCancelRequested: throwIfCancellationRequested,
-                reportProgress: report));
+                cancel: throwIfCancellationRequested,
+                progress: report));
             task.Cancellation = cts;
 
             return task;
@@ -332,8 +332,8 @@ namespace Solleren.TSS.Models.Tasks
                 cardId: cardId,
                 success: success,
                 error: ThrowOnError,
-                throwIfCancelRequested: throwIfCancellationRequested,
-                reportProgress: report));
+                cancel: throwIfCancellationRequested,
+                progress: report));
             task.Cancellation = cts;
 
             return task;
@@ -364,8 +364,8 @@ namespace Solleren.TSS.Models.Tasks
                 huntTimeId: huntTimeId,
                 success: success,
                 error: ThrowOnError,
-                throwIfCancelRequested: throwIfCancellationRequested,
-                reportProgress: report));
+                cancel: throwIfCancellationRequested,
+                progress: report));
             task.Cancellation = cts;
 
             return task;
@@ -392,8 +392,8 @@ namespace Solleren.TSS.Models.Tasks
                 queueId: queueId,
                 success: success,
                 error: ThrowOnError,
-                throwIfCancelRequested: throwIfCancellationRequested,
-                reportProgress: report));
+                cancel: throwIfCancellationRequested,
+                progress: report));
             task.Cancellation = cts;
 
             return task;
@@ -419,8 +419,8 @@ namespace Solleren.TSS.Models.Tasks
             Task<ReduceTimeDungeonHuntResponse> task = new Task<ReduceTimeDungeonHuntResponse>(success => api.ReduceTimeDungeonHunt(
                 success: success,
                 error: ThrowOnError,
-                throwIfCancelRequested: throwIfCancellationRequested,
-                reportProgress: report));
+                cancel: throwIfCancellationRequested,
+                progress: report));
             task.Cancellation = cts;
 
             return task;
@@ -453,8 +453,8 @@ namespace Solleren.TSS.Models.Tasks
                 unitId: unitId,
                 success: success,
                 error: ThrowOnError,
-                throwIfCancelRequested: throwIfCancellationRequested,
-                reportProgress: report));
+                cancel: throwIfCancellationRequested,
+                progress: report));
             task.Cancellation = cts;
 
             return task;
@@ -481,8 +481,8 @@ namespace Solleren.TSS.Models.Tasks
                 queueId: queueId,
                 success: success,
                 error: ThrowOnError,
-                throwIfCancelRequested: throwIfCancellationRequested,
-                reportProgress: report));
+                cancel: throwIfCancellationRequested,
+                progress: report));
             task.Cancellation = cts;
 
             return task;
@@ -509,8 +509,8 @@ namespace Solleren.TSS.Models.Tasks
                 dungeonId: dungeonId,
                 success: success,
                 error: ThrowOnError,
-                throwIfCancelRequested: throwIfCancellationRequested,
-                reportProgress: report));
+                cancel: throwIfCancellationRequested,
+                progress: report));
             task.Cancellation = cts;
 
             return task;
@@ -537,8 +537,8 @@ namespace Solleren.TSS.Models.Tasks
                 queueId: queueId,
                 success: success,
                 error: ThrowOnError,
-                throwIfCancelRequested: throwIfCancellationRequested,
-                reportProgress: report));
+                cancel: throwIfCancellationRequested,
+                progress: report));
             task.Cancellation = cts;
 
             return task;
@@ -564,8 +564,8 @@ namespace Solleren.TSS.Models.Tasks
             Task<GetDuelResponse> task = new Task<GetDuelResponse>(success => api.GetDuel(
                 success: success,
                 error: ThrowOnError,
-                throwIfCancelRequested: throwIfCancellationRequested,
-                reportProgress: report));
+                cancel: throwIfCancellationRequested,
+                progress: report));
             task.Cancellation = cts;
 
             return task;

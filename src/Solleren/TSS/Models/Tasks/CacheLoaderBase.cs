@@ -77,7 +77,7 @@ namespace Solleren.TSS.Models.Tasks
 			}
 			catch (Exception ex)
 			{
-				throw new RpcoderException(RpcoderError.RETENTION, TermDefinition.Instance.FileAccessViolation + "\n" + ex.Message, null);
+				throw new RpcoderException(RpcoderException.ExceptionType.RETENTION.ToString(), TermDefinition.Instance.FileAccessViolation + "\n" + ex.Message, null);
 			}
 		}
 		

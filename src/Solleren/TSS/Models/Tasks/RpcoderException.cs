@@ -6,6 +6,14 @@ namespace Solleren.TSS.Models.Tasks
 	public class RpcoderException : Exception
 	{
         /// <summary>
+        /// The error types (ErrorType) this client raises itself; their names are the RpcoderError codes.
+        /// </summary>
+        public enum ExceptionType
+        {
+            RETENTION,
+        }
+
+        /// <summary>
         /// No target scene.
         /// </summary>
         public RpcoderException(string errorType, string message) : this(errorType, message, null)
