@@ -194,6 +194,8 @@ namespace Player
 						}
 				// DeckTutorialController finds the deck view by the name the scene file gave it
 				foreach (CardDeckView view in go.GetComponentsInChildren<CardDeckView>(true)) view.name = "CardDeckView";
+				// a card detail popup that the scene holds is a panel out until it pops up (its Popup brings it in)
+				foreach (CardDetailPopupView popup in go.GetComponentsInChildren<CardDetailPopupView>(true)) popup.gameObject.SetActive(false);
 				// the deck screen's sort and filter act on the controller's deck view; the village units' deck has no
 				// formation (a duel deck's thing): its scene leaves those buttons empty
 				if (go.GetComponent<DeckController>() is DeckController deck)

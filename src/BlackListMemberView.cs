@@ -113,7 +113,8 @@ public class BlackListMemberView : NGUIBase
 
         CommonDialogWindow.ButtonStruct declineButton = new CommonDialogWindow.ButtonStruct(TermDefinition.Instance.Decline, f =>
         {
-            // 何もしない
+            // 削除しない: 確認の前に始めたインジケータを終える
+            GameModel.Current.IndicatorController.EndIndicator();
             GameModel.Current.CloseDialog();
         }, null);
         

@@ -185,7 +185,7 @@ public class LegionSelectView : MonoBehaviour
 
     void Start()
     {
-        noticeMessage.Text = Constants.RedFontColor + TermDefinition.Instance.UnselectableForFullMessage;
+        noticeMessage.Text = Constants.RedFontColorTag + TermDefinition.Instance.UnselectableForFullMessage;
         backButton.Text    = TermDefinition.Instance.Back;
 
         selButtonRandom.Text = TermDefinition.Instance.PreOpenRandomRegistrationButonLabel;

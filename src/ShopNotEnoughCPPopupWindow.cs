@@ -84,7 +84,7 @@ public class ShopNotEnoughCPPopupWindow : MonoBehaviour
         }
 
         var currentCP = GameModel.Current.User.UserPoint.Cp;
-        this.dialogText.Text = string.Format("{0}{1}\n\n{2}", Constants.DefaultFontColor, message, string.Format(TermDefinition.Instance.CurrentCPAndNecessaryCP, currentCP, price));
+        this.dialogText.Text = string.Format("{0}{1}\n\n{2}", Constants.DefaultFontColorTag, message, string.Format(TermDefinition.Instance.CurrentCPAndNecessaryCP, currentCP, price));
         // The panel's own close button is hidden on every Show, so closing always goes through
         // closeButton, which runs closeAction and then Close.
         Utility.SetActiveRecursively(this.background.CloseButton.gameObject, false);

@@ -126,8 +126,8 @@ public class VillageDeckController : GameEventDrivenBehavior, IVillageDeckViewEv
 		yield return null;
 		initialized = true;
 
-		// OnSynchronized may already have started the timer before setup finished, so it is
-		// started only when none is running.
+		// OnSynchronized arms the timer only after the setup, so it starts here; each later
+		// synchronisation arms it again.
 		if(syncTimer==null)
 			StartVillageCardSyncTimer();
 
@@ -167,6 +167,9 @@ public class VillageDeckController : GameEventDrivenBehavior, IVillageDeckViewEv
 		// no card.
 		int lastVillageCardId = villageCardModel.VillageCardId != null ? villageCardModel.VillageCardId.Value : -1;
 		villageCardModel.UpdateVillageCard();
+		// Until Initialize has built the views, only the model takes the synchronised state.
+		if (!initialized)
+			return;
 		int? villageCardId = villageCardModel.VillageCardId;
 		// The card area is cleared only if it still shows the card that was set before the sync; a
 		// card the player dragged in but has not saved is kept.

@@ -237,7 +237,7 @@ public class VillageDeckView : MonoBehaviour
 		// Only the first skill is shown, so a card whose Skill list is empty would throw here.
 		var skill = ccv.Skill[0];
 		this.skillNameText.Text = "[#008DE6]" + skill.GetSkillMaster().SkillName + " Lv." + skill.SkillLevel;
-		this.skillDescriptionText.Text = Constants.DefaultFontColor + skill.GetSkillDetailText(skill.SkillLevel);
+		this.skillDescriptionText.Text = Constants.DefaultFontColorTag + skill.GetSkillDetailText(skill.SkillLevel);
 
 		// カードがセットされた際の処理
 		this.eventInterface.OnSetCardArea(cardId.Value);

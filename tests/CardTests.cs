@@ -80,6 +80,28 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "City", 30), "scene " + EngineHost.CurrentScene);
 		}
 
+		/// <summary>
+		/// The village card deck, entered from a link of the quest page, shows the castle's village card (card 1) and its
+		/// skill; the synchronisation that the scene's start asks raises no error before the deck is set up.
+		/// </summary>
+		[Fact]
+		public void VillageDeckShowsTheVillageCardsSkill()
+		{
+			var login = ServerFixture.Data("startup/world_login.json");
+			var sync = ServerFixture.Data("startup/synchronize.json");
+			login["login_user_info"]["village"][0]["village_card_id"] = 1;
+			sync["login_user_info"]["village"][0]["village_card_id"] = 1;
+			ServerFixture.WithData(() =>
+			{
+				Open("Quest");
+				server.Run("open http://127.0.0.1:" + server.Port + "/quest/index.php?hook=1&change_scene=VillageDeck");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "VillageDeck" && EngineHost.Screen().Contains("skillNameText \"[#008DE6]Slash Lv.1\""), 30), "scene " + EngineHost.CurrentScene);
+				server.Run("wait 30");
+				Assert.Contains("skillDescriptionText \"[#24162A]Slash\"", EngineHost.Screen());
+				Assert.Null(EngineHost.Find("CommonDialog (Prefab)"));
+			}, ("startup/world_login.json", login), ("startup/synchronize.json", sync));
+		}
+
 		[Fact]
 		public void CardDetailShowsTheTappedCardsParametersFromTheServer()
 		{

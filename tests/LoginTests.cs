@@ -172,6 +172,34 @@ namespace Tests
 			});
 		}
 
+		/// <summary>
+		/// The new world has legions: after the goddess's intro the registration offers the four legions of legion_info,
+		/// with its notice (in red) of the full ones, and registers at random when the player picks none.
+		/// </summary>
+		[Fact]
+		public void RegisterInALegionWorldOffersTheLegions()
+		{
+			WithServerData("startup/game_world.json", list => { NewWorld(list, false); list["game_world"][1]["uses_legion"] = true; }, () =>
+			WithServerData("startup/legion_info.json", info => info["legion_info"] = LitJson.JsonMapper.ToObject("["
+				+ "{\"id\":1,\"name\":\"Sun\",\"is_selectable\":true},{\"id\":2,\"name\":\"Moon\",\"is_selectable\":false},"
+				+ "{\"id\":3,\"name\":\"Star\",\"is_selectable\":true},{\"id\":4,\"name\":\"Sky\",\"is_selectable\":true}]"), () =>
+			{
+				TitleToWorldSelection();
+				Step("tap registButton");
+				WaitScene("UserRegistration");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("dialogText \"DialogRegisterNewGameIntro\""), 30), EngineHost.Screen());
+				Step("tap tapButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("buttonLegionD") != null, 30), EngineHost.Screen());
+				string screen = EngineHost.Screen();
+				Assert.Contains("buttonLegionB [UIButton: Moon]", screen);
+				Assert.Contains("noticeMessage \"[#FF3C3C]" + TermDefinition.Instance.UnselectableForFullMessage + "\"", screen);
+				Step("tap tapButton");
+				Step("tap selButtonRandom");
+				Step("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Requests.Exists(r => r.Contains("/startup/regist.php") && r.Contains("\"world_id\":2")), 60));
+			}));
+		}
+
 		[Fact]
 		public void AgreementAtFirstLoginLeadsThroughTheOpeningToWorldSelection()
 		{

@@ -61,6 +61,8 @@ namespace Tests
 			Tap("lButton");
 
 			Assert.NotNull(EngineHost.Find("ShopNotEnoughCPPopupWindow (Prefab)"));
+			// the message in the body's colour (its colour tag, not the colour's value)
+			Assert.Contains("dialogText \"[#24162A]" + TermDefinition.Instance.NotEnoughCPWannaBuyCP, EngineHost.Screen());
 			Assert.False(server.Asked("/charge/buy_item.php"));
 			Tap("ShopNotEnoughCPPopupWindow (Prefab)/purchaseButton");
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "ChargeCP", 20), "scene " + EngineHost.CurrentScene);

@@ -126,15 +126,30 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ProfileShowsTheServersProfileAndOpensTheBlackList()
+		public void ProfileShowsTheServersProfileAndOpensTheBlackListWhereADeclinedDeleteKeepsTheMember()
 		{
-			server.LoginToCity();
-			server.Run("tap ProfileButton");
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Profile" && EngineHost.Screen().Contains("playerNameLabel \"Player\""), 30), "scene " + EngineHost.CurrentScene);
-			Assert.True(Asked(server, "/profile/get_user_profile.php", "\"user_id\":2") && server.Asked("/profile/get_black_list.php"));
-			Assert.Contains("populationLabel \"100\"", EngineHost.Screen());
-			server.Run("tap manageBlackListButton");
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "BlackList" && EngineHost.Screen().Contains("blackListMemberMaxLabel \"10\""), 30), "scene " + EngineHost.CurrentScene);
+			var blackList = ServerFixture.Data("profile/get_black_list.json");
+			blackList["black_list"] = JsonNode.Parse("[{\"user_id\":5,\"user_name\":\"Rival\"},{\"user_id\":6,\"user_name\":\"Troll\"}]");
+			ServerFixture.WithData(() =>
+			{
+				server.LoginToCity();
+				server.Run("tap ProfileButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Profile" && EngineHost.Screen().Contains("playerNameLabel \"Player\""), 30), "scene " + EngineHost.CurrentScene);
+				Assert.True(Asked(server, "/profile/get_user_profile.php", "\"user_id\":2") && server.Asked("/profile/get_black_list.php"));
+				Assert.Contains("populationLabel \"100\"", EngineHost.Screen());
+				server.Run("tap manageBlackListButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "BlackList" && EngineHost.Screen().Contains("blackListMemberMaxLabel \"10\""), 30), "scene " + EngineHost.CurrentScene);
+				Assert.Contains("memberListCountLabel \"2\"", EngineHost.Screen());
+
+				// the delete is confirmed first; declined, nothing is sent and the screen takes taps again
+				server.Run("tap deleteButton");
+				Assert.Contains("[#FF3C3C]Rival[#24162A]", EngineHost.Screen());
+				server.Run("tap CommonDialog (Prefab)/leftButton");
+				Assert.Null(EngineHost.Find("UnityModal(Clone)"));
+				Assert.False(server.Asked("/profile/delete_black_list.php"));
+				server.Run("tap backButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Profile", 30), "scene " + EngineHost.CurrentScene);
+			}, ("profile/get_black_list.json", blackList));
 		}
 
 		[Fact]
