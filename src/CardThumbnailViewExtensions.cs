@@ -5,11 +5,11 @@ using Solleren.TSS.ViewModels;
 /// </summary>
 public static class CardThumbnailViewExtensions
 {
-	/// <summary>
-	/// データを設定する. 四つのフラグは順に SetData の isCheckCurrentUnit, isOverlay, isLock, isCheckMoveStatus.
-	/// </summary>
-	public static void SetData(this CardThumbnailView thumb, CardViewModel vm, bool isSetIcon, bool isDownLoadIcon, bool isReflectsMoraleColor, bool isNotNewIcon)
-	{
-		thumb.SetData(vm, isSetIcon, isDownLoadIcon, isReflectsMoraleColor, isNotNewIcon);
-	}
+    /// <summary>
+    /// データを設定する. 四つのフラグは順に SetData の isCheckCurrentUnit, isOverlay, isLock, isCheckMoveStatus.
+    /// </summary>
+    public static void SetData(this CardThumbnailView thumb, CardViewModel vm, bool isSetIcon, bool isDownLoadIcon, bool isReflectsMoraleColor, bool isNotNewIcon)
+    {
+        thumb.SetData(vm, isSetIcon, isDownLoadIcon, isReflectsMoraleColor, isNotNewIcon);
+    }
 }
