@@ -20,6 +20,12 @@ public abstract class MapControllerBase : EventDrivenBehavior
 	/// </summary>
 	private const int MapRequestInterval = 30;
 
+	/// <summary>
+	/// Screen pixels a press may move before its release and still count as a tap on a tile (a longer
+	/// move is a drag).
+	/// </summary>
+	private const float TapMoveLimit = 10f;
+
 	[SerializeField]
 	protected MapWholeView map;
 
@@ -48,6 +54,16 @@ public abstract class MapControllerBase : EventDrivenBehavior
 	/// </summary>
 	private Point? lastRequestedCenter;
 
+	/// <summary>
+	/// Screen point where the finger went down on the map; null while none is down.
+	/// </summary>
+	private Vector3? pressPosition;
+
+	/// <summary>
+	/// Camera position when the finger went down; a drag moves the camera from there.
+	/// </summary>
+	private Vector3 pressCameraPosition;
+
 	public MapModelBase MapModel { get; private set; }
 
 	public CardModelBase CardModel { get; private set; }
@@ -73,6 +89,12 @@ public abstract class MapControllerBase : EventDrivenBehavior
 		map.Initialize(cameraSize);
 		_apiCaller = new IntervalUpdater(RequestMap, MapRequestInterval);
 		SetCameraPosition(model.CurrentTilePoint);
+		// A link to a tile of the map (open_map) asked for that tile to be marked.
+		if (model.IsTileFocus)
+		{
+			model.IsTileFocus = false;
+			map.SetBlinkFrame(model.CurrentTilePoint);
+		}
 		// The first fetch is made at once: the world map model builds its map data on it.
 		RequestMap();
 		map.SetMapData(model.MapData);
@@ -113,6 +135,14 @@ public abstract class MapControllerBase : EventDrivenBehavior
 		}
 	}
 
+	/// <summary>
+	/// The world map and war map controllers hide this with a Start of their own, which initializes
+	/// the map with their models.
+	/// </summary>
+	protected void Start()
+	{
+	}
+
 	protected virtual void Update()
 	{
 		if (MapModel == null)
@@ -123,9 +153,55 @@ public abstract class MapControllerBase : EventDrivenBehavior
 		var cam = Camera.main;
 		if (cam != null)
 		{
+			CheckTileTap(cam);
 			map.SetCenter(cam.transform.position);
 		}
 		_apiCaller.Run();
+	}
+
+	/// <summary>
+	/// A press released close to where it went down is a tap on the tile under it (while the tiles
+	/// are shown): the tile blinks and its outline opens beside the tapped point. A press moved further
+	/// drags the map: the camera moves against the finger, the tile view follows it, and the tile at
+	/// the centre where the finger lifts becomes the current tile, around which the tiles are fetched.
+	/// </summary>
+	private void CheckTileTap(Camera cam)
+	{
+		if (Input.GetMouseButtonDown(0))
+		{
+			pressPosition = Input.mousePosition;
+			pressCameraPosition = cam.transform.position;
+		}
+		if (!pressPosition.HasValue)
+		{
+			return;
+		}
+		var screenPoint = Input.mousePosition;
+		var moved = (screenPoint - pressPosition.Value).magnitude;
+		var isDrag = moved > TapMoveLimit;
+		if (isDrag && map.gameObject.activeInHierarchy)
+		{
+			var fingerMove = cam.ScreenToWorldPoint(screenPoint) - cam.ScreenToWorldPoint(pressPosition.Value);
+			cam.transform.position = pressCameraPosition - new Vector3(fingerMove.x, fingerMove.y, 0f);
+		}
+		if (!Input.GetMouseButtonUp(0))
+		{
+			return;
+		}
+		pressPosition = null;
+		if (!map.gameObject.activeInHierarchy)
+		{
+			return;
+		}
+		if (isDrag)
+		{
+			MapModel.CurrentTilePoint = Coordinate.ConvertBack(cam.transform.position.x, cam.transform.position.y);
+			return;
+		}
+		var worldPoint = cam.ScreenToWorldPoint(screenPoint);
+		var tilePoint = Coordinate.ConvertBack(worldPoint.x, worldPoint.y);
+		map.SetBlinkFrame(tilePoint);
+		OpenTileOutlineView(cam.ScreenToViewportPoint(screenPoint), tilePoint);
 	}
 
 	protected override void OnDestroy()

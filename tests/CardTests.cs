@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Solleren.TSS.Models;
 using UnityEngine;
 using Xunit;
 
@@ -22,11 +23,6 @@ namespace Tests
 			server.Run("tap " + scene + "Button");
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == scene, 30), "scene " + EngineHost.CurrentScene);
 			server.Run("wait 30");
-		}
-
-		static CardThumbnailView ListCard(int cardId)
-		{
-			return UnityEngine.Object.FindObjectsOfType<CardThumbnailView>().First(v => (object)v.transform.parent != null && v.transform.parent.GetComponent<CardPanel>() != null && v.CardId == cardId);
 		}
 
 		/// <summary>The combat power texts of the card list, in the list's order.</summary>
@@ -65,12 +61,8 @@ namespace Tests
 		public void DeckTakesADraggedCardIntoTheUnitAndSavesItOnDone()
 		{
 			Open("Deck");
-			var deckView = UnityEngine.Object.FindObjectOfType<DeckView>();
-			var unitView = UnityEngine.Object.FindObjectOfType<DeckUnitView>();
-			// the player's drag: card 2 from the list, let go over the unit's second slot
-			deckView.CardListDragStart(ListCard(2).gameObject);
-			deckView.GetCardListDragCard().transform.position = unitView.GetDeckPos(1);
-			server.Run("wait 10");
+			// card 2 (the list's second) dragged onto the unit's second slot, at (-28, -108) of the 568 x 320 layout
+			server.Run("drag thumbnailButton#2 512,104");
 			Assert.Contains("Value \"[#675B6B]3[#675B6B]/10\"", EngineHost.Screen());
 
 			server.Run("tap exitButton");
@@ -106,8 +98,7 @@ namespace Tests
 		public void CardDetailShowsTheTappedCardsParametersFromTheServer()
 		{
 			Open("Deck");
-			EngineHost.Tap(ListCard(3).GetComponentsInChildren<EZGUI.UIButton>().First(b => b.name == "thumbnailButton").gameObject);
-			server.Run("wait 10");
+			server.Run("tap thumbnailButton#3");
 
 			Assert.NotNull(EngineHost.Find("CardDetailPanel"));
 			string screen = EngineHost.Screen();
@@ -117,12 +108,144 @@ namespace Tests
 			Assert.Contains("skillName \"Slash Lv1\"", screen);
 		}
 
+		/// <summary>Opens the detail of the list's card (a tap on its thumbnail; the list holds the cards by acquisition).</summary>
+		void OpenCardDetail(int cardId)
+		{
+			server.Run("tap thumbnailButton#" + cardId);
+			Assert.NotNull(EngineHost.Find("CardDetailPanel"));
+		}
+
+		[Fact]
+		public void TroopProductionOffersTheRoomLeftAndSendsTheTypedCount()
+		{
+			Open("Deck");
+			OpenCardDetail(1);
+			server.Run("tap troopButton");
+			// 40 servants of 100: room for 60; each costs twice the card's cost (1) in mana
+			Assert.Contains("maxProductionText \"/60\"", EngineHost.Screen());
+			server.Run("type productionInputField 10");
+			Assert.Contains("requiredManaText \"20\"", EngineHost.Screen());
+
+			server.Run("tap productionButton");
+			server.Run("tap rightButton");
+			Assert.True(ServerFixture.Wait(() => server.Asked("/card/train_troop.php"), 10));
+			lock (server.Requests) Assert.Contains(server.Requests, r => r.StartsWith("POST /card/train_troop.php") && r.Contains("{\"card_id\":1,\"train_count\":10}"));
+		}
+
+		[Fact]
+		public void ResistanceGraphShowsTheCardsSixElements()
+		{
+			Open("Deck");
+			OpenCardDetail(2);
+			server.Run("tap elementChartButton");
+			// card 2 resists fire by 10, the other five elements not at all
+			var values = EngineHost.Screen().Split('\n').Where(l => l.Contains("elementValuePrefab(Clone)")).ToList();
+			Assert.Equal(6, values.Count);
+			Assert.Single(values, l => l.Contains("\"[#AA14D0]10\""));
+		}
+
+		/// <summary>The deck's sort option picked in its dialog orders the deck; the element picked in the filter dialog (fire) leaves its card only.</summary>
+		[Fact]
+		public void DeckSortAndFilterApplyTheOptionsPicked()
+		{
+			Open("Deck");
+			server.Run("tap sortButton");
+			server.Run("tap listItemPrefab(Clone)/button#3");
+			server.Run("tap sortDialogPanel/sortButton");
+			Assert.Contains("sortButtonOrder \"[#24162A]SortOrderAssistAbilityText\"", EngineHost.Screen());
+
+			Assert.DoesNotContain("elementButtonList0", EngineHost.Screen());
+			server.Run("tap filterButton");
+			server.Run("tap elementButtonList0");
+			server.Run("tap filterDialogPanel/acceptButton");
+			Assert.Equal("1", ListOrder());
+			Assert.Contains("FilterButtonTextAtSetting", EngineHost.Screen());
+		}
+
+		/// <summary>The deck's village button opens the picker of the villages and their units (a locked one disabled); its confirmation closes it.</summary>
+		[Fact]
+		public void DeckVillagePickerListsTheUnitsAndClosesOnConfirm()
+		{
+			Open("Deck");
+			Assert.DoesNotContain("AssignedTroops", EngineHost.Screen());
+			server.Run("tap selectVillageButton");
+			string screen = EngineHost.Screen();
+			Assert.Contains("[CommonUIRadioBtn: Castle]", screen);
+			Assert.Contains("[CommonUIRadioBtn: Unit1]", screen);
+			Assert.Contains("[CommonUIRadioBtn: Unit2 : Unit 2 unlocks at castle level 3] (disabled)", screen);
+			server.Run("tap radioButtonPrefab(Clone)#2");
+			server.Run("tap unitSelectPanel/acceptButton");
+			Assert.DoesNotContain("AssignedTroops", EngineHost.Screen());
+			Assert.Contains("unitText \"Unit1", EngineHost.Screen());
+		}
+
+		/// <summary>A card with a supporting card: the detail's assist view leads to the assist deck of that card, which opens without a fault.</summary>
+		[Fact]
+		public void AssistViewOfAMainCardOpensTheAssistDeck()
+		{
+			WithData(new[] { "admin_tools/force_login.json", "startup/synchronize.json" }, login =>
+			{
+				var answer = LitJson.JsonMapper.ToObject(login);
+				answer["login_user_info"]["card"][2]["assist_target_card_id"] = 1;
+				return answer.ToJson();
+			}, () =>
+			{
+				Open("Deck");
+				OpenCardDetail(1);
+				server.Run("tap assistCardButton");
+				server.Run("tap commonButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "AssistDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				server.Run("wait 30");
+				string screen = EngineHost.Screen();
+				Assert.Contains("mainCardLabel \"Main\"", screen);
+				Assert.DoesNotContain("CommonDialog", screen);
+			});
+		}
+
+		/// <summary>Runs the body while the server stand-in's files (their test copies) are changed, put back after.</summary>
+		static void WithData(string[] paths, Func<string, string> change, Action body)
+		{
+			string[] files = paths.Select(p => System.IO.Path.Combine(AppContext.BaseDirectory, "ServerData", p)).ToArray();
+			string[] originals = files.Select(System.IO.File.ReadAllText).ToArray();
+			for (int i = 0; i < files.Length; i++) System.IO.File.WriteAllText(files[i], change(originals[i]));
+			try { body(); }
+			finally { for (int i = 0; i < files.Length; i++) System.IO.File.WriteAllText(files[i], originals[i]); }
+		}
+
+		/// <summary>Card 1's skill at level 12 with enchantment 1: its deletion from the skill's enchant column answers the skill without it.</summary>
+		[Fact]
+		public void SkillEnchantIsDeletedAfterTheConfirmationIsTicked()
+		{
+			const string enchant = "{\"skill_enchant_mst\": [{\"enchant_id\": 1, \"enchant_name\": \"Sharp\", \"enchant_comment\": \"Attack +{0}%\", "
+				+ "\"expression\": [{\"expression_id\": 1, \"parameters_by_level\": [{\"coefficients\": [0]}, {\"coefficients\": [5]}]}]}]}";
+			Func<string, string> level12 = json => json.Replace("\"skill_level\": 1,", "\"skill_level\": 12,").Replace("\"skill_max_level\": 3,", "\"skill_max_level\": 20,");
+			// the player's cards, as the login and the card list answer them
+			WithData(new[] { "admin_tools/force_login.json", "startup/synchronize.json", "card/card_character.json" }, json => level12(json).Replace("\"enchant_id\": null", "\"enchant_id\": 1"), () =>
+			WithData(new[] { "master/skill_enchant_master.json" }, json => enchant, () =>
+			WithData(new[] { "card/delete_skill_enchant.json" }, level12, () =>
+			{
+				Open("Deck");
+				OpenCardDetail(1);
+				server.Run("tap skillDetailButton");
+				server.Run("tap button");
+				server.Run("tap cardSkillEnchantDetailColumnPrefab(Clone)/button");
+				server.Run("tap enchantDetail/button");
+				// the deletion waits for the tick of its confirmation
+				Assert.Contains("rightButton [UIButton: Accept] (disabled)", EngineHost.Screen());
+				server.Run("tap ConfirmationCheckBox (Prefab)/checkBox");
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("EnchantDeletionHasCompleted"), 10), EngineHost.Screen());
+				lock (server.Requests) Assert.Contains(server.Requests, r => r.StartsWith("POST /card/delete_skill_enchant.php") && r.Contains("{\"skill_id\":1,\"card_id\":1}"));
+				Assert.Null(GameModel.Current.Card.Cards.GetById(1).Skill[0].EnchantId);
+			})));
+		}
+
 		[Fact]
 		public void SellAsksWithThePriceOfTheCardsRarityAndSendsTheCard()
 		{
 			Open("Deck");
-			EngineHost.Tap(ListCard(3).GetComponentsInChildren<EZGUI.UIButton>().First(b => b.name == "thumbnailButton").gameObject);
-			server.Run("wait 10");
+			server.Run("tap thumbnailButton#3");
 			server.Run("tap sellCardButton");
 			server.Run("wait 10");
 			// card 3 is of rarity 3: the rarity master's price, 300 SP
@@ -152,27 +275,40 @@ namespace Tests
 		public void UnionFusesTheDraggedMaterialIntoTheBaseCard()
 		{
 			Open("Union");
-			var deckView = UnityEngine.Object.FindObjectOfType<DeckView>();
-			// the player's drags: card 1 onto the base slot, card 2 onto the material slot
-			deckView.CardListDragStart(ListCard(1).gameObject);
-			deckView.GetCardListDragCard().transform.position = new Vector3(-110, -108, -20);
-			server.Run("wait 10");
-			deckView.CardListDragStart(ListCard(2).gameObject);
-			deckView.GetCardListDragCard().transform.position = new Vector3(2, -108, -20);
-			server.Run("wait 10");
+			// card 1 dragged onto the base slot (-110, -108), card 2 onto the material slot (2, -108)
+			server.Run("drag thumbnailButton#1 348,104");
+			server.Run("drag thumbnailButton#2 572,104");
 			Assert.Contains("materialCardNumText \"Material 1/10\"", EngineHost.Screen());
 			server.Run("tap unionButton");
-			server.Run("wait 10");
 			// the confirm window's own union button
-			EngineHost.Tap(EngineHost.Find("calcButton").transform.parent.Find("unionButton").gameObject);
-			server.Run("wait 10");
+			server.Run("tap unionButton#2");
 			// the warning that the material's troops are lost: accept
 			Assert.Contains("UnionInPossessionTroopsWarningMessage", EngineHost.Screen());
-			EngineHost.Tap(EngineHost.Find("columnMessage").transform.parent.Find("acceptButton").gameObject);
+			server.Run("tap acceptButton");
 			server.Run("wait 30");
 
 			lock (server.Requests) Assert.Contains(server.Requests, r => r.StartsWith("POST /union/levelup.php") && r.Contains("\"base_card_id\":1,\"material_card_id\":[2]"));
 		}
 
+		/// <summary>Card 1, partnered by card 3: its detail's partner panel opens the assist deck (the button acts on release), whose list shows the cards.</summary>
+		[Fact]
+		public void PartnerButtonOpensTheAssistDeckWithItsCardList()
+		{
+			var login = ServerFixture.Data("startup/world_login.json");
+			var sync = ServerFixture.Data("startup/synchronize.json");
+			login["login_user_info"]["card"][2]["assist_target_card_id"] = 1;
+			sync["login_user_info"]["card"][2]["assist_target_card_id"] = 1;
+			ServerFixture.WithData(() =>
+			{
+				Open("Deck");
+				server.Run("tap thumbnailButton#3");
+				server.Run("tap assistCardButton");
+				Assert.Contains("cardType \"MainCard\"", EngineHost.Screen());
+				server.Run("tap commonButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "AssistDeck", 30), "scene " + EngineHost.CurrentScene);
+				server.Run("wait 30");
+				Assert.Contains("CardCountText \"NumberOfCards  3/100\"", EngineHost.Screen());
+			}, ("startup/world_login.json", login), ("startup/synchronize.json", sync));
+		}
 	}
 }

@@ -58,6 +58,159 @@ namespace Tests
 			lock (server.Requests) return server.Requests.LastOrDefault(r => r.StartsWith("POST " + path));
 		}
 
+		/// <summary>A dungeon that can be explored is offered by the guide at the first City visit; its button leads there.</summary>
+		[Fact]
+		public void DungeonGuideShowsAtTheFirstCityVisitAndLeadsToTheDungeon()
+		{
+			Action<LitJson.JsonData> explorable = answer => answer["login_user_info"]["notification"]["can_explore_dungeon"] = true;
+			ServerFixture.WithData("admin_tools/force_login.json", explorable, () => ServerFixture.WithData("startup/synchronize.json", explorable, () =>
+			{
+				server.LoginToCity();
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("GuideAcceptDungeon"), 30), EngineHost.Screen());
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Dungeon", 30), "scene " + EngineHost.CurrentScene);
+			}));
+		}
+
+		/// <summary>
+		/// The alliances the server recommends are listed in City; a request with none ticked is refused, and the
+		/// request for all of them sends the typed greeting to each.
+		/// </summary>
+		[Fact]
+		public void RecommendedAlliancesAreListedAndAJoinRequestGoesToEachTicked()
+		{
+			server.LoginToCity();
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("[UIButton: Dawn Guard]") && EngineHost.Screen().Contains("[UIButton: Night Owls]"), 30), EngineHost.Screen());
+			server.Run("tap requestCheckedButton");
+			Assert.Contains("RecommendedAllianceNotChecked", EngineHost.Screen());
+			server.Run("tap CommonDialog (Prefab)/centerButton");
+			server.Run("tap checkAllButton");
+			server.Run("tap requestCheckedButton");
+			server.Run("type RecommendedAllianceJoinRequestDialogPanel(Clone)/input Hello");
+			server.Run("tap excuteButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("SentJoinRequest"), 30), EngineHost.Screen());
+			Assert.NotNull(Asked("/alliance/join.php {\"alliance_id\":11,\"greeting\":\"Hello\"}"));
+			Assert.NotNull(Asked("/alliance/join.php {\"alliance_id\":12,\"greeting\":\"Hello\"}"));
+		}
+
+		/// <summary>
+		/// A queued build brings the queue's side button; its panel lists the build with a cancel button (cancelled after the
+		/// confirmation) and offers finishing the village's builds now for CP (the player's 200, after the confirmation).
+		/// </summary>
+		[Fact]
+		public void FacilityQueueCancelsABuildAndFinishesTheBuildsNow()
+		{
+			// the player's 200 CP in the answers that carry the user's points (the login's, the news', the build's)
+			Action<LitJson.JsonData> login = answer => answer["login_user_info"]["user_point"]["free_cp_this_world"] = 200;
+			Action<LitJson.JsonData> top = answer => answer["user_point"]["free_cp_this_world"] = 200;
+			ServerFixture.WithData("admin_tools/force_login.json", login, () => ServerFixture.WithData("startup/synchronize.json", login,
+				() => ServerFixture.WithData("info/check_new.json", top, () => ServerFixture.WithData("facility/build.json", top, () =>
+			{
+				ToCity();
+				Assert.Null(EngineHost.Find("actionButtonPrefab(Clone)"));
+				for (int i = 0; i < 2; i++)
+				{
+					server.Run("tap facilityButton#2");
+					server.Run("tap extensionButton");
+					server.Run("tap rightButton");
+					Assert.True(ServerFixture.Wait(() => EngineHost.Find("actionButtonPrefab(Clone)") != null, 10), EngineHost.Screen());
+					server.Run("tap actionButtonPrefab(Clone)");
+					Assert.Contains("MessageText \"LevelUpFacility Gold Mine(Lv2)\"", EngineHost.Screen());
+					if (i == 0)
+					{
+						server.Run("tap cancelButton");
+						server.Run("tap rightButton");
+						Assert.True(ServerFixture.Wait(() => Asked("/facility/cancel.php {\"queue_id\":1}") != null, 10));
+					}
+				}
+				server.Run("tap finishConstructionNowButton");
+				server.Run("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => Asked("/facility/charge.php {\"village_id\":1}") != null, 10), EngineHost.Screen());
+			}))));
+		}
+
+		/// <summary>The village's queue of turning into territory shows its bar in City; the bar's cancel (confirmed) asks the server to cancel it.</summary>
+		[Fact]
+		public void VillageTurningIntoTerritoryShowsItsBarWhichCancelsIt()
+		{
+			Action<LitJson.JsonData> queue = answer => answer["login_user_info"]["queue_territory"] = LitJson.JsonMapper.ToObject("[{\"queue_id\": 5, \"user_id\": 2, "
+				+ "\"create_date\": \"2017-04-01 12:00:00\", \"reserve_date\": \"2099-01-01 00:00:00\", \"operation_kind_id\": 205, \"village_id\": 1, "
+				+ "\"map_tile_x\": 0, \"map_tile_y\": 0, \"return_fame\": null, \"reload_time\": null}]");
+			ServerFixture.WithData("admin_tools/force_login.json", queue, () => ServerFixture.WithData("startup/synchronize.json", queue, () =>
+			{
+				ToCity();
+				Assert.Contains("textLabel \"DuringVillageToTerritory\"", EngineHost.Screen());
+				server.Run("tap VillageToTerritoryView/cancelButton");
+				server.Run("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => Asked("/village/cancel_territory.php {\"village_id\":1}") != null, 10));
+				Assert.DoesNotContain("DuringVillageToTerritory", EngineHost.Screen());
+			}));
+		}
+
+		/// <summary>A world whose end is shown: City's bar tells the end date and opens the world's detail (its setting master).</summary>
+		[Fact]
+		public void WorldEndBarShowsTheEndDateAndOpensTheWorldsDetail()
+		{
+			Action<LitJson.JsonData> visible = list => list["game_world"][0]["is_world_end_date_visible"] = true;
+			ServerFixture.WithData("admin_tools/force_login_world.json", visible, () =>
+			{
+				ToCity();
+				Assert.Contains("timeText \"2030/01/01 00:00:00\"", EngineHost.Screen());
+				server.Run("tap openRewardInfomationOfGameEndButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"[000000]The world ends on 2030-01-01.\""), 10), EngineHost.Screen());
+			});
+		}
+
+		/// <summary>A key quest of City (the castle to level 2): the goddess's balloon tells it, and a facility's outline shows the tutorial's guide.</summary>
+		[Fact]
+		public void CityKeyQuestShowsTheGoddessBalloonAndTheGuide()
+		{
+			Action<LitJson.JsonData> quest = answer => answer["login_user_info"]["key_quest"] = LitJson.JsonMapper.ToObject("{\"quest_id\": 20, \"is_complete\": false, "
+				+ "\"asset\": null, \"navigate_scene_name\": \"City\", \"key_quest\": {\"balloon_text\": [\"Level up your castle.\"], \"quest_name\": \"Castle\", "
+				+ "\"quest_conditions\": \"Castle Lv2\", \"quest_reward\": []}}");
+			ServerFixture.WithData("admin_tools/force_login.json", quest, () => ServerFixture.WithData("startup/synchronize.json", quest, () =>
+			{
+				ToCity();
+				Assert.Contains("balloonText \"Level up your castle.\"", EngineHost.Screen());
+				Assert.Null(EngineHost.Find("TutorialGuide"));
+				server.Run("tap facilityButton#2");
+				Assert.NotNull(EngineHost.Find("TutorialGuide"));
+			}));
+		}
+
+		/// <summary>
+		/// The recommended alliances' search with a mood picked in its popup (a tap centres it): the 23 alliances found come
+		/// in pages of ten, and the third page's button shows the last three.
+		/// </summary>
+		[Fact]
+		public void RecommendedAllianceSearchPagesTheAlliancesFound()
+		{
+			ServerFixture.WithData("alliance/search_recommendation_alliance.json", answer =>
+			{
+				answer["recommended_alliance"] = LitJson.JsonMapper.ToObject("[]");
+				for (int i = 1; i <= 23; i++)
+					answer["recommended_alliance"].Add(LitJson.JsonMapper.ToObject("{\"alliance\": {\"alliance_id\": " + (100 + i) + ", \"alliance_name\": \"Alliance " + i + "\"}, "
+						+ "\"description\": \"\", \"experience_id\": 1, \"leader_name\": \"Leader " + i + "\", \"max_member\": 30, \"member\": 10, \"mood_id\": 1}"));
+			}, () =>
+			{
+				server.LoginToCity();
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("header \"RecommendedAlliance\""), 30), EngineHost.Screen());
+				Assert.DoesNotContain("pagerButtons", EngineHost.Screen());
+				server.Run("tap searchButton");
+				server.Run("tap moodSelectButton");
+				server.Run("tap itemSelectionListItemPrefab(Clone)#2");
+				server.Run("tap acceptButton");
+				Assert.Contains("selectedMoodNameLabel \"Friendly\"", EngineHost.Screen());
+				server.Run("tap excuteButton");
+				Assert.True(ServerFixture.Wait(() => Asked("/alliance/search_recommendation_alliance.php {\"mood_id\":1,\"experience_id\":0}") != null && EngineHost.Screen().Contains("pagerButtons2"), 10), EngineHost.Screen());
+				Assert.DoesNotContain("pagerButtons3", EngineHost.Screen());
+				Assert.Contains("[UIButton: Alliance 10]", EngineHost.Screen());
+				server.Run("tap pagerButtons2");
+				Assert.Contains("[UIButton: Alliance 23]", EngineHost.Screen());
+				Assert.DoesNotContain("[UIButton: Alliance 10]", EngineHost.Screen());
+			});
+		}
+
 		[Fact]
 		public void FooterCityButtonReentersCityWhichAsksTheLoginBonusAndShowsTheVillage()
 		{
@@ -72,6 +225,31 @@ namespace Tests
 			Assert.Equal(200, FacilityViewModel.GetFacilityId(1));
 			Assert.Equal("1", FacilityViewModel.GetFacilityLevel(2));
 			Assert.Equal(0, FacilityViewModel.GetFacilityId(3));
+		}
+
+		/// <summary>The castle's panel, at the left of the landscape screen, opens the castle's outline.</summary>
+		[Fact]
+		public void TappingTheCastleOpensItsOutline()
+		{
+			ToCity();
+			server.Run("tap facilityButton#1");
+			Assert.Contains("title \"Castle - Lv.1\"", EngineHost.Screen());
+		}
+
+		/// <summary>A world in its pre-open days disables the footer's Duel, Dungeon, Quest, WarInformation and Tower: a tap on Duel stays in City.</summary>
+		[Fact]
+		public void PreOpenWorldsFooterIgnoresATapOnDuel()
+		{
+			var worlds = ServerFixture.Data("admin_tools/force_login_world.json");
+			worlds["game_world"][0]["is_pre_open_limited_mode"] = true;
+			ServerFixture.WithData(() =>
+			{
+				ToCity();
+				Assert.Contains("DuelButton [UIListItem: Duel] (disabled)", EngineHost.Screen());
+				server.Run("tap DuelButton");
+				server.Run("wait 30");
+				Assert.Equal("City", EngineHost.CurrentScene);
+			}, ("admin_tools/force_login_world.json", worlds));
 		}
 
 		[Fact]
@@ -146,6 +324,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void QuestNavigationPagesThroughItsPictures()
+		{
+			ToCity();
+			server.Run("tap QuestButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Quest" && !EZGUI.UIManager.InputLocked(), 20), "scene " + EngineHost.CurrentScene);
+
+			// the page starts the navigation of quest_navi_1: a page for each of its pictures, with its text
+			server.Run("open " + Page("start_quest_navi=" + Uri.EscapeDataString("{\"asset_name\":\"quest_navi_1\"}")));
+			Assert.Contains("explanation \"[#24162A]quest_navi_1 page 1\"", EngineHost.Screen());
+			server.Run("tap panelNextButton");
+			Assert.Contains("explanation \"[#24162A]quest_navi_1 page 2\"", EngineHost.Screen());
+			// the last page: Next is disabled (the dismissed first page still counts)
+			Assert.Contains("panelNextButton [UIButton: ] (disabled)", EngineHost.Screen());
+			server.Run("tap panelPrevButton");
+			Assert.Contains("explanation \"[#24162A]quest_navi_1 page 1\"", EngineHost.Screen());
+			Assert.Contains("panelNextButton [UIButton: ]\n", EngineHost.Screen());
+		}
+
+		[Fact]
 		public void BuildingOnAnEmptyPanelSendsTheBuild()
 		{
 			ToCity();
@@ -164,6 +361,40 @@ namespace Tests
 			string request = Asked("/facility/build.php");
 			Assert.Contains("\"panel_id\":3", request);
 			Assert.Contains("\"facility_id\":" + facilityId, request);
+		}
+
+		/// <summary>
+		/// The base capture button: the player's two registered targets, after the thread's notifications (the NPC left the Fort,
+		/// Fort 2 fell: two dialogs, the empty one between them skipped); the Fort's detail shows its NPC card from the master.
+		/// </summary>
+		[Fact]
+		public void BaseCaptureListsTheTargetsAfterTheNotificationsAndOpensTheFortsNpc()
+		{
+			string file = System.IO.Path.Combine(AppContext.BaseDirectory, "ServerData", "base_capture", "get_base_capture_list.json");
+			string original = System.IO.File.ReadAllText(file);
+			string target = "{\"base_capture_id\": 1, \"state\": 1, \"name\": \"Fort\", \"pos\": {\"x\": 12, \"y\": 8}, \"dispatch_num\": 0, \"arrival_num\": 0, \"date_modified\": \"2017-04-01 12:00:00\", \"is_dispatched\": false}";
+			System.IO.File.WriteAllText(file, "{\"info_list\": [" + target + ", " + target.Replace("\"Fort\"", "\"Fort 2\"").Replace("\"x\": 12", "\"x\": 14") + "], "
+				+ "\"base_capture_notification\": [\"The NPC left Fort\", \"\", \"Fort 2 fell\"]}");
+			try
+			{
+				ToCity();
+				server.Run("tap baseCaptureButtonPrefab(Clone)");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/base_capture/get_base_capture_list.php") && EngineHost.Screen().Contains("registerValue \"2/10\""), 10), EngineHost.Screen());
+				Assert.Contains("BaseCaptureNotificationNpcExclusion", EngineHost.Screen());
+				server.Run("tap CommonDialog (Prefab)/centerButton");
+				Assert.Contains("BaseCaptureNotificationDestroyed", EngineHost.Screen());
+				server.Run("tap CommonDialog (Prefab)/centerButton");
+				Assert.Contains("targetButton [CommonUIButton: Fort 2 (14,8)]", EngineHost.Screen());
+
+				server.Run("tap targetButton");
+				Assert.True(ServerFixture.Wait(() => Asked("/base_capture/get_base_capture_detail.php") != null && EngineHost.Screen().Contains("npcName \"Bandit\""), 10), EngineHost.Screen());
+				Assert.Contains("{\"map_pos\":{\"x\":12,\"y\":8}}", Asked("/base_capture/get_base_capture_detail.php"));
+				Assert.Contains("rankValue \"3\"", EngineHost.Screen());
+			}
+			finally
+			{
+				System.IO.File.WriteAllText(file, original);
+			}
 		}
 
 		[Fact]

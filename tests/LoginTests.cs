@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -104,6 +105,8 @@ namespace Tests
 			Step("tap cpLogButton");
 			Assert.True(ServerFixture.Wait(() => server.Asked("/startup/get_cp_log.php") && EngineHost.Screen().Contains("cpLogTitle"), 30), EngineHost.Screen());
 			Assert.True(server.Requests.Exists(r => r.Contains("/startup/get_cp_log.php") && r.Contains("\"first_owner_id\":\"2\"")));
+			// a new player's log: none of none
+			Assert.Contains("currentPage \"1-0/0\"", EngineHost.Screen());
 		}
 
 		[Fact]
@@ -112,6 +115,23 @@ namespace Tests
 			TitleToWorldSelection();
 			Step("tap backButton");
 			WaitScene("Title");
+		}
+
+		[Fact]
+		public void BackKeyAtTheTitleAsksToEndTheGame()
+		{
+			server.Boot();
+			Step("tap backButton");
+			WaitScene("Title");
+			Step("back");
+			Assert.Contains("positiveButton [NativeDialogButton: Accept]", EngineHost.Screen());
+			Step("tap negativeButton");
+			Assert.DoesNotContain("NativeDialog", EngineHost.Screen());
+			Assert.False(EngineHost.QuitRequested);
+
+			Step("back");
+			Step("tap positiveButton");
+			Assert.True(EngineHost.QuitRequested);
 		}
 
 		[Fact]
@@ -147,12 +167,12 @@ namespace Tests
 
 		/// <summary>
 		/// A second world, new to the player and the list's current one: WorldSelection offers its registration. The registration
-		/// tells the goddess's intro, the castle's location (random), the confirmation, then registers in that world.
+		/// tells the goddess's intro, the castle's location (the inner north-east), the confirmation, then registers in that world.
 		/// </summary>
 		[Fact]
 		public void RegisterInANewWorld()
 		{
-			WithServerData("startup/game_world.json", list => NewWorld(list, false), () =>
+			ServerFixture.WithData("startup/game_world.json", list => NewWorld(list, false), () =>
 			{
 				TitleToWorldSelection();
 				Assert.Contains("worldName \"World 2\"", EngineHost.Screen());
@@ -161,14 +181,30 @@ namespace Tests
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("dialogText \"DialogRegisterNewGameIntro\""), 30), EngineHost.Screen());
 				Step("tap tapButton");
 				Assert.True(ServerFixture.Wait(() => server.Asked("/startup/direction_info.php") && EngineHost.Find("locationRandom/button") != null, 30), EngineHost.Screen());
-				Step("tap locationRandom/button");
+				Step("tap locationInnerNorthEast/button");
 				Step("tap rightButton");
 				Assert.Contains("World : World 2", EngineHost.Screen());
 				Step("tap rightButton");
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("dialogText \"DialogRegisterNewGameEnd\""), 60), EngineHost.Screen());
-				Assert.True(server.Requests.Exists(r => r.Contains("/startup/regist.php") && r.Contains("\"card_number\":1,\"world_id\":2,\"direction_id\":0")));
+				Assert.True(server.Requests.Exists(r => r.Contains("/startup/regist.php") && r.Contains("\"card_number\":1,\"world_id\":2,\"direction_id\":1")));
 				Step("tap tapButton");
 				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Campaign" || EngineHost.CurrentScene == "City", 60), "scene " + EngineHost.CurrentScene);
+			});
+		}
+
+		/// <summary>The world list snaps to the world that a drag leaves where the current one was: the first world, then entered.</summary>
+		[Fact]
+		public void DraggingTheWorldListSelectsTheWorldItStopsAt()
+		{
+			ServerFixture.WithData("startup/game_world.json", list => NewWorld(list, false), () =>
+			{
+				TitleToWorldSelection();
+				Assert.Contains("worldName \"World 2\"", EngineHost.Screen());
+				Step("drag worldListItemPrefab(Clone)#1 worldListItemPrefab(Clone)#2");
+				Assert.Contains("worldName \"World 1\"", EngineHost.Screen());
+				Step("tap startButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Campaign" || EngineHost.CurrentScene == "City", 60), "scene " + EngineHost.CurrentScene);
+				Assert.Equal(1, PlayerPrefs.GetInt("LoginWorldId"));
 			});
 		}
 
@@ -179,8 +215,8 @@ namespace Tests
 		[Fact]
 		public void RegisterInALegionWorldOffersTheLegions()
 		{
-			WithServerData("startup/game_world.json", list => { NewWorld(list, false); list["game_world"][1]["uses_legion"] = true; }, () =>
-			WithServerData("startup/legion_info.json", info => info["legion_info"] = LitJson.JsonMapper.ToObject("["
+			ServerFixture.WithData("startup/game_world.json", list => { NewWorld(list, false); list["game_world"][1]["uses_legion"] = true; }, () =>
+			ServerFixture.WithData("startup/legion_info.json", info => info["legion_info"] = LitJson.JsonMapper.ToObject("["
 				+ "{\"id\":1,\"name\":\"Sun\",\"is_selectable\":true},{\"id\":2,\"name\":\"Moon\",\"is_selectable\":false},"
 				+ "{\"id\":3,\"name\":\"Star\",\"is_selectable\":true},{\"id\":4,\"name\":\"Sky\",\"is_selectable\":true}]"), () =>
 			{
@@ -203,20 +239,97 @@ namespace Tests
 		[Fact]
 		public void AgreementAtFirstLoginLeadsThroughTheOpeningToWorldSelection()
 		{
-			WithServerData("startup/game_login.json", login => login["agreement_flg"] = false, () =>
+			ServerFixture.WithData("startup/game_login.json", login => login["agreement_flg"] = false, () =>
 			{
-				server.Boot();
-				Step("tap backButton");
-				WaitScene("Title");
-				Assert.True(ServerFixture.Wait(() => EngineHost.Find("closeButton") != null, 30));
-				Step("tap closeButton");
-				Step("tap startButton");
-				Step("tap rightButton");
-				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("/world/login_agreement.php?login_token=token-2"), 30), EngineHost.Screen());
-				Step("open http://127.0.0.1:" + server.Port + "/world/login_agreement.php?agreement_flag=true");
-				WaitScene("Opening");
+				AgreeToOpening();
 				Step("tap nextBtn");
 				WaitScene("WorldSelection");
+			});
+		}
+
+		/// <summary>The opening plays its clips (each sentence stepped in between its start and end) and then goes on by itself.</summary>
+		[Fact]
+		public void OpeningPlaysItsSentencesAndEndsAtWorldSelection()
+		{
+			ServerFixture.WithData("startup/game_login.json", login => login["agreement_flg"] = false, () =>
+			{
+				AgreeToOpening();
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("firstSentence \"OpeningFirstSentence\""), 10), EngineHost.Screen());
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"OpeningThirdSentence\""), 30), EngineHost.Screen());
+				WaitScene("WorldSelection");
+			});
+		}
+
+		/// <summary>A first login: the title's new game, the agreement page and its hook, the Opening scene.</summary>
+		void AgreeToOpening()
+		{
+			server.Boot();
+			Step("tap backButton");
+			WaitScene("Title");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Find("closeButton") != null, 30));
+			Step("tap closeButton");
+			Step("tap startButton");
+			Step("tap rightButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("/world/login_agreement.php?login_token=token-2"), 30), EngineHost.Screen());
+			Step("open http://127.0.0.1:" + server.Port + "/world/login_agreement.php?agreement_flag=true");
+			WaitScene("Opening");
+		}
+
+		/// <summary>The user searched for at ForceLogin and picked from the list (the second of two) is the one that logs in.</summary>
+		[Fact]
+		public void ForceLoginLogsInAsTheUserPickedFromTheSearch()
+		{
+			server.Boot();
+			Step("tap searchButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("3:Second Player"), 20), EngineHost.Screen());
+			Step("tap ListItemPrefab(Clone)/radioButton#2");
+			Assert.Contains("3 Login", EngineHost.Screen());
+			Step("tap loginButton");
+			Assert.True(ServerFixture.Wait(() => server.Requests.Exists(r => r.Contains("/admin_tools/force_login.php") && r.Contains("\"user_id\":3")), 30));
+		}
+
+		/// <summary>
+		/// A login bonus of thirty days: its first day is received (the dialog tells it and the next one); closed, the
+		/// second tab shows the last two days and the empty cells of its row.
+		/// </summary>
+		[Fact]
+		public void LoginBonusShowsTheReceivedDayAndItsTabs()
+		{
+			ServerFixture.WithData("login_bonus/get_login_bonus_list.json", answer =>
+			{
+				var bonus = LitJson.JsonMapper.ToObject("{\"title\": \"Daily Bonus\", \"banner_image_id\": null, \"bonus_type\": 1, \"logged_in_days\": 1, \"term\": null, \"items\": []}");
+				for (int day = 1; day <= 30; day++)
+					bonus["items"].Add(LitJson.JsonMapper.ToObject("{\"item_name\": \"Gold\", \"image_id\": 1, \"item_state\": " + (day == 1 ? 2 : 3) + ", \"goal_days\": " + day + ", \"card_number\": null, \"skills\": null, \"quantity\": " + day * 100 + "}"));
+				answer["login_bonus_list"].Add(bonus);
+			}, () =>
+			{
+				server.LoginToCity();
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("dialogTitleLabel \"LoginBonusDialogTitle\""), 30), EngineHost.Screen());
+				Assert.Contains("quantityLabel \"100\"", EngineHost.Screen());
+				Step("tap okButton");
+				Step("tap tabButtons1");
+				string screen = EngineHost.Screen();
+				Assert.Contains("quantityLabel \"3000\"", screen);
+				Assert.DoesNotContain("quantityLabel \"100\"", screen);
+				Step("tap LoginBonusPanel(Clone)/closeButton");
+				Assert.DoesNotContain("Daily Bonus", EngineHost.Screen());
+			});
+		}
+
+		/// <summary>The login's TRANSITION error names StopAccountExplanation: after the error dialog, its form; the form's close link goes to Title.</summary>
+		[Fact]
+		public void StoppedAccountIsShownTheExplanationFormThenTheTitle()
+		{
+			ServerFixture.WithData("admin_tools/force_login.json", answer => answer["rpcoderError"] = LitJson.JsonMapper.ToObject("{\"errorType\": \"TRANSITION\", \"message\": \"Stopped\", \"targetScene\": \"StopAccountExplanation\"}"), () =>
+			{
+				server.Boot();
+				Step("tap loginButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"[#24162A]Stopped\""), 30), EngineHost.Screen());
+				Step("tap centerButton");
+				WaitScene("StopAccountExplanation");
+				Assert.True(ServerFixture.Wait(() => server.Requests.Exists(r => r.StartsWith("GET /form/explanation_form.php")), 30));
+				Step("open http://127.0.0.1:" + server.Port + "/form/explanation_form.php?close=true");
+				WaitScene("Title");
 			});
 		}
 
@@ -241,7 +354,7 @@ namespace Tests
 		[Fact]
 		public void ANewPlayerIsRecommendedAWorldAndRegistersThere()
 		{
-			WithServerData("startup/game_world.json", list =>
+			ServerFixture.WithData("startup/game_world.json", list =>
 			{
 				list["game_world"][0]["regist_flg"] = false;
 				list["game_world"][0]["recommended_world_flg"] = true;
@@ -258,12 +371,13 @@ namespace Tests
 
 		/// <summary>
 		/// The new world, of a player who played World 1 before its split: registering takes World 1 over (the only world
-		/// to take over: its confirmation opens at once), then the confirmation of what is taken, the castle's location, the registration.
+		/// to take over: its confirmation opens at once), then the confirmation of what is taken, the castle's location (the
+		/// outer south-west), the registration.
 		/// </summary>
 		[Fact]
 		public void TakeOverWorldRegistersWithTheTakenOverWorld()
 		{
-			WithServerData("startup/game_world.json", list => NewWorld(list, true), () =>
+			ServerFixture.WithData("startup/game_world.json", list => NewWorld(list, true), () =>
 			{
 				TitleToWorldSelection();
 				Step("tap registButton");
@@ -276,14 +390,116 @@ namespace Tests
 				Step("tap rightButton");
 				WaitScene("TakeOverUserRegistration");
 				Assert.True(ServerFixture.Wait(() => server.Asked("/startup/direction_info.php") && EngineHost.Find("locationRandom/button") != null, 30), EngineHost.Screen());
-				Step("tap locationRandom/button");
+				Step("tap locationOuterSouthWest/button");
 				Step("tap rightButton");
 				Step("tap rightButton");
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("dialogText \"DialogRegisterNewGameEnd\""), 60), EngineHost.Screen());
-				Assert.True(server.Requests.Exists(r => r.Contains("/startup/take_over_regist.php") && r.Contains("\"world_id\":2,\"select_world_id\":1,\"direction_id\":0")));
+				Assert.True(server.Requests.Exists(r => r.Contains("/startup/take_over_regist.php") && r.Contains("\"world_id\":2,\"select_world_id\":1,\"direction_id\":8")));
 				Step("tap tapButton");
 				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Campaign" || EngineHost.CurrentScene == "City", 60), "scene " + EngineHost.CurrentScene);
 			});
+		}
+
+		/// <summary>
+		/// Two advanced worlds open to registration: registering in one (taking World 1 over) offers the other one that the
+		/// registration's answer names, with the worlds it would take over; the offer leads to that world's take-over.
+		/// </summary>
+		[Fact]
+		public void AdvancedWorldRegistrationOffersTheOtherWorldOfTheAnswer()
+		{
+			ServerFixture.WithData("startup/game_world.json", list =>
+			{
+				list["game_world"][0]["current_flg"] = false;
+				foreach (int id in new[] { 2, 3 })
+				{
+					var world = LitJson.JsonMapper.ToObject(list["game_world"][0].ToJson());
+					world["world_id"] = id;
+					world["world_name"] = "Upper " + id;
+					world["regist_flg"] = false;
+					world["current_flg"] = id == 2;
+					world["is_advanced_world"] = true;
+					world["can_regist_advanced_world_flg"] = true;
+					list["game_world"].Add(world);
+				}
+			}, () => ServerFixture.WithData("startup/take_over_regist.json", answer =>
+			{
+				answer["another_advanced_world_id"] = 3;
+				answer["another_taking_over_world"] = LitJson.JsonMapper.ToObject("[{\"world_id\":1,\"world_name\":\"World 1\",\"user_name\":\"Player\",\"regist_flg\":true,\"card_count\":3,\"cp\":0,\"taking_over_items\":[]}]");
+			}, () =>
+			{
+				TitleToWorldSelection();
+				Step("tap registButton");
+				WaitScene("TakeOverAdvancedWorld");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("rightButton") != null, 30), EngineHost.Screen());
+				Step("tap rightButton");
+				WaitScene("TakeOverConfirmation");
+				Step("tap decisionButton");
+				Step("tap rightButton");
+				WaitScene("TakeOverUserRegistration");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("locationRandom/button") != null, 30), EngineHost.Screen());
+				Step("tap locationRandom/button");
+				Step("tap rightButton");
+				Step("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("centerButton"), 60), EngineHost.Screen());
+				Assert.True(server.Requests.Exists(r => r.Contains("/startup/take_over_regist.php") && r.Contains("\"world_id\":2,")));
+				Step("tap centerButton");
+				Assert.Contains("AdvancedWorldTakeOverConfirmDialogText20 Upper 3World 1", EngineHost.Screen());
+				Step("tap rightButton");
+				WaitScene("TakeOverAdvancedWorld");
+				Assert.True(ServerFixture.Wait(() => server.Requests.Exists(r => r.Contains("/startup/taking_over_world.php") && r.Contains("\"world_id\":3")), 30));
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("rightButton") != null, 30), EngineHost.Screen());
+				Assert.DoesNotContain("Object reference", EngineHost.Screen());
+			}));
+		}
+
+		/// <summary>A mistake that throws before login (a user id that is no number) is logged to analytics with the empty user (id 0).</summary>
+		[Fact]
+		public void AnExceptionBeforeLoginIsLoggedWithNoUser()
+		{
+			server.Boot();
+			Step("type userIdInput abc");
+			Step("tap searchButton");
+			var hits = GoogleAnalyticsV4.getInstance().hits;
+			Assert.Contains(hits, h => h.StartsWith("exception: ") && h.Contains("FormatException") && h.Contains("UserID: 0\n"));
+		}
+
+		/// <summary>
+		/// A player of two worlds (1 and 3) takes World 1 over to World 2: the cards of World 3 (all three, as many as may be
+		/// taken) are picked at once and confirmed, each with its ability and skill, then the whole take-over is confirmed.
+		/// </summary>
+		[Fact]
+		public void TakeOverCardsOfTheOtherPlayedWorldAreConfirmedWithTheirAbilities()
+		{
+			ServerFixture.WithData("startup/game_world.json", list => NewWorld(list, true), () =>
+			ServerFixture.WithData("startup/taking_over_world.json", worlds =>
+			{
+				var third = LitJson.JsonMapper.ToObject(worlds["taking_over_world"][0].ToJson());
+				third["world_id"] = 3;
+				third["world_name"] = "World 3";
+				worlds["taking_over_world"].Add(third);
+				worlds["taking_over_card_num"] = 3;
+			}, () =>
+			{
+				TitleToWorldSelection();
+				Step("tap registButton");
+				WaitScene("TakeOverWorld");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/startup/taking_over_world.php") && EngineHost.Find("selectionButton") != null, 30), EngineHost.Screen());
+				Step("tap closeButton");
+				// World 1 (the list's first) is the one taken over; World 3's cards are picked next
+				Step("tap selectionButton");
+				Step("tap rightButton");
+				WaitScene("TakeOverCards");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/startup/sub_world_card_character.php") && EngineHost.Screen().Contains("cardCountNum \"3/3\""), 30), EngineHost.Screen());
+				Assert.True(server.Requests.Exists(r => r.Contains("/startup/sub_world_card_character.php") && r.Contains("\"sub_world_id\":3")));
+				Step("tap centerButton");
+				Step("tap finishButton");
+				string screen = EngineHost.Screen();
+				Assert.Contains("cardNameButton [UIButton: Mage]", screen);
+				Assert.Equal(3, screen.Split('\n').Count(l => l.Contains("ability \"[#24162A]Vigor\"")));
+				Step("tap nextButton");
+				WaitScene("TakeOverConfirmation");
+				Assert.Contains("worldName \"TakeOverAfterWorldColonWorld 2\"", EngineHost.Screen());
+			}));
 		}
 
 		/// <summary>Adds World 2 to the server's world list, new to the player and the list's current world (one to take over to, or not).</summary>
@@ -298,24 +514,6 @@ namespace Tests
 			second["taking_over_flg"] = takingOver;
 			second["before_regist_flg"] = takingOver;
 			list["game_world"].Add(second);
-		}
-
-		/// <summary>Runs a test with a file of the server's data changed (the test's copy), put back after.</summary>
-		static void WithServerData(string file, Action<LitJson.JsonData> change, Action test)
-		{
-			string path = Path.Combine(AppContext.BaseDirectory, "ServerData", file);
-			string saved = File.ReadAllText(path);
-			try
-			{
-				var data = LitJson.JsonMapper.ToObject(saved);
-				change(data);
-				File.WriteAllText(path, data.ToJson());
-				test();
-			}
-			finally
-			{
-				File.WriteAllText(path, saved);
-			}
 		}
 	}
 }

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Settings, help and the rest: help, news, web pages, push notification settings, the back key, web hooks.</summary>
+	/// <summary>Settings, help and the rest: help, news, web pages, push notification settings, options, the present box, the back key, web hooks.</summary>
 	public class MiscTests : IClassFixture<ServerFixture>
 	{
 		readonly ServerFixture server;
@@ -40,6 +40,65 @@ namespace Tests
 			server.Run("open " + GameModel.Current.HtmlBaseURL + pathAndQuery);
 		}
 
+		/// <summary>The footer's scene buttons carry their titles; its scroll button moves the menu on (the back one comes on) and its chat button opens the chat.</summary>
+		[Fact]
+		public void FooterScrollsItsMenuAndOpensTheChat()
+		{
+			server.LoginToCity();
+			Assert.Contains("WarInformationButton [UIListItem: WarInformation]", EngineHost.Screen());
+			Assert.Contains("scrollPrevButton [UIButton: ] (disabled)", EngineHost.Screen());
+			server.Run("tap scrollNextButton");
+			Assert.DoesNotContain("scrollPrevButton [UIButton: ] (disabled)", EngineHost.Screen());
+			server.Run("tap chatButton");
+			Assert.True(ServerFixture.Wait(() => server.Requests.Exists(r => r.Contains("/chat/get_new_chat_info.php {\"acquisition_num\":20}")), 10));
+			Assert.Contains("speakButton", EngineHost.Screen());
+		}
+
+		/// <summary>The reward settings' world list centres the world tapped in it; confirmed, that world is registered and shown.</summary>
+		[Fact]
+		public void RewardSettingsRegisterTheWorldPickedInTheList()
+		{
+			ServerFixture.WithData("profile/get_user_profile.json", profile => profile["show_reward_settings_button"] = true, () =>
+			ServerFixture.WithData("legion/get_receive_reward_world_info.json", info =>
+			{
+				info["selected_world_id"] = 1;
+				foreach (int id in new[] { 1, 2, 3 }) info["world_info"].Add(LitJson.JsonMapper.ToObject("{\"world_id\": " + id + ", \"world_name\": \"World " + id + "\"}"));
+			}, () =>
+			{
+				server.LoginToCity();
+				Tap("ProfileButton", "Profile");
+				Tap("rewardSettingsButton", "RewardSettings");
+				Assert.Contains("selectedWorldNameLabel \"World 1\"", EngineHost.Screen());
+				server.Run("tap worldSelectButton");
+				server.Run("tap listItemPrefab(Clone)#2");
+				server.Run("tap acceptButton");
+				server.Run("tap CommonDialog (Prefab)/centerButton");
+				Assert.True(ServerFixture.Wait(() => LastRequest("POST /legion/register_receive_reward_world.php") == "POST /legion/register_receive_reward_world.php {\"select_world_id\":2}", 10));
+				Assert.Contains("selectedWorldNameLabel \"World 2\"", EngineHost.Screen());
+			}));
+		}
+
+		/// <summary>
+		/// The profile's reward settings lead to the cards carried into the event world: at the first visit a player with
+		/// fewer cards than the slots gets all of them set, and confirming registers them all.
+		/// </summary>
+		[Fact]
+		public void RewardCardsAtTheFirstVisitSetAndRegisterAllCards()
+		{
+			ServerFixture.WithData("profile/get_user_profile.json", profile => profile["show_reward_settings_button"] = true, () =>
+			{
+				server.LoginToCity();
+				Tap("ProfileButton", "Profile");
+				Tap("rewardSettingsButton", "RewardSettings");
+				Tap("takeOverCardsButton", "RewardCards");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("TakeOverWelcomeMessage2"), 30), EngineHost.Screen());
+				server.Run("tap CommonDialog (Prefab)/centerButton");
+				server.Run("tap finishButton");
+				Tap("CommonDialog (Prefab)/rightButton", "RewardSettings");
+				Assert.Equal("POST /legion/register_takeover_cards.php {\"card_ids\":[1,2,3]}", LastRequest("POST /legion/register_takeover_cards.php"));
+			});
+		}
+
 		[Fact]
 		public void HelpAndNewsOpenTheirPages()
 		{
@@ -61,6 +120,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void PagesOwnCloseLinkClosesIt()
+		{
+			server.LoginToCity();
+			Tap("InGameNewsButton", "InGameNews");
+			// the link as the page writes it (to its own origin, with the hook's query), tapped
+			string page = EngineHost.Screen().Split('\n').First(l => l.Contains("web " + GameModel.Current.HtmlBaseURL + "/tips/index"));
+			string link = page.Substring(page.IndexOf(" links: ") + " links: ".Length).TrimEnd('"');
+			Assert.Equal("/tips/index?close=true", link);
+			server.Run("open " + link);
+			Assert.DoesNotContain("web ", EngineHost.Screen());
+		}
+
+		[Fact]
 		public void WebViewPageWithCloseButtonGoesBack()
 		{
 			server.LoginToCity();
@@ -77,9 +149,9 @@ namespace Tests
 		public void PushNotificationSettingsSaveTheToggledCategory()
 		{
 			server.LoginToCity();
-			GameModel.Current.SceneChanger.Change("PushNotificationSetting");
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "PushNotificationSetting" && !EZGUI.UIManager.InputLocked(), 30));
-			server.Run("wait 10");
+			// the device has a push registration id: one's own profile offers the settings
+			Tap("ProfileButton", "Profile");
+			Tap("notificationSettingButton", "PushNotificationSetting");
 			Assert.True(server.Asked("/notification/get_push_notification.php"));
 			string screen = EngineHost.Screen();
 			Assert.Contains("\"Construction\"", screen);
@@ -100,6 +172,70 @@ namespace Tests
 		}
 
 		[Fact]
+		public void OptionKeepsTheVolumeSwitchesTheBaseUrlAndLeadsToClearUserLog()
+		{
+			server.Boot();
+			Assert.True(ServerFixture.Wait(() => !EZGUI.UIManager.InputLocked(), 30));
+			Tap("backButton", "Title");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Find("closeButton") != null, 30));
+			server.Run("tap closeButton");
+			Tap("optionButton", "Option");
+			server.Run("type bgmSlider 0.4");
+			Tap("backButton", "Title");
+			Tap("optionButton", "Option");
+			Assert.Contains("bgmLabel \"BGM 40\"", EngineHost.Screen());
+			Assert.Contains("masterLabel \"MasterSound 100\"", EngineHost.Screen());
+
+			// the popup lists the config's base URLs; the second one tapped and confirmed is used from then on
+			server.Run("tap baseURLButton");
+			var second = EngineHost.AllObjects.Single(o => o.name == "baseURL" && o.activeInHierarchy && o.GetComponent<UILabel>().text.StartsWith("http://localhost:"));
+			EngineHost.Tap(second.transform.parent.gameObject);
+			server.Run("wait 5");
+			server.Run("tap acceptButton");
+			Assert.Contains("baseURLButton [UIButton: http://localhost:" + server.Port + "]", EngineHost.Screen());
+			Assert.Equal("http://localhost:" + server.Port, GameModel.Current.HtmlBaseURL);
+
+			Tap("clearUserLogButton", "ClearUserLog");
+			Tap("backButton", "Title");
+		}
+
+		[Fact]
+		public void PresentBoxReceivesOneThenTheRestAndShowsTheHistory()
+		{
+			server.LoginToCity();
+			Tap("QuestButton", "Quest");
+			OpenLink("/quest/index.php?change_scene=PanelQuest");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "PanelQuest" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			Tap("presentButton", "PresentBox");
+			Assert.Contains("presentName \"KP x100\"", EngineHost.Screen());
+			Assert.Contains("presentName \"Build Speed-up Coupon x1\"", EngineHost.Screen());
+
+			// the first row's button, confirmed: that present leaves the list, the points and coupons come back
+			server.Run("tap receiveButton");
+			server.Run("tap rightButton");
+			Assert.Contains("\"present_ids\":[1],\"is_excess_resource_receive\":false", LastRequest("POST /present/receive_present.php"));
+			Assert.DoesNotContain("KP x100", EngineHost.Screen());
+			Assert.Equal(100, GameModel.Current.User.UserPoint.Kp);
+			Assert.Equal(1, GameModel.Current.User.UserCoupon.CouponSpeedBuild);
+			server.Run("tap centerButton");
+
+			server.Run("tap receiveAllButton");
+			server.Run("tap rightButton");
+			Assert.Contains("\"present_ids\":[2]", LastRequest("POST /present/receive_present.php"));
+			Assert.Contains("messageLabel \"NoPresentMessage\"", EngineHost.Screen());
+			server.Run("tap centerButton");
+
+			// nothing left to receive: the player is told so, the server is not asked
+			server.Run("tap receiveAllButton");
+			Assert.Contains("NotSelectPresent", EngineHost.Screen());
+			Assert.Equal(2, Count("POST", "/present/receive_present.php"));
+			server.Run("tap centerButton");
+
+			Tap("historyButton", "Mail");
+			Assert.Equal(1, Count("GET", "/present/history.php?TSSID=" + GameModel.Current.User.TssID));
+		}
+
+		[Fact]
 		public void BackKeyGoesBackInTheWebViewOrToThePreviousScene()
 		{
 			server.LoginToCity();
@@ -114,6 +250,18 @@ namespace Tests
 			server.Run("back");
 			Assert.Equal(2, Count("GET", "/help/?TSSID=" + GameModel.Current.User.TssID));
 			Assert.Equal("Help", EngineHost.CurrentScene);
+
+			// on the first page the key closes the web view; then it goes back a scene, and with none to go back to,
+			// the device asks whether to return to the title, and a yes goes there
+			server.Run("back");
+			Assert.DoesNotContain("web ", EngineHost.Screen());
+			server.Run("back");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "City" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			server.Run("back");
+			Assert.Contains("NativeDialog \"ConfirmationDialogTitle: ReturnTitleDialogMessage\"", EngineHost.Screen());
+			server.Run("tap positiveButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Title", 30), "scene " + EngineHost.CurrentScene);
+			Assert.DoesNotContain("NativeDialog", EngineHost.Screen());
 		}
 
 		[Fact]

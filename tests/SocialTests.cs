@@ -22,6 +22,16 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == scene && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
 		}
 
+		/// <summary>Logs in, opens the dungeons and taps the Cave's banner (the list's second, after the area dungeon's).</summary>
+		void OpenCave()
+		{
+			server.LoginToCity();
+			Footer("Dungeon");
+			Assert.True(ServerFixture.Wait(() => server.Asked("/dungeon/get_dungeon.php") && Object.FindObjectsOfType<DungeonListItemView>().Any(v => v.Data is Solleren.TSS.RPC.Dungeon), 20));
+			EngineHost.Tap(Object.FindObjectsOfType<DungeonListItemView>().First(v => v.Data is Solleren.TSS.RPC.Dungeon).Button.gameObject);
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"Cave\""), 20));
+		}
+
 		static bool Asked(ServerFixture server, string path, string body)
 		{
 			lock (server.Requests) return server.Requests.Any(r => r.StartsWith("POST " + path) && r.Contains(body));
@@ -51,12 +61,120 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => EngineHost.Find("chatPanelPrefab(Clone)/input").GetComponent<UIInput>().value == "", 20));
 		}
 
+		/// <summary>
+		/// A remark's delete button deletes it (confirmed; the newest remark, the player's own, first); a second world room
+		/// has its own tab, whose tap shows that room's remarks.
+		/// </summary>
+		[Fact]
+		public void ChatDeletesTheOwnRemarkAndSwitchesRoomsByTheirTabs()
+		{
+			ServerFixture.WithData("chat/get_new_chat_info.json", answer =>
+			{
+				answer["group_info_list"].Add(LitJson.JsonMapper.ToObject("{\"identifier_id\": 2, \"name\": \"Trade\", \"disp_group_type\": 5, \"can_shout\": true, \"remain_remark_num\": 10}"));
+				var own = LitJson.JsonMapper.ToObject(answer["chat_info_list"][0].ToJson());
+				own["remark_id"] = 2;
+				own["remark_user_id"] = 2;
+				own["remark_user_name"] = "Player";
+				own["message"] = "Mine";
+				answer["chat_info_list"].Add(own);
+				var trade = LitJson.JsonMapper.ToObject(answer["chat_info_list"][0].ToJson());
+				trade["remark_id"] = 3;
+				trade["group_identifier_id"] = 2;
+				trade["message"] = "Selling swords";
+				answer["chat_info_list"].Add(trade);
+			}, () =>
+			{
+				server.LoginToCity();
+				server.Run("tap chatButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/get_new_chat_info.php", "\"acquisition_num\":20"), 20));
+				server.Run("tap changeTabGroupButton");
+				server.Run("tap worldGroupButton");
+				Assert.Contains("Mine", EngineHost.Screen());
+				Assert.DoesNotContain("Selling swords", EngineHost.Screen());
+				server.Run("tap deleteButton");
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/delete_chat_remark.php", "\"remark_id\":2,\"group_identifier_id\":1"), 20));
+				Assert.DoesNotContain("Mine", EngineHost.Screen());
+
+				Assert.Contains("nameLabel \"Trade\"", EngineHost.Screen());
+				server.Run("tap ChatTabBtn(Clone)#2");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("Selling swords"), 20), EngineHost.Screen());
+				Assert.DoesNotContain("Hello", EngineHost.Screen());
+			});
+		}
+
+		/// <summary>
+		/// The remaining world remarks are the answer's: after one that leaves none, the next is refused without a request.
+		/// The panel's close button closes the chat through the footer, so the footer's chat button opens it again.
+		/// </summary>
+		[Fact]
+		public void WorldRemarksLeftComeFromTheAnswerAndTheClosedChatOpensAgain()
+		{
+			ServerFixture.WithData("chat/say_chat_remark.json", answer => answer["remain_remark_num"] = 0, () =>
+			{
+				server.LoginToCity();
+				server.Run("tap chatButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/get_new_chat_info.php", "\"acquisition_num\":20"), 20));
+				server.Run("tap changeTabGroupButton");
+				server.Run("tap worldGroupButton");
+				server.Run("type chatPanelPrefab(Clone)/input hi there");
+				server.Run("tap speakButton");
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/say_chat_remark.php", "hi there"), 20));
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("chatPanelPrefab(Clone)/input").GetComponent<UIInput>().value == "", 20));
+
+				server.Run("type chatPanelPrefab(Clone)/input again");
+				server.Run("tap speakButton");
+				Assert.Contains("WorldChatRemarkErrorDialogMessage", EngineHost.Screen());
+				Assert.False(Asked(server, "/chat/say_chat_remark.php", "again"));
+				server.Run("tap CommonDialog (Prefab)/centerButton");
+				server.Run("type chatPanelPrefab(Clone)/input ");
+
+				server.Run("tap chatPanelPrefab(Clone)/closeButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("chatPanelPrefab(Clone)") == null, 20), EngineHost.Screen());
+				lock (server.Requests) server.Requests.Clear();
+				server.Run("tap chatButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("chatPanelPrefab(Clone)") != null && Asked(server, "/chat/get_new_chat_info.php", "\"acquisition_num\":20"), 20));
+			});
+		}
+
+		/// <summary>
+		/// A player's link on the alliance page (whose scene stops the tasks) opens the profile over it, loaded from the
+		/// server; closing it shows the page again, with the tasks stopped again.
+		/// </summary>
+		[Fact]
+		public void ProfileLinkOnTheAlliancePageOpensTheProfileOverIt()
+		{
+			server.LoginToCity();
+			Footer("Alliance");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("alliance/index.php?TSSID=session-2"), 20));
+			server.Run("open http://127.0.0.1:" + server.Port + "/profile/user.php?id=3");
+			Assert.True(ServerFixture.Wait(() => Asked(server, "/profile/get_user_profile.php", "\"user_id\":3") && EngineHost.Screen().Contains("playerNameLabel \"Player\""), 20), EngineHost.Screen());
+			server.Run("tap ProfileView(Clone)/closeButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("alliance/index.php?TSSID=session-2"), 20), EngineHost.Screen());
+			Assert.True(Solleren.TSS.Models.GameModel.Current.Scheduler.IsSuspend);
+		}
+
+		[Fact]
+		public void ChatUpdateKeepsTheTabsRemarks()
+		{
+			server.LoginToCity();
+			server.Run("tap chatButton");
+			Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/get_new_chat_info.php", "\"acquisition_num\":20"), 20));
+			server.Run("tap changeTabGroupButton");
+			server.Run("tap worldGroupButton");
+
+			// the update reads the tab again and marks its remarks read: the remark's new mark goes, the remark stays
+			server.Run("tap updateButton");
+			Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/get_chat_info.php", "\"group_identifier_id\":1"), 20));
+			server.Run("wait 30");
+			Assert.Contains("Hello", EngineHost.Screen());
+		}
+
 		[Fact]
 		public void DungeonListAndAllianceInfoComeFromTheServer()
 		{
-			server.LoginToCity();
-			Footer("Dungeon");
-			Assert.True(ServerFixture.Wait(() => server.Asked("/dungeon/get_dungeon.php") && EngineHost.Screen().Contains("\"Cave\""), 20));
+			OpenCave();
 
 			server.Run("tap allianceDungeonStatusButton");
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "DungeonAllianceInfo", 30));
@@ -81,12 +199,10 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Report" && EngineHost.Screen().Contains("report/list?TSSID=session-2"), 30));
 		}
 
-		/// <summary>Logs in, opens the dungeons, picks the first dungeon's first hunt time and waits for the unit panel.</summary>
+		/// <summary>Logs in, opens the Cave, picks its first hunt time and waits for the unit panel.</summary>
 		void OpenDungeonUnitPanel()
 		{
-			server.LoginToCity();
-			Footer("Dungeon");
-			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"Cave\""), 20));
+			OpenCave();
 			server.Run("tap huntButton");
 			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("selectButtons0 [UIButton: 30 min]"), 20));
 			server.Run("tap selectButtons0");
@@ -105,6 +221,61 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => Asked(server, "/dungeon/hunt.php", "\"dungeon_id\":1,\"unit_id\":1,\"hunt_time_id\":1"), 20));
 		}
 
+		/// <summary>Sends the Cave's hunt (30 min, the unit panel's unit) and waits for its queue in the Cave's status.</summary>
+		void HuntTheCave()
+		{
+			OpenDungeonUnitPanel();
+			server.Run("tap DungeonUnitSelectionPanel (Prefab)/huntButton");
+			server.Run("tap CommonDialog (Prefab)/rightButton");
+			Assert.True(ServerFixture.Wait(() => server.Asked("/dungeon/hunt.php") && EngineHost.Find("cancelHuntButton") != null, 20), EngineHost.Screen());
+		}
+
+		[Fact]
+		public void DungeonHuntIsCancelledAndTheDungeonsAreReadAgain()
+		{
+			HuntTheCave();
+			int reads = 0;
+			lock (server.Requests) reads = server.Requests.Count(r => r.StartsWith("POST /dungeon/get_dungeon.php"));
+			server.Run("tap cancelHuntButton");
+			server.Run("tap CommonDialog (Prefab)/rightButton");
+
+			Assert.True(ServerFixture.Wait(() => Asked(server, "/dungeon/cancel.php", "{\"queue_id\":1}"), 20));
+			// the scene is read again once the clocks' difference (none: the server's clock is this one's) and a second have passed
+			Assert.True(ServerFixture.Wait(() => { lock (server.Requests) return server.Requests.Count(r => r.StartsWith("POST /dungeon/get_dungeon.php")) > reads; }, 10));
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Dungeon" && EngineHost.Find("cancelHuntButton") == null, 20));
+		}
+
+		[Fact]
+		public void DungeonTimeReductionAsksForTheCpThatANewPlayerLacks()
+		{
+			HuntTheCave();
+			server.Run("tap reduceTimeButton");
+			// the time reduction item's price (50 CP) against the player's 0
+			Assert.Contains("NotEnoughCPWannaBuyCP", EngineHost.Screen());
+			Assert.False(server.Asked("/dungeon/reduce_time.php"));
+		}
+
+		[Fact]
+		public void AreaDungeonOpensOnItsFloorAndListsTheFloors()
+		{
+			server.LoginToCity();
+			Footer("Dungeon");
+			// the area dungeon's banner comes first and is selected: its hunt opens its own scene
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("nameLabel \"Labyrinth\""), 20));
+			server.Run("tap huntButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "AreaDungeon" && EngineHost.Screen().Contains("huntableAreaLabel"), 30), "scene " + EngineHost.CurrentScene);
+			Assert.True(Asked(server, "/dungeon/get_dungeon_floor.php", "{\"dungeon_id\":2,\"floor_number\":1}") && Asked(server, "/dungeon/get_dungeon_area.php", "{\"dungeon_id\":2,\"floor_number\":1}"));
+			Assert.Contains("gaugeLabel \"0/3\"", EngineHost.Screen());
+
+			// the floor button's first tap shows its hint (closed after a confirmation); the next opens the floors
+			server.Run("tap sideButtonFloor");
+			server.Run("tap closeButton0");
+			server.Run("tap CommonDialog (Prefab)/rightButton");
+			server.Run("tap sideButtonFloor");
+			Assert.True(ServerFixture.Wait(() => server.Asked("/dungeon/get_dungeon_floor_outlines.php") && EngineHost.Screen().Contains("floorNameLabel \"Floor 1\""), 20), EngineHost.Screen());
+			Assert.Contains("currentFloorLabel \"1/3\"", EngineHost.Screen());
+		}
+
 		[Fact]
 		public void DungeonDeckOpensFromTheUnitPanelAndReturns()
 		{
@@ -118,11 +289,25 @@ namespace Tests
 		[Fact]
 		public void DungeonRewardsOpenTheDungeonsRewardPage()
 		{
-			server.LoginToCity();
-			Footer("Dungeon");
-			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"Cave\""), 20));
+			OpenCave();
 			server.Run("tap rewardListButton");
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "DungeonRewards" && EngineHost.Screen().Contains("dungeon/limited_info?TSSID=session-2&id=1"), 30), "scene " + EngineHost.CurrentScene);
+		}
+
+		/// <summary>The profile's trophies: the count of each rank the server gives (first and third) on its rank's label.</summary>
+		[Fact]
+		public void ProfileShowsTheTrophiesOfEachRank()
+		{
+			ServerFixture.WithData("profile/get_user_profile.json", profile => profile["trophys"] = LitJson.JsonMapper.ToObject("[{\"rank\": 1, \"amount\": 2}, {\"rank\": 3, \"amount\": 1}]"), () =>
+			{
+				server.LoginToCity();
+				server.Run("tap ProfileButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Profile" && EngineHost.Screen().Contains("trophyHeaderLabel"), 30), "scene " + EngineHost.CurrentScene);
+				string screen = EngineHost.Screen();
+				Assert.Contains("trophyLabels0 \"2\"", screen);
+				Assert.Contains("trophyLabels1 \"\"", screen);
+				Assert.Contains("trophyLabels2 \"1\"", screen);
+			});
 		}
 
 		[Fact]
@@ -150,6 +335,17 @@ namespace Tests
 				server.Run("tap backButton");
 				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Profile", 30), "scene " + EngineHost.CurrentScene);
 			}, ("profile/get_black_list.json", blackList));
+		}
+
+		[Fact]
+		public void PossessionItemsOfANewPlayerShowThatThereAreNone()
+		{
+			server.LoginToCity();
+			server.Run("tap ProfileButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Profile" && EngineHost.Find("showPossessionsButton") != null, 30), "scene " + EngineHost.CurrentScene);
+			server.Run("tap showPossessionsButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "PossessionItem" && EngineHost.Screen().Contains("noDataCautionLabel \"PossessionItemNoDataCautionText\""), 30), "scene " + EngineHost.CurrentScene);
+			Assert.True(Asked(server, "/item/get_possesion_item.php", "{\"user_id\":2}"));
 		}
 
 		[Fact]

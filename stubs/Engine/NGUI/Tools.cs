@@ -51,12 +51,10 @@ public static class NGUITools
 
     public static T FindInParents<T>(GameObject go) where T : Component
     {
+        // the components the objects hold (a blank placeholder is not given one)
         for (var t = go == null ? null : go.transform; t != null; t = t.parent)
-        {
-            var comp = t.GetComponent<T>();
-            if (comp != null)
+            foreach (var comp in t.GetComponents<T>())
                 return comp;
-        }
         return null;
     }
 
@@ -91,6 +89,8 @@ public static class NGUITools
         cam.layer = layer;
         var camera = cam.AddComponent<Camera>();
         camera.orthographic = !advanced3D;
+        // the root's two world units across the screen's height (the root is scaled to that)
+        camera.orthographicSize = 1f;
         cam.AddComponent<UICamera>();
         return panel;
     }

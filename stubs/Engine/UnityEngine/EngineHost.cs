@@ -79,6 +79,7 @@ namespace UnityEngine
             invokes.Clear();
             destroyQueue.Clear();
             pendingScene = null;
+            QuitRequested = false;
         }
 
         public static void LoadScene(string name)
@@ -163,6 +164,7 @@ namespace UnityEngine
             {
                 Input.BeginFrame();
                 Time.Advance(FrameTime);
+                FingerStep();
                 WWW.WaitForRequests();
 
                 foreach (MonoBehaviour mb in LiveBehaviours())
@@ -179,6 +181,10 @@ namespace UnityEngine
 
                 RunInvokes();
                 RunCoroutines(false);
+                // the animations play on (their clips' events are sent), after Update as the engine does
+                foreach (GameObject go in AllObjects.Where(x => x.activeInHierarchy).ToList())
+                    foreach (Animation a in go.components.OfType<Animation>().ToArray())
+                        if (a.enabled && !a.destroyed) a.Step(Time.deltaTime);
 
                 foreach (MonoBehaviour mb in LiveBehaviours())
                     if (mb.enableCalled && mb.started && !mb.destroyed) CallMessage(mb, "LateUpdate");
@@ -312,7 +318,8 @@ namespace UnityEngine
             for (Transform t = c.transform; (object)t != null; t = t.m_Parent) depth++;
             if (depth > MaxFillDepth) return;
             target = target ?? c;
-            foreach (FieldInfo f in Serialization.GameFields(target.GetType()))
+            List<FieldInfo> fields = Serialization.GameFields(target.GetType()).ToList();
+            foreach (FieldInfo f in fields)
             {
                 if (f.IsDefined(typeof(HideInInspector), true)) continue;
                 Type ft = f.FieldType;
@@ -338,8 +345,10 @@ namespace UnityEngine
                     continue;
                 }
                 Component existing = null;
-                // a field named ...Prefab (or prefab) holds a prefab to copy: never the object itself or one of its parents
-                for (Transform t = f.Name.EndsWith("Prefab", StringComparison.OrdinalIgnoreCase) ? null : c.transform; (object)t != null && (object)existing == null; t = t.m_Parent)
+                // a field named ...Prefab (or prefab) holds a prefab to copy, and fields of one type that the class declares
+                // more than once each refer to their own object: never the object itself or one of its parents
+                bool own = f.Name.EndsWith("Prefab", StringComparison.OrdinalIgnoreCase) || fields.Count(g => g.FieldType == ft) > 1;
+                for (Transform t = own ? null : c.transform; (object)t != null && (object)existing == null; t = t.m_Parent)
                     existing = t.gameObject.components.FirstOrDefault(x => ft.IsInstanceOfType(x));
                 if ((object)existing != null) { f.SetValue(target, existing); continue; }
                 Type concrete = Concrete(ft);
@@ -664,27 +673,37 @@ namespace UnityEngine
 
         // ---------------- the host's side ----------------
 
-        // An active object by name, or by path "a/b/c" (its last parts suffice).
+        // An active object by name, or by path "a/b/c" (its last parts suffice); "...#2" is the second active one that matches.
         public static GameObject Find(string nameOrPath)
         {
             if (string.IsNullOrEmpty(nameOrPath)) return null;
+            int hash = nameOrPath.LastIndexOf('#');
+            int n;
+            if (hash <= 0 || !int.TryParse(nameOrPath.Substring(hash + 1), out n)) n = 1;
+            else nameOrPath = nameOrPath.Substring(0, hash);
             string[] parts = nameOrPath.Trim('/').Split('/');
             foreach (GameObject go in AllObjects)
-                if (go.activeInHierarchy && Transform.PathMatches(go.transform, parts, false)) return go;
+                if (go.activeInHierarchy && Transform.PathMatches(go.transform, parts, false) && --n == 0) return go;
             return null;
         }
 
-        // One line per active object that shows a text or a control, or is a scene root.
+        // One line per active object that shows a text or a control, takes a finger (Tappable), or is a scene root; hidden ones are left out.
+        // Where several active objects share a name, each line ends with what to type for it: (name#1), (name#2) ...
         public static string Screen()
         {
             StringBuilder sb = new StringBuilder();
+            Dictionary<string, int> count = new Dictionary<string, int>();
+            foreach (GameObject go in AllObjects)
+                if (go.activeInHierarchy) count[go.name] = count.TryGetValue(go.name, out int n) ? n + 1 : 1;
+            Dictionary<string, int> seen = new Dictionary<string, int>();
             foreach (GameObject go in AllObjects)
             {
                 if (!go.activeInHierarchy) continue;
+                seen[go.name] = seen.TryGetValue(go.name, out int k) ? k + 1 : 1;
                 List<string> parts = new List<string>();
                 foreach (Component c in go.components)
                 {
-                    if (c.destroyed) continue;
+                    if (c.destroyed || IsHidden(c)) continue;
                     IHostControl control = c as IHostControl;
                     IHostText text = c as IHostText;
                     if (control != null)
@@ -699,14 +718,34 @@ namespace UnityEngine
                     }
                 }
                 bool isRoot = (object)go.transform.parent == null;
-                if (parts.Count == 0 && !isRoot) continue;
+                if (parts.Count == 0 && !isRoot && !Tappable(go)) continue;
                 int depth = 0;
                 for (Transform t = go.transform.parent; (object)t != null; t = t.parent) depth++;
                 sb.Append(new string(' ', depth * 2)).Append(go.name);
                 foreach (string p in parts) sb.Append(' ').Append(p);
+                if (count[go.name] > 1) sb.Append(" (").Append(go.name).Append('#').Append(seen[go.name]).Append(')');
                 sb.Append('\n');
             }
             return sb.ToString();
+        }
+
+        // An object with no text or control that a finger reaches: one the input hits (a collider, a receiver of NGUI's press,
+        // click, drag or drop), or a copy of a prefab with a game script in a list that the finger drags or a sprite of the world that
+        // the scene's camera shows (a map tile, which the game finds from Input's point).
+        static bool Tappable(GameObject go)
+        {
+            if (go.components.Any(IsHidden)) return false;
+            if (go.components.Any(c => c is Collider || new[] { "OnPress", "OnClick", "OnDrag", "OnDrop" }.Any(m => FindMethod(c.GetType(), m, -1) != null))) return true;
+            return go.name.EndsWith("(Clone)") && go.components.Any(c => Serialization.IsGameType(c.GetType()))
+                && (NGUITools.FindInParents<UIScrollView>(go) != null || go.GetComponentInParent<EZGUI.UIScrollList>() != null
+                    || CameraFor(go) == Camera.main && go.components.Any(c => c is EZGUI.SpriteRoot));
+        }
+
+        // A sprite, label or control that its UI library hides (EZGUI's Hide) is not on the screen.
+        static bool IsHidden(Component c)
+        {
+            MethodInfo m = c.GetType().GetMethod("IsHidden", BindingFlags.Instance | BindingFlags.Public, null, System.Type.EmptyTypes, null);
+            return m != null && m.ReturnType == typeof(bool) && (bool)m.Invoke(c, null);
         }
 
         static string SafeText(IHostText t)
@@ -742,12 +781,24 @@ namespace UnityEngine
             return true;
         }
 
-        // Input.GetKeyDown(key)/GetKey/GetKeyUp are true during the next frame.
-        public static void PressKey(KeyCode key) { Input.Press(key); }
+        // Input.GetKeyDown(key)/GetKey/GetKeyUp are true during the next frame (the back key closes a native dialog instead).
+        public static void PressKey(KeyCode key)
+        {
+            if (key == KeyCode.Escape && NativeDialog.Cancel()) return;
+            Input.Press(key);
+        }
 
+        // A tap on the object's controls; on an object with none (a map tile, a sprite), a finger pressed and lifted at its point.
         public static void Tap(GameObject go)
         {
             if ((object)go == null) return;
+            if (!go.components.Any(c => c is IHostControl && !c.destroyed))
+            {
+                Vector3 at = ScreenPoint(go);
+                Finger(go, go, at, TouchPhase.Began);
+                Input.Finger(TouchPhase.Ended, at);
+                return;
+            }
             foreach (Component c in go.components.ToArray())
             {
                 IHostControl control = c as IHostControl;
@@ -760,6 +811,75 @@ namespace UnityEngine
                 {
                     Debug.LogException(e);
                 }
+            }
+        }
+
+        // ---------------- the host's finger ----------------
+
+        // Frames a drag takes from press to lift (over a third of a second: not a flick).
+        const int DragSteps = 12;
+        static GameObject fingerOn;
+        static GameObject fingerOver;
+        static Vector3 fingerFrom;
+
+        // The camera that shows the object: the GUI camera of the part of the scene it lies in (an orthographic camera that
+        // one of its parents holds, as an NGUI root or a GUI view does), else the scene's (main) camera.
+        static Camera CameraFor(GameObject go)
+        {
+            for (Transform t = go.transform; (object)t != null; t = t.parent)
+                foreach (Transform child in t)
+                    foreach (Camera cam in child.gameObject.components.OfType<Camera>())
+                        if (cam.orthographic && cam.enabled && !cam.destroyed) return cam;
+            return Camera.main;
+        }
+
+        // Where the object shows on the screen, in pixels (z its depth), through the camera that shows it.
+        public static Vector3 ScreenPoint(GameObject go)
+        {
+            Camera cam = CameraFor(go);
+            return (object)cam != null ? cam.WorldToScreenPoint(go.transform.position) : go.transform.position;
+        }
+
+        // The point of the world that shows at a screen point (z the depth), through the camera that shows the object.
+        public static Vector3 WorldPoint(GameObject go, Vector3 screen)
+        {
+            Camera cam = CameraFor(go);
+            return (object)cam != null ? cam.ScreenToWorldPoint(screen) : screen;
+        }
+
+        // A finger pressed on the object, moved a step a frame to the screen point (over the object 'over', if one is named) and lifted there.
+        public static void Drag(GameObject go, Vector3 to, GameObject over)
+        {
+            if ((object)go == null) return;
+            Vector3 from = ScreenPoint(go);
+            to.z = from.z;
+            Finger(go, over, from, TouchPhase.Began);
+            for (int i = 1; i <= DragSteps; i++) Input.Finger(TouchPhase.Moved, Vector3.Lerp(from, to, (float)i / DragSteps));
+            Input.Finger(TouchPhase.Ended, to);
+        }
+
+        static void Finger(GameObject on, GameObject over, Vector3 at, TouchPhase phase)
+        {
+            while (Input.FingerBusy) Frame();
+            fingerOn = on;
+            fingerOver = over;
+            fingerFrom = at;
+            Input.Finger(phase, at);
+        }
+
+        // The UI libraries' event systems hand this frame's step of the finger to what it was pressed on, as the libraries do with a touch.
+        static void FingerStep()
+        {
+            Touch[] touches = Input.touches;
+            if (touches.Length == 0 || (object)fingerOn == null || fingerOn.destroyed) return;
+            try
+            {
+                EZGUI.ControlEvents.Finger(fingerOn, touches[0], fingerFrom, fingerOver);
+                NGUIHost.Finger(fingerOn, touches[0], fingerFrom, fingerOver);
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
             }
         }
 

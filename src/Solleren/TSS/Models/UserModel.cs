@@ -49,6 +49,7 @@ namespace Solleren.TSS.Models
 
 		public UserModel(GameModel game) : base(game)
 		{
+			SimpleUser = new SimpleUser();
 			NewInfoUpdated = new EventSource<NewInfoNotification>();
 			Birthdate = new NotifyingValue<DateTime?>();
 			TotalPurchaseAmount = new NotifyingValue<double>();
@@ -169,6 +170,8 @@ namespace Solleren.TSS.Models
 		}
 		public int DispatchCancellationLimitTime { get; set; }
 		public string BeginnerProtectedDate { get; set; }
+		/// <summary>本拠地の陥落が終わる時刻（陥落していなければ null）</summary>
+		public string CastleFallEndDate { get; set; }
 		public CampaignInfo CampaignInfo { get; set; }
 		public bool IsHoldLeagueDuel { get; set; }
 		public bool IsHoldChainDuel { get; set; }
@@ -211,6 +214,7 @@ namespace Solleren.TSS.Models
 				NewInfo = info.Notification;
 			DispatchCancellationLimitTime = info.DispatchCancellationLimitTime;
 			BeginnerProtectedDate = info.BeginnerProtectedDate;
+			CastleFallEndDate = info.CastleFallEndDate;
 			CampaignInfo = info.CampaignInfo;
 			IsHoldLeagueDuel = info.IsHoldLeagueDuel;
 			IsHoldChainDuel = info.IsHoldChainDuel;
@@ -366,7 +370,7 @@ namespace Solleren.TSS.Models
 			_newInfoNotificationDialogDelay = 0;
 		}
 
-		/// <summary>見送り回数を1つ減らし, 見送り終わったら true</summary>
+		/// <summary>見送り回数が残っていれば1つ減らして true（この回は新着ダイアログを出さない）</summary>
 		public bool CheckNewInfoNotificationDialogDelayCount
 		{
 			get
@@ -374,9 +378,9 @@ namespace Solleren.TSS.Models
 				if (_newInfoNotificationDialogDelay > 0)
 				{
 					_newInfoNotificationDialogDelay--;
-					return false;
+					return true;
 				}
-				return true;
+				return false;
 			}
 		}
 
@@ -476,6 +480,16 @@ namespace Solleren.TSS.Models
 		#endregion
 
 		#region 同盟
+
+		/// <summary>おすすめの同盟を読み直す</summary>
+		public Task<GetRecommendedAllianceResponse> GetRecommendedAllianceAsync()
+		{
+			return Game.Api.GetRecommendedAllianceAsync().OnComplete(t =>
+			{
+				if (t.Error == null)
+					RecommendedAllianceList = t.Result.RecommendedAlliance ?? new List<RecommendedAlliance>();
+			});
+		}
 
 		/// <summary>条件（MoodId, ExperienceId, Keyword）で同盟を探す</summary>
 		public Task<SearchRecommendationAllianceResponse> SearchRecommendationAllianceAsync()
