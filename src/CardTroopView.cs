@@ -141,7 +141,7 @@ public class CardTroopView : GameEventDrivenBehavior, ICardTroopView
 		// rely on; null when this card has nothing queued.
 		queueTroop = cardModel.TroopQueue.GetByCardID(this.SelectCardID);
 		if(queueTroop != null) {
-			productionAmount.Text = Constants.DefaultFontColor + queueTroop.TroopCount.ToString() + TermDefinition.Instance.InProductionAmount;
+			productionAmount.Text = Constants.DefaultFontColorTag + queueTroop.TroopCount.ToString() + TermDefinition.Instance.InProductionAmount;
 			SetProductionTimeText(productionTime, GameModel.Current.Card.TimeDisplayType, queueTroop);
 		}
 
@@ -429,11 +429,11 @@ public class CardTroopView : GameEventDrivenBehavior, ICardTroopView
 		case Constants.TimeDisplayType.ArrivalTime:
 			// Absolute date text uses a smaller font (12) than the countdown (16).
 			text.SetCharacterSize(12);
-			text.Text = Constants.DefaultFontColor + Utility.DateTimeParse(queueTroop.GetReserveDate());
+			text.Text = Constants.DefaultFontColorTag + Utility.DateTimeParse(queueTroop.GetReserveDate());
 			break;
 		case Constants.TimeDisplayType.RemainingTime:
 			text.SetCharacterSize(16);
-			text.Text =	Constants.DefaultFontColor + queueTroop.GetRemainingTimeString(GameModel.Current.Now);
+			text.Text =	Constants.DefaultFontColorTag + queueTroop.GetRemainingTimeString(GameModel.Current.Now);
 			break;
 		default:
 			text.Text = string.Empty;

@@ -69,7 +69,7 @@ public class ChargeItemPopupController
         {
             var itemName = chargeMaster.ChargeItemName.Replace("\n", string.Empty);
             GameModel.Current.Dialog.ShowCloseDialog(null, string.Format(TermDefinition.Instance.CannotBuyMoreThanThis, itemName) + "\n\n"
-                + Constants.RedFontColor + TermDefinition.Instance.CannotPurchaseExtendValidDays + Constants.DefaultFontColor, null, CommonDialogWindow.DialogSize.MiddleWide);
+                + Constants.RedFontColorTag + TermDefinition.Instance.CannotPurchaseExtendValidDays + Constants.DefaultFontColorTag, null, CommonDialogWindow.DialogSize.MiddleWide);
         }
         else
         {
@@ -964,7 +964,7 @@ public class ChargeItemPopupController
         {
 			var message = confirmMessage ?? TermDefinition.Instance.NotEnoughCPWannaBuyCP;
             GameModel.Current.Dialog.ShowCloseDialog(null, message + "\n\n"
-                + Constants.DefaultFontColor + string.Format(TermDefinition.Instance.CurrentCPAndNecessaryCP, (int)cp, price), closeAction);
+                + Constants.DefaultFontColorTag + string.Format(TermDefinition.Instance.CurrentCPAndNecessaryCP, (int)cp, price), closeAction);
         }
     }
 

@@ -76,10 +76,10 @@ public class MedalShopController : MonoBehaviour
 
         userMedalValue.Text = string.Format(TermDefinition.Instance.GoddessMedalCount, GameModel.Current.User.UserPoint.GoddessMedal);
         
-        this.exitButton.Text = Constants.ButtonNormalFontColor + TermDefinition.Instance.Back;
+        this.exitButton.Text = Constants.WhiteFontColorTag + TermDefinition.Instance.Back;
         this.exitButton.SetInputDelegate(OnPressBack);
         
-        this.historyButton.Text = Constants.ButtonNormalFontColor + TermDefinition.Instance.MedalPrizeHistory;
+        this.historyButton.Text = Constants.WhiteFontColorTag + TermDefinition.Instance.MedalPrizeHistory;
         this.historyButton.SetInputDelegate(OnPressHistory);
 
         this.sortButton.Text = TermDefinition.Instance.Sort;

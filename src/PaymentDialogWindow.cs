@@ -75,10 +75,10 @@ public class PaymentDialogWindow : MonoBehaviour
     {
         // Start sets only the fixed labels; everything that depends on the card is set in
         // SetDialogData.
-        Message.Text = Constants.DefaultFontColor + TermDefinition.Instance.WannaSkillFromUnionFollowingCard;
+        Message.Text = Constants.DefaultFontColorTag + TermDefinition.Instance.WannaSkillFromUnionFollowingCard;
         materialCardLabel.Text = TermDefinition.Instance.MaterialCard + " [#FF3C3C]" + TermDefinition.Instance.UnionEndCautionLostCard;
         materialSkillLabel.Text = TermDefinition.Instance.Skill;
-        rateLabel.Text = Constants.DefaultFontColor + TermDefinition.Instance.SkillUnionSuccessRate;
+        rateLabel.Text = Constants.DefaultFontColorTag + TermDefinition.Instance.SkillUnionSuccessRate;
         background.Title = TermDefinition.Instance.SkillAddUnionConfirm;
     }
 

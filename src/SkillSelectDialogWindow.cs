@@ -39,7 +39,7 @@ public class SkillSelectDialogWindow : MonoBehaviour
 		background.Title = TermDefinition.Instance.SkillAddUnion;
 		closeButton.SetInputDelegate(OnCloseButton);
 		closeButton.Text = TermDefinition.Instance.Close;
-		message.Text = Constants.DefaultFontColor + TermDefinition.Instance.UnionSelectTheSkillMessage;
+		message.Text = Constants.DefaultFontColorTag + TermDefinition.Instance.UnionSelectTheSkillMessage;
 
 	}
 
