@@ -55,8 +55,11 @@ namespace Player
 						EngineHost.Tap(Find(rest));
 						break;
 					case "drag":
-						string[] ends = rest.Split(new[] { ' ' }, 2);
-						Drag(Find(ends[0]), ends.Length > 1 ? ends[1].Trim() : string.Empty);
+						// names may hold spaces: the first split into an active object and a point or another active object
+						int cut = rest.IndexOf(' ');
+						while (cut > 0 && rest.IndexOf(' ', cut + 1) > 0 && (EngineHost.Find(rest.Substring(0, cut)) == null
+							|| (!rest.Substring(cut + 1).Contains(',') && EngineHost.Find(rest.Substring(cut + 1).Trim()) == null))) cut = rest.IndexOf(' ', cut + 1);
+						Drag(Find(cut > 0 ? rest.Substring(0, cut) : rest), cut > 0 ? rest.Substring(cut + 1).Trim() : string.Empty);
 						break;
 					case "type":
 						string[] parts = rest.Split(new[] { ' ' }, 2);

@@ -468,11 +468,60 @@ namespace Player
 				Clip(sprite, "DuelWin", ("DuelWinOrLoseAnimationEnd", 1.5f));
 				Clip(sprite, "DuelLose", ("DuelWinOrLoseAnimationEnd", 1.5f));
 			}
+			// the duel report's versus and rank battle cut-in play their clips, whose ends start the hit points and the versus;
+			// a chain duel's start effect and each battle's win or lose picture end with theirs
+			if (c is DuelReportPanelView)
+				foreach (var played in new[] { ("versusAnimation", "DuelVersus", "DuelVersusAnimationEnd"), ("rankBattleCutInAnimation", "DuelRankBattleCutIn", "DuelRankBattleCutInEnd") })
+				{
+					var animation = (Animation)Get(c, played.Item1);
+					animation.gameObject.AddComponent<DuelAnimation>();
+					Clip(animation.gameObject, played.Item2, (played.Item3, 1f));
+					animation.clip = animation.GetClip(played.Item2);
+				}
+			if (c is ChainDuelStartEffectView) Clip(c.gameObject, "StartEffect", ("OnAnimationEnd", 1f));
+			if (c is ChainDuelEffectWinOrLoseView)
+			{
+				Clip(c.gameObject, "WinOrLose", ("OnAnimationEnd", 1f));
+				c.GetComponent<Animation>().clip = c.GetComponent<Animation>().GetClip("WinOrLose");
+			}
+			// a league round's result: a row per member of the team (three) and the team's row, each with its texts in "Texts";
+			// the victory or defeat picture (its "Text" drawn) ends with its clip, which lets Next be tapped
+			if (c is LeagueTeamResultView)
+			{
+				var texts = new GameObject("Texts");
+				texts.transform.SetParent(c.transform, false);
+				foreach (string name in new[] { "ally", "foe", "result" }) ((Component)Get(c, name)).transform.SetParent(texts.transform, false);
+			}
+			if (c is LeagueDuelResultView)
+			{
+				SceneList(c, "memberResults", 3);
+				foreach (GameObject row in (List<GameObject>)Get(c, "memberResults")) { row.AddComponent<LeagueTeamResultView>(); row.AddComponent<Animation>(); }
+				foreach (string name in new[] { "victoryAnimation", "defeatedAnimation" })
+				{
+					var animation = (Animation)Get(c, name);
+					new GameObject("Text") { transform = { parent = animation.transform } }.AddComponent<MeshRenderer>();
+					animation.gameObject.AddComponent<LeagueDuelResultAnimation>();
+					Clip(animation.gameObject, name, ("ResultAnimationFinished", 1f));
+					animation.clip = animation.GetClip(name);
+				}
+			}
+			// the league's final result: a line per round (the count is not in the code: seven, a week's), the reward's place;
+			// its clip ends by showing the result
+			if (c is LeagueDuelFinalResultView)
+			{
+				SceneList(c, "rounds", 7);
+				new GameObject("Reward") { transform = { parent = c.transform } };
+				c.gameObject.AddComponent<LeagueDuelResultAnimation>();
+				Clip(c.gameObject, "FinalResult", ("FinalResultAnimationFinished", 1f));
+				c.GetComponent<Animation>().clip = c.GetComponent<Animation>().GetClip("FinalResult");
+			}
 			// the league duel: the other members' rows of the team (two), each member's row with its deck's three cards (the
 			// user's row too)
 			if (c is LeagueDuelController) SceneList(c, "leagueDuelMembers", 2);
 			if (c is LeagueDuelMemberItem)
 			{
+				// a finished match's mask is out until the match is
+				((Component)typeof(LeagueDuelMemberItem).GetField("finishedMatchMask", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c)).gameObject.SetActive(false);
 				SceneList(c, "cards", 3);
 				// each card's picture (a drawn sprite) shows a loading icon until its thumbnail comes
 				foreach (Component card in (List<EZGUI.SimpleSprite>)Get(c, "cards"))
@@ -481,6 +530,15 @@ namespace Player
 						card.gameObject.AddComponent<MeshRenderer>();
 						new GameObject("loadingIcon") { transform = { parent = card.transform } }.AddComponent<EZGUI.PackedSprite>();
 					}
+			}
+			// a row that a drag reorders (league members, chain decks): its box is a trigger, on a (kinematic) rigidbody, that
+			// touches the row it is dragged over (rows are 50 or 60 apart)
+			if (c is OrderChangeItemView && c.gameObject.GetComponents<Rigidbody>().Length == 0)
+			{
+				BoxCollider box = c.gameObject.GetComponents<BoxCollider>().FirstOrDefault() ?? c.gameObject.AddComponent<BoxCollider>();
+				box.size = new Vector3(200f, 40f, 10f);
+				box.isTrigger = true;
+				c.gameObject.AddComponent<Rigidbody>().isKinematic = true;
 			}
 			// the chain duel's order: its panel opens on the order button; a label and a row's place per deck of the chain (three),
 			// own rows left, the opponent's right

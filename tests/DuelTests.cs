@@ -125,13 +125,41 @@ namespace Tests
 			WithData("pvp/duel_info.json", info.Replace("\"duel_report\": []", "\"duel_report\": " + report), () =>
 			{
 				Open("DuelButton", "Duel");
-				// the versus, the hit points, then the result
-				for (int i = 0; i < 3; i++) server.Run("tap screenTapButton");
+				// the versus plays into the hit points; once they have run, a tap shows the result
+				Assert.True(ServerFixture.Wait(() => Line("screenTapButton") != null && Line("screenTapButton").Contains("TapTheScreenToSeeNext"), 10), EngineHost.Screen());
+				server.Run("tap screenTapButton");
 				Assert.Contains("(disabled)", Line("nextButton"));
 				Assert.True(ServerFixture.Wait(() => !Line("nextButton").Contains("(disabled)"), 10), Line("nextButton"));
 				Assert.Contains("\"DuelPointChangeResult DuelRankPoint 0 10\"", Line("winLoseMessage"));
 				server.Run("tap nextButton");
 				Assert.Null(Line("nextButton"));
+			});
+		}
+
+		/// <summary>
+		/// A won rank-up battle: its cut-in plays into the versus and the hit points, the result's Next brings the rank-up with
+		/// its reward, whose button opens the present box.
+		/// </summary>
+		[Fact]
+		public void RankUpBattleShowsTheRankUpAndOpensThePresentBox()
+		{
+			string own = "{\"grade\": 1, \"battle_type\": 1, \"formation_id\": 1, \"name\": \"Player\", \"combat_power\": 100, \"card\": [{\"card_number\": 1, \"max_hp\": 100, \"hp\": 80}, null, null]}";
+			string report = "[{\"duel_id\": 7, \"date\": \"2017-04-01 12:00:00\", \"is_victory\": true, \"title\": \"Duel\", \"own\": " + own
+				+ ", \"opponent\": " + own.Replace("Player", "Rival").Replace("\"hp\": 80", "\"hp\": 0") + ", \"before_rank_point\": 90, \"after_rank_point\": 100, "
+				+ "\"is_rank_up_or_down\": true, \"reward\": [{\"reward_id\": 1, \"reward_type\": 1, \"count\": 5, \"name\": \"CP x5\"}], \"advice_message\": \"Well done\"}]";
+			string info = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ServerData", "pvp", "duel_info.json"));
+			WithData("pvp/duel_info.json", info.Replace("\"duel_report\": []", "\"duel_report\": " + report), () =>
+			{
+				Open("DuelButton", "Duel");
+				Assert.True(ServerFixture.Wait(() => Line("screenTapButton") != null && Line("screenTapButton").Contains("TapTheScreenToSeeNext"), 10), EngineHost.Screen());
+				Assert.Contains("\"[#FFFFFF]HP 80/100\"", Line("cardHP"));
+				server.Run("tap screenTapButton");
+				Assert.True(ServerFixture.Wait(() => !Line("nextButton").Contains("(disabled)"), 10), Line("nextButton"));
+				server.Run("tap nextButton");
+				Assert.Contains("CP x5", Line("rankUpRewards"));
+				Assert.Contains("\"Well done\"", Line("rankUpDownAdvice"));
+				server.Run("tap presentButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "PresentBox", 30), "scene " + EngineHost.CurrentScene);
 			});
 		}
 

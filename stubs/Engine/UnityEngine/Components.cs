@@ -1,4 +1,4 @@
-// Stand-in for part of the Unity engine: built-in components (renderers, colliders, camera, animation, particles, audio). No rendering or physics.
+// Stand-in for part of the Unity engine: built-in components (renderers, colliders, camera, animation, particles, audio). No rendering; of physics, the boxes of colliders (for the triggers).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -96,7 +96,7 @@ namespace UnityEngine
         bool m_Enabled = true;
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
         public bool isTrigger { get; set; }
-        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+        public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
         public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
     }
 
@@ -105,6 +105,17 @@ namespace UnityEngine
         public Vector3 center { get; set; }
         Vector3 m_Size = Vector3.one;
         public Vector3 size { get { return m_Size; } set { m_Size = value; } }
+
+        // The box in the world: at the object's position, scaled with it (not turned).
+        public override Bounds bounds
+        {
+            get
+            {
+                Vector3 scale = transform.lossyScale;
+                Vector3 extent = Vector3.Scale(m_Size, scale);
+                return new Bounds(transform.position + Vector3.Scale(center, scale), new Vector3(Math.Abs(extent.x), Math.Abs(extent.y), Math.Abs(extent.z)));
+            }
+        }
     }
 
     public class SphereCollider : Collider

@@ -164,6 +164,8 @@ namespace UnityEngine
             {
                 Input.BeginFrame();
                 Time.Advance(FrameTime);
+                // the physics step of the frame's fixed time comes before the UI libraries read the finger in their Update
+                Physics.Step(AllObjects);
                 FingerStep();
                 WWW.WaitForRequests();
 

@@ -288,7 +288,33 @@ namespace UnityEngine
 
     public static class Physics
     {
-        // No physics in the stand-in: rays hit nothing.
+        static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+        // The physics step's triggers: two enabled colliders of active objects whose boxes overlap, one of them a trigger and
+        // one on an object with a rigidbody, are told (both) when they start to touch, each step they go on, and when they part.
+        internal static void Step(IEnumerable<GameObject> objects)
+        {
+            List<Collider> colliders = objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<Collider>())
+                .Where(c => c.enabled && !c.destroyed).ToList();
+            var now = new HashSet<(Collider, Collider)>();
+            foreach (Collider a in colliders.Where(c => c.gameObject.components.OfType<Rigidbody>().Any()))
+                foreach (Collider b in colliders)
+                    if (a.gameObject != b.gameObject && (a.isTrigger || b.isTrigger) && !now.Contains((b, a)) && a.bounds.Intersects(b.bounds))
+                        now.Add(touching.Contains((b, a)) ? (b, a) : (a, b));
+            HashSet<(Collider, Collider)> before = touching;
+            touching = now;
+            foreach (var pair in now) Touch(pair, before.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
+            foreach (var pair in before)
+                if (!now.Contains(pair) && !pair.Item1.destroyed && !pair.Item2.destroyed) Touch(pair, "OnTriggerExit");
+        }
+
+        static void Touch((Collider, Collider) pair, string message)
+        {
+            EngineHost.Message(pair.Item1.gameObject, message, pair.Item2);
+            EngineHost.Message(pair.Item2.gameObject, message, pair.Item1);
+        }
+
+        // No other physics in the stand-in: rays hit nothing.
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = new RaycastHit(); return false; }
