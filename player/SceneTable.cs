@@ -479,6 +479,9 @@ namespace Player
 					animation.clip = animation.GetClip(played.Item2);
 				}
 			if (c is ChainDuelStartEffectView) Clip(c.gameObject, "StartEffect", ("OnAnimationEnd", 1f));
+			// the chain duel's order icons and win or lose pictures are cut from their atlas (blank art, 1024 square)
+			if (c is ChainDuelEffectOrderIconView || c is ChainDuelEffectWinOrLoseView)
+				(c.GetComponents<Renderer>().FirstOrDefault() ?? c.gameObject.AddComponent<MeshRenderer>()).material.mainTexture = new Texture2D(1024, 1024);
 			if (c is ChainDuelEffectWinOrLoseView)
 			{
 				Clip(c.gameObject, "WinOrLose", ("OnAnimationEnd", 1f));
@@ -557,6 +560,8 @@ namespace Player
 			if (c is ChargeCPController) ((Component)Get(c, "ageConfirmationPanel")).gameObject.SetActive(false);
 			if (c is ShopController) ((Component)Get(c, "limitedItemAcceptButton")).gameObject.SetActive(false);
 			if (c is ResidentLimitedItemView) ((Component)Get(c, "cautionMessage")).gameObject.SetActive(false);
+			// a check box's button turns its check over before its other click handlers read it
+			if (c is Checkbox) ((UIButton)c).onClick.Add(new EventDelegate((MonoBehaviour)c, "ToggleSprite"));
 			// the chat: a remark's delete button calls the remark's handler; a tab button of the tab prefab takes the tap
 			if (c is ChatMessageView) ((UIButton)Get(c, "deleteButton")).onClick.Add(new EventDelegate((MonoBehaviour)c, "OnDeleteButtonClick"));
 			if (c is ChatTabButton && c.GetComponents<UIButton>().Length == 0) c.gameObject.AddComponent<UIButton>();
@@ -568,6 +573,8 @@ namespace Player
 				SceneList(c, "pagerButtons", 5);
 				foreach (Component pager in (List<UIButton>)Get(c, "pagerButtons")) pager.gameObject.SetActive(false);
 			}
+			// the battle playback is out until a report plays
+			if (c is BattlePlaybackView) c.gameObject.SetActive(false);
 			// the battle playback's invocation and status effects play their clip (the default one), which ends them
 			if (c is BattlePlaybackInvocationEffect || c is BattlePlaybackStatusEffect)
 			{
