@@ -163,7 +163,7 @@ namespace Tests
 			});
 		}
 
-		/// <summary>The chain duel's order change: the panel opens on its button with each order's label, own decks and the next opponent's.</summary>
+		/// <summary>The chain duel's order change: the panel opens on its button with each order's label, own decks and the next opponent's; a drag reorders the decks.</summary>
 		[Fact]
 		public void ChainDuelOrderChangeShowsTheOrdersAndBothSidesDecks()
 		{
@@ -187,6 +187,14 @@ namespace Tests
 				Assert.Contains("\"ChainDuelOrderChangeOpponentName Rival\"", Line("opponentName"));
 				Assert.Equal(6, screen.Split('\n').Count(l => l.Contains("combatPowerValue ")));
 				Assert.Contains("combatPowerValue \"300\"", screen);
+
+				// the first deck dragged onto the third: the confirmed order is sent
+				server.Run("drag ownOrderListItemPrefab (Prefab)#1 ownOrderListItemPrefab (Prefab)#3");
+				server.Run("tap submitButton");
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/pvp/register_chain_duel.php"), 10));
+				lock (server.Requests)
+					Assert.Contains(server.Requests, r => r.StartsWith("POST /pvp/register_chain_duel.php") && r.Contains("[{\"card_id\":[3,null,null],\"formation_id\":1},{\"card_id\":[2,null,null],\"formation_id\":1},{\"card_id\":[1,null,null],\"formation_id\":1}]"));
 			});
 		}
 
@@ -282,15 +290,17 @@ namespace Tests
 			return info.Replace("\"" + key + "\": null", "\"" + key + "\": " + json);
 		}
 
+		/// <summary>A league of three: the player (user 2) leads Ally One and Ally Two.</summary>
+		const string League = "{\"league_id\": 1, \"league_title\": \"League\", \"league_period\": \"04/01-04/07\", \"team_name\": \"Team A\", "
+			+ "\"next_duel_time\": \"2017-04-02 00:00:00\", \"record_win\": 0, \"record_lose\": 0, \"remain_match_count\": 3, \"team_rank\": 1, "
+			+ "\"team_members\": [{\"user_id\": 2, \"grade\": 1, \"name\": \"Player\", \"combat_power\": 10, \"card_numbers\": [1, 2, 3], \"is_leader\": true}, "
+			+ "{\"user_id\": 5, \"grade\": 2, \"name\": \"Ally One\", \"combat_power\": 20, \"card_numbers\": [2, 3], \"is_leader\": false}, "
+			+ "{\"user_id\": 6, \"grade\": 3, \"name\": \"Ally Two\", \"combat_power\": 30, \"card_numbers\": [1], \"is_leader\": false}]}";
+
 		[Fact]
 		public void LeagueDuelShowsTheTeamAndOpensTheOrderChange()
 		{
-			string league = "{\"league_id\": 1, \"league_title\": \"League\", \"league_period\": \"04/01-04/07\", \"team_name\": \"Team A\", "
-				+ "\"next_duel_time\": \"2017-04-02 00:00:00\", \"record_win\": 0, \"record_lose\": 0, \"remain_match_count\": 3, \"team_rank\": 1, "
-				+ "\"team_members\": [{\"user_id\": 2, \"grade\": 1, \"name\": \"Player\", \"combat_power\": 10, \"card_numbers\": [1, 2, 3], \"is_leader\": true}, "
-				+ "{\"user_id\": 5, \"grade\": 2, \"name\": \"Ally One\", \"combat_power\": 20, \"card_numbers\": [2, 3], \"is_leader\": false}, "
-				+ "{\"user_id\": 6, \"grade\": 3, \"name\": \"Ally Two\", \"combat_power\": 30, \"card_numbers\": [1], \"is_leader\": false}]}";
-			WithData("pvp/duel_info.json", DuelInfo("league_duel", league), () =>
+			WithData("pvp/duel_info.json", DuelInfo("league_duel", League), () =>
 			{
 				Open("DuelButton", "Duel");
 				Assert.Contains("LeagueDuel", Line("specialDuelButton"));
@@ -409,6 +419,142 @@ namespace Tests
 			lock (server.Requests) server.Requests.Clear();
 			server.Run("tap exitButton");
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Tower" && server.Asked("/tower/get_tower_unit.php"), 30), "scene " + EngineHost.CurrentScene);
+		}
+
+		/// <summary>Opens the league duel (its leader's notice closed); waits until it takes taps.</summary>
+		void OpenLeague()
+		{
+			Open("DuelButton", "Duel");
+			server.Run("tap specialDuelButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "LeagueDuel" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			server.Run("tap CommonDialog (Prefab)/centerButton");
+		}
+
+		static string Member(int id, string name)
+		{
+			return "{\"user_id\": " + id + ", \"grade\": 1, \"name\": \"" + name + "\", \"combat_power\": 10, \"card_numbers\": [1], \"is_leader\": " + (id == 2 ? "true" : "false") + "}";
+		}
+
+		/// <summary>The league's history page; the leader drags the second member onto the third, and the confirmed order is sent.</summary>
+		[Fact]
+		public void LeagueOrderChangeSendsTheDraggedOrder()
+		{
+			string matches = "{\"league_duel_match_Info\": [" + string.Join(", ", new[] { (2, "Player"), (5, "Ally One"), (6, "Ally Two") }
+				.Select(m => "{\"member\": " + Member(m.Item1, m.Item2) + ", \"opponent\": " + Member(m.Item1 + 10, "Foe") + ", \"is_member_win\": null}"))
+				+ "], \"opponent_team_name\": \"Team B\", \"finished_match_count\": 0}";
+			WithData("pvp/duel_info.json", DuelInfo("league_duel", League), () => WithData("pvp/league_duel_member_info.json", matches, () =>
+			{
+				OpenLeague();
+				server.Run("tap reportButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("web http://127.0.0.1:" + server.Port + "/pvp_league/list.php?"), 30), EngineHost.Screen());
+				Assert.Contains("\"web", Line("UniWebviewObject"));
+				Assert.DoesNotContain("error_page", Line("UniWebviewObject"));
+				server.Run("back");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "LeagueDuel" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+
+				server.Run("tap duelOrderButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "LeagueDuelChangeOrder" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				server.Run("drag leagueDuelMemberPrefab (Prefab)#2 leagueDuelMemberPrefab (Prefab)#3");
+				server.Run("tap confirmButton");
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "LeagueDuel", 30), "scene " + EngineHost.CurrentScene);
+				lock (server.Requests)
+					Assert.Contains(server.Requests, r => r.StartsWith("POST /pvp/register_league_duel_member_info.php") && r.Contains("{\"user_ids\":[2,6,5]}"));
+			}));
+		}
+
+		/// <summary>A league round's report: after the duel, the round's matches (Next once the victory has played), then the league's final result with its reward.</summary>
+		[Fact]
+		public void LeagueRoundReportShowsItsMatchesThenTheFinalResult()
+		{
+			string own = "{\"grade\": 1, \"formation_id\": 1, \"name\": \"Player\", \"combat_power\": 100, \"card\": [{\"card_number\": 1, \"max_hp\": 100, \"hp\": 80}, null, null]}";
+			string match = "{\"own_team_member\": \"Ally One\", \"opponent_team_member\": \"Foe Two\", \"is_win\": false}";
+			string round = "{\"league_title\": \"League\", \"round_number\": 3, \"own_team_name\": \"Team A\", \"opponent_team_name\": \"Team B\", \"win_count\": 2, \"lose_count\": 1, "
+				+ "\"match_results\": [" + match.Replace("false", "true").Replace("Ally One", "Player").Replace("Two", "One") + ", " + match + ", " + match.Replace("false", "true").Replace("One", "Two").Replace("Foe Two", "Foe Three") + "], "
+				+ "\"league_results\": [{\"opponent_team_name\": \"Team C\", \"is_win\": true}, {\"opponent_team_name\": \"Team B\", \"is_win\": false}], "
+				+ "\"league_reward\": {\"reward_id\": 1, \"reward_type\": 1, \"count\": 10, \"name\": \"CP x10\"}}";
+			string report = "[{\"duel_id\": 9, \"date\": \"2017-04-03 12:00:00\", \"is_victory\": true, \"title\": \"League\", \"own\": " + own + ", \"opponent\": "
+				+ own.Replace("Player", "Foe One").Replace("80", "0") + ", \"before_rank_point\": 0, \"after_rank_point\": 0, \"league_duel_report\": " + round + "}]";
+			WithData("pvp/duel_info.json", DuelInfo("league_duel", League).Replace("\"duel_report\": []", "\"duel_report\": " + report), () =>
+			{
+				OpenLeague();
+				Assert.True(ServerFixture.Wait(() => Line("screenTapButton") != null && Line("screenTapButton").Contains("TapTheScreenToSeeNext"), 10), EngineHost.Screen());
+				server.Run("tap screenTapButton");
+				Assert.True(ServerFixture.Wait(() => !Line("nextButton").Contains("(disabled)"), 10), Line("nextButton"));
+				server.Run("tap nextButton");
+				Assert.Contains("\"League  DuelRoundFormat 3\"", EngineHost.Screen());
+				Assert.Contains("ally \"Ally One\"", EngineHost.Screen());
+				Assert.Contains("result \"Cross - Nought\"", EngineHost.Screen());
+				Assert.True(ServerFixture.Wait(() => !Line("nextButton").Contains("(disabled)"), 10), Line("nextButton"));
+				server.Run("tap nextButton");
+				Assert.Contains("\"WinLoseFormat 1 1\"", Line("result"));
+				Assert.Contains("\"Cross  Team B\"", Line("rounds1"));
+				Assert.Contains("CP x10", Line("rewardText"));
+				Assert.DoesNotContain("(disabled)", Line("presentButton"));
+			});
+		}
+
+		/// <summary>A chain duel's report: its battles play one after another (each side's next deck in), then the result gives the rate's change.</summary>
+		[Fact]
+		public void ChainDuelReportPlaysItsBattlesToTheRate()
+		{
+			Func<string, int, int, int, string> deck = (order, card, start, end) => "{\"combat_power\": 100, \"formation_id\": 1, \"order_name\": \"" + order + "\", \"card\": [{\"card_number\": "
+				+ card + ", \"max_hp\": 100, \"start_hp\": " + start + ", \"end_hp\": " + end + "}, null, null]}";
+			string battles = "[{\"is_victory\": false, \"own\": " + deck("First", 1, 100, 0) + ", \"opponent\": " + deck("First", 2, 100, 40) + "}, "
+				+ "{\"is_victory\": true, \"own\": " + deck("Second", 2, 100, 60) + ", \"opponent\": " + deck("First", 2, 40, 0) + "}]";
+			string report = "{\"duel_id\": 21, \"date\": \"2017-04-02 00:00:00\", \"is_victory\": true, \"title\": \"Chain\", \"own\": {\"grade\": 1, \"name\": \"Player\"}, "
+				+ "\"opponent\": {\"grade\": 1, \"name\": \"Rival\"}, \"rating_from\": 1000, \"rating_to\": 1020, \"battles\": " + battles + "}";
+			string chain = "{\"next_duel_time\": \"2017-04-02 00:00:00\", \"rating\": 1020, \"rank\": 5, \"decks\": [], \"order_names\": [\"First\", \"Second\", \"Third\"], "
+				+ "\"chain_duel_report\": [" + report + "], \"collabo_bonus_unit_flags\": [null, null, null]}";
+			WithData("pvp/duel_info.json", DuelInfo("chain_duel", chain), () =>
+			{
+				Open("DuelButton", "Duel");
+				Assert.True(ServerFixture.Wait(() => Line("screenTapButton") != null && Line("screenTapButton").Contains("TapTheScreenToSeeNext"), 20), EngineHost.Screen());
+				// the second battle's decks and hit points
+				Assert.Contains("\"[#FFFFFF]HP 60/100\"", Line("cardHP"));
+				server.Run("tap screenTapButton");
+				Assert.True(ServerFixture.Wait(() => Line("winLoseMessage") != null, 10), EngineHost.Screen());
+				Assert.Contains("\"DuelPointChangeResult ChainDuelRateLabel 1000 1020\"", Line("winLoseMessage"));
+			});
+		}
+
+		/// <summary>An entered duel is withdrawn from its deck: confirmed, sent, and the duel screen shows again.</summary>
+		[Fact]
+		public void DuelEntryIsWithdrawnFromTheDeck()
+		{
+			string info = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ServerData", "pvp", "duel_info.json"));
+			WithData("pvp/duel_info.json", info.Replace("\"card_id\": [null, null, null]", "\"card_id\": [1, 2, null]"), () =>
+			{
+				Open("DuelButton", "Duel");
+				server.Run("tap deckButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "DuelDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				server.Run("tap duelCancelButton");
+				Assert.Contains("DuelCancelDialogMessage", Line("dialogText"));
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/pvp/dissolve_duel.php"), 10));
+				server.Run("tap CommonDialog (Prefab)/centerButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Duel", 30), "scene " + EngineHost.CurrentScene);
+			});
+		}
+
+		/// <summary>The floors of a tower whose first floor is cleared: the check box hides the cleared one; a floor's enemy card opens its detail.</summary>
+		[Fact]
+		public void TowerFloorsHideTheClearedOnesAndShowTheirEnemy()
+		{
+			string info = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ServerData", "tower", "get_tower_info.json"));
+			WithData("tower/get_tower_info.json", info.Replace("\"cleared_level\": 0", "\"cleared_level\": 1"), () =>
+			{
+				Open("TowerButton", "Tower");
+				server.Run("tap huntButton");
+				Assert.Contains("nameLabel \"Floor 1\"", EngineHost.Screen());
+				server.Run("tap checkBox");
+				Assert.DoesNotContain("nameLabel \"Floor 1\"", EngineHost.Screen());
+				Assert.Contains("nameLabel \"Floor 2\"", EngineHost.Screen());
+
+				server.Run("tap buttons0");
+				Assert.True(ServerFixture.Wait(() => Line("skillName") != null, 10), EngineHost.Screen());
+				Assert.Contains("\"Slash Lv1\"", Line("skillName"));
+			});
 		}
 	}
 }
