@@ -409,8 +409,15 @@ namespace Player
 				((Camera)Get(c, "GUICamera")).orthographicSize = 160f;
 				((GameObject)Get(c, "frameObject")).GetComponent<EZGUI.SimpleSprite>().SetSize(140f, 100f);
 			}
-			if (c is DuelView) SceneList(c, "formationBelts", 3);
-			if (c is DeckUnitView) SceneList(c, "formationGuardBelts", 3);
+			// the formation belts lie in a row of their own, which the view shows whole
+			foreach (var belts in new[] { (typeof(DuelView), "formationBelts"), (typeof(DeckUnitView), "formationGuardBelts") })
+				if (belts.Item1.IsInstanceOfType(c))
+				{
+					SceneList(c, belts.Item2, 3);
+					var row = new GameObject(belts.Item2 + "Row");
+					row.transform.SetParent(c.transform, false);
+					foreach (Component belt in (System.Collections.IList)Get(c, belts.Item2)) belt.transform.SetParent(row.transform, false);
+				}
 			// a chain duel's entry: one row per deck of the chain (three), each with its deck's cards and formation positions
 			if (c is ChainDuelEntryUnitView) SceneList(c, "entryUnitList", 3);
 			if (c is ChainDuelEntryUnitItem) { SceneList(c, "cardImageList", 3); SceneList(c, "formationLabelViews", 3); }
