@@ -74,7 +74,27 @@ namespace Tests
 			{
 				Open("DuelButton", "Duel");
 				Assert.NotNull(EngineHost.Find("limitedTimeDuelButton"));
+				// the button opens the limited-time duel's notice page
+				server.Run("tap limitedTimeDuelButton");
+				Assert.True(ServerFixture.Wait(() => { lock (server.Requests) return server.Requests.Any(r => r.StartsWith("GET /pvp/limited_info?TSSID=")); }, 10));
 			}));
+		}
+
+		/// <summary>The duel top's history, ranking and reward help open their pages (the history and the ranking in their scenes).</summary>
+		[Fact]
+		public void DuelTopOpensItsHistoryRankingAndHelpPages()
+		{
+			Open("DuelButton", "Duel");
+			foreach (var page in new[] { ("reportButton", "WebView", "/pvp/list.php"), ("rankingButton", "Ranking", "/ranking/pvp"), ("helpButton", "Duel", "/pvp/reward") })
+			{
+				server.Run("tap " + page.Item1);
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == page.Item2 && Line("UniWebviewObject") != null
+					&& Line("UniWebviewObject").Contains(":" + server.Port + page.Item3 + "?TSSID="), 30), EngineHost.CurrentScene + " " + Line("UniWebviewObject"));
+				// back: the ranking's page closes first, then the scene goes back
+				if (page.Item2 != "Duel") server.Run("back");
+				if (EngineHost.CurrentScene != "Duel") server.Run("back");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Duel" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			}
 		}
 
 		[Fact]
@@ -515,6 +535,59 @@ namespace Tests
 				server.Run("tap screenTapButton");
 				Assert.True(ServerFixture.Wait(() => Line("winLoseMessage") != null, 10), EngineHost.Screen());
 				Assert.Contains("\"DuelPointChangeResult ChainDuelRateLabel 1000 1020\"", Line("winLoseMessage"));
+			});
+		}
+
+		/// <summary>The duel deck: its filter dialog is shut until asked for (fire leaves its one card); the formation picked goes with the entry.</summary>
+		[Fact]
+		public void DuelDeckFiltersItsCardsAndEntersWithThePickedFormation()
+		{
+			Action<LitJson.JsonData> twoFormations = data => data["small_masters"]["formation_master"].Add(LitJson.JsonMapper.ToObject("{\"formation_id\": 2, \"formation_name\": \"Offensive\", "
+				+ "\"formation_positions\": [{\"position_id\": 0, \"position_ratio\": []}, {\"position_id\": 0, \"position_ratio\": []}, {\"position_id\": 1, \"position_ratio\": []}]}"));
+			ServerFixture.WithData("master/small_masters.json", twoFormations, () =>
+			{
+				Open("DuelButton", "Duel");
+				server.Run("tap deckButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "DuelDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				Assert.DoesNotContain("elementButtonList0", EngineHost.Screen());
+				server.Run("tap filterButton");
+				server.Run("tap elementButtonList0");
+				server.Run("tap filterDialogPanel/acceptButton");
+				Assert.Single(EngineHost.Screen().Split('\n'), l => l.Contains("thumbnailButton"));
+
+				server.Run("drag thumbnailButton 348,104");
+				server.Run("tap formationChangeButton");
+				server.Run("tap radioButton#2");
+				server.Run("tap confirmButton");
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.Contains("Offensive", Line("formationChangeButton"));
+				server.Run("tap duelEntryButton");
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/pvp/register_duel.php"), 10));
+				lock (server.Requests)
+					Assert.Contains(server.Requests, r => r.StartsWith("POST /pvp/register_duel.php") && r.Contains("{\"deck\":{\"card_id\":[1,null,null],\"formation_id\":2}}"));
+			});
+		}
+
+		/// <summary>The chain duel's play table, ranking, history and reward banner open their pages; back comes to the chain duel.</summary>
+		[Fact]
+		public void ChainDuelOpensItsPages()
+		{
+			string chain = "{\"banner_image_name\": \"\", \"next_duel_time\": \"2017-04-02 00:00:00\", \"record_win\": 0, \"record_lose\": 0, \"rank\": 5, \"decks\": ["
+				+ string.Join(", ", Enumerable.Repeat("{\"card_id\": [null, null, null], \"formation_id\": 1}", 3)) + "], "
+				+ "\"order_names\": [\"First\", \"Second\", \"Third\"], \"chain_duel_report\": [], \"collabo_bonus_unit_flags\": [null, null, null]}";
+			WithData("pvp/duel_info.json", DuelInfo("chain_duel", chain), () =>
+			{
+				Open("DuelButton", "Duel");
+				server.Run("tap specialDuelButton");
+				foreach (var page in new[] { ("playTableButton", "tournament"), ("rankingButton", "ranking"), ("reportButton", "list"), ("imageSprite", "reward") })
+				{
+					Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "ChainDuel" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+					server.Run("tap " + page.Item1);
+					Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WebView" && Line("UniWebviewObject") != null
+						&& Line("UniWebviewObject").Contains("/chainduel/" + page.Item2 + ".php?TSSID="), 30), EngineHost.CurrentScene + " " + Line("UniWebviewObject"));
+					server.Run("back");
+				}
 			});
 		}
 
