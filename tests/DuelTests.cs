@@ -423,6 +423,25 @@ namespace Tests
 			})));
 		}
 
+		/// <summary>A player holding key coupons recovers the keys with one; once full, the keys can't be recovered more.</summary>
+		[Fact]
+		public void TowerKeysAreRecoveredWithACouponUntilFull()
+		{
+			Action<LitJson.JsonData> coupons = answer => answer["user_coupon"]["coupon_tower_stamina_recovery"] = 2;
+			ServerFixture.WithData("item/get_user_coupon.json", coupons, () =>
+			{
+				Open("TowerButton", "Tower");
+				server.Run("tap plusButton");
+				Assert.Contains("Tower Key Recovery", Line("dialogText"));
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/tower/recovery_tower_stamina.php"), 10));
+				lock (server.Requests) Assert.Contains(server.Requests, r => r.StartsWith("POST /tower/recovery_tower_stamina.php") && r.Contains("{\"use_cp\":false}"));
+				Assert.True(ServerFixture.Wait(() => Line("staminaLabel").Contains("\"10/10\""), 10), Line("staminaLabel"));
+				server.Run("tap plusButton");
+				Assert.Contains("TowerKeyOverLimit", Line("dialogText"));
+			});
+		}
+
 		[Fact]
 		public void TowerDeckEditsTheChallengeUnitAndComesBack()
 		{
