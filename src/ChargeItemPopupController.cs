@@ -4,11 +4,14 @@ using UnityEngine;
 using UniRx;
 using Solleren.Extensions;
 using Solleren.IteratorTasks;
+using Solleren.UFW.Iterable;
+using Solleren.UFW.Network;
 
 using Solleren.TSS;
 using Constants = Solleren.TSS.Constant.Constants;
 using Solleren.TSS.Models;
 using Solleren.TSS.RPC;
+using Config = Solleren.TSS.Constant.Config;
 
 public class ChargeItemPopupController
 {
@@ -66,7 +69,7 @@ public class ChargeItemPopupController
         {
             var itemName = chargeMaster.ChargeItemName.Replace("\n", string.Empty);
             GameModel.Current.Dialog.ShowCloseDialog(null, string.Format(TermDefinition.Instance.CannotBuyMoreThanThis, itemName) + "\n\n"
-                + Constants.RedFontColor + TermDefinition.Instance.CannotPurchaseExtendValidDays + Constants.DefaultFontColor, null, CommonDialogWindow.DialogSize.MiddleWide);
+                + Constants.RedFontColorTag + TermDefinition.Instance.CannotPurchaseExtendValidDays + Constants.DefaultFontColorTag, null, CommonDialogWindow.DialogSize.MiddleWide);
         }
         else
         {
@@ -961,7 +964,7 @@ public class ChargeItemPopupController
         {
 			var message = confirmMessage ?? TermDefinition.Instance.NotEnoughCPWannaBuyCP;
             GameModel.Current.Dialog.ShowCloseDialog(null, message + "\n\n"
-                + Constants.DefaultFontColor + string.Format(TermDefinition.Instance.CurrentCPAndNecessaryCP, (int)cp, price), closeAction);
+                + Constants.DefaultFontColorTag + string.Format(TermDefinition.Instance.CurrentCPAndNecessaryCP, (int)cp, price), closeAction);
         }
     }
 

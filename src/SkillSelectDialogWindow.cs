@@ -39,7 +39,7 @@ public class SkillSelectDialogWindow : MonoBehaviour
 		background.Title = TermDefinition.Instance.SkillAddUnion;
 		closeButton.SetInputDelegate(OnCloseButton);
 		closeButton.Text = TermDefinition.Instance.Close;
-		message.Text = Constants.DefaultFontColor + TermDefinition.Instance.UnionSelectTheSkillMessage;
+		message.Text = Constants.DefaultFontColorTag + TermDefinition.Instance.UnionSelectTheSkillMessage;
 
 	}
 
@@ -151,7 +151,12 @@ public class SkillSelectDialogWindow : MonoBehaviour
 		/// </summary>
 		public SkillMaster skillMst;
 
-		public ButtonStruct(string text, Action func, SkillMaster skillMst = null, string message = null)
+		public ButtonStruct(string text, Action func)
+			: this(text, func, null, null)
+		{
+		}
+
+		public ButtonStruct(string text, Action func, SkillMaster skillMst, string message)
 		{
 			this.text = text;
 			this.func = func;

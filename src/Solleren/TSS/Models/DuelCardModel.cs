@@ -1,7 +1,13 @@
 using System;
 
 using Solleren.TSS.RPC;
+using Solleren.TSS.Models.Master;
+using Solleren.TSS.Models.Items;
+using Solleren.TSS.Models.Raid;
+using Solleren.TSS.Models.Field;
+using Solleren.TSS.Scenario.Battle;
 using Solleren.TSS.Models.Tasks;
+using Solleren.TSS.Models.Character;
 
 namespace Solleren.TSS.Models {
   /// <summary>決闘で使用するカード情報</summary>

@@ -1,6 +1,9 @@
 using Solleren.Extensions;
 using Solleren.IteratorTasks;
+using Solleren.TSS.Models.Execute;
+using Solleren.TSS.Models.Present;
 using Solleren.TSS.Models.Tasks;
+using Solleren.TSS.Models.Union;
 using Solleren.TSS.RPC;
 using System;
 using System.Collections.Generic;
@@ -338,14 +341,15 @@ namespace Solleren.TSS.Models {
           // 連戦決闘結果
           if (t.Result.ChainDuel != null) {
             foreach (var d in t.Result.ChainDuel.ChainDuelReport) {
-              var duelReport = new DuelReport {
-                DuelId = d.DuelId,
-                Date = d.Date,
-                IsVictory = d.IsVictory,
-                Title = d.Title,
-                PresentMessage = d.PresentMessage,
-                BeforeRankPoint = d.RatingFrom,
-                AfterRankPoint = d.RatingTo };
+              var duelReport = new DuelReport(
+                duelId: d.DuelId,
+                date: d.Date,
+                isVictory: d.IsVictory,
+                title: d.Title,
+                presentMessage: d.PresentMessage,
+                sharedMessage: string.Empty,
+                ratingFrom: d.RatingFrom,
+                ratingTo: d.RatingTo);
 
               duelReport.chainDuelReport = d;
 
