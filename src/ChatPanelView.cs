@@ -324,7 +324,11 @@ public class ChatPanelView : NGUIBase
 
 		var hasTabs = tabButtons.Count > 0;
 		updateButton.isEnabled = hasTabs;
+		// With no tab there is no group to speak in (as GroupChatView restores it)
+		Utility.SetActiveSelf(speakButton.gameObject, hasTabs);
 		Utility.SetActiveSelf(cautionLabel.gameObject, !hasTabs);
+		cautionLabel.text = GameModel.Current.Chat.GetChatTabGroupType() == ChatModel.ChatTabGroupType.PrivateChatGroup
+			? TermDefinition.Instance.PrivateChatGroupNothing : TermDefinition.Instance.NoGroupCautionMessage;
 		messageBackground.color = hasTabs ? Color.white : Color.gray;
 		return tabButtons.Count;
 	}
@@ -386,13 +390,11 @@ public class ChatPanelView : NGUIBase
 	}
 
 	/// <summary>
-	/// After a remark is said: the input is emptied and shown as the tab allows.
+	/// After a remark is said: the input is emptied.
 	/// </summary>
 	public void RefreshInputField(int tabIndex, ChatModel.TabInfo tabInfo)
 	{
 		input.value = string.Empty;
-		Utility.SetActiveSelf(input.gameObject, tabInfo.canShout);
-		Utility.SetActiveSelf(speakButton.gameObject, tabInfo.canShout);
 	}
 
 	public void ResetMessagePosition()

@@ -215,7 +215,7 @@ namespace Solleren.TSS.Models
 		{
 			var group = GroupAt(_currentTabIndex);
 			if (group == null)
-				return null;
+				return new KeyValuePair<int, TabInfo>(_currentTabIndex, new TabInfo { tabGroupType = _tabGroupType, groupIdentifierId = -1 });
 			return new KeyValuePair<int, TabInfo>(_currentTabIndex, MakeTabInfo(group));
 		}
 
