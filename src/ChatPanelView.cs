@@ -327,8 +327,14 @@ public class ChatPanelView : NGUIBase
 		// With no tab there is no group to speak in (as GroupChatView restores it)
 		Utility.SetActiveSelf(speakButton.gameObject, hasTabs);
 		Utility.SetActiveSelf(cautionLabel.gameObject, !hasTabs);
-		cautionLabel.text = GameModel.Current.Chat.GetChatTabGroupType() == ChatModel.ChatTabGroupType.PrivateChatGroup
+		var tabGroupType = GameModel.Current.Chat.GetChatTabGroupType();
+		cautionLabel.text = tabGroupType == ChatModel.ChatTabGroupType.PrivateChatGroup
 			? TermDefinition.Instance.PrivateChatGroupNothing : TermDefinition.Instance.NoGroupCautionMessage;
+		if (!hasTabs)
+		{
+			// no tab to open the menu of (the last private chat deleted or left)
+			groupChatView.ChangeButtonState(tabGroupType);
+		}
 		messageBackground.color = hasTabs ? Color.white : Color.gray;
 		return tabButtons.Count;
 	}
