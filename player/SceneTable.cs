@@ -499,6 +499,11 @@ namespace Player
 			if (c is ChargeCPController) ((Component)Get(c, "ageConfirmationPanel")).gameObject.SetActive(false);
 			if (c is ShopController) ((Component)Get(c, "limitedItemAcceptButton")).gameObject.SetActive(false);
 			if (c is ResidentLimitedItemView) ((Component)Get(c, "cautionMessage")).gameObject.SetActive(false);
+			// the profile's name and comment input dialog opens on its buttons; its countdown rows hold their labels
+			if (c is InputDialogPanelView) c.gameObject.SetActive(false);
+			if (c is ProfileTopInfoView)
+				foreach (string row in new[] { "protectedTerm", "joinRequestDisabled", "loseInfo" })
+					((Component)Get(c, row + "Label")).transform.SetParent(((Component)Get(c, row)).transform, false);
 			// the chat: a remark's delete button calls the remark's handler; a tab button of the tab prefab takes the tap
 			if (c is ChatMessageView) ((UIButton)Get(c, "deleteButton")).onClick.Add(new EventDelegate((MonoBehaviour)c, "OnDeleteButtonClick"));
 			if (c is ChatTabButton && c.GetComponents<UIButton>().Length == 0) c.gameObject.AddComponent<UIButton>();

@@ -336,6 +336,8 @@ public class ProfileController : MonoBehaviour, IProfileViewEvent
 
 	public void OnShowAllianceView()
 	{
+		// the alliance page of the profile's alliance
+		GameModel.Current.HtmlData.SelectAllianceId = profileData.Alliance.AllianceId;
 		ChangeScene("Alliance");
 	}
 
