@@ -397,5 +397,219 @@ namespace Tests
 			}, ("admin_tools/force_login.json", login), ("startup/synchronize.json", sync), ("chat/get_new_chat_info.json", chat),
 				("chat/get_group_chat_member_list.json", list), ("chat/create_group_chat.json", created));
 		}
+
+		/// <summary>
+		/// A new player's private chat tab has no chat (a caution, nothing to speak in); its add button makes a private chat
+		/// with a player found by name.
+		/// </summary>
+		[Fact]
+		public void PrivateChatIsMadeFromTheEmptyPrivateTabWithAPlayerFoundByName()
+		{
+			var found = ServerFixture.Data("chat/search_user_by_name.json");
+			found["user_info"] = JsonNode.Parse(Member(3, "Neighbor", 0));
+			var created = ServerFixture.Data("chat/create_group_chat.json");
+			created["group_chat_info"] = JsonNode.Parse("{\"group_info\":{\"identifier_id\":9,\"name\":\"Pals\",\"disp_group_type\":7,\"can_shout\":false},\"brief\":\"Just us\",\"create_user_id\":2,\"member_list\":["
+				+ Member(2, "Player", 1) + "," + Member(3, "Neighbor", 0) + "]}");
+			ServerFixture.WithData(() =>
+			{
+				server.LoginToCity();
+				server.Run("tap chatButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/get_new_chat_info.php", "\"acquisition_num\":20"), 20));
+				server.Run("tap changeTabGroupButton");
+				server.Run("tap privateChatGroupButton");
+				Assert.Contains("cautionLabel \"PrivateChatGroupNothing\"", EngineHost.Screen());
+				Assert.Null(EngineHost.Find("speakButton"));
+
+				server.Run("tap addGroupButton");
+				server.Run("tap PrivateChatEditPanel(Clone)/searchButton");
+				server.Run("type userNameInputField Neighbor");
+				server.Run("tap executeButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/search_user_by_name.php", "{\"user_name\":\"Neighbor\"}") && EngineHost.Screen().Contains("userNameLabel \"[000000]Neighbor\""), 20), EngineHost.Screen());
+				server.Run("type GroupChatTabBtn(Clone) Pals");
+				server.Run("type inputGroupDetail Just us");
+				server.Run("tap PrivateChatEditPanel(Clone)/saveButton");
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/create_group_chat.php", "\"name\":\"Pals\",\"disp_group_type\":7"), 20));
+				Assert.True(Asked(server, "/chat/create_group_chat.php", "\"member_list\":[{\"user\":{\"user_id\":3,\"user_name\":\"Neighbor\"}"));
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("PrivateChatCreateEndConfirmText Pals"), 20), EngineHost.Screen());
+			}, ("chat/search_user_by_name.json", found), ("chat/create_group_chat.json", created));
+		}
+
+		/// <summary>A remark in the alliance's tab (one without shouting) leaves the input there for the next remark.</summary>
+		[Fact]
+		public void AllianceTabKeepsItsInputAfterARemark()
+		{
+			var login = ServerFixture.Data("admin_tools/force_login.json");
+			var sync = ServerFixture.Data("startup/synchronize.json");
+			login["login_user_info"]["alliance_post_type"] = 3;
+			sync["login_user_info"]["alliance_post_type"] = 3;
+			var chat = ServerFixture.Data("chat/get_new_chat_info.json");
+			chat["group_info_list"].AsArray().Add(JsonNode.Parse("{\"identifier_id\":3,\"name\":\"Knights\",\"disp_group_type\":0,\"can_shout\":false}"));
+			ServerFixture.WithData(() =>
+			{
+				server.LoginToCity();
+				server.Run("tap chatButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/get_new_chat_info.php", "\"acquisition_num\":20") && EngineHost.Screen().Contains("nameLabel \"Knights\""), 20));
+				server.Run("type chatPanelPrefab(Clone)/input for the king");
+				server.Run("tap speakButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/say_chat_remark.php", "{\"group_identifier_id\":3,\"message\":\"for the king\""), 20));
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("chatPanelPrefab(Clone)/input").GetComponent<UIInput>().value == "", 20));
+				server.Run("type chatPanelPrefab(Clone)/input again");
+				server.Run("tap speakButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/say_chat_remark.php", "\"message\":\"again\""), 20));
+			}, ("admin_tools/force_login.json", login), ("startup/synchronize.json", sync), ("chat/get_new_chat_info.json", chat));
+		}
+
+		/// <summary>The alliance page's hook opens the friendly alliances' chat on their tab; closing the chat shows their list.</summary>
+		[Fact]
+		public void FriendlyAllianceChatOpensFromTheAlliancePageAndItsListAfter()
+		{
+			ServerFixture.WithData("chat/get_new_chat_info.json", answer => answer["group_info_list"].Add(LitJson.JsonMapper.ToObject(
+				"{\"identifier_id\": 10, \"name\": \"Owls & Knights\", \"disp_group_type\": 2, \"can_shout\": false}")), () =>
+			{
+				server.LoginToCity();
+				Footer("Alliance");
+				server.Run("open /alliance/index.php?open_friendly_alliance_chat=10");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("nameLabel \"Owls & Knights\""), 20), EngineHost.Screen());
+				server.Run("tap chatPanelPrefab(Clone)/closeButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("alliance/friendly_alliance_list.php?TSSID=session-2"), 20), EngineHost.Screen());
+			});
+		}
+
+		/// <summary>The rename dialog opens on its button; the name the player has is refused, a new one is sent once confirmed.</summary>
+		[Fact]
+		public void ProfileRenameRefusesTheSameNameAndSendsANewOne()
+		{
+			server.LoginToCity();
+			server.Run("tap ProfileButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Profile" && EngineHost.Find("changeNameButton") != null, 30), "scene " + EngineHost.CurrentScene);
+			Assert.Null(EngineHost.Find("okButton"));
+			server.Run("tap changeNameButton");
+			server.Run("tap okButton");
+			Assert.Contains("IdenticalNameWarningMessage", EngineHost.Screen());
+			server.Run("tap CommonDialog (Prefab)/centerButton");
+			server.Run("type input Hero");
+			server.Run("tap okButton");
+			server.Run("tap CommonDialog (Prefab)/rightButton");
+			Assert.True(ServerFixture.Wait(() => Asked(server, "/profile/change_user_name.php", "{\"name\":\"Hero\"}"), 20));
+		}
+
+		/// <summary>Another player's profile: its mail button opens the mail page over it, its alliance button that alliance's page.</summary>
+		[Fact]
+		public void AnotherPlayersProfileOpensAMailToThemAndTheirAlliancesPage()
+		{
+			ServerFixture.WithData("profile/get_user_profile.json", profile =>
+			{
+				profile["user"] = LitJson.JsonMapper.ToObject("{\"user_id\": 3, \"user_name\": \"Neighbor\"}");
+				profile["alliance"] = LitJson.JsonMapper.ToObject("{\"alliance_id\": 8, \"alliance_name\": \"Owls\"}");
+			}, () =>
+			{
+				server.LoginToCity();
+				Footer("Alliance");
+				server.Run("open /profile/user.php?id=3");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("playerNameLabel \"Neighbor\""), 20), EngineHost.Screen());
+				server.Run("tap createMailButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("mail/create.php?TSSID=session-2"), 20), EngineHost.Screen());
+				server.Run("tap WebViewClosePanel (Prefab)/closeButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("assingedAllianceButton") != null, 20), EngineHost.Screen());
+				server.Run("tap assingedAllianceButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("alliance/index.php?TSSID=session-2&id=8"), 30), EngineHost.Screen());
+			});
+		}
+
+		[Fact]
+		public void BlackListUnblocksAPlayerOnceConfirmedAndIsReadAgain()
+		{
+			ServerFixture.WithData("profile/get_black_list.json", list => list["black_list"] = LitJson.JsonMapper.ToObject(
+				"[{\"user_id\": 5, \"user_name\": \"Troll\"}, {\"user_id\": 6, \"user_name\": \"Spammer\"}]"), () =>
+			{
+				server.LoginToCity();
+				server.Run("tap ProfileButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Profile" && EngineHost.Find("manageBlackListButton") != null, 30), "scene " + EngineHost.CurrentScene);
+				server.Run("tap manageBlackListButton");
+				// the list is in the names' order
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "BlackList" && EngineHost.Screen().Contains("playerNameLabel \"Troll\" (playerNameLabel#2)"), 30), EngineHost.Screen());
+				server.Run("tap deleteButton#2");
+				Assert.Contains("Troll", EngineHost.Screen().Split('\n').First(l => l.Contains("dialogText")));
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/profile/delete_black_list.php", "{\"user_id\":5}"), 20));
+				int reads;
+				lock (server.Requests) reads = server.Requests.Count(r => r.StartsWith("POST /profile/get_black_list.php"));
+				server.Run("tap CommonDialog (Prefab)/centerButton");
+				Assert.True(ServerFixture.Wait(() => { lock (server.Requests) return server.Requests.Count(r => r.StartsWith("POST /profile/get_black_list.php")) > reads; }, 20));
+			});
+		}
+
+		/// <summary>A time reduction coupon is used before CP: the confirmation counts the coupons, the result the ones left.</summary>
+		[Fact]
+		public void DungeonTimeReductionUsesACouponFirst()
+		{
+			ServerFixture.WithData("item/get_user_coupon.json", answer => answer["user_coupon"]["coupon_speed_dungeon"] = 2, () =>
+			ServerFixture.WithData("dungeon/reduce_time.json", answer => answer["user_coupon"]["coupon_speed_dungeon"] = 1, () =>
+			{
+				HuntTheCave();
+				server.Run("tap reduceTimeButton");
+				Assert.Contains("CurrentItemNumAndUsedItemNum 2 1", EngineHost.Screen());
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/dungeon/reduce_time.php") && EngineHost.Screen().Contains("PossessionItemNumFormat 1"), 20), EngineHost.Screen());
+			}));
+		}
+
+		/// <summary>Two finished hunts' reports: the first's button goes on to the next, whose button closes; each is marked read.</summary>
+		[Fact]
+		public void DungeonReportsAreShownOneAfterAnother()
+		{
+			string report = "{\"dungeon_report_id\": {0}, \"dungeon_type\": 1, \"dungeon_name\": \"Cave\", \"hunt_rate_before\": 1, \"hunt_rate_after\": 5, "
+				+ "\"title_message\": \"\", \"reward_message\": \"\", \"success_type\": 1, \"is_reward_full\": false, \"reward\": [], \"character_grow\": [], \"is_goal\": false}";
+			ServerFixture.WithData("dungeon/get_dungeon.json", answer =>
+			{
+				answer["dungeon_results"].Add(LitJson.JsonMapper.ToObject(report.Replace("{0}", "11")));
+				answer["dungeon_results"].Add(LitJson.JsonMapper.ToObject(report.Replace("{0}", "12")));
+			}, () =>
+			{
+				server.LoginToCity();
+				Footer("Dungeon");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("nextButton [UIButton: 次へ]"), 20), EngineHost.Screen());
+				server.Run("tap nextButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/dungeon/delete_dungeon_report.php", "{\"dungeon_report_id\":11}") && EngineHost.Screen().Contains("nextButton [UIButton: 閉じる]"), 20), EngineHost.Screen());
+				server.Run("tap nextButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/dungeon/delete_dungeon_report.php", "{\"dungeon_report_id\":12}"), 20));
+			});
+		}
+
+		[Fact]
+		public void AreaDungeonSearchStartsFromTheStartAreaAndIsCancelled()
+		{
+			server.LoginToCity();
+			Footer("Dungeon");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("nameLabel \"Labyrinth\""), 20));
+			server.Run("tap huntButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "AreaDungeon" && EngineHost.Screen().Contains("TroopsIsNotHunting"), 30), "scene " + EngineHost.CurrentScene);
+			// the first tap shows the button's hint
+			server.Run("tap sideButtonHunt");
+			server.Run("tap closeButton0");
+			server.Run("tap CommonDialog (Prefab)/rightButton");
+			server.Run("tap sideButtonHunt");
+			server.Run("tap huntButton");
+			server.Run("tap CommonDialog (Prefab)/rightButton");
+			Assert.True(ServerFixture.Wait(() => Asked(server, "/dungeon/hunt_area_dungeon.php", "{\"dungeon_id\":2,\"floor_number\":1,\"route_area_id_list\":[1],\"unit_id\":1}")
+				&& EngineHost.Screen().Contains("TroopsIsHunting"), 20), EngineHost.Screen());
+			server.Run("tap cancelButton");
+			server.Run("tap CommonDialog (Prefab)/rightButton");
+			Assert.True(ServerFixture.Wait(() => Asked(server, "/dungeon/cancel_area_dungeon.php", "{\"queue_id\":2}") && EngineHost.Screen().Contains("TroopsIsNotHunting"), 20), EngineHost.Screen());
+		}
+
+		/// <summary>A battle report's link on the report list plays the battle; the result's close opens the report's page.</summary>
+		[Fact]
+		public void BattleReportPlaysAndOpensItsDetail()
+		{
+			server.LoginToCity();
+			server.Run("tap reportButtonPrefab(Clone)");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Report" && EngineHost.Screen().Contains("report/list?TSSID=session-2"), 30));
+			server.Run("open /report/list?open_battle_report_id=1");
+			Assert.True(ServerFixture.Wait(() => Asked(server, "/battle/get_report.php", "{\"report_id\":1}") && EngineHost.Find("battlePlaybackResultPanelPrefab (Prefab)/closeButton") != null, 30), EngineHost.Screen());
+			server.Run("tap battlePlaybackResultPanelPrefab (Prefab)/closeButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("report/detail?TSSID=session-2&id=1"), 30), EngineHost.Screen());
+		}
 	}
 }
