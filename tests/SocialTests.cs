@@ -599,6 +599,37 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => Asked(server, "/dungeon/cancel_area_dungeon.php", "{\"queue_id\":2}") && EngineHost.Screen().Contains("TroopsIsNotHunting"), 20), EngineHost.Screen());
 		}
 
+		/// <summary>
+		/// The route button lets the floor's tiles make the search's route: a locked area is refused, the open one next to the
+		/// selected start area is added, and the search goes along the route.
+		/// </summary>
+		[Fact]
+		public void AreaDungeonSearchGoesAlongTheRouteOfTheTilesTapped()
+		{
+			ServerFixture.WithData("dungeon/get_dungeon_area.json", answer => answer["areas"][1]["lock_status"] = 1, () =>
+			{
+				server.LoginToCity();
+				Footer("Dungeon");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("nameLabel \"Labyrinth\""), 20));
+				server.Run("tap huntButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "AreaDungeon" && EngineHost.Find("tilePrefab(Clone)#3") != null, 30), "scene " + EngineHost.CurrentScene);
+				foreach (string button in new[] { "sideButtonRoute", "sideButtonHunt" })
+				{
+					server.Run("tap " + button);
+					server.Run("tap closeButton0");
+					server.Run("tap CommonDialog (Prefab)/rightButton");
+				}
+				server.Run("tap sideButtonRoute");
+				// the floor's tiles from the start: (0,0), (1,0), (2,0)
+				server.Run("tap tilePrefab(Clone)#3");
+				server.Run("tap tilePrefab(Clone)#2");
+				server.Run("tap sideButtonHunt");
+				server.Run("tap huntButton");
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/dungeon/hunt_area_dungeon.php", "\"route_area_id_list\":[2]"), 20), EngineHost.Screen());
+			});
+		}
+
 		/// <summary>A battle report's link on the report list plays the battle; the result's close opens the report's page.</summary>
 		[Fact]
 		public void BattleReportPlaysAndOpensItsDetail()

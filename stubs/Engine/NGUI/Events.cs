@@ -206,13 +206,21 @@ public static class NGUIHost
     /// <summary>A step of the host's finger on an object, as NGUI's camera sends a touch's messages to what it is on:
     /// OnPress(true); OnDragStart and OnDrag(delta) while it moves; on lifting OnDragEnd, OnPress(false), and OnDrop(object)
     /// to what it is lifted over, or OnClick when it never moved. An object in a scroll view drags the view (its prefab's
-    /// UIDragScrollView, made here when the blank prefab lacks one).</summary>
+    /// UIDragScrollView, made here when the blank prefab lacks one). A part with no collider of its own lets the touch
+    /// through to the parent that listens for it (a floor's tiles to the floor).</summary>
     public static void Finger(GameObject go, Touch touch, Vector3 pressedAt, GameObject over)
     {
         if (!go.activeInHierarchy || InputLocked())
             return;
         var at = new Vector3(touch.position.x, touch.position.y, pressedAt.z);
         UICamera.lastWorldPosition = EngineHost.WorldPoint(go, at);
+        if (go.GetComponents<Collider>().Length == 0 && !go.GetComponents<Component>().Any(c => c is IHostControl))
+            for (var t = go.transform.parent; t != null; t = t.parent)
+                if (t.gameObject.GetComponents<UIEventListener>().Length > 0)
+                {
+                    go = t.gameObject;
+                    break;
+                }
         UICamera.lastHit = new RaycastHit { point = UICamera.lastWorldPosition, collider = go.GetComponents<Collider>().FirstOrDefault() };
         UICamera.currentTouchObject = go;
         if (touch.phase == TouchPhase.Began)
