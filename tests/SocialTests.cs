@@ -630,6 +630,26 @@ namespace Tests
 			});
 		}
 
+		/// <summary>A finished area search's report opens its page (whose close shows the report again) and is marked read on closing.</summary>
+		[Fact]
+		public void AreaDungeonReportOpensItsPageAndIsMarkedReadOnClosing()
+		{
+			ServerFixture.WithData("dungeon/get_dungeon.json", answer => answer["area_dungeon_results"].Add(LitJson.JsonMapper.ToObject(
+				"{\"dungeon_report_id\": 21, \"dungeon_report_detail_id\": 31, \"dungeon_type\": 2, \"dungeon_name\": \"Labyrinth\", \"area_name\": \"Area 2\", "
+				+ "\"success_type\": 1, \"area_rewards\": [], \"floor_rewards\": [], \"character_grow\": [], \"next_area_message\": \"Area 3 opened\"}")), () =>
+			{
+				server.LoginToCity();
+				Footer("Dungeon");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("goalMessage \"Area 2\"") && EngineHost.Find("closeFooterButton") != null, 20), EngineHost.Screen());
+				server.Run("tap nextButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("report/detail.php?m=dungeon&id=31"), 20), EngineHost.Screen());
+				server.Run("open /report/detail.php?close=true");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("closeFooterButton") != null, 20), EngineHost.Screen());
+				server.Run("tap closeFooterButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/dungeon/delete_dungeon_report.php", "{\"dungeon_report_id\":21}"), 20));
+			});
+		}
+
 		/// <summary>A battle report's link on the report list plays the battle; the result's close opens the report's page.</summary>
 		[Fact]
 		public void BattleReportPlaysAndOpensItsDetail()
