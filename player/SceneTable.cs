@@ -508,6 +508,8 @@ namespace Player
 			if (c is ProfileTopInfoView)
 				foreach (string row in new[] { "protectedTerm", "joinRequestDisabled", "loseInfo" })
 					((Component)Get(c, row + "Label")).transform.SetParent(((Component)Get(c, row)).transform, false);
+			// a dungeon's banner holds its limited term's label on the term's background
+			if (c is DungeonListItemView) ((Component)Get(c, "termLabel")).transform.SetParent(((GameObject)Get(c, "termBackground")).transform, false);
 			// the chat: a remark's delete button calls the remark's handler; a tab button of the tab prefab takes the tap
 			if (c is ChatMessageView) ((UIButton)Get(c, "deleteButton")).onClick.Add(new EventDelegate((MonoBehaviour)c, "OnDeleteButtonClick"));
 			if (c is ChatTabButton && c.GetComponents<UIButton>().Length == 0) c.gameObject.AddComponent<UIButton>();

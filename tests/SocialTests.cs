@@ -199,6 +199,15 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Report" && EngineHost.Screen().Contains("report/list?TSSID=session-2"), 30));
 		}
 
+		[Fact]
+		public void DuelRankingButtonOpensTheDuelRanking()
+		{
+			server.LoginToCity();
+			Footer("Duel");
+			server.Run("tap rankingButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Ranking" && EngineHost.Screen().Contains("ranking/pvp?TSSID=session-2"), 30), "scene " + EngineHost.CurrentScene);
+		}
+
 		/// <summary>Logs in, opens the Cave, picks its first hunt time and waits for the unit panel.</summary>
 		void OpenDungeonUnitPanel()
 		{
