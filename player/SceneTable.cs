@@ -211,6 +211,8 @@ namespace Player
 					}
 				// DeckTutorialController finds the deck view by the name the scene file gave it
 				foreach (CardDeckView view in go.GetComponentsInChildren<CardDeckView>(true)) view.name = "CardDeckView";
+				// a card detail popup that the scene holds is a panel out until it pops up (its Popup brings it in)
+				foreach (CardDetailPopupView popup in go.GetComponentsInChildren<CardDetailPopupView>(true)) popup.gameObject.SetActive(false);
 				// the deck screen's sort and filter act on the controller's deck view; the village units' deck has no
 				// formation (a duel deck's thing): its scene leaves those buttons empty
 				if (go.GetComponent<DeckController>() is DeckController deck)
@@ -413,8 +415,15 @@ namespace Player
 				((Camera)Get(c, "GUICamera")).orthographicSize = 160f;
 				((GameObject)Get(c, "frameObject")).GetComponent<EZGUI.SimpleSprite>().SetSize(140f, 100f);
 			}
-			if (c is DuelView) SceneList(c, "formationBelts", 3);
-			if (c is DeckUnitView) SceneList(c, "formationGuardBelts", 3);
+			// the formation belts lie in a row of their own, which the view shows whole
+			foreach (var belts in new[] { (typeof(DuelView), "formationBelts"), (typeof(DeckUnitView), "formationGuardBelts") })
+				if (belts.Item1.IsInstanceOfType(c))
+				{
+					SceneList(c, belts.Item2, 3);
+					var row = new GameObject(belts.Item2 + "Row");
+					row.transform.SetParent(c.transform, false);
+					foreach (Component belt in (System.Collections.IList)Get(c, belts.Item2)) belt.transform.SetParent(row.transform, false);
+				}
 			// a chain duel's entry: one row per deck of the chain (three), each with its deck's cards and formation positions
 			if (c is ChainDuelEntryUnitView) SceneList(c, "entryUnitList", 3);
 			if (c is ChainDuelEntryUnitItem) { SceneList(c, "cardImageList", 3); SceneList(c, "formationLabelViews", 3); }
@@ -472,11 +481,63 @@ namespace Player
 				Clip(sprite, "DuelWin", ("DuelWinOrLoseAnimationEnd", 1.5f));
 				Clip(sprite, "DuelLose", ("DuelWinOrLoseAnimationEnd", 1.5f));
 			}
+			// the duel report's versus and rank battle cut-in play their clips, whose ends start the hit points and the versus;
+			// a chain duel's start effect and each battle's win or lose picture end with theirs
+			if (c is DuelReportPanelView)
+				foreach (var played in new[] { ("versusAnimation", "DuelVersus", "DuelVersusAnimationEnd"), ("rankBattleCutInAnimation", "DuelRankBattleCutIn", "DuelRankBattleCutInEnd") })
+				{
+					var animation = (Animation)Get(c, played.Item1);
+					animation.gameObject.AddComponent<DuelAnimation>();
+					Clip(animation.gameObject, played.Item2, (played.Item3, 1f));
+					animation.clip = animation.GetClip(played.Item2);
+				}
+			if (c is ChainDuelStartEffectView) Clip(c.gameObject, "StartEffect", ("OnAnimationEnd", 1f));
+			// the chain duel's order icons and win or lose pictures are cut from their atlas (blank art, 1024 square)
+			if (c is ChainDuelEffectOrderIconView || c is ChainDuelEffectWinOrLoseView)
+				(c.GetComponents<Renderer>().FirstOrDefault() ?? c.gameObject.AddComponent<MeshRenderer>()).material.mainTexture = new Texture2D(1024, 1024);
+			if (c is ChainDuelEffectWinOrLoseView)
+			{
+				Clip(c.gameObject, "WinOrLose", ("OnAnimationEnd", 1f));
+				c.GetComponent<Animation>().clip = c.GetComponent<Animation>().GetClip("WinOrLose");
+			}
+			// a league round's result: a row per member of the team (three) and the team's row, each with its texts in "Texts";
+			// the victory or defeat picture (its "Text" drawn) ends with its clip, which lets Next be tapped
+			if (c is LeagueTeamResultView)
+			{
+				var texts = new GameObject("Texts");
+				texts.transform.SetParent(c.transform, false);
+				foreach (string name in new[] { "ally", "foe", "result" }) ((Component)Get(c, name)).transform.SetParent(texts.transform, false);
+			}
+			if (c is LeagueDuelResultView)
+			{
+				SceneList(c, "memberResults", 3);
+				foreach (GameObject row in (List<GameObject>)Get(c, "memberResults")) { row.AddComponent<LeagueTeamResultView>(); row.AddComponent<Animation>(); }
+				foreach (string name in new[] { "victoryAnimation", "defeatedAnimation" })
+				{
+					var animation = (Animation)Get(c, name);
+					new GameObject("Text") { transform = { parent = animation.transform } }.AddComponent<MeshRenderer>();
+					animation.gameObject.AddComponent<LeagueDuelResultAnimation>();
+					Clip(animation.gameObject, name, ("ResultAnimationFinished", 1f));
+					animation.clip = animation.GetClip(name);
+				}
+			}
+			// the league's final result: a line per round (the count is not in the code: seven, a week's), the reward's place;
+			// its clip ends by showing the result
+			if (c is LeagueDuelFinalResultView)
+			{
+				SceneList(c, "rounds", 7);
+				new GameObject("Reward") { transform = { parent = c.transform } };
+				c.gameObject.AddComponent<LeagueDuelResultAnimation>();
+				Clip(c.gameObject, "FinalResult", ("FinalResultAnimationFinished", 1f));
+				c.GetComponent<Animation>().clip = c.GetComponent<Animation>().GetClip("FinalResult");
+			}
 			// the league duel: the other members' rows of the team (two), each member's row with its deck's three cards (the
 			// user's row too)
 			if (c is LeagueDuelController) SceneList(c, "leagueDuelMembers", 2);
 			if (c is LeagueDuelMemberItem)
 			{
+				// a finished match's mask is out until the match is
+				((Component)typeof(LeagueDuelMemberItem).GetField("finishedMatchMask", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c)).gameObject.SetActive(false);
 				SceneList(c, "cards", 3);
 				// each card's picture (a drawn sprite) shows a loading icon until its thumbnail comes
 				foreach (Component card in (List<EZGUI.SimpleSprite>)Get(c, "cards"))
@@ -485,6 +546,15 @@ namespace Player
 						card.gameObject.AddComponent<MeshRenderer>();
 						new GameObject("loadingIcon") { transform = { parent = card.transform } }.AddComponent<EZGUI.PackedSprite>();
 					}
+			}
+			// a row that a drag reorders (league members, chain decks): its box is a trigger, on a (kinematic) rigidbody, that
+			// touches the row it is dragged over (rows are 50 or 60 apart)
+			if (c is OrderChangeItemView && c.gameObject.GetComponents<Rigidbody>().Length == 0)
+			{
+				BoxCollider box = c.gameObject.GetComponents<BoxCollider>().FirstOrDefault() ?? c.gameObject.AddComponent<BoxCollider>();
+				box.size = new Vector3(200f, 40f, 10f);
+				box.isTrigger = true;
+				c.gameObject.AddComponent<Rigidbody>().isKinematic = true;
 			}
 			// the chain duel's order: its panel opens on the order button; a label and a row's place per deck of the chain (three),
 			// own rows left, the opponent's right
@@ -510,6 +580,8 @@ namespace Player
 					((Component)Get(c, row + "Label")).transform.SetParent(((Component)Get(c, row)).transform, false);
 			// a dungeon's banner holds its limited term's label on the term's background
 			if (c is DungeonListItemView) ((Component)Get(c, "termLabel")).transform.SetParent(((GameObject)Get(c, "termBackground")).transform, false);
+			// a check box's button turns its check over before its other click handlers read it
+			if (c is Checkbox) ((UIButton)c).onClick.Add(new EventDelegate((MonoBehaviour)c, "ToggleSprite"));
 			// the chat: a remark's delete button calls the remark's handler; a tab button of the tab prefab takes the tap
 			if (c is ChatMessageView) ((UIButton)Get(c, "deleteButton")).onClick.Add(new EventDelegate((MonoBehaviour)c, "OnDeleteButtonClick"));
 			if (c is ChatTabButton && c.GetComponents<UIButton>().Length == 0) c.gameObject.AddComponent<UIButton>();
@@ -521,6 +593,8 @@ namespace Player
 				SceneList(c, "pagerButtons", 5);
 				foreach (Component pager in (List<UIButton>)Get(c, "pagerButtons")) pager.gameObject.SetActive(false);
 			}
+			// the battle playback is out until a report plays
+			if (c is BattlePlaybackView) c.gameObject.SetActive(false);
 			// the battle playback's invocation and status effects play their clip (the default one), which ends them
 			if (c is BattlePlaybackInvocationEffect || c is BattlePlaybackStatusEffect)
 			{

@@ -136,7 +136,7 @@ public class CameraController : MonoBehaviour {
     /// </summary>
 	private void HitCheck() {
 		// タッチされていない場合
-		if( input.GetState(touchNumber) == TouchState.Nil ) 
+		if( input.GetState(touchNumber) == TouchState.Standby ) 
         {
 			ChangeState( CameraStates.Standby );
 			return;
@@ -382,6 +382,7 @@ public class CameraController : MonoBehaviour {
         Stop, // 停止
         Slide, // スライド
         Zoom, // ズーム
+        Idle = Standby, // 待機（Standby の別名）
     }
 
 	public event Action<CameraStates> CameraStateChanged;

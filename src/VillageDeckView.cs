@@ -2,10 +2,12 @@ using Solleren.TSS.Constant;
 using Solleren.TSS.Models;
 using Solleren.TSS.Models.Tasks;
 using Solleren.TSS.RPC;
+using Solleren.TSS.Scene;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Cmn = Solleren.TSS.Models.Common;
 
 /// <summary>
 /// Screen for placing one guardian card on the town being edited, showing its skill and a
@@ -235,7 +237,7 @@ public class VillageDeckView : MonoBehaviour
 		// Only the first skill is shown, so a card whose Skill list is empty would throw here.
 		var skill = ccv.Skill[0];
 		this.skillNameText.Text = "[#008DE6]" + skill.GetSkillMaster().SkillName + " Lv." + skill.SkillLevel;
-		this.skillDescriptionText.Text = Constants.DefaultFontColor + skill.GetSkillDetailText(skill.SkillLevel);
+		this.skillDescriptionText.Text = Constants.DefaultFontColorTag + skill.GetSkillDetailText(skill.SkillLevel);
 
 		// カードがセットされた際の処理
 		this.eventInterface.OnSetCardArea(cardId.Value);

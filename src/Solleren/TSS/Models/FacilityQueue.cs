@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Solleren.IteratorTasks;
 using Solleren.TSS.RPC;
+using Solleren.TSS.RPC.ApiServices;
 using UnityEngine;
 using Solleren.TSS.Models.Tasks;
 
@@ -11,6 +12,15 @@ namespace Solleren.TSS.Models
 {
     public class FacilityQueue : Queue<QueueFacility>
     {
+        /// <summary>
+        /// 施設キューの時間の表示の種類 (Constants.TimeDisplayType の値)
+        /// </summary>
+        public static class FacilityQueueTimeDisplayType
+        {
+            public const Constant.Constants.TimeDisplayType RemainingTime = Constant.Constants.TimeDisplayType.RemainingTime;
+            public const Constant.Constants.TimeDisplayType ArrivalTime = Constant.Constants.TimeDisplayType.ArrivalTime;
+        }
+
         private VillageSet _villages;
         private int _temporaryDestroyItemNum;
 
@@ -516,6 +526,14 @@ namespace Solleren.TSS.Models
             }));
         }
 
+        /// <summary>
+        /// 施設を建てる（CP を使わない）
+        /// </summary>
+        public void Build(int villageId, int panelId, int facilityId)
+        {
+            Build(villageId, panelId, facilityId, false);
+        }
+
         public void Build(int villageId, int panelId, int facilityId, bool useCp)
         {
             BuildInternal(villageId, panelId, facilityId, useCp, false, false);
@@ -677,6 +695,14 @@ namespace Solleren.TSS.Models
             }));
         }
 
+        /// <summary>
+        /// 施設を拡張する（CP を使わない）
+        /// </summary>
+        public void Extend(int villageId, int panelId)
+        {
+            Extend(villageId, panelId, false);
+        }
+
         public void Extend(int villageId, int panelId, bool useCp)
         {
             Village village = _villages.GetById<Village>(villageId);
@@ -686,6 +712,14 @@ namespace Solleren.TSS.Models
             // Set after BuildInternal, which may run later once masters load.
             facility.IsBuilding = true;
             village.UpdateFacility(facility);
+        }
+
+        /// <summary>
+        /// 施設を建て替える（CP を使わない）
+        /// </summary>
+        public void Rebuild(int villageId, int panelId, int facilityId)
+        {
+            Rebuild(villageId, panelId, facilityId, false);
         }
 
         public void Rebuild(int villageId, int panelId, int facilityId, bool useCp)

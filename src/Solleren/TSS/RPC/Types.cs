@@ -65,6 +65,8 @@ namespace Solleren.TSS.RPC
     public enum ChatDirectionType
     {
         UpNew,
+        /// <summary>上方向（UpNew の別名）</summary>
+        Upward = UpNew,
         DownOld
     }
 
@@ -74,18 +76,20 @@ namespace Solleren.TSS.RPC
         NoticeGroup,
         FriendlyAllianceGroup,
         AllianceGroup,
+        /// <summary>同盟内のグループチャット（AllianceGroup の別名）</summary>
+        GroupChat = AllianceGroup,
         LegionGroup,
         WorldGroup,
         WorldTopicGroup,
         PrivateChatGroup,
-        LegionFortFallInfoGroup,
-        /// <summary>同盟内のグループチャット（AllianceGroup の別名）</summary>
-        GroupChat = AllianceGroup
+        LegionFortFallInfoGroup
     }
 
     public enum ChatLinkType
     {
         None,
+        /// <summary>リンクなし（None の別名）</summary>
+        Unknown = None,
         FriendlyAlliance,
         AntagonisticAlliance
     }
@@ -93,6 +97,8 @@ namespace Solleren.TSS.RPC
     public enum ChatRemarkType
     {
         NormalMessage,
+        /// <summary>通常の発言（NormalMessage の別名）</summary>
+        Normal = NormalMessage,
         SystemMessage,
         AllianceTopic,
         WorldTopic,
@@ -102,6 +108,8 @@ namespace Solleren.TSS.RPC
     public enum DispatchState
     {
         None,
+        /// <summary>派遣状態なし（None の別名）</summary>
+        Unknown = None,
         Myself,
         Alliance,
         EnemyAttack,
@@ -178,6 +186,8 @@ namespace Solleren.TSS.RPC
         FreeFirst,
         Free,
         Kp,
+        /// <summary>ゴールド（Kp の別名）</summary>
+        Gold = Kp,
         Cp,
         LowCostCp,
         Ticket
@@ -230,6 +240,8 @@ namespace Solleren.TSS.RPC
     public enum TicketLotType
     {
         Gold,
+        /// <summary>チケット（Gold の別名）</summary>
+        Ticket = Gold,
         ContinueGold,
         Knight,
         Hero,
