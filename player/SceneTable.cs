@@ -588,6 +588,13 @@ namespace Player
 			if (c is ChargeCPController) ((Component)Get(c, "ageConfirmationPanel")).gameObject.SetActive(false);
 			if (c is ShopController) ((Component)Get(c, "limitedItemAcceptButton")).gameObject.SetActive(false);
 			if (c is ResidentLimitedItemView) ((Component)Get(c, "cautionMessage")).gameObject.SetActive(false);
+			// the profile's name and comment input dialog opens on its buttons; its countdown rows hold their labels
+			if (c is InputDialogPanelView) c.gameObject.SetActive(false);
+			if (c is ProfileTopInfoView)
+				foreach (string row in new[] { "protectedTerm", "joinRequestDisabled", "loseInfo" })
+					((Component)Get(c, row + "Label")).transform.SetParent(((Component)Get(c, row)).transform, false);
+			// a dungeon's banner holds its limited term's label on the term's background
+			if (c is DungeonListItemView) ((Component)Get(c, "termLabel")).transform.SetParent(((GameObject)Get(c, "termBackground")).transform, false);
 			// a check box's button turns its check over before its other click handlers read it
 			if (c is Checkbox) ((UIButton)c).onClick.Add(new EventDelegate((MonoBehaviour)c, "ToggleSprite"));
 			// the chat: a remark's delete button calls the remark's handler; a tab button of the tab prefab takes the tap
