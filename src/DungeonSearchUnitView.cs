@@ -2,6 +2,7 @@ using System;
 
 using Solleren.Extensions;
 using Solleren.TSS.Models;
+using Solleren.TSS.Manager;
 using Solleren.TSS.RPC;
 using Solleren.TSS.ViewModels;
 
@@ -99,6 +100,14 @@ public	class	DungeonSearchUnitView : MonoBehaviour
         unitMembers[ i ] = null;
       }
     }
+  }
+
+  /// <summary>
+  /// 表示Unitの更新（ロック中の通知は受けない）
+  /// </summary>
+  public void DisplayUnit( Unit unit, int unitIndex )
+  {
+    DisplayUnit(unit, unitIndex, null);
   }
 
   /// <summary>

@@ -13,6 +13,7 @@ using Solleren.Extensions;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models;
 using Solleren.TSS.Models.Tasks;
+using Solleren.TSS.Models.KPI;
 
 public class WorldSelectionController : MonoBehaviour
 {
@@ -95,7 +96,7 @@ public class WorldSelectionController : MonoBehaviour
         if (!PlayerPrefs.HasKey("FirstOwnerId") || !PlayerPrefs.HasKey("IsActivated"))
         {
             // ウェルカムリクエストを投げていない場合は最初からやり直し
-            var e = new RpcoderException("RESTART", TermDefinition.Instance.ErrorLoginToken, null);
+            var e = new RpcoderException("RESTART", TermDefinition.Instance.ErrorLoginToken);
             GameModel.Current.HandleRpcoderException(e);
             return;
         }

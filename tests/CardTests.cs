@@ -73,6 +73,28 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "City", 30), "scene " + EngineHost.CurrentScene);
 		}
 
+		/// <summary>
+		/// The village card deck, entered from a link of the quest page, shows the castle's village card (card 1) and its
+		/// skill; the synchronisation that the scene's start asks raises no error before the deck is set up.
+		/// </summary>
+		[Fact]
+		public void VillageDeckShowsTheVillageCardsSkill()
+		{
+			var login = ServerFixture.Data("startup/world_login.json");
+			var sync = ServerFixture.Data("startup/synchronize.json");
+			login["login_user_info"]["village"][0]["village_card_id"] = 1;
+			sync["login_user_info"]["village"][0]["village_card_id"] = 1;
+			ServerFixture.WithData(() =>
+			{
+				Open("Quest");
+				server.Run("open http://127.0.0.1:" + server.Port + "/quest/index.php?hook=1&change_scene=VillageDeck");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "VillageDeck" && EngineHost.Screen().Contains("skillNameText \"[#008DE6]Slash Lv.1\""), 30), "scene " + EngineHost.CurrentScene);
+				server.Run("wait 30");
+				Assert.Contains("skillDescriptionText \"[#24162A]Slash\"", EngineHost.Screen());
+				Assert.Null(EngineHost.Find("CommonDialog (Prefab)"));
+			}, ("startup/world_login.json", login), ("startup/synchronize.json", sync));
+		}
+
 		[Fact]
 		public void CardDetailShowsTheTappedCardsParametersFromTheServer()
 		{
@@ -112,6 +134,25 @@ namespace Tests
 				Assert.True(ServerFixture.Wait(() => server.Asked("/card/train_troop.php"), 10));
 				lock (server.Requests) Assert.Contains(server.Requests, r => r.StartsWith("POST /card/train_troop.php") && r.Contains("{\"card_id\":1,\"train_count\":10}"));
 			}, PlayerCards(cards => cards[0]["troop_count"] = 60));
+		}
+
+		/// <summary>A card's troops in production are cancelled after the confirmation, which tells the mana coming back.</summary>
+		[Fact]
+		public void TroopProductionIsCancelled()
+		{
+			Open("Deck");
+			OpenCardDetail(1);
+			server.Run("tap troopButton");
+			server.Run("type productionInputField 10");
+			server.Run("tap productionButton");
+			server.Run("tap rightButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("troopButton [UIButton: CancelProduction]"), 10), EngineHost.Screen());
+			Assert.Contains("10InProductionAmount", EngineHost.Screen());
+			server.Run("tap troopButton");
+			Assert.Contains("TroopProductCancel", EngineHost.Screen());
+			server.Run("tap rightButton");
+			Assert.True(ServerFixture.Wait(() => server.Asked("/card/cancel_train_troop.php") && EngineHost.Screen().Contains("troopButton [UIButton: ProduceServant]"), 10), EngineHost.Screen());
+			Assert.DoesNotContain("InProductionAmount", EngineHost.Screen());
 		}
 
 		[Fact]

@@ -2,9 +2,12 @@ using System;
 using Solleren.IteratorTasks;
 using Solleren.TSS.Models.Tasks;
 using Solleren.TSS.RPC;
+using Solleren.TSS.Models.Master;
+using Solleren.TSS.Models.Items;
 using Solleren.TSS.RPC;
 using Solleren.TSS.Models.Tasks;
 using Solleren;
+using Solleren.TSS.Models.Character;
 
 namespace Solleren.TSS.Models {
   /// <summary>
@@ -72,6 +75,14 @@ namespace Solleren.TSS.Models {
     #endregion
 
     #region ShowCloseDialog
+    /// <summary>
+    /// メッセージを表示するダイアログ
+    /// "閉じる"ボタンがついている（閉じた時の処理なし）
+    /// </summary>
+    public static void ShowCloseDialog(this IDialogManager manager, string title, string message) {
+      manager.ShowCloseDialog(title, message, null);
+    }
+
     /// <summary>
     /// メッセージを表示するダイアログ
     /// "閉じる"ボタンがついている
@@ -190,6 +201,21 @@ namespace Solleren.TSS.Models {
     #endregion
 
     /// <summary>
+    /// 三つのボタンとリストのダイアログ（タイトルと閉じるボタンなし）
+    /// </summary>
+    public static void ShowDialog(this IDialogManager manager, string confirmText, CommonDialogWindow.ICommonDialogButton right, CommonDialogWindow.ICommonDialogButton left, CommonDialogWindow.ICommonDialogButton center,
+      System.Collections.Generic.List<EZGUI.IUIListObject> list, CommonDialogWindow.DialogSize size, CommonDialogWindow.AlignmentType alignmentType) {
+      manager.ShowDialog(confirmText, right, left, center, list, size, alignmentType, null, null, null);
+    }
+
+    /// <summary>
+    /// ボタンを押すとメッセージを閉じてactionを実行するダイアログを表示（タイトルなし、サイズ自動）
+    /// </summary>
+    public static void ShowDialog(this IDialogManager manager, string message, string rightText, Action rightAction, string leftText, Action leftAction) {
+      manager.ShowDialog(message, rightText, rightAction, leftText, leftAction, null, CommonDialogWindow.DialogSize.Auto);
+    }
+
+    /// <summary>
     /// ボタンを押すとメッセージを閉じてactionを実行するダイアログを表示
     /// </summary>
     /// <param name="message">メッセージ</param>
@@ -198,7 +224,7 @@ namespace Solleren.TSS.Models {
     /// <param name="leftText">左ボタンの文言</param>
     /// <param name="leftAction">左ボタンを押したときの処理</param>
     public static void ShowDialog(this IDialogManager manager, string message, string rightText, Action rightAction, string leftText, Action leftAction,
-      string title = null, CommonDialogWindow.DialogSize dialogSize = CommonDialogWindow.DialogSize.Auto) {
+      string title, CommonDialogWindow.DialogSize dialogSize) {
       // A null manager makes every helper here a silent no-op, including the awaitable ones, whose
       // task then never completes.
       if (manager == null) {
