@@ -429,6 +429,14 @@ namespace Player
 				Set(c, "uiCenterOnChild", ((Component)Get(c, "grid")).gameObject.AddComponent<UICenterOnChild>());
 			}
 			if (c is BaseURLSelectionPopupListItem) c.gameObject.AddComponent<UICenterOnClick>();
+			// the legion screen: a legion's full mark holds its text; the pre-open modal and its terms dialog are out until brought in
+			if (c is LegionSelectView)
+			{
+				foreach (string x in new[] { "A", "B", "C", "D" }) ((Component)Get(c, "fullMemberText" + x)).transform.SetParent(((Component)Get(c, "fullMemberSprite" + x)).transform, false);
+				((Component)Get(c, "preOpenMessage")).transform.SetParent(((GameObject)Get(c, "preOpenModalObj")).transform, false);
+				((GameObject)Get(c, "preOpenModalObj")).SetActive(false);
+				((Component)Get(c, "preOpenConfirmDialogView")).gameObject.SetActive(false);
+			}
 			// the profile prefab's parts that its contents find by name: the castle and alliance boxes, the ranking
 			// boxes, the bottom contents, the scroll view's and the comment text's backgrounds
 			if (c is ProfileView)
