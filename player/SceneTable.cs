@@ -429,6 +429,11 @@ namespace Player
 				Set(c, "uiCenterOnChild", ((Component)Get(c, "grid")).gameObject.AddComponent<UICenterOnChild>());
 			}
 			if (c is BaseURLSelectionPopupListItem) c.gameObject.AddComponent<UICenterOnClick>();
+			// the world description's pages are out until its pager shows one
+			if (c is WorldDescriptionPanelView)
+				foreach (string page in new[] { "textPage", "worldSelectionPage", "worldRewardPage", "advancedWorldInfoPageView", "advancedWorldTextPage" }) ((Component)Get(c, page)).gameObject.SetActive(false);
+			// a world of its selection page: the recommended balloon holds its text
+			if (c is WorldSelectionPageItem) ((Component)Get(c, "balloonLabel")).transform.SetParent(((GameObject)Get(c, "balloon")).transform, false);
 			// the legion screen: a legion's full mark holds its text; the pre-open modal and its terms dialog are out until brought in
 			if (c is LegionSelectView)
 			{
