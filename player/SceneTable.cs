@@ -434,6 +434,8 @@ namespace Player
 				foreach (string page in new[] { "textPage", "worldSelectionPage", "worldRewardPage", "advancedWorldInfoPageView", "advancedWorldTextPage" }) ((Component)Get(c, page)).gameObject.SetActive(false);
 			// a world of its selection page: the recommended balloon holds its text
 			if (c is WorldSelectionPageItem) ((Component)Get(c, "balloonLabel")).transform.SetParent(((GameObject)Get(c, "balloon")).transform, false);
+			// the CP log's row is a prefab that its table copies
+			if (c is CPLogPanelView) Prefab(((Component)Get(c, "logRecordViewPrefab")).gameObject);
 			// the take-over's notice panel is out until brought in
 			if (c is TakeOverWorldController || c is TakeOverAdvancedWorldController) ((Component)Get(c, "takeOverNoticePanelView")).gameObject.SetActive(false);
 			// the legion screen: a legion's full mark holds its text; the pre-open modal and its terms dialog are out until brought in
