@@ -211,6 +211,8 @@ namespace Player
 					}
 				// DeckTutorialController finds the deck view by the name the scene file gave it
 				foreach (CardDeckView view in go.GetComponentsInChildren<CardDeckView>(true)) view.name = "CardDeckView";
+				// a card detail popup that the scene holds is a panel out until it pops up (its Popup brings it in)
+				foreach (CardDetailPopupView popup in go.GetComponentsInChildren<CardDetailPopupView>(true)) popup.gameObject.SetActive(false);
 				// the deck screen's sort and filter act on the controller's deck view; the village units' deck has no
 				// formation (a duel deck's thing): its scene leaves those buttons empty
 				if (go.GetComponent<DeckController>() is DeckController deck)
@@ -237,11 +239,15 @@ namespace Player
 					Set((Component)Get(warDeck, "deckUnitView"), "formationChangeButton", null);
 					Set((Component)Get(warDeck, "deckUnitView"), "formationEffectDetailButton", null);
 				}
-				// a deck view's filter dialog filters that view's card list; the list's no-hit text sits in the balloon it hides
+				// a deck view's filter dialog filters that view's card list
 				foreach (DeckView view in go.GetComponentsInChildren<DeckView>(true))
 				{
 					CardListView list = ((GameObject)Get(view, "cardListViewGameObject")).GetComponent<CardListView>();
 					Set(((Component)Get(view, "filterDialogPanel")).GetComponent<FilterDialogWindow>(), "cardListView", list);
+				}
+				// a card list's no-hit text sits in the balloon it hides (the deck's, the village deck's, the assist deck's)
+				foreach (CardListView list in go.GetComponentsInChildren<CardListView>(true))
+				{
 					var text = (Component)Get(list, "noHitBalloonText");
 					if (text != null && text.transform.parent == list.transform) text.transform.parent = new GameObject("noHitBalloon") { transform = { parent = list.transform } }.transform;
 				}

@@ -1,6 +1,7 @@
 using UnityEngine;
 using EZGUI;
 using Solleren.TSS.Constant;
+using Solleren.TSS.Controllers;
 using System;
 
 public class CardDragView : MonoBehaviour
@@ -14,6 +15,7 @@ public class CardDragView : MonoBehaviour
 		DRAG_START,
 		DRAGGING,
 		DRAG_END,
+		NONE = IDLE,	// ドラッグしていない（IDLE の別名）
 	}
 	
 	public class CardMoveStruct

@@ -172,7 +172,7 @@ namespace Tests
 		[Fact]
 		public void RegisterInANewWorld()
 		{
-			WithServerData("startup/game_world.json", list => NewWorld(list, false), () =>
+			ServerFixture.WithData("startup/game_world.json", list => NewWorld(list, false), () =>
 			{
 				TitleToWorldSelection();
 				Assert.Contains("worldName \"World 2\"", EngineHost.Screen());
@@ -196,7 +196,7 @@ namespace Tests
 		[Fact]
 		public void DraggingTheWorldListSelectsTheWorldItStopsAt()
 		{
-			WithServerData("startup/game_world.json", list => NewWorld(list, false), () =>
+			ServerFixture.WithData("startup/game_world.json", list => NewWorld(list, false), () =>
 			{
 				TitleToWorldSelection();
 				Assert.Contains("worldName \"World 2\"", EngineHost.Screen());
@@ -208,10 +208,38 @@ namespace Tests
 			});
 		}
 
+		/// <summary>
+		/// The new world has legions: after the goddess's intro the registration offers the four legions of legion_info,
+		/// with its notice (in red) of the full ones, and registers at random when the player picks none.
+		/// </summary>
+		[Fact]
+		public void RegisterInALegionWorldOffersTheLegions()
+		{
+			ServerFixture.WithData("startup/game_world.json", list => { NewWorld(list, false); list["game_world"][1]["uses_legion"] = true; }, () =>
+			ServerFixture.WithData("startup/legion_info.json", info => info["legion_info"] = LitJson.JsonMapper.ToObject("["
+				+ "{\"id\":1,\"name\":\"Sun\",\"is_selectable\":true},{\"id\":2,\"name\":\"Moon\",\"is_selectable\":false},"
+				+ "{\"id\":3,\"name\":\"Star\",\"is_selectable\":true},{\"id\":4,\"name\":\"Sky\",\"is_selectable\":true}]"), () =>
+			{
+				TitleToWorldSelection();
+				Step("tap registButton");
+				WaitScene("UserRegistration");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("dialogText \"DialogRegisterNewGameIntro\""), 30), EngineHost.Screen());
+				Step("tap tapButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("buttonLegionD") != null, 30), EngineHost.Screen());
+				string screen = EngineHost.Screen();
+				Assert.Contains("buttonLegionB [UIButton: Moon]", screen);
+				Assert.Contains("noticeMessage \"[#FF3C3C]" + TermDefinition.Instance.UnselectableForFullMessage + "\"", screen);
+				Step("tap tapButton");
+				Step("tap selButtonRandom");
+				Step("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Requests.Exists(r => r.Contains("/startup/regist.php") && r.Contains("\"world_id\":2")), 60));
+			}));
+		}
+
 		[Fact]
 		public void AgreementAtFirstLoginLeadsThroughTheOpeningToWorldSelection()
 		{
-			WithServerData("startup/game_login.json", login => login["agreement_flg"] = false, () =>
+			ServerFixture.WithData("startup/game_login.json", login => login["agreement_flg"] = false, () =>
 			{
 				AgreeToOpening();
 				Step("tap nextBtn");
@@ -223,7 +251,7 @@ namespace Tests
 		[Fact]
 		public void OpeningPlaysItsSentencesAndEndsAtWorldSelection()
 		{
-			WithServerData("startup/game_login.json", login => login["agreement_flg"] = false, () =>
+			ServerFixture.WithData("startup/game_login.json", login => login["agreement_flg"] = false, () =>
 			{
 				AgreeToOpening();
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("firstSentence \"OpeningFirstSentence\""), 10), EngineHost.Screen());
@@ -267,7 +295,7 @@ namespace Tests
 		[Fact]
 		public void LoginBonusShowsTheReceivedDayAndItsTabs()
 		{
-			WithServerData("login_bonus/get_login_bonus_list.json", answer =>
+			ServerFixture.WithData("login_bonus/get_login_bonus_list.json", answer =>
 			{
 				var bonus = LitJson.JsonMapper.ToObject("{\"title\": \"Daily Bonus\", \"banner_image_id\": null, \"bonus_type\": 1, \"logged_in_days\": 1, \"term\": null, \"items\": []}");
 				for (int day = 1; day <= 30; day++)
@@ -292,7 +320,7 @@ namespace Tests
 		[Fact]
 		public void StoppedAccountIsShownTheExplanationFormThenTheTitle()
 		{
-			WithServerData("admin_tools/force_login.json", answer => answer["rpcoderError"] = LitJson.JsonMapper.ToObject("{\"errorType\": \"TRANSITION\", \"message\": \"Stopped\", \"targetScene\": \"StopAccountExplanation\"}"), () =>
+			ServerFixture.WithData("admin_tools/force_login.json", answer => answer["rpcoderError"] = LitJson.JsonMapper.ToObject("{\"errorType\": \"TRANSITION\", \"message\": \"Stopped\", \"targetScene\": \"StopAccountExplanation\"}"), () =>
 			{
 				server.Boot();
 				Step("tap loginButton");
@@ -326,7 +354,7 @@ namespace Tests
 		[Fact]
 		public void ANewPlayerIsRecommendedAWorldAndRegistersThere()
 		{
-			WithServerData("startup/game_world.json", list =>
+			ServerFixture.WithData("startup/game_world.json", list =>
 			{
 				list["game_world"][0]["regist_flg"] = false;
 				list["game_world"][0]["recommended_world_flg"] = true;
@@ -349,7 +377,7 @@ namespace Tests
 		[Fact]
 		public void TakeOverWorldRegistersWithTheTakenOverWorld()
 		{
-			WithServerData("startup/game_world.json", list => NewWorld(list, true), () =>
+			ServerFixture.WithData("startup/game_world.json", list => NewWorld(list, true), () =>
 			{
 				TitleToWorldSelection();
 				Step("tap registButton");
@@ -415,7 +443,7 @@ namespace Tests
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("centerButton"), 60), EngineHost.Screen());
 				Assert.True(server.Requests.Exists(r => r.Contains("/startup/take_over_regist.php") && r.Contains("\"world_id\":2,")));
 				Step("tap centerButton");
-				Assert.Contains("AdvancedWorldTakeOverConfirmDialogText20World 1", EngineHost.Screen());
+				Assert.Contains("AdvancedWorldTakeOverConfirmDialogText20 Upper 3World 1", EngineHost.Screen());
 				Step("tap rightButton");
 				WaitScene("TakeOverAdvancedWorld");
 				Assert.True(ServerFixture.Wait(() => server.Requests.Exists(r => r.Contains("/startup/taking_over_world.php") && r.Contains("\"world_id\":3")), 30));
@@ -424,7 +452,7 @@ namespace Tests
 			}));
 		}
 
-		/// <summary>A mistake that throws before login (a user id that is no number) is logged to analytics with no user.</summary>
+		/// <summary>A mistake that throws before login (a user id that is no number) is logged to analytics with the empty user (id 0).</summary>
 		[Fact]
 		public void AnExceptionBeforeLoginIsLoggedWithNoUser()
 		{
@@ -432,7 +460,7 @@ namespace Tests
 			Step("type userIdInput abc");
 			Step("tap searchButton");
 			var hits = GoogleAnalyticsV4.getInstance().hits;
-			Assert.Contains(hits, h => h.StartsWith("exception: ") && h.Contains("FormatException") && h.Contains("UserID: -"));
+			Assert.Contains(hits, h => h.StartsWith("exception: ") && h.Contains("FormatException") && h.Contains("UserID: 0\n"));
 		}
 
 		/// <summary>
@@ -442,8 +470,8 @@ namespace Tests
 		[Fact]
 		public void TakeOverCardsOfTheOtherPlayedWorldAreConfirmedWithTheirAbilities()
 		{
-			WithServerData("startup/game_world.json", list => NewWorld(list, true), () =>
-			WithServerData("startup/taking_over_world.json", worlds =>
+			ServerFixture.WithData("startup/game_world.json", list => NewWorld(list, true), () =>
+			ServerFixture.WithData("startup/taking_over_world.json", worlds =>
 			{
 				var third = LitJson.JsonMapper.ToObject(worlds["taking_over_world"][0].ToJson());
 				third["world_id"] = 3;
@@ -486,24 +514,6 @@ namespace Tests
 			second["taking_over_flg"] = takingOver;
 			second["before_regist_flg"] = takingOver;
 			list["game_world"].Add(second);
-		}
-
-		/// <summary>Runs a test with a file of the server's data changed (the test's copy), put back after.</summary>
-		static void WithServerData(string file, Action<LitJson.JsonData> change, Action test)
-		{
-			string path = Path.Combine(AppContext.BaseDirectory, "ServerData", file);
-			string saved = File.ReadAllText(path);
-			try
-			{
-				var data = LitJson.JsonMapper.ToObject(saved);
-				change(data);
-				File.WriteAllText(path, data.ToJson());
-				test();
-			}
-			finally
-			{
-				File.WriteAllText(path, saved);
-			}
 		}
 	}
 }

@@ -37,6 +37,8 @@ namespace Tests
 			var tiles = EngineHost.AllObjects.Where(o => o.activeInHierarchy && o.name == "mapTile(Clone)").ToList();
 			int index = tiles.FindIndex(t => map.Coordinate.ConvertBack(t.transform.localPosition.x, t.transform.localPosition.y) == p);
 			Assert.True(index >= 0, "tile " + p.X + "," + p.Y + " is not shown");
+			// the screen names each tile as the tap takes it
+			Assert.Contains("mapTile(Clone) (mapTile(Clone)#" + (index + 1) + ")\n", EngineHost.Screen());
 			return "mapTile(Clone)#" + (index + 1);
 		}
 
@@ -100,6 +102,8 @@ namespace Tests
 			server.Run("tap detailButton");
 			double fame = GameModel.Current.City.ResourceStatus.Fame.Current;
 			server.Run("tap levelUpButton/_button");
+			// the confirmation names the fame it costs
+			Assert.Contains("LevelUpConfirmation 10", EngineHost.Screen());
 			server.Run("tap leftButton");
 			Assert.False(server.Asked("/village/levelup_territory.php"));
 			Assert.DoesNotContain("LevelUpConfirmation", EngineHost.Screen());

@@ -184,6 +184,7 @@ namespace Tests
 			{
 				Open("LotButton", "Lot");
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("title \"Lite Lot\""), 10), EngineHost.Screen());
+				Assert.Contains("2_lotCategoryListItemPrefab(Clone)\n", EngineHost.Screen());
 				server.Run("drag 2_lotCategoryListItemPrefab(Clone) 1_lotCategoryListItemPrefab(Clone)");
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("title \"Gold Lot\""), 10), EngineHost.Screen());
 			}, ("lot/lot_info.json", info), ("master/lineup_master.json", lineup));
@@ -200,6 +201,8 @@ namespace Tests
 			Tap("lButton");
 
 			Assert.NotNull(EngineHost.Find("ShopNotEnoughCPPopupWindow (Prefab)"));
+			// the message in the body's colour (its colour tag, not the colour's value)
+			Assert.Contains("dialogText \"[#24162A]" + TermDefinition.Instance.NotEnoughCPWannaBuyCP, EngineHost.Screen());
 			Assert.False(server.Asked("/charge/buy_item.php"));
 			Tap("ShopNotEnoughCPPopupWindow (Prefab)/purchaseButton");
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "ChargeCP", 20), "scene " + EngineHost.CurrentScene);
