@@ -20,5 +20,25 @@ namespace Tests
 			Assert.Equal("ForceLogin", EngineHost.CurrentScene);
 			Assert.NotNull(UnityEngine.Object.FindObjectOfType<ForceLoginController>());
 		}
+
+		/// <summary>A saved login of another client version (an update was installed) is forgotten: the boot starts over at ForceLogin.</summary>
+		[Fact]
+		public void SavedLoginOfAnotherClientVersionIsForgotten()
+		{
+			server.Boot();
+			PlayerPrefs.SetString("ClientVersion", "0.9.0");
+			PlayerPrefs.SetString("IsLogin", "true");
+			PlayerPrefs.SetInt("LoginWorldId", 1);
+			PlayerPrefs.Save();
+			lock (server.Requests) server.Requests.Clear();
+
+			Player.Program.Boot(server.Resources(), System.IO.Path.Combine(System.IO.Path.GetTempPath(), "tests-player-data-" + server.Port));
+
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "ForceLogin", 60), "scene " + EngineHost.CurrentScene);
+			Assert.False(PlayerPrefs.HasKey("IsLogin"));
+			Assert.False(PlayerPrefs.HasKey("LoginWorldId"));
+			Assert.NotEqual("0.9.0", PlayerPrefs.GetString("ClientVersion"));
+			Assert.False(server.Asked("/startup/game_world.php"));
+		}
 	}
 }

@@ -229,6 +229,9 @@ namespace Tests
 				string screen = EngineHost.Screen();
 				Assert.Contains("buttonLegionB [UIButton: Moon]", screen);
 				Assert.Contains("noticeMessage \"[#FF3C3C]" + TermDefinition.Instance.UnselectableForFullMessage + "\"", screen);
+				// only the full legion shows its mark; the pre-open terms are not brought in
+				Assert.Single(screen.Split('\n'), l => l.Contains("\"" + TermDefinition.Instance.FullMember + "\""));
+				Assert.DoesNotContain("registerButton", screen);
 				Step("tap tapButton");
 				Step("tap selButtonRandom");
 				Step("tap rightButton");
@@ -500,6 +503,187 @@ namespace Tests
 				WaitScene("TakeOverConfirmation");
 				Assert.Contains("worldName \"TakeOverAfterWorldColonWorld 2\"", EngineHost.Screen());
 			}));
+		}
+
+		/// <summary>
+		/// A world of players moved from another platform: the registration asks their transfer code in four fields (Confirm
+		/// only when all sixteen characters are in), checks it, names the old player, then registers with it.
+		/// </summary>
+		[Fact]
+		public void TransferWorldRegistersWithTheCheckedCode()
+		{
+			ServerFixture.WithData("startup/game_world.json", list => { NewWorld(list, false); list["game_world"][1]["is_yabage_transfer_world"] = true; }, () =>
+			ServerFixture.WithData("startup/check_yabage_transfer_code.json", answer => answer["yabage_user_name"] = "OldPlayer", () =>
+			{
+				TitleToWorldSelection();
+				Step("tap registButton");
+				WaitScene("UserRegistration");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("transferCode4") != null, 30), EngineHost.Screen());
+				Step("type transferCode1 ABCD");
+				Step("type transferCode2 EFGH");
+				Step("type transferCode3 IJKL");
+				Assert.EndsWith("(disabled)", EngineHost.Screen().Split('\n').First(l => l.Contains("decideButton")));
+				Step("type transferCode4 MNOP");
+				Step("tap decideButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("OldPlayer"), 30), EngineHost.Screen());
+				Assert.True(server.Requests.Exists(r => r.Contains("/startup/check_yabage_transfer_code.php") && r.Contains("\"yabage_transfer_code\":\"ABCDEFGHIJKLMNOP\"")));
+				Step("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("locationRandom/button") != null, 30), EngineHost.Screen());
+				Step("tap locationRandom/button");
+				Step("tap rightButton");
+				Step("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Requests.Exists(r => r.Contains("/startup/regist.php")
+					&& r.Contains("\"world_id\":2,") && r.Contains("\"first_owner_id\":\"2\",\"yabage_transfer_code\":\"ABCDEFGHIJKLMNOP\"")), 60));
+			}));
+		}
+
+		/// <summary>
+		/// A world split from World 1, new to the player: registering shows its description a page at a time (the text, the
+		/// worlds to play, the reward); World 1, where the player is registered, can't be picked, World 2 (the recommended
+		/// one) can, and the last page's register leads to World 2's registration.
+		/// </summary>
+		[Fact]
+		public void SplitWorldDescriptionLeadsToTheRegistrationOfThePickedWorld()
+		{
+			ServerFixture.WithData("startup/game_world.json", list => { NewWorld(list, false); list["game_world"][1]["split_union_world_ids"] = LitJson.JsonMapper.ToObject("[1,2]"); }, () =>
+			ServerFixture.WithData("startup/get_split_union_description_info.json", answer => answer["split_union_description_info"] = LitJson.JsonMapper.ToObject(
+				"{\"description_text\":\"World 1 is split.\",\"world_simple_info\":[{\"world_id\":1,\"world_name\":\"World 1\",\"description\":\"The old world\"},"
+				+ "{\"world_id\":2,\"world_name\":\"World 2\",\"description\":\"The new world\"}],\"recommended_world_id\":2}"), () =>
+			{
+				TitleToWorldSelection();
+				Step("tap registButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("World 1 is split."), 30), EngineHost.Screen());
+				Assert.DoesNotContain("The new world", EngineHost.Screen());
+				Step("tap nextButton");
+				string screen = EngineHost.Screen();
+				Assert.DoesNotContain("World 1 is split.", screen);
+				Assert.Single(screen.Split('\n'), l => l.Contains(TermDefinition.Instance.RecommendedBalloonText));
+				Step("tap selectionButton#1");
+				Assert.EndsWith("(disabled)", EngineHost.Screen().Split('\n').First(l => l.Contains("nextButton")));
+				Step("tap selectionButton#2");
+				Step("tap nextButton");
+				Step("tap registerButton");
+				WaitScene("UserRegistration");
+				Assert.Equal(2, Solleren.TSS.Models.GameModel.Current.World.WorldId);
+			}));
+		}
+
+		/// <summary>
+		/// Worlds that can't be entered as usual: one in maintenance (entry and details off), one whose failed transfer
+		/// offers a mail to the inquiry address, one the player was deleted from (whose dialog offers a new registration).
+		/// </summary>
+		[Fact]
+		public void WorldsInMaintenanceFailedTransferOrDeletedAreNotEntered()
+		{
+			ServerFixture.WithData("startup/game_world.json", list =>
+			{
+				foreach (int id in new[] { 2, 3 })
+				{
+					var world = LitJson.JsonMapper.ToObject(list["game_world"][0].ToJson());
+					world["world_id"] = id;
+					world["world_name"] = "World " + id;
+					world["current_flg"] = false;
+					list["game_world"].Add(world);
+				}
+				list["game_world"][0]["maintenance_comment"] = "In maintenance";
+				list["game_world"][1]["reason_for_deletion"] = "You were removed";
+				list["game_world"][2]["regist_flg"] = false;
+				list["game_world"][2]["is_yabage_transfer_world"] = true;
+				list["game_world"][2]["yabage_transfer_error_message"] = "Transfer failed";
+			}, () =>
+			{
+				TitleToWorldSelection();
+				string[] lines = EngineHost.Screen().Split('\n');
+				Assert.Contains("worldComment \"In maintenance\"", EngineHost.Screen());
+				Assert.EndsWith("(disabled)", lines.First(l => l.Contains("startButton")));
+				Assert.EndsWith("(disabled)", lines.First(l => l.Contains("worldDetailButton")));
+
+				Step("drag worldListItemPrefab(Clone)#3 worldListItemPrefab(Clone)#1");
+				Step("tap registButton");
+				Assert.Contains("Transfer failed", EngineHost.Screen());
+				Step("tap rightButton");
+				Assert.Contains("mailto:" + TermDefinition.Instance.InquiryMailAddress, EngineHost.OpenedUrls);
+				Assert.DoesNotContain("Transfer failed", EngineHost.Screen());
+
+				Step("drag worldListItemPrefab(Clone)#2 worldListItemPrefab(Clone)#3");
+				Step("tap startButton");
+				Assert.Contains("You were removed", EngineHost.Screen());
+				Step("tap rightButton");
+				WaitScene("UserRegistration");
+				Assert.False(server.Asked("/startup/world_login.php"));
+			});
+		}
+
+		/// <summary>A log of twelve purchases: the first page shows ten, Next the other two (from the one answer), Prev the ten again.</summary>
+		[Fact]
+		public void CpLogPagesThroughThePurchases()
+		{
+			ServerFixture.WithData("startup/get_cp_log.json", log =>
+			{
+				log["all_count"] = 12;
+				for (int i = 12; i >= 1; i--)
+					log["cp_log"].Add(LitJson.JsonMapper.ToObject("{\"cp_log_id\":" + (100 + i) + ",\"name\":\"Item " + i + "\",\"world\":\"World 1\",\"cp_paid\":10,\"cp_free\":0,\"time\":\"2017-04-" + (10 + i) + " 12:00:00\"}"));
+			}, () =>
+			{
+				TitleToWorldSelection();
+				Step("tap cpLogButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("currentPage \"1-10/12\""), 30), EngineHost.Screen());
+				Assert.Contains("Item 3[-]", EngineHost.Screen());
+				Assert.DoesNotContain("Item 2[-]", EngineHost.Screen());
+				Assert.DoesNotContain("logName \"\"", EngineHost.Screen());
+				Step("tap nextButton");
+				Assert.Contains("currentPage \"11-12/12\"", EngineHost.Screen());
+				Assert.Contains("Item 1[-]", EngineHost.Screen());
+				Assert.DoesNotContain("Item 3[-]", EngineHost.Screen());
+				Step("tap prevButton");
+				Assert.Contains("currentPage \"1-10/12\"", EngineHost.Screen());
+				Assert.Single(server.Requests, r => r.Contains("/startup/get_cp_log.php"));
+			});
+		}
+
+		/// <summary>The shop's activation: the platform page's link with is_activation marks the account activated.</summary>
+		[Fact]
+		public void ShopActivationTakesTheActivationThatThePlatformPageHandsOn()
+		{
+			server.LoginToCity();
+			Step("tap ShopButton");
+			WaitScene("Shop");
+			Step("tap ActivateButton");
+			WaitScene("Activation");
+			Step("tap activateButton");
+			Step("tap twitterButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("/world/activation_tw.php?TSSID="), 10), EngineHost.Screen());
+			Step("open /world/activation_tw.php?is_activation=true");
+			Assert.True(Solleren.TSS.Models.GameModel.Current.LoginInfo.IsActivated);
+			Assert.EndsWith("(disabled)", EngineHost.Screen().Split('\n').First(l => l.Contains("activateButton")));
+			Assert.Contains(TermDefinition.Instance.ActivationSuccess, EngineHost.Screen());
+			Step("tap centerButton");
+			Step("tap closeButton");
+			Step("tap backButton");
+			WaitScene("Shop");
+		}
+
+		/// <summary>The option's user log clear forgets the login token: the title's start asks for a new game again and logs in with none.</summary>
+		[Fact]
+		public void ClearUserLogForgetsTheLoginToken()
+		{
+			TitleToWorldSelection();
+			Step("tap backButton");
+			WaitScene("Title");
+			Step("tap optionButton");
+			WaitScene("Option");
+			Step("tap clearUserLogButton");
+			WaitScene("ClearUserLog");
+			Step("tap clearLogButton");
+			Assert.Contains(TermDefinition.Instance.ClearUserLogFinished, EngineHost.Screen());
+			Assert.DoesNotContain("clearLogButton", EngineHost.Screen());
+			Step("tap backButton");
+			WaitScene("Title");
+			lock (server.Requests) server.Requests.Clear();
+			Step("tap startButton");
+			Step("tap rightButton");
+			Assert.True(ServerFixture.Wait(() => server.Asked("/startup/game_login.php"), 30));
+			Assert.DoesNotContain(server.Requests, r => r.Contains("/startup/game_login.php") && r.Contains("login_token"));
 		}
 
 		/// <summary>Adds World 2 to the server's world list, new to the player and the list's current world (one to take over to, or not).</summary>
