@@ -386,6 +386,8 @@ namespace Tests
 				Step("tap registButton");
 				WaitScene("TakeOverWorld");
 				Assert.True(ServerFixture.Wait(() => server.Asked("/startup/taking_over_world.php") && EngineHost.Screen().Contains("NumberOfCardsColon3"), 30), EngineHost.Screen());
+				// the only world to take over is confirmed at once: the notice of the list is not brought in
+				Assert.DoesNotContain(TermDefinition.Instance.TakeOverNoticeTitle, EngineHost.Screen());
 				Step("tap rightButton");
 				WaitScene("TakeOverConfirmation");
 				Assert.Contains("worldName \"TakeOverAfterWorldColonWorld 2\"", EngineHost.Screen());

@@ -306,5 +306,135 @@ namespace Tests
 			Assert.Contains("{\"user_id\":5}", LastRequest("POST /profile/get_user_profile.php"));
 			Assert.Equal("Help", EngineHost.CurrentScene);
 		}
+		/// <summary>
+		/// More links of a page: the city's resources from the page's JSON, the war synchronized, one's own profile over the
+		/// page, and a server error that the page hands on (its dialog, then the scene it names).
+		/// </summary>
+		[Fact]
+		public void WebHooksUpdateResourcesSynchronizeTheWarOpenOwnProfileAndShowErrors()
+		{
+			server.LoginToCity();
+			Tap("HelpButton", "Help");
+
+			OpenLink("/help/?update_resource=" + Uri.EscapeDataString("{\"fame\":{\"current\":5,\"total\":9,\"latest_update_time\":\"2017-04-01 12:00:00\"},"
+				+ "\"current_resource\":{\"money\":4321,\"mana\":1234,\"crystal\":77},\"max_resource\":{\"money\":10000,\"mana\":10000,\"crystal\":1000},"
+				+ "\"hour_money\":10,\"hour_mana\":20,\"bonus_hour_money\":0,\"bonus_hour_mana\":0,\"charge_bonus_hour_money\":0,\"charge_bonus_hour_mana\":0}"));
+			Assert.Equal(4321, GameModel.Current.City.ResourceStatus.CurrentResource.Money);
+
+			int wars = Count("POST", "/war/synchronize.php");
+			OpenLink("/help/?war_synchronize_flag=1");
+			server.Run("wait 10");
+			Assert.Equal(wars + 1, Count("POST", "/war/synchronize.php"));
+
+			OpenLink("/profile/index.php");
+			Assert.Contains("{\"user_id\":" + GameModel.Current.User.SimpleUser.UserId + "}", LastRequest("POST /profile/get_user_profile.php"));
+			Assert.Equal("Help", EngineHost.CurrentScene);
+
+			OpenLink("/help/?rpcodererror=" + Uri.EscapeDataString("{\"rpcoderError\":{\"errorType\":\"TRANSITION\",\"message\":\"Go to the map\",\"targetScene\":\"Map\"}}"));
+			Assert.DoesNotContain("web ", EngineHost.Screen());
+			Assert.Contains("Go to the map", EngineHost.Screen());
+			Tap("centerButton", "Map");
+		}
+
+		/// <summary>
+		/// The alliance page's link to a friendly alliance's chat opens the chat (the page closes); the chat closed, the
+		/// friendly alliances' page opens. A page's close=chat closes the chat and leaves the page.
+		/// </summary>
+		[Fact]
+		public void AllianceLinkOpensTheFriendlyAllianceChatAndAPageClosesTheChat()
+		{
+			server.LoginToCity();
+			Tap("AllianceButton", "Alliance");
+			OpenLink("/alliance/index.php?open_friendly_alliance_chat=5");
+			Assert.Contains("speakButton", EngineHost.Screen());
+			Assert.DoesNotContain("web ", EngineHost.Screen());
+			server.Run("tap closeButton");
+			Assert.Equal(1, Count("GET", "/alliance/friendly_alliance_list.php?TSSID=" + GameModel.Current.User.TssID));
+
+			server.Run("tap chatButton");
+			Assert.Contains("speakButton", EngineHost.Screen());
+			OpenLink("/alliance/friendly_alliance_list.php?close=chat");
+			Assert.DoesNotContain("speakButton", EngineHost.Screen());
+			Assert.Contains("web " + GameModel.Current.HtmlBaseURL + "/alliance/friendly_alliance_list.php", EngineHost.Screen());
+		}
+
+		/// <summary>
+		/// A report list's link plays that battle report, then shows its detail page; the tower's report list keeps the
+		/// ret_mode it hands on for the detail of the tower report it plays.
+		/// </summary>
+		[Fact]
+		public void ReportPagesPlayTheBattlesTheyLink()
+		{
+			server.LoginToCity();
+			Tap("reportButtonPrefab(Clone)", "Report");
+			OpenLink("/report/list?open_battle_report_id=3");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Find("battlePlaybackResultPanelPrefab (Prefab)/closeButton") != null, 60), EngineHost.Screen());
+			Assert.Equal("POST /battle/get_report.php {\"report_id\":3}", LastRequest("POST /battle/get_report.php"));
+			server.Run("tap battlePlaybackResultPanelPrefab (Prefab)/closeButton");
+			Assert.True(ServerFixture.Wait(() => Count("GET", "/report/detail?TSSID=" + GameModel.Current.User.TssID + "&id=3&m=&u=0") == 1, 30));
+
+			Tap("TowerButton", "Tower");
+			server.Run("tap towerReportButton#2");
+			OpenLink("/pve_report/list?ret_mode=1");
+			OpenLink("/pve_report/list?open_pve_report_id=4");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Find("battlePlaybackResultPanelPrefab (Prefab)/closeButton") != null, 60), EngineHost.Screen());
+			Assert.Equal("POST /tower/get_tower_report.php {\"report_id\":4}", LastRequest("POST /tower/get_tower_report.php"));
+			server.Run("tap battlePlaybackResultPanelPrefab (Prefab)/closeButton");
+			Assert.True(ServerFixture.Wait(() => Count("GET", "/pve_report/detail?TSSID=" + GameModel.Current.User.TssID + "&report_id=4&ret_mode=1") == 1, 30));
+		}
+
+		/// <summary>A dungeon reward page's link shows the lineup of its lot group; the lineup closed, the page it names opens.</summary>
+		[Fact]
+		public void DungeonRewardLinkShowsTheLineupThenItsPage()
+		{
+			server.LoginToCity();
+			Tap("DungeonButton", "Dungeon");
+			Tap("rewardListButton", "DungeonRewards");
+			OpenLink("/dungeon/floor_reward?open_lineup=" + Uri.EscapeDataString("{\"lot_group_id\":1,\"back_url\":\"/dungeon/floor_reward?id=9\"}"));
+			Assert.Contains("Lite Lot", EngineHost.Screen());
+			Assert.DoesNotContain("web ", EngineHost.Screen());
+			server.Run("tap closeButton");
+			Assert.Equal(1, Count("GET", "/dungeon/floor_reward?id=9&TSSID=" + GameModel.Current.User.TssID));
+		}
+
+		/// <summary>The news page's collaboration links: a start is measured with its event, an install opens the store page it names.</summary>
+		[Fact]
+		public void NewsCollaborationLinksMeasureTheStartAndOpenTheInstall()
+		{
+			server.LoginToCity();
+			Tap("InGameNewsButton", "InGameNews");
+			OpenLink("/tips/index?collabo_start=" + Uri.EscapeDataString("{\"event_type\":\"collabo\",\"event_value\":\"app2\",\"event_id\":\"7\"}"));
+			Assert.Equal(new[] { "setCustomEventParameter collabo=app2", "sendEvent 7" }, Partytrack.Calls.Skip(Partytrack.Calls.Count - 2));
+			OpenLink("/tips/index?collabo_install=" + Uri.EscapeDataString("{\"cropro_url\":\"market://details?id=example.app\"}"));
+			Assert.Equal("market://details?id=example.app", EngineHost.OpenedUrls.Last());
+		}
+
+		/// <summary>The footer's war button leads to the strife's information while a strife is on.</summary>
+		[Fact]
+		public void FooterWarButtonLeadsToTheStrifeWhileOneIsOn()
+		{
+			ServerFixture.WithData("war/get_transion.json", answer => answer["is_transition_strife"] = true, () =>
+			{
+				server.LoginToCity();
+				Tap("WarInformationButton", "StrifeInformation");
+			});
+		}
+
+		/// <summary>A world in pre-open mode: the footer's duel, dungeon, quest, war and tower buttons are off; the others lead on.</summary>
+		[Fact]
+		public void FooterLocksFiveScenesInPreOpenMode()
+		{
+			ServerFixture.WithData("admin_tools/force_login_world.json", list => list["game_world"][0]["is_pre_open_limited_mode"] = true, () =>
+			{
+				server.LoginToCity();
+				string[] lines = EngineHost.Screen().Split('\n');
+				foreach (string scene in new[] { "Duel", "Dungeon", "Quest", "WarInformation", "Tower" })
+					Assert.EndsWith("(disabled)", lines.First(l => l.Contains(scene + "Button [UIListItem")));
+				server.Run("tap DuelButton");
+				server.Run("wait 30");
+				Assert.Equal("City", EngineHost.CurrentScene);
+				Tap("LotButton", "Lot");
+			});
+		}
 	}
 }
