@@ -42,7 +42,7 @@ namespace Player
 			{ "Activation", new[] { "ActivationController" } },
 			{ "StopAccountExplanation", new[] { "StopAccountExplanationController" } },
 			{ "Campaign", new[] { "CampaignController" } },
-			{ "City", new[] { "CityController", "CityTutorialController", "NewInfoController", "CameraController", "VillageToTerritoryView", "GameEndInformationView" } },
+			{ "City", new[] { "CityTutorialController", "CityController", "NewInfoController", "CameraController", "VillageToTerritoryView", "GameEndInformationView" } },
 			{ "Map", new[] { "WorldMapController", "MapSidePanelController" } },
 			{ "Deck", new[] { "DeckController", "DeckTutorialController" } },
 			{ "VillageDeck", new[] { "VillageDeckController" } },
@@ -257,12 +257,18 @@ namespace Player
 					var panel = (Component)typeof(CityController).GetField("facilityOutlinePanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(city);
 					var outline = panel.GetComponent<FacilityOutlineView>();
 					((EZGUI.UIButton)typeof(FacilityOutlineView).GetField("detailButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(outline)).name = CityController.UI_NAME_FACILITY_DETAIL_BUTTON;
+					// the village card's part of the outline sits on the castle's background
+					((Component)Get(outline, "villageSkillInfoView")).transform.SetParent(((Component)Get(outline, "villageBackground")).transform, false);
 					// the construction list's item prefab: a list item holding the construction button that CityController tells by its name
-					var listItem = (Component)Get(((Component)Get(city, "constructionPanel")).GetComponent<ConstructionMenuView>(), "ConstructionListItem");
+					var menu = ((Component)Get(city, "constructionPanel")).GetComponent<ConstructionMenuView>();
+					var listItem = (Component)Get(menu, "ConstructionListItem");
 					listItem.gameObject.AddComponent<EZGUI.UIListItemContainer>();
 					var button = new GameObject(CityController.UI_NAME_FACILITY_CONSTRUCTION_BUTTON);
 					button.transform.SetParent(listItem.transform, false);
 					button.AddComponent<UIButton>();
+					Prefab(listItem.gameObject);
+					// the construction list, which the tutorial finds by its name
+					((Component)Get(menu, "scrollList")).name = "FacilityMasterList";
 					// the scene's GUI camera, which CityTutorialController finds by its name
 					var gui = (GameObject)Get(city, "guiCamera");
 					gui.name = "GUICamera";
@@ -290,7 +296,12 @@ namespace Player
 							Set(other, "panelManager", Get(city, "panelManager"));
 							Set(other, "facilityOutlineView", ((Component)Get(city, "facilityOutlinePanel")).GetComponent<FacilityOutlineView>());
 						}
-						if (other is NewInfoController) Set(other, "battleQueueView", ((Component)Get(city, "battleQueuePanel")).GetComponent<BattleQueueView>());
+						if (other is NewInfoController)
+						{
+							Set(other, "battleQueueView", ((Component)Get(city, "battleQueuePanel")).GetComponent<BattleQueueView>());
+							// the advice is out until one is shown
+							((Component)Get(Get(other, "adviceController"), "adviceView")).gameObject.SetActive(false);
+						}
 					}
 				}
 				// the opening's animation clips: the first sentence, the four sentences that it steps through between their start
@@ -302,6 +313,8 @@ namespace Player
 					for (int i = 0; i < sentences.Length; i++) Clip(go, "OPAnimation0" + (i + 2), (sentences[i] + "SentenceStart", 0.5f), (sentences[i] + "SentenceEnd", 4f));
 					Clip(go, "OPAnimation06", ("AnimationEnd", 2f));
 				}
+				// the quest's navigation is out until the page starts one
+				if (go.GetComponent<QuestController>() is QuestController quest) ((Component)Get(quest, "navigationController")).gameObject.SetActive(false);
 				// the city's bars of the village turning into territory and of the world's end are panels
 				if (go.GetComponent<VillageToTerritoryView>() != null || go.GetComponent<GameEndInformationView>() != null) go.AddComponent<UIPanel>();
 				// a world or user row of the force login lists holds its radio button
@@ -415,8 +428,17 @@ namespace Player
 				((Camera)Get(c, "GUICamera")).orthographicSize = 160f;
 				((GameObject)Get(c, "frameObject")).GetComponent<EZGUI.SimpleSprite>().SetSize(140f, 100f);
 			}
-			if (c is DuelView) SceneList(c, "formationBelts", 3);
-			if (c is DeckUnitView) SceneList(c, "formationGuardBelts", 3);
+			// a card's troop view: the amount and time in production are parts of its production view
+			if (c is CardTroopView) foreach (string name in new[] { "productionAmount", "productionTime" }) ((Component)Get(c, name)).transform.SetParent(((GameObject)Get(c, "productionView")).transform, false);
+			// the formation belts lie in a row of their own, which the view shows whole
+			foreach (var belts in new[] { (typeof(DuelView), "formationBelts"), (typeof(DeckUnitView), "formationGuardBelts") })
+				if (belts.Item1.IsInstanceOfType(c))
+				{
+					SceneList(c, belts.Item2, 3);
+					var row = new GameObject(belts.Item2 + "Row");
+					row.transform.SetParent(c.transform, false);
+					foreach (Component belt in (System.Collections.IList)Get(c, belts.Item2)) belt.transform.SetParent(row.transform, false);
+				}
 			// a chain duel's entry: one row per deck of the chain (three), each with its deck's cards and formation positions
 			if (c is ChainDuelEntryUnitView) SceneList(c, "entryUnitList", 3);
 			if (c is ChainDuelEntryUnitItem) { SceneList(c, "cardImageList", 3); SceneList(c, "formationLabelViews", 3); }
@@ -491,11 +513,63 @@ namespace Player
 				Clip(sprite, "DuelWin", ("DuelWinOrLoseAnimationEnd", 1.5f));
 				Clip(sprite, "DuelLose", ("DuelWinOrLoseAnimationEnd", 1.5f));
 			}
+			// the duel report's versus and rank battle cut-in play their clips, whose ends start the hit points and the versus;
+			// a chain duel's start effect and each battle's win or lose picture end with theirs
+			if (c is DuelReportPanelView)
+				foreach (var played in new[] { ("versusAnimation", "DuelVersus", "DuelVersusAnimationEnd"), ("rankBattleCutInAnimation", "DuelRankBattleCutIn", "DuelRankBattleCutInEnd") })
+				{
+					var animation = (Animation)Get(c, played.Item1);
+					animation.gameObject.AddComponent<DuelAnimation>();
+					Clip(animation.gameObject, played.Item2, (played.Item3, 1f));
+					animation.clip = animation.GetClip(played.Item2);
+				}
+			if (c is ChainDuelStartEffectView) Clip(c.gameObject, "StartEffect", ("OnAnimationEnd", 1f));
+			// the chain duel's order icons and win or lose pictures are cut from their atlas (blank art, 1024 square)
+			if (c is ChainDuelEffectOrderIconView || c is ChainDuelEffectWinOrLoseView)
+				(c.GetComponents<Renderer>().FirstOrDefault() ?? c.gameObject.AddComponent<MeshRenderer>()).material.mainTexture = new Texture2D(1024, 1024);
+			if (c is ChainDuelEffectWinOrLoseView)
+			{
+				Clip(c.gameObject, "WinOrLose", ("OnAnimationEnd", 1f));
+				c.GetComponent<Animation>().clip = c.GetComponent<Animation>().GetClip("WinOrLose");
+			}
+			// a league round's result: a row per member of the team (three) and the team's row, each with its texts in "Texts";
+			// the victory or defeat picture (its "Text" drawn) ends with its clip, which lets Next be tapped
+			if (c is LeagueTeamResultView)
+			{
+				var texts = new GameObject("Texts");
+				texts.transform.SetParent(c.transform, false);
+				foreach (string name in new[] { "ally", "foe", "result" }) ((Component)Get(c, name)).transform.SetParent(texts.transform, false);
+			}
+			if (c is LeagueDuelResultView)
+			{
+				SceneList(c, "memberResults", 3);
+				foreach (GameObject row in (List<GameObject>)Get(c, "memberResults")) { row.AddComponent<LeagueTeamResultView>(); row.AddComponent<Animation>(); }
+				foreach (string name in new[] { "victoryAnimation", "defeatedAnimation" })
+				{
+					var animation = (Animation)Get(c, name);
+					new GameObject("Text") { transform = { parent = animation.transform } }.AddComponent<MeshRenderer>();
+					animation.gameObject.AddComponent<LeagueDuelResultAnimation>();
+					Clip(animation.gameObject, name, ("ResultAnimationFinished", 1f));
+					animation.clip = animation.GetClip(name);
+				}
+			}
+			// the league's final result: a line per round (the count is not in the code: seven, a week's), the reward's place;
+			// its clip ends by showing the result
+			if (c is LeagueDuelFinalResultView)
+			{
+				SceneList(c, "rounds", 7);
+				new GameObject("Reward") { transform = { parent = c.transform } };
+				c.gameObject.AddComponent<LeagueDuelResultAnimation>();
+				Clip(c.gameObject, "FinalResult", ("FinalResultAnimationFinished", 1f));
+				c.GetComponent<Animation>().clip = c.GetComponent<Animation>().GetClip("FinalResult");
+			}
 			// the league duel: the other members' rows of the team (two), each member's row with its deck's three cards (the
 			// user's row too)
 			if (c is LeagueDuelController) SceneList(c, "leagueDuelMembers", 2);
 			if (c is LeagueDuelMemberItem)
 			{
+				// a finished match's mask is out until the match is
+				((Component)typeof(LeagueDuelMemberItem).GetField("finishedMatchMask", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c)).gameObject.SetActive(false);
 				SceneList(c, "cards", 3);
 				// each card's picture (a drawn sprite) shows a loading icon until its thumbnail comes
 				foreach (Component card in (List<EZGUI.SimpleSprite>)Get(c, "cards"))
@@ -504,6 +578,15 @@ namespace Player
 						card.gameObject.AddComponent<MeshRenderer>();
 						new GameObject("loadingIcon") { transform = { parent = card.transform } }.AddComponent<EZGUI.PackedSprite>();
 					}
+			}
+			// a row that a drag reorders (league members, chain decks): its box is a trigger, on a (kinematic) rigidbody, that
+			// touches the row it is dragged over (rows are 50 or 60 apart)
+			if (c is OrderChangeItemView && c.gameObject.GetComponents<Rigidbody>().Length == 0)
+			{
+				BoxCollider box = c.gameObject.GetComponents<BoxCollider>().FirstOrDefault() ?? c.gameObject.AddComponent<BoxCollider>();
+				box.size = new Vector3(200f, 40f, 10f);
+				box.isTrigger = true;
+				c.gameObject.AddComponent<Rigidbody>().isKinematic = true;
 			}
 			// the chain duel's order: its panel opens on the order button; a label and a row's place per deck of the chain (three),
 			// own rows left, the opponent's right
@@ -522,6 +605,15 @@ namespace Player
 			if (c is ChargeCPController) ((Component)Get(c, "ageConfirmationPanel")).gameObject.SetActive(false);
 			if (c is ShopController) ((Component)Get(c, "limitedItemAcceptButton")).gameObject.SetActive(false);
 			if (c is ResidentLimitedItemView) ((Component)Get(c, "cautionMessage")).gameObject.SetActive(false);
+			// the profile's name and comment input dialog opens on its buttons; its countdown rows hold their labels
+			if (c is InputDialogPanelView) c.gameObject.SetActive(false);
+			if (c is ProfileTopInfoView)
+				foreach (string row in new[] { "protectedTerm", "joinRequestDisabled", "loseInfo" })
+					((Component)Get(c, row + "Label")).transform.SetParent(((Component)Get(c, row)).transform, false);
+			// a dungeon's banner holds its limited term's label on the term's background
+			if (c is DungeonListItemView) ((Component)Get(c, "termLabel")).transform.SetParent(((GameObject)Get(c, "termBackground")).transform, false);
+			// a check box's button turns its check over before its other click handlers read it
+			if (c is Checkbox) ((UIButton)c).onClick.Add(new EventDelegate((MonoBehaviour)c, "ToggleSprite"));
 			// the chat: a remark's delete button calls the remark's handler; a tab button of the tab prefab takes the tap
 			if (c is ChatMessageView) ((UIButton)Get(c, "deleteButton")).onClick.Add(new EventDelegate((MonoBehaviour)c, "OnDeleteButtonClick"));
 			if (c is ChatTabButton && c.GetComponents<UIButton>().Length == 0) c.gameObject.AddComponent<UIButton>();
@@ -533,6 +625,8 @@ namespace Player
 				SceneList(c, "pagerButtons", 5);
 				foreach (Component pager in (List<UIButton>)Get(c, "pagerButtons")) pager.gameObject.SetActive(false);
 			}
+			// the battle playback is out until a report plays
+			if (c is BattlePlaybackView) c.gameObject.SetActive(false);
 			// the battle playback's invocation and status effects play their clip (the default one), which ends them
 			if (c is BattlePlaybackInvocationEffect || c is BattlePlaybackStatusEffect)
 			{

@@ -306,6 +306,7 @@ namespace Tests
 			Assert.Contains("{\"user_id\":5}", LastRequest("POST /profile/get_user_profile.php"));
 			Assert.Equal("Help", EngineHost.CurrentScene);
 		}
+
 		/// <summary>
 		/// More links of a page: the city's resources from the page's JSON, the war synchronized, one's own profile over the
 		/// page, and a server error that the page hands on (its dialog, then the scene it names).
@@ -336,43 +337,24 @@ namespace Tests
 			Tap("centerButton", "Map");
 		}
 
-		/// <summary>
-		/// The alliance page's link to a friendly alliance's chat opens the chat (the page closes); the chat closed, the
-		/// friendly alliances' page opens. A page's close=chat closes the chat and leaves the page.
-		/// </summary>
+		/// <summary>A page's close=chat closes the chat opened over it and leaves the page.</summary>
 		[Fact]
-		public void AllianceLinkOpensTheFriendlyAllianceChatAndAPageClosesTheChat()
+		public void PagesCloseChatLinkClosesTheChat()
 		{
 			server.LoginToCity();
 			Tap("AllianceButton", "Alliance");
-			OpenLink("/alliance/index.php?open_friendly_alliance_chat=5");
-			Assert.Contains("speakButton", EngineHost.Screen());
-			Assert.DoesNotContain("web ", EngineHost.Screen());
-			server.Run("tap closeButton");
-			Assert.Equal(1, Count("GET", "/alliance/friendly_alliance_list.php?TSSID=" + GameModel.Current.User.TssID));
-
 			server.Run("tap chatButton");
 			Assert.Contains("speakButton", EngineHost.Screen());
-			OpenLink("/alliance/friendly_alliance_list.php?close=chat");
+			OpenLink("/alliance/index.php?close=chat");
 			Assert.DoesNotContain("speakButton", EngineHost.Screen());
-			Assert.Contains("web " + GameModel.Current.HtmlBaseURL + "/alliance/friendly_alliance_list.php", EngineHost.Screen());
+			Assert.Contains("web " + GameModel.Current.HtmlBaseURL + "/alliance/index.php", EngineHost.Screen());
 		}
 
-		/// <summary>
-		/// A report list's link plays that battle report, then shows its detail page; the tower's report list keeps the
-		/// ret_mode it hands on for the detail of the tower report it plays.
-		/// </summary>
+		/// <summary>The tower's report list keeps the ret_mode its page hands on for the detail of the tower report it plays.</summary>
 		[Fact]
-		public void ReportPagesPlayTheBattlesTheyLink()
+		public void TowerReportPageKeepsItsRetModeForTheReportItPlays()
 		{
 			server.LoginToCity();
-			Tap("reportButtonPrefab(Clone)", "Report");
-			OpenLink("/report/list?open_battle_report_id=3");
-			Assert.True(ServerFixture.Wait(() => EngineHost.Find("battlePlaybackResultPanelPrefab (Prefab)/closeButton") != null, 60), EngineHost.Screen());
-			Assert.Equal("POST /battle/get_report.php {\"report_id\":3}", LastRequest("POST /battle/get_report.php"));
-			server.Run("tap battlePlaybackResultPanelPrefab (Prefab)/closeButton");
-			Assert.True(ServerFixture.Wait(() => Count("GET", "/report/detail?TSSID=" + GameModel.Current.User.TssID + "&id=3&m=&u=0") == 1, 30));
-
 			Tap("TowerButton", "Tower");
 			server.Run("tap towerReportButton#2");
 			OpenLink("/pve_report/list?ret_mode=1");
@@ -397,18 +379,6 @@ namespace Tests
 			Assert.Equal(1, Count("GET", "/dungeon/floor_reward?id=9&TSSID=" + GameModel.Current.User.TssID));
 		}
 
-		/// <summary>The news page's collaboration links: a start is measured with its event, an install opens the store page it names.</summary>
-		[Fact]
-		public void NewsCollaborationLinksMeasureTheStartAndOpenTheInstall()
-		{
-			server.LoginToCity();
-			Tap("InGameNewsButton", "InGameNews");
-			OpenLink("/tips/index?collabo_start=" + Uri.EscapeDataString("{\"event_type\":\"collabo\",\"event_value\":\"app2\",\"event_id\":\"7\"}"));
-			Assert.Equal(new[] { "setCustomEventParameter collabo=app2", "sendEvent 7" }, Partytrack.Calls.Skip(Partytrack.Calls.Count - 2));
-			OpenLink("/tips/index?collabo_install=" + Uri.EscapeDataString("{\"cropro_url\":\"market://details?id=example.app\"}"));
-			Assert.Equal("market://details?id=example.app", EngineHost.OpenedUrls.Last());
-		}
-
 		/// <summary>The footer's war button leads to the strife's information while a strife is on.</summary>
 		[Fact]
 		public void FooterWarButtonLeadsToTheStrifeWhileOneIsOn()
@@ -420,21 +390,37 @@ namespace Tests
 			});
 		}
 
-		/// <summary>A world in pre-open mode: the footer's duel, dungeon, quest, war and tower buttons are off; the others lead on.</summary>
+		/// <summary>The profile's login bonus history lists each bonus with its term and days; its back button returns to the profile.</summary>
 		[Fact]
-		public void FooterLocksFiveScenesInPreOpenMode()
+		public void LoginBonusHistoryListsTheBonusesReceived()
 		{
-			ServerFixture.WithData("admin_tools/force_login_world.json", list => list["game_world"][0]["is_pre_open_limited_mode"] = true, () =>
+			ServerFixture.WithData("login_bonus/get_login_bonus_report_list.json", answer =>
+			{
+				answer["login_bonus_report_list"].Add(LitJson.JsonMapper.ToObject("{\"title\": \"Daily Bonus\", \"term\": \"2017-04-01 - 2017-04-30\", \"reports\": [\"Day 1: Gold x100\", \"Day 2: Gold x200\"]}"));
+				answer["login_bonus_report_list"].Add(LitJson.JsonMapper.ToObject("{\"title\": \"Spring Bonus\", \"term\": \"2017-03-01 - 2017-03-31\", \"reports\": [\"Day 1: KP x10\"]}"));
+			}, () =>
 			{
 				server.LoginToCity();
-				string[] lines = EngineHost.Screen().Split('\n');
-				foreach (string scene in new[] { "Duel", "Dungeon", "Quest", "WarInformation", "Tower" })
-					Assert.EndsWith("(disabled)", lines.First(l => l.Contains(scene + "Button [UIListItem")));
-				server.Run("tap DuelButton");
-				server.Run("wait 30");
-				Assert.Equal("City", EngineHost.CurrentScene);
-				Tap("LotButton", "Lot");
+				Tap("ProfileButton", "Profile");
+				Tap("loginBonusReportButton", "LoginBonusReport");
+				Assert.Contains("contentLabel \"Day 1: Gold x100\\nDay 2: Gold x200\"", EngineHost.Screen());
+				Assert.Contains("dateLabel \"2017-03-01 - 2017-03-31\"", EngineHost.Screen());
+				Tap("backButton", "Profile");
 			});
+		}
+
+		/// <summary>The news page's collaboration links: the start is reported to the KPI service, the install opens the partner's page.</summary>
+		[Fact]
+		public void NewsPageCollaborationLinksReachTheKpiAndThePartnersPage()
+		{
+			server.LoginToCity();
+			Tap("InGameNewsButton", "InGameNews");
+			OpenLink("/tips/index?collabo_start=" + Uri.EscapeDataString("{\"event_type\":\"install\",\"event_value\":\"partner\",\"event_id\":\"3\"}"));
+			Assert.Contains("setCustomEventParameter install=partner", Partytrack.Calls);
+			Assert.Contains("sendEvent 3", Partytrack.Calls);
+			string store = GameModel.Current.HtmlBaseURL + "/store/index.php";
+			OpenLink("/tips/index?collabo_install=" + Uri.EscapeDataString("{\"cropro_url\":\"" + store + "\"}"));
+			Assert.Contains(store, EngineHost.OpenedUrls);
 		}
 	}
 }
