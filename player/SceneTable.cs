@@ -481,6 +481,23 @@ namespace Player
 				Set(c, "uiCenterOnChild", ((Component)Get(c, "grid")).gameObject.AddComponent<UICenterOnChild>());
 			}
 			if (c is BaseURLSelectionPopupListItem) c.gameObject.AddComponent<UICenterOnClick>();
+			// the world description's pages are out until its pager shows one
+			if (c is WorldDescriptionPanelView)
+				foreach (string page in new[] { "textPage", "worldSelectionPage", "worldRewardPage", "advancedWorldInfoPageView", "advancedWorldTextPage" }) ((Component)Get(c, page)).gameObject.SetActive(false);
+			// a world of its selection page: the recommended balloon holds its text
+			if (c is WorldSelectionPageItem) ((Component)Get(c, "balloonLabel")).transform.SetParent(((GameObject)Get(c, "balloon")).transform, false);
+			// the CP log's row is a prefab that its table copies
+			if (c is CPLogPanelView) Prefab(((Component)Get(c, "logRecordViewPrefab")).gameObject);
+			// the take-over's notice panel is out until brought in
+			if (c is TakeOverWorldController || c is TakeOverAdvancedWorldController) ((Component)Get(c, "takeOverNoticePanelView")).gameObject.SetActive(false);
+			// the legion screen: a legion's full mark holds its text; the pre-open modal and its terms dialog are out until brought in
+			if (c is LegionSelectView)
+			{
+				foreach (string x in new[] { "A", "B", "C", "D" }) ((Component)Get(c, "fullMemberText" + x)).transform.SetParent(((Component)Get(c, "fullMemberSprite" + x)).transform, false);
+				((Component)Get(c, "preOpenMessage")).transform.SetParent(((GameObject)Get(c, "preOpenModalObj")).transform, false);
+				((GameObject)Get(c, "preOpenModalObj")).SetActive(false);
+				((Component)Get(c, "preOpenConfirmDialogView")).gameObject.SetActive(false);
+			}
 			// the profile prefab's parts that its contents find by name: the castle and alliance boxes, the ranking
 			// boxes, the bottom contents, the scroll view's and the comment text's backgrounds
 			if (c is ProfileView)
