@@ -474,13 +474,8 @@ namespace Player
 			}
 			// the union animation's skill limit break, which it rewinds after playing
 			if (c is UnionAnimationView) DefaultClip((Animation)Get(c, "skillLimitBreakAnimation"), "SkillLimitBreak");
-			// the base URL popup starts closed; its list centres on an item tapped in it (the grid's centring)
-			if (c is BaseURLSelectionPopupView)
-			{
-				c.gameObject.SetActive(false);
-				Set(c, "uiCenterOnChild", ((Component)Get(c, "grid")).gameObject.AddComponent<UICenterOnChild>());
-			}
-			if (c is BaseURLSelectionPopupListItem) c.gameObject.AddComponent<UICenterOnClick>();
+			// the base URL popup starts closed
+			if (c is BaseURLSelectionPopupView) c.gameObject.SetActive(false);
 			// the world description's pages are out until its pager shows one
 			if (c is WorldDescriptionPanelView)
 				foreach (string page in new[] { "textPage", "worldSelectionPage", "worldRewardPage", "advancedWorldInfoPageView", "advancedWorldTextPage" }) ((Component)Get(c, page)).gameObject.SetActive(false);
@@ -515,7 +510,7 @@ namespace Player
 				if (c.GetType().GetField("scrollView", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(c) is UIScrollView scrollView) grid.transform.SetParent(scrollView.transform, false);
 				Set(c, "uiCenterOnChild", grid.gameObject.AddComponent<UICenterOnChild>());
 			}
-			if (c is RewardSettingsWorldSelectionPopupListItem || c is RecommendedAllianceSelectionPopupListItem || c is PrivateGroupChatSelectionPopupListItem)
+			if (c is RewardSettingsWorldSelectionPopupListItem || c is RecommendedAllianceSelectionPopupListItem || c is PrivateGroupChatSelectionPopupListItem || c is BaseURLSelectionPopupListItem)
 				c.gameObject.AddComponent<UICenterOnClick>();
 			// a sort or type dialog's list item holds its button; the filter dialog's option buttons: six elements, seven rarities,
 			// eight costs, the two skill type pickers, three card types; the deck's dialogs are hidden until revealed

@@ -186,11 +186,9 @@ namespace Tests
 			Assert.Contains("bgmLabel \"BGM 40\"", EngineHost.Screen());
 			Assert.Contains("masterLabel \"MasterSound 100\"", EngineHost.Screen());
 
-			// the popup lists the config's base URLs; the second one tapped and confirmed is used from then on
+			// the popup lists the config's base URLs; the second one dragged to the centre and confirmed is used from then on
 			server.Run("tap baseURLButton");
-			var second = EngineHost.AllObjects.Single(o => o.name == "baseURL" && o.activeInHierarchy && o.GetComponent<UILabel>().text.StartsWith("http://localhost:"));
-			EngineHost.Tap(second.transform.parent.gameObject);
-			server.Run("wait 5");
+			server.Run("drag baseURLSelectionListItemPrefab(Clone)#2 baseURLSelectionListItemPrefab(Clone)#1");
 			server.Run("tap acceptButton");
 			Assert.Contains("baseURLButton [UIButton: http://localhost:" + server.Port + "]", EngineHost.Screen());
 			Assert.Equal("http://localhost:" + server.Port, GameModel.Current.HtmlBaseURL);
