@@ -504,10 +504,17 @@ namespace Player
 				((Component)Get(c, "scrollViewBackground")).name = "ScrollBackground";
 				((Component)Get(Get(contents, "commentView"), "commentTextAreaBg")).name = "CommentTextBackground";
 			}
-			// a selection popup's centring sits on the grid it centres, the grid in the popup's scroll view; an item tapped is centred
+			// a selection popup's centring sits on the grid it centres, the grid in the popup's scroll view (one of the prefab's, with
+			// its panel, where the popup names none); an item tapped is centred
 			if (c.GetType().GetField("uiCenterOnChild", BindingFlags.Instance | BindingFlags.NonPublic) != null && Get(c, "grid") is UIGrid grid && ((Component)Get(c, "uiCenterOnChild")).gameObject != grid.gameObject)
 			{
-				if (c.GetType().GetField("scrollView", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(c) is UIScrollView scrollView) grid.transform.SetParent(scrollView.transform, false);
+				var scrollView = c.GetType().GetField("scrollView", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(c) as UIScrollView;
+				if (scrollView == null)
+				{
+					scrollView = new GameObject("scrollView", typeof(UIPanel)).AddComponent<UIScrollView>();
+					scrollView.transform.SetParent(grid.transform.parent, false);
+				}
+				grid.transform.SetParent(scrollView.transform, false);
 				Set(c, "uiCenterOnChild", grid.gameObject.AddComponent<UICenterOnChild>());
 			}
 			if (c is RewardSettingsWorldSelectionPopupListItem || c is RecommendedAllianceSelectionPopupListItem || c is PrivateGroupChatSelectionPopupListItem || c is BaseURLSelectionPopupListItem)

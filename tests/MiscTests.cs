@@ -54,7 +54,7 @@ namespace Tests
 			Assert.Contains("speakButton", EngineHost.Screen());
 		}
 
-		/// <summary>The reward settings' world list centres the world tapped in it; confirmed, that world is registered and shown.</summary>
+		/// <summary>The reward settings' world list centres the world dragged to its centre; confirmed, that world is registered and shown.</summary>
 		[Fact]
 		public void RewardSettingsRegisterTheWorldPickedInTheList()
 		{
@@ -70,7 +70,7 @@ namespace Tests
 				Tap("rewardSettingsButton", "RewardSettings");
 				Assert.Contains("selectedWorldNameLabel \"World 1\"", EngineHost.Screen());
 				server.Run("tap worldSelectButton");
-				server.Run("tap listItemPrefab(Clone)#2");
+				server.Run("drag listItemPrefab(Clone)#2 listItemPrefab(Clone)#1");
 				server.Run("tap acceptButton");
 				server.Run("tap CommonDialog (Prefab)/centerButton");
 				Assert.True(ServerFixture.Wait(() => LastRequest("POST /legion/register_receive_reward_world.php") == "POST /legion/register_receive_reward_world.php {\"select_world_id\":2}", 10));
