@@ -28,25 +28,6 @@ namespace Tests
 			lock (server.Requests) server.Requests.Clear();
 		}
 
-		/// <summary>The active object of that name under the given scene root.</summary>
-		static GameObject Under(string root, string name)
-		{
-			return EngineHost.AllObjects.FirstOrDefault(go => go.name == name && go.activeInHierarchy && go.transform.root.name == root);
-		}
-
-		static void Tap(GameObject go)
-		{
-			Assert.NotNull(go);
-			EngineHost.Tap(go);
-			Player.Program.Frames(30);
-		}
-
-		static GameObject FacilityButton(int panelId)
-		{
-			FacilityView view = UnityEngine.Object.FindObjectsOfType<FacilityView>().First(v => v.PanelId == panelId);
-			return view.transform.Find("facilityButton").gameObject;
-		}
-
 		/// <summary>A link of the quest page (quest/index.php): the game's own origin carries the hooks in its query.</summary>
 		string Page(string query)
 		{
@@ -282,10 +263,10 @@ namespace Tests
 		{
 			ToCity();
 
-			Tap(FacilityButton(2));
-			Tap(Under("CityController", "extensionButton"));
+			server.Run("tap facilityButton#2");
+			server.Run("tap extensionButton");
 			// the confirmation's first button (Accept) is the right one
-			Tap(EngineHost.Find("rightButton"));
+			server.Run("tap rightButton");
 			ServerFixture.Wait(() => server.Asked("/facility/build.php"), 10);
 
 			string request = Asked("/facility/build.php");
@@ -319,10 +300,10 @@ namespace Tests
 			ToCity();
 
 			// panel 6: the mana spring (world_login.json)
-			Tap(FacilityButton(6));
-			Tap(Under("CityController", CityController.UI_NAME_FACILITY_DETAIL_BUTTON));
-			Tap(Under("CityController", "destructionButton"));
-			Tap(EngineHost.Find("rightButton"));
+			server.Run("tap facilityButton#6");
+			server.Run("tap " + CityController.UI_NAME_FACILITY_DETAIL_BUTTON);
+			server.Run("tap destructionButton");
+			server.Run("tap rightButton");
 			ServerFixture.Wait(() => server.Asked("/facility/remove.php"), 10);
 
 			string request = Asked("/facility/remove.php");
@@ -373,14 +354,12 @@ namespace Tests
 			ToCity();
 
 			// panel 3 is empty (world_login.json): the construction list opens; its first item's button opens the detail
-			Tap(FacilityButton(3));
-			GameObject[] items = EngineHost.AllObjects.Where(go => go.name == CityController.UI_NAME_FACILITY_CONSTRUCTION_BUTTON
-				&& go.activeInHierarchy && go.transform.parent.name.EndsWith("(Clone)")).ToArray();
-			Tap(items[0]);
+			server.Run("tap facilityButton#3");
+			server.Run("tap ConstructionListItem(Clone)/" + CityController.UI_NAME_FACILITY_CONSTRUCTION_BUTTON);
 			int facilityId = UnityEngine.Object.FindObjectOfType<CityController>().MasterFacilityId;
 			Assert.NotEqual(0, facilityId);
-			Tap(Under("CityController", "constructionButton"));
-			Tap(EngineHost.Find("rightButton"));
+			server.Run("tap constructionButton");
+			server.Run("tap rightButton");
 			ServerFixture.Wait(() => server.Asked("/facility/build.php"), 10);
 
 			string request = Asked("/facility/build.php");

@@ -239,8 +239,8 @@ namespace Tests
 				Assert.Contains(server.Requests, r => r.StartsWith("POST /tower/get_tower_card_character.php") && r.Contains("\"floor_id\":1"));
 			var unitView = UnityEngine.Object.FindObjectOfType<TowerUnitView>();
 			Assert.NotNull(unitView);
-			// back from the unit: the view goes, as it must before the footer leaves the tower
-			EngineHost.Tap(unitView.GetComponentsInChildren<Transform>().First(t => t.name == "backButton").gameObject);
+			// back from the unit (its view is listed first): the view goes, as it must before the footer leaves the tower
+			server.Run("tap backButton");
 			Assert.True(ServerFixture.Wait(() => UnityEngine.Object.FindObjectOfType<TowerUnitView>() == null, 10));
 			server.Run("tap CityButton");
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "City", 30), "scene " + EngineHost.CurrentScene);
@@ -256,8 +256,8 @@ namespace Tests
 				server.Run("tap huntButton");
 				server.Run("tap challengeButton");
 				Assert.True(ServerFixture.Wait(() => UnityEngine.Object.FindObjectOfType<TowerUnitView>() != null, 30));
-				var unitView = UnityEngine.Object.FindObjectOfType<TowerUnitView>();
-				EngineHost.Tap(unitView.GetComponentsInChildren<Transform>().First(t => t.name == "challengeButton").gameObject);
+				// the challenge unit's own challenge button (the unit view is listed first)
+				server.Run("tap challengeButton");
 				server.Run("wait 10");
 				server.Run("tap CommonDialog (Prefab)/rightButton");
 
@@ -449,15 +449,17 @@ namespace Tests
 			server.Run("tap huntButton");
 			server.Run("tap challengeButton");
 			Assert.True(ServerFixture.Wait(() => UnityEngine.Object.FindObjectOfType<TowerUnitView>() != null, 30));
-			var unitView = UnityEngine.Object.FindObjectOfType<TowerUnitView>();
-			EngineHost.Tap(unitView.GetComponentsInChildren<Transform>().First(t => t.name == "deckButton").gameObject);
+			server.Run("tap deckButton");
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "TowerDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
 			Assert.True(ServerFixture.Wait(() => Line("CardCountText").Contains("3/3"), 10), Line("CardCountText"));
 
 			server.Run("wait 30");
 			lock (server.Requests) server.Requests.Clear();
+			// the list's second card dragged onto the unit's first slot is saved with Done
+			server.Run("drag thumbnailButton#2 348,104");
 			server.Run("tap exitButton");
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Tower" && server.Asked("/tower/get_tower_unit.php"), 30), "scene " + EngineHost.CurrentScene);
+			lock (server.Requests) Assert.Contains(server.Requests, r => r.StartsWith("POST /tower/unit_set.php {\"floor_id\":1,\"card_id\":[2,null,null]}"));
 		}
 
 		/// <summary>Opens the league duel (its leader's notice closed); waits until it takes taps.</summary>

@@ -158,9 +158,9 @@ namespace Tests
 			Assert.Contains("\"Attack\"", screen);
 
 			// the second category's toggle (the first row is the switch for all)
-			var toggles = EngineHost.AllObjects.Where(o => o.name == "toggleButton" && o.activeInHierarchy).ToList();
-			Assert.Equal(3, toggles.Count);
-			EngineHost.Tap(toggles[2]);
+			Assert.Contains("(toggleButton#3)", screen);
+			Assert.DoesNotContain("(toggleButton#4)", screen);
+			server.Run("tap toggleButton#3");
 			server.Run("tap saveButton");
 			server.Run("tap rightButton");
 			Assert.True(server.Asked("/notification/set_push_notification.php"));

@@ -28,7 +28,7 @@ namespace Tests
 			server.LoginToCity();
 			Footer("Dungeon");
 			Assert.True(ServerFixture.Wait(() => server.Asked("/dungeon/get_dungeon.php") && Object.FindObjectsOfType<DungeonListItemView>().Any(v => v.Data is Solleren.TSS.RPC.Dungeon), 20));
-			EngineHost.Tap(Object.FindObjectsOfType<DungeonListItemView>().First(v => v.Data is Solleren.TSS.RPC.Dungeon).Button.gameObject);
+			server.Run("tap button#2");
 			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"Cave\""), 20));
 		}
 
