@@ -394,7 +394,14 @@ namespace Player
 				}
 				// the side panels' mapWholeView is the map controller's tile view (a plain object reference in the scene file)
 				if (go.GetComponent<MapSidePanelController>() is MapSidePanelController side && objects.Select(o => o.GetComponent<MapControllerBase>()).FirstOrDefault(m => m != null) is MapControllerBase mapController)
+				{
 					Set(side, "mapWholeView", ((Component)Get(mapController, "map")).gameObject);
+					// its panels (village list, coordinates, battle queue) are out until its panel manager brings one in; the village
+					// list's area button and the battle queue's attack button go among its side buttons
+					foreach (string panel in new[] { "villageListPanel", "inputAxisPanel", "battleQueuePanel" }) ((Component)Get(side, panel)).gameObject.SetActive(false);
+					Set(((Component)Get(side, "villageListPanel")).GetComponent<VillageListView>(), "sidePanelButtons", Get(side, "sidePanelButtons"));
+					Set(((Component)Get(side, "battleQueuePanel")).GetComponent<BattleQueueView>(), "sidePanelButtons", Get(side, "sidePanelButtons"));
+				}
 				if (go.GetComponent<WarSidePanelController>() is WarSidePanelController warSide && objects.Select(o => o.GetComponent<MapControllerBase>()).FirstOrDefault(m => m != null) is MapControllerBase warMapController)
 				{
 					Set(warSide, "mapWholeView", Get(warMapController, "map"));

@@ -170,8 +170,10 @@ namespace Tests
 		public void CoordinateSearchMovesTheMapToTheTypedTile()
 		{
 			FromFooter("MapButton", "Map");
-			// the side panel's position button opens the coordinate search on the tile in view
+			// the side panel's position button opens the coordinate search (out until then) on the tile in view
+			Assert.DoesNotContain("Header_InputAxis", EngineHost.Screen());
 			server.Run("tap positionButtonPrefab(Clone)");
+			Assert.Contains("Header_InputAxis", EngineHost.Screen());
 			server.Run("type inputTextX 12");
 			server.Run("type inputTextY 9");
 			server.Run("tap moveAxisButton");
