@@ -12,6 +12,7 @@ using Solleren.TSS.Views;
 using EZGUI;
 using UniRx;
 using UnityEngine;
+using Solleren.TSS.Constant.Enum;
 
 public class CityController : GameEventDrivenBehavior
 {

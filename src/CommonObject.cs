@@ -632,7 +632,7 @@ public class CommonObject : EventDrivenBehavior, IUpdater, ICommonObject
         };
 
     [SerializeField]
-    List<string> mockInitializerClassNames = new List<string>();
+    List<string> mockInitializerClassNames;
 
     void Load(string name)
     {

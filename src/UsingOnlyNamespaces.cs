@@ -19,6 +19,7 @@ namespace Solleren.TSS.Common { internal static class UsingOnlyNamespace { } }
 namespace Solleren.TSS.Communicator { internal static class UsingOnlyNamespace { } }
 namespace Solleren.TSS.Config { internal static class UsingOnlyNamespace { } }
 namespace Solleren.TSS.Constant.Config { internal static class UsingOnlyNamespace { } }
+namespace Solleren.TSS.Constant.Enum { internal static class UsingOnlyNamespace { } }
 namespace Solleren.TSS.Contents { internal static class UsingOnlyNamespace { } }
 namespace Solleren.TSS.Controller.GameSetting { internal static class UsingOnlyNamespace { } }
 namespace Solleren.TSS.Controllers { internal static class UsingOnlyNamespace { } }

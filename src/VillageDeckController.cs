@@ -172,9 +172,6 @@ public class VillageDeckController : GameEventDrivenBehavior, IVillageDeckViewEv
 		// no card.
 		int lastVillageCardId = villageCardModel.VillageCardId != null ? villageCardModel.VillageCardId.Value : -1;
 		villageCardModel.UpdateVillageCard();
-		// Until Initialize has built the views, only the model takes the synchronised state.
-		if (!initialized)
-			return;
 		int? villageCardId = villageCardModel.VillageCardId;
 		// The card area is cleared only if it still shows the card that was set before the sync; a
 		// card the player dragged in but has not saved is kept.

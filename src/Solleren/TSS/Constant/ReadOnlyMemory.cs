@@ -79,7 +79,7 @@ namespace Solleren.TSS.Constant
 			{
 				if (_mapTileSpritePositionsTable == null)
 				{
-					var types = (MapTileSpriteType[])Enum.GetValues(typeof(MapTileSpriteType));
+					var types = (MapTileSpriteType[])System.Enum.GetValues(typeof(MapTileSpriteType));
 					int rows = (types.Length + SpriteColumns - 1) / SpriteColumns;
 					float w = 1f / SpriteColumns;
 					float h = 1f / rows;

@@ -16,7 +16,9 @@ namespace Solleren.TSS.RPC
 
     using TSS.HttpResultHandle;
     using TSS.HttpResultHandle.Solleren;
+    using LitJson;
     using LitJson.Solleren;
+    using JsonMapper = global::LitJson.Solleren.JsonMapper;
     public partial class APIDummyServer : APIInterface, IResponseRaiser
     {
 
