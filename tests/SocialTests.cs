@@ -574,6 +574,8 @@ namespace Tests
 				HuntTheCave();
 				server.Run("tap reduceTimeButton");
 				Assert.Contains("CurrentItemNumAndUsedItemNum 2 1", EngineHost.Screen());
+				// the hunt's line carries its values
+				Assert.Contains("ReduceDungeonTimeQueueState Cave 1 ", EngineHost.Screen());
 				server.Run("tap CommonDialog (Prefab)/rightButton");
 				Assert.True(ServerFixture.Wait(() => server.Asked("/dungeon/reduce_time.php") && EngineHost.Screen().Contains("PossessionItemNumFormat 1"), 20), EngineHost.Screen());
 			}));
