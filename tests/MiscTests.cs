@@ -233,6 +233,10 @@ namespace Tests
 
 			Tap("historyButton", "Mail");
 			Assert.Equal(1, Count("GET", "/present/history.php?TSSID=" + GameModel.Current.User.TssID));
+			// the history page's own Close link (as the page writes it) closes it
+			string page = EngineHost.Screen().Split('\n').First(l => l.Contains("web " + GameModel.Current.HtmlBaseURL + "/present/history.php"));
+			server.Run("open " + page.Substring(page.IndexOf(" links: ") + " links: ".Length).TrimEnd('"'));
+			Assert.DoesNotContain("web ", EngineHost.Screen());
 		}
 
 		[Fact]
