@@ -64,6 +64,9 @@ namespace Tests
 			server.Run("tap sortieButton");
 			server.Run("tap rightButton");
 			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/battle/dispatch_unit.php") && r.Contains("\"target_x\":11,\"target_y\":11")), 30));
+			// its answer is taken (no error dialog): the player's state is synchronised after it
+			Assert.True(ServerFixture.Wait(() => { lock (server.Requests) return server.Requests.SkipWhile(r => !r.Contains("/battle/dispatch_unit.php")).Any(r => r.Contains("/startup/synchronize.php")); }, 30));
+			Assert.DoesNotContain("dialogText", EngineHost.Screen());
 		}
 
 		[Fact]
