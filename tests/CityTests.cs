@@ -388,6 +388,17 @@ namespace Tests
 			Assert.Contains("\"facility_id\":" + facilityId, request);
 		}
 
+		/// <summary>A new player's base capture list: no targets, and the thread's notifications (all empty) open no dialog and throw nothing.</summary>
+		[Fact]
+		public void BaseCaptureOfANewPlayerListsNoTargets()
+		{
+			ToCity();
+			server.Run("tap baseCaptureButtonPrefab(Clone)");
+			Assert.True(ServerFixture.Wait(() => server.Asked("/base_capture/get_base_capture_list.php") && EngineHost.Screen().Contains("registerValue \"0/10\""), 10), EngineHost.Screen());
+			Assert.DoesNotContain("BaseCaptureNotification", EngineHost.Screen());
+			Assert.DoesNotContain(GoogleAnalyticsV4.getInstance().hits, h => h.StartsWith("exception: "));
+		}
+
 		/// <summary>
 		/// The base capture button: the player's two registered targets, after the thread's notifications (the NPC left the Fort,
 		/// Fort 2 fell: two dialogs, the empty one between them skipped); the Fort's detail shows its NPC card from the master.
