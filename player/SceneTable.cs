@@ -463,6 +463,8 @@ namespace Player
 				SceneList(c, "awakeningTextsForLegend", 1);
 				foreach (GameObject text in (List<GameObject>)Get(c, "awakeningTextsForLegend")) { if (text.GetComponents<Renderer>().Length == 0) text.AddComponent<MeshRenderer>(); if (text.GetComponents<EZGUI.SimpleSprite>().Length == 0) text.AddComponent<EZGUI.SimpleSprite>(); }
 			}
+			// the shout button's disabled icon is a button of its own (ShoutButton tints it), tapped while shouting is barred
+			if (c is ShoutButton) ((Component)Get(c, "disabledButtonIcon")).gameObject.AddComponent<UIButton>();
 			// the hunt time dialog's buttons, one per hunt length a dungeon offers (the count is not in the code: four)
 			if (c is HuntTimeSelectionView) SceneList(c, "selectButtons", 4);
 			// the union's enchant lightning: its two slanted lines, eight more and the four upright ones (indexes 10 to 13) that it places

@@ -141,6 +141,14 @@ public class ChatPanelView : NGUIBase
 
 		UIEventListener.Get(speakButton.gameObject).onClick = go => OnSpeakButton();
 		shoutButton.SetOnClickDelegate(OnShoutButton);
+		// 叫べない間はボタンの代わりに無効アイコンが押される
+		foreach (var icon in shoutButton.GetComponentsInChildren<UIButton>(true))
+		{
+			if (icon != shoutButton.Button)
+			{
+				EventDelegate.Add(icon.onClick, () => OnShoutButton(shoutButton));
+			}
+		}
 		updateButton.onClick.Clear();
 		EventDelegate.Add(updateButton.onClick, OnUpdateButton);
 		boardButton.SetOnClickDelegate(button => OnBoardButton());
@@ -474,7 +482,7 @@ public class ChatPanelView : NGUIBase
 	}
 
 	/// <summary>
-	/// Turns shouting on or off; where the limits forbid it, tells why.
+	/// Turns shouting on or off; where the limits forbid it (the disabled button's icon is tapped), tells why.
 	/// </summary>
 	private void OnShoutButton(NGUIButton button)
 	{

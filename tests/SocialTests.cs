@@ -139,6 +139,60 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// In the alliance's room of a leader: an empty remark is warned of, a shout is said only once confirmed; with the
+		/// hour's shouts used up, the barred shout button's tap tells why.
+		/// </summary>
+		[Fact]
+		public void ChatWarnsOfAnEmptyRemarkConfirmsAShoutAndTellsWhyAShoutIsBarred()
+		{
+			var login = ServerFixture.Data("admin_tools/force_login.json");
+			var sync = ServerFixture.Data("startup/synchronize.json");
+			login["login_user_info"]["alliance_post_type"] = 1;
+			sync["login_user_info"]["alliance_post_type"] = 1;
+			var chat = ServerFixture.Data("chat/get_new_chat_info.json");
+			chat["group_info_list"].AsArray().Add(JsonNode.Parse("{\"identifier_id\":3,\"name\":\"Knights\",\"disp_group_type\":0,\"can_shout\":true}"));
+			var said = ServerFixture.Data("chat/say_chat_remark.json");
+			said["shout_condition_info"]["shouted_count_an_hour"] = 99;
+			ServerFixture.WithData(() =>
+			{
+				server.LoginToCity();
+				server.Run("tap chatButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("nameLabel \"Knights\""), 20), EngineHost.Screen());
+				server.Run("tap speakButton");
+				Assert.Contains("コメントを入力してください", EngineHost.Screen());
+				server.Run("tap CommonDialog (Prefab)/centerButton");
+
+				server.Run("tap shoutButton");
+				server.Run("type chatPanelPrefab(Clone)/input to arms");
+				server.Run("tap speakButton");
+				Assert.Contains("ChatShoutConfirmMessage", EngineHost.Screen());
+				Assert.False(server.Asked("/chat/say_chat_remark.php"));
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/say_chat_remark.php", "\"group_identifier_id\":3,\"message\":\"to arms\",\"acquisition_num\":20,\"shout\":true"), 20));
+
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("disabledButtonIcon") != null, 20), EngineHost.Screen());
+				server.Run("tap disabledButtonIcon");
+				Assert.Contains("ワールドチャット回数を使い果たす", EngineHost.Screen());
+			}, ("admin_tools/force_login.json", login), ("startup/synchronize.json", sync), ("chat/get_new_chat_info.json", chat), ("chat/say_chat_remark.json", said));
+		}
+
+		/// <summary>
+		/// A friendly alliance's chat opened from the alliance page (its link): the chat's close brings the page of friendly
+		/// alliances.
+		/// </summary>
+		[Fact]
+		public void FriendlyAllianceChatOpenedFromTheAlliancePageClosesToTheFriendlyAllianceList()
+		{
+			server.LoginToCity();
+			Footer("Alliance");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("alliance/index.php?TSSID=session-2"), 20));
+			server.Run("open /alliance/index.php?open_friendly_alliance_chat=1");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Find("chatPanelPrefab(Clone)") != null, 20), EngineHost.Screen());
+			server.Run("tap chatPanelPrefab(Clone)/closeButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("alliance/friendly_alliance_list.php?TSSID=session-2"), 20), EngineHost.Screen());
+		}
+
+		/// <summary>
 		/// A player's link on the alliance page (whose scene stops the tasks) opens the profile over it, loaded from the
 		/// server; closing it shows the page again, with the tasks stopped again.
 		/// </summary>
@@ -153,6 +207,71 @@ namespace Tests
 			server.Run("tap ProfileView(Clone)/closeButton");
 			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("alliance/index.php?TSSID=session-2"), 20), EngineHost.Screen());
 			Assert.True(Solleren.TSS.Models.GameModel.Current.Scheduler.IsSuspend);
+		}
+
+		/// <summary>Opens the mail page and, over it, the profile of the player its link names (Neighbor, id 3).</summary>
+		void OpenNeighborsProfileOverTheMail()
+		{
+			server.LoginToCity();
+			server.Run("tap mailButtonPrefab(Clone)");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Mail" && EngineHost.Screen().Contains("mail/inbox.php?TSSID=session-2"), 30));
+			server.Run("open /profile/user.php?id=3");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("playerNameLabel \"Neighbor\""), 20), EngineHost.Screen());
+		}
+
+		/// <summary>Another player's profile invites them to the private chat room picked (the second); the invitation's end is shown.</summary>
+		[Fact]
+		public void ProfileInvitesThePlayerToThePrivateChatRoomPicked()
+		{
+			var profile = ServerFixture.Data("profile/get_user_profile.json");
+			profile["user"] = JsonNode.Parse("{\"user_id\":3,\"user_name\":\"Neighbor\"}");
+			var chat = ServerFixture.Data("chat/get_new_chat_info.json");
+			foreach (var room in new[] { "{\"identifier_id\":7,\"name\":\"Friends\",\"disp_group_type\":7,\"can_shout\":false}", "{\"identifier_id\":8,\"name\":\"Guild pals\",\"disp_group_type\":7,\"can_shout\":false}" })
+				chat["group_info_list"].AsArray().Add(JsonNode.Parse(room));
+			ServerFixture.WithData(() =>
+			{
+				OpenNeighborsProfileOverTheMail();
+				server.Run("tap privateChatButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("itemName \"Guild pals\""), 20), EngineHost.Screen());
+				server.Run("tap itemSelectionListItemPrefab(Clone)#2");
+				server.Run("tap acceptButton");
+				Assert.Contains("PrivateChatInviteUserConfirmMessage Neighbor Guild pals", EngineHost.Screen());
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/invite_private_chat_member.php", "{\"group_identifier_id\":8,\"user_id\":3}")
+					&& EngineHost.Screen().Contains("PrivateChatInviteUserEndMessage"), 20), EngineHost.Screen());
+			}, ("profile/get_user_profile.json", profile), ("chat/get_new_chat_info.json", chat));
+		}
+
+		/// <summary>
+		/// A leader looks at a member's bases from the member's profile: a base the server gives no authority over is
+		/// refused with the reason, and no map opens.
+		/// </summary>
+		[Fact]
+		public void AllianceMembersBaseWithoutBrowseAuthorityIsRefused()
+		{
+			var login = ServerFixture.Data("admin_tools/force_login.json");
+			var sync = ServerFixture.Data("startup/synchronize.json");
+			foreach (var info in new[] { login, sync })
+			{
+				info["login_user_info"]["alliance"] = JsonNode.Parse("{\"alliance_id\":5,\"alliance_name\":\"Knights\"}");
+				info["login_user_info"]["alliance_post_type"] = 1;
+			}
+			var profile = ServerFixture.Data("profile/get_user_profile.json");
+			profile["user"] = JsonNode.Parse("{\"user_id\":3,\"user_name\":\"Neighbor\"}");
+			profile["alliance"] = JsonNode.Parse("{\"alliance_id\":5,\"alliance_name\":\"Knights\"}");
+			var bases = ServerFixture.Data("profile/get_alliance_member_village_info.json");
+			bases["village_list"] = JsonNode.Parse("[{\"village_id\":21,\"village_name\":\"Outpost\",\"village_x\":12,\"village_y\":14},{\"village_id\":22,\"village_name\":\"Harbor\",\"village_x\":3,\"village_y\":7}]");
+			ServerFixture.WithData(() =>
+			{
+				OpenNeighborsProfileOverTheMail();
+				server.Run("tap showAllAllianceVillageButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("villageNameLabel \"Harbor(3,7)\""), 20), EngineHost.Screen());
+				server.Run("tap moveButton#2");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/profile/check_browse_village_authority.php", "{\"target_user_id\":3,\"target_village_id\":22}")
+					&& EngineHost.Screen().Contains("HaveNoBrowseAuthority"), 20), EngineHost.Screen());
+				Assert.Equal("Mail", EngineHost.CurrentScene);
+			}, ("admin_tools/force_login.json", login), ("startup/synchronize.json", sync), ("profile/get_user_profile.json", profile),
+				("profile/get_alliance_member_village_info.json", bases));
 		}
 
 		[Fact]
@@ -621,6 +740,36 @@ namespace Tests
 			server.Run("tap cancelButton");
 			server.Run("tap CommonDialog (Prefab)/rightButton");
 			Assert.True(ServerFixture.Wait(() => Asked(server, "/dungeon/cancel_area_dungeon.php", "{\"queue_id\":2}") && EngineHost.Screen().Contains("TroopsIsNotHunting"), 20), EngineHost.Screen());
+		}
+
+		/// <summary>An area search's time reduction uses a coupon held: the confirmation counts the coupons, the result the ones left.</summary>
+		[Fact]
+		public void AreaDungeonSearchTimeReductionUsesACouponHeld()
+		{
+			ServerFixture.WithData("item/get_user_coupon.json", answer => answer["user_coupon"]["coupon_speed_dungeon"] = 2, () =>
+			ServerFixture.WithData("dungeon/reduce_time_area_dungeon_hunt.json", answer => answer["user_coupon"]["coupon_speed_dungeon"] = 1, () =>
+			{
+				server.LoginToCity();
+				Footer("Dungeon");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("nameLabel \"Labyrinth\""), 20));
+				server.Run("tap huntButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "AreaDungeon" && EngineHost.Screen().Contains("TroopsIsNotHunting"), 30), "scene " + EngineHost.CurrentScene);
+				// each side button's first tap shows its hint
+				foreach (string button in new[] { "sideButtonHunt", "sideButtonBoost" })
+				{
+					server.Run("tap " + button);
+					server.Run("tap closeButton0");
+					server.Run("tap CommonDialog (Prefab)/rightButton");
+				}
+				server.Run("tap sideButtonHunt");
+				server.Run("tap huntButton");
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("TroopsIsHunting"), 20), EngineHost.Screen());
+				server.Run("tap sideButtonBoost");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("CurrentItemNumAndUsedItemNum 2 1"), 20), EngineHost.Screen());
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/dungeon/reduce_time_area_dungeon_hunt.php") && EngineHost.Screen().Contains("PossessionItemNumFormat 1"), 20), EngineHost.Screen());
+			}));
 		}
 
 		/// <summary>
