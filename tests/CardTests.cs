@@ -217,7 +217,7 @@ namespace Tests
 				OpenCardDetail(1);
 				server.Run("tap assistCardButton");
 				server.Run("tap commonButton");
-				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "AssistDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("AssistDeck"), 30), "scene " + EngineHost.CurrentScene);
 				server.Run("wait 30");
 				string screen = EngineHost.Screen();
 				Assert.Contains("mainCardLabel \"Main\"", screen);
@@ -287,7 +287,7 @@ namespace Tests
 		{
 			Open("Duel");
 			server.Run("tap deckButton");
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "DuelDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("DuelDeck"), 30), "scene " + EngineHost.CurrentScene);
 			server.Run("wait 30");
 
 			// the duel deck's list is the deck view's own: every card of the player's (by acquisition)
@@ -432,7 +432,7 @@ namespace Tests
 				server.LoginToCity();
 				server.Run("tap facilityButton#1");
 				server.Run("tap cardSetButton");
-				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "VillageDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("VillageDeck"), 30), "scene " + EngineHost.CurrentScene);
 				server.Run("wait 30");
 				Assert.Contains("CardCountText \"NumberOfVillageCards 1\"", EngineHost.Screen());
 				Assert.DoesNotContain("CommonDialog", EngineHost.Screen());
@@ -453,7 +453,7 @@ namespace Tests
 			OpenCardDetail(1);
 			server.Run("tap assistCardButton");
 			server.Run("tap commonButton");
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "AssistDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("AssistDeck"), 30), "scene " + EngineHost.CurrentScene);
 			server.Run("wait 30");
 			// the assist place at (100, 50) of the layout
 			server.Run("drag thumbnailButton#2 768,420");
@@ -474,7 +474,7 @@ namespace Tests
 				server.LoginToCity();
 				server.Run("tap facilityButton#1");
 				server.Run("tap cardSetButton");
-				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "VillageDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("VillageDeck"), 30), "scene " + EngineHost.CurrentScene);
 				server.Run("tap pictureBoxButton");
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("Three cards"), 30), EngineHost.Screen());
 				Assert.Contains("registeredCardNumber \"3 / 3\"", EngineHost.Screen());

@@ -22,7 +22,7 @@ namespace Tests
 		void ToCity()
 		{
 			server.LoginToCity();
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "City" && !EZGUI.UIManager.InputLocked()
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("City")
 				&& UnityEngine.Object.FindObjectsOfType<FacilityView>().Length > 0, 30), "scene " + EngineHost.CurrentScene);
 			server.Run("wait 30");
 			lock (server.Requests) server.Requests.Clear();
@@ -56,7 +56,7 @@ namespace Tests
 		void TapTo(string name, string scene)
 		{
 			server.Run("tap " + name);
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == scene && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown(scene), 30), "scene " + EngineHost.CurrentScene);
 		}
 
 		/// <summary>A dungeon that can be explored is offered by the guide at the first City visit; its button leads there.</summary>
@@ -283,7 +283,7 @@ namespace Tests
 		{
 			ToCity();
 			server.Run("tap QuestButton");
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Quest" && !EZGUI.UIManager.InputLocked(), 20), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("Quest"), 20), "scene " + EngineHost.CurrentScene);
 
 			server.Run("open " + Page("change_scene=PanelQuest"));
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "PanelQuest" && server.Asked("/panel_quest/get_panel_quest_list.php"), 20),
@@ -334,7 +334,7 @@ namespace Tests
 		{
 			ToCity();
 			server.Run("tap QuestButton");
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Quest" && !EZGUI.UIManager.InputLocked(), 20), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("Quest"), 20), "scene " + EngineHost.CurrentScene);
 
 			// the page starts the navigation of quest_navi_1: a page for each of its pictures, with its text
 			server.Run("open " + Page("start_quest_navi=" + Uri.EscapeDataString("{\"asset_name\":\"quest_navi_1\"}")));
@@ -417,7 +417,7 @@ namespace Tests
 		{
 			ToCity();
 			server.Run("tap QuestButton");
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Quest" && !EZGUI.UIManager.InputLocked(), 20), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("Quest"), 20), "scene " + EngineHost.CurrentScene);
 			server.Run("open " + Page("quest_data=%7B%22quest_id%22%3A1%2C%22is_complete%22%3Afalse%2C%22asset%22%3Anull%2C%22navigate_scene_name%22%3A%22Deck%22%2C%22key_quest%22%3Anull%7D"));
 
 			server.Run("open " + Page("is_quest_complete=1"));
@@ -438,7 +438,7 @@ namespace Tests
 				for (int i = 0; i < 2; i++)
 				{
 					server.Run("tap CityButton");
-					Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "City" && !EZGUI.UIManager.InputLocked(), 30));
+					Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("City"), 30));
 					server.Run("wait 30");
 				}
 				Assert.Contains("adviceText \"UNLOCKED_VILLAGE_EXTENSION\"", EngineHost.Screen());

@@ -16,17 +16,12 @@ namespace Tests
 			this.server = server;
 		}
 
-		/// <summary>Logs in, closes the campaign page and taps a footer menu button; waits for the scene.</summary>
+		/// <summary>Logs in (to City) and taps a footer menu button; waits for the scene.</summary>
 		void FromFooter(string button, string scene)
 		{
-			server.Boot();
-			server.Run("wait 30");
-			server.Run("tap loginButton");
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Campaign", 60), "scene " + EngineHost.CurrentScene);
-			server.Run("open uniwebview://webview?close=true");
-			Assert.True(ServerFixture.Wait(() => EngineHost.Find(button) != null, 60), "scene " + EngineHost.CurrentScene);
+			server.LoginToCity();
 			server.Run("tap " + button);
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == scene, 60), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown(scene), 60), "scene " + EngineHost.CurrentScene);
 			server.Run("wait 60");
 		}
 

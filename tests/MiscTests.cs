@@ -30,7 +30,7 @@ namespace Tests
 		void Tap(string name, string scene)
 		{
 			server.Run("tap " + name);
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == scene && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown(scene), 30), "scene " + EngineHost.CurrentScene);
 			server.Run("wait 10");
 		}
 
@@ -137,7 +137,7 @@ namespace Tests
 		{
 			server.LoginToCity();
 			GameModel.Current.WebView.OpenWebViewWithCloseButton("/help/detail.php", new Dictionary<string, string> { { "id", "4" } });
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WebView" && !EZGUI.UIManager.InputLocked(), 30));
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("WebView"), 30));
 			server.Run("wait 10");
 			Assert.Equal(1, Count("GET", "/help/detail.php?id=4&TSSID=" + GameModel.Current.User.TssID));
 			Assert.Contains("help/detail", EngineHost.Screen());
@@ -203,7 +203,7 @@ namespace Tests
 			server.LoginToCity();
 			Tap("QuestButton", "Quest");
 			OpenLink("/quest/index.php?change_scene=PanelQuest");
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "PanelQuest" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("PanelQuest"), 30), "scene " + EngineHost.CurrentScene);
 			Tap("presentButton", "PresentBox");
 			Assert.Contains("presentName \"KP x100\"", EngineHost.Screen());
 			Assert.Contains("presentName \"Build Speed-up Coupon x1\"", EngineHost.Screen());
@@ -258,7 +258,7 @@ namespace Tests
 			server.Run("back");
 			Assert.DoesNotContain("web ", EngineHost.Screen());
 			server.Run("back");
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "City" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("City"), 30), "scene " + EngineHost.CurrentScene);
 			server.Run("back");
 			Assert.Contains("NativeDialog \"ConfirmationDialogTitle: ReturnTitleDialogMessage\"", EngineHost.Screen());
 			server.Run("tap positiveButton");

@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text.Json.Nodes;
@@ -19,8 +21,11 @@ namespace Tests
 	public class ServerFixture : IDisposable
 	{
 		public readonly int Port;
-		public readonly List<string> Requests = new List<string>();
+		readonly List<string> requests = new List<string>();
+		readonly ConcurrentQueue<string> printed = new ConcurrentQueue<string>();
 		readonly Process process;
+		static readonly HttpClient client = new HttpClient();
+		int marksSent, marksRead;
 
 		public ServerFixture() : this("ServerData")
 		{
@@ -39,9 +44,31 @@ namespace Tests
 			start.ArgumentList.Add(Port.ToString());
 			start.ArgumentList.Add(Path.Combine(dir, dataFolder));
 			process = Process.Start(start);
-			process.OutputDataReceived += (sender, e) => { if (e.Data != null) lock (Requests) Requests.Add(e.Data); };
+			process.OutputDataReceived += (sender, e) =>
+			{
+				if (e.Data == null) return;
+				if (e.Data.StartsWith("GET /mark ")) Interlocked.Increment(ref marksRead);
+				else printed.Enqueue(e.Data);
+			};
 			process.BeginOutputReadLine();
-			Wait(() => { lock (Requests) return Requests.Count > 0; }, 20, false);
+			Wait(() => !printed.IsEmpty, 20, false);
+		}
+
+		/// <summary>
+		/// The server's request log, read up to every answer the game has had: the log comes on another thread, so a
+		/// mark is asked and awaited (the server prints each request before it answers it, one after another).
+		/// </summary>
+		public List<string> Requests
+		{
+			get
+			{
+				client.GetAsync("http://127.0.0.1:" + Port + "/mark").Result.Dispose();
+				int sent = ++marksSent;
+				Assert.True(Wait(() => Volatile.Read(ref marksRead) >= sent, 30, false), "no mark in the server's log");
+				string line;
+				lock (requests) while (printed.TryDequeue(out line)) requests.Add(line);
+				return requests;
+			}
 		}
 
 		/// <summary>A copy of the player's Resources folder whose config points at this server.</summary>
@@ -60,7 +87,8 @@ namespace Tests
 
 		public bool Asked(string path)
 		{
-			lock (Requests) return Requests.Any(r => r.StartsWith("POST ") && r.Split(' ')[1].EndsWith(path));
+			List<string> log = Requests;
+			lock (log) return log.Any(r => r.StartsWith("POST ") && r.Split(' ')[1].EndsWith(path));
 		}
 
 		/// <summary>Boots the game with no saved data, as a new install does, and waits for the ForceLogin scene.</summary>
@@ -90,11 +118,20 @@ namespace Tests
 			// the world list's answer selects the world that the login enters
 			Assert.True(Wait(() => !EZGUI.UIManager.InputLocked() && Solleren.TSS.Models.GameModel.Current.World != null, 30), "no world at ForceLogin");
 			Run("tap loginButton");
-			Assert.True(Wait(() => EngineHost.CurrentScene == "City" || (EngineHost.CurrentScene == "Campaign"
-				&& EngineHost.Find("closeButton") != null && !EZGUI.UIManager.InputLocked()), 60), "scene " + EngineHost.CurrentScene);
+			Assert.True(Wait(() => EngineHost.CurrentScene == "City" || (Shown("Campaign") && EngineHost.Find("closeButton") != null), 60), "scene " + EngineHost.CurrentScene);
 			if (EngineHost.CurrentScene == "Campaign") Run("tap closeButton");
-			Assert.True(Wait(() => EngineHost.CurrentScene == "City" && !EZGUI.UIManager.InputLocked(), 60), "scene " + EngineHost.CurrentScene);
+			Assert.True(Wait(() => Shown("City"), 60), "scene " + EngineHost.CurrentScene);
 			Assert.NotNull(UnityEngine.Object.FindObjectOfType<CityController>());
+		}
+
+		/// <summary>
+		/// Whether the scene is on and takes taps: its change is over (the scene told it is ready, the fade-in ended). An
+		/// unlocked input alone is no sign: a scene just loaded has a new UIManager, which the fade locks from its next Update.
+		/// </summary>
+		public static bool Shown(string scene)
+		{
+			var game = Solleren.TSS.Models.GameModel.Current;
+			return EngineHost.CurrentScene == scene && !EZGUI.UIManager.InputLocked() && !game.SceneChanger.IsAlreadyChanged && !game.Fader.IsFadeIn;
 		}
 
 		/// <summary>A player's command (tap, type, open, back, wait), as typed at the player's prompt.</summary>
@@ -103,13 +140,16 @@ namespace Tests
 			Player.Program.Run(command);
 		}
 
-		/// <summary>Runs frames (or sleeps) until the condition holds or the seconds run out.</summary>
+		/// <summary>
+		/// Runs frames until the condition holds or the game's seconds (frames of EngineHost.FrameTime) run out, as the game
+		/// goes on by frames however slowly a loaded machine runs them (without frames, the clock's seconds).
+		/// </summary>
 		public static bool Wait(Func<bool> condition, int seconds, bool frames = true)
 		{
 			var clock = Stopwatch.StartNew();
-			while (!condition())
+			for (int frame = 0; !condition(); frame++)
 			{
-				if (clock.Elapsed.TotalSeconds > seconds) return false;
+				if (frames ? frame * EngineHost.FrameTime > seconds : clock.Elapsed.TotalSeconds > seconds) return false;
 				if (frames) Player.Program.Frames(1);
 				Thread.Sleep(10);
 			}

@@ -29,7 +29,7 @@ namespace Tests
 		{
 			server.LoginToCity();
 			Tap(button);
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == scene && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown(scene), 30), "scene " + EngineHost.CurrentScene);
 		}
 
 		string Request(string path)
@@ -215,7 +215,7 @@ namespace Tests
 			Tap("purchaseButton(Clone)");
 			Tap("lButton");
 			Tap("ShopNotEnoughCPPopupWindow (Prefab)/offerButton");
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Offer" && !EZGUI.UIManager.InputLocked(), 20), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("Offer"), 20), "scene " + EngineHost.CurrentScene);
 
 			Tap("RewardBtn");
 

@@ -19,7 +19,7 @@ namespace Tests
 		void Footer(string scene)
 		{
 			server.Run("tap " + scene + "Button");
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == scene && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown(scene), 30), "scene " + EngineHost.CurrentScene);
 		}
 
 		/// <summary>Logs in, opens the dungeons and taps the Cave's banner (the list's second, after the area dungeon's).</summary>
