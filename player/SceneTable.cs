@@ -42,7 +42,7 @@ namespace Player
 			{ "Activation", new[] { "ActivationController" } },
 			{ "StopAccountExplanation", new[] { "StopAccountExplanationController" } },
 			{ "Campaign", new[] { "CampaignController" } },
-			{ "City", new[] { "CityTutorialController", "CityController", "NewInfoController", "CameraController", "VillageToTerritoryView", "GameEndInformationView" } },
+			{ "City", new[] { "CityTutorialController", "CityController", "NewInfoController", "CameraController", "VillageToTerritoryView", "GameEndInformationView", "HeaderView" } },
 			{ "Map", new[] { "WorldMapController", "MapSidePanelController" } },
 			{ "Deck", new[] { "DeckController", "DeckTutorialController" } },
 			{ "VillageDeck", new[] { "VillageDeckController" } },
@@ -434,6 +434,16 @@ namespace Player
 			// the coordinate search's fields take numbers only
 			if (c is MapSearchAxisPanel)
 				foreach (string name in new[] { "inputTextX", "inputTextY" }) typeof(CommonUITextField).GetField("numberOnly", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Get(c, name), true);
+			// the lineup's card prefabs, out of the scene: the pickup one holds a card's view, the normal one a row of two small cards
+			if (c is LineupView && ((Component)Get(c, "pickupCardPrefab")).transform.parent == c.transform)
+				foreach (var card in new[] { ("pickupCardPrefab", typeof(LineupCardListItemView)), ("normalCardPrefab", typeof(LineupCardSmallListItemView)) })
+				{
+					var prefab = new GameObject(card.Item1);
+					prefab.transform.SetParent(c.transform, false);
+					prefab.AddComponent(card.Item2);
+					Set(c, card.Item1, prefab.AddComponent<Prefab>());
+					Prefab(prefab);
+				}
 			// the lot categories' grid stacks them downwards (the code gives its cells a height and no width)
 			if (c is LotCategoryListView) ((UIGrid)Get(c, "grid")).arrangement = UIGrid.Arrangement.Vertical;
 			// the mini map's GUI camera is EZGUI's (orthographic, as the scene's); its frame is twice its pin's limits across

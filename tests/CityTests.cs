@@ -149,6 +149,15 @@ namespace Tests
 			}))));
 		}
 
+		/// <summary>City's header shows the gold (held and its cap) and the population of the server's data.</summary>
+		[Fact]
+		public void CityHeaderShowsTheResourcesHeld()
+		{
+			ToCity();
+			Shows("goldAmount \"1000 / 10000\"");
+			Assert.Contains("populationAmount \"100\"", EngineHost.Screen());
+		}
+
 		/// <summary>The village's queue of turning into territory shows its bar in City; the bar's cancel (confirmed) asks the server to cancel it.</summary>
 		[Fact]
 		public void VillageTurningIntoTerritoryShowsItsBarWhichCancelsIt()
