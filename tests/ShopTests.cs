@@ -134,10 +134,10 @@ namespace Tests
 			WithCp(500, () =>
 			{
 				Open("LotButton", "Lot");
-				Assert.Contains("cardHoldersCount \"0/100\"", EngineHost.Screen());
+				Assert.Contains("cardHoldersCount \"3/100\"", EngineHost.Screen());
 				Tap("plusButton");
 				Tap("CommonDialog (Prefab)/rightButton");
-				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("cardHoldersCount \"0/105\""), 20), EngineHost.Screen());
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("cardHoldersCount \"3/105\""), 20), EngineHost.Screen());
 				Assert.NotNull(Request("/charge/up_max_card_num.php"));
 			});
 		}
@@ -332,6 +332,18 @@ namespace Tests
 				Assert.True(ServerFixture.Wait(() => server.Asked("/lot/draw.php"), 10));
 				Assert.Contains("\"lot_id\":3", Request("/lot/draw.php"));
 			}, ("lot/lot_info.json", info), ("lot/draw.json", draw));
+		}
+
+		/// <summary>A lot's lineup lists its cards (the lineup master's): a card's button opens its detail.</summary>
+		[Fact]
+		public void LotLineupListsItsCardsWhoseButtonOpensTheDetail()
+		{
+			Open("LotButton", "Lot");
+			Tap("lineupButton");
+			Assert.Contains("lineupName \"LotLineup：Lite Lot\"", EngineHost.Screen());
+			Tap("button");
+			// card 1's total combat power (the card master's)
+			Assert.Matches("TotalCombatPower\"[^\n]*\n *value \"100\"", EngineHost.Screen());
 		}
 
 		/// <summary>A lot the server can't draw for a full card holder offers the union, which its button opens.</summary>
