@@ -127,6 +127,8 @@ public class TowerDeckController : DeckControllerBase, IDeckViewEvent
         sortConf.OrderList[12] = new OrderSetting { Type = OrderSetting.ElemType.CHARACTERISTICS };
         sortConf.OrderList[13] = new OrderSetting { Type = OrderSetting.ElemType.GOD };
         sortConf.OrderList[14] = new OrderSetting { Type = OrderSetting.ElemType.DISTRIBUTION };
+        // The entries are set after the array was stored, so their names are filled here (the sort dialog shows them).
+        CardOrder.FillSettingName(sortConf.OrderList);
 
         return sortConf;
     }

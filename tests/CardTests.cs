@@ -48,6 +48,17 @@ namespace Tests
 			Assert.Contains("SortOrderAssistAbilityText", labels);
 		}
 
+		/// <summary>The union's sort dialog names each of its 18 kinds once.</summary>
+		[Fact]
+		public void UnionSortDialogNamesEachKindOnce()
+		{
+			Open("Union");
+			server.Run("tap sortButton");
+			var labels = UnityEngine.Object.FindObjectsOfType<EZGUI.UIListItemContainer>().Where(i => i.name.StartsWith("listItemPrefab"))
+				.Select(i => i.GetComponentInChildren<EZGUI.UIButton>().Text).ToList();
+			Assert.Equal(18, labels.Distinct().Count());
+		}
+
 		[Fact]
 		public void DeckListFollowsTheSortKeptFromTheLastVisit()
 		{

@@ -442,6 +442,22 @@ namespace Tests
 			});
 		}
 
+		/// <summary>The tower unit's sort dialog names each of its 15 kinds, once.</summary>
+		[Fact]
+		public void TowerDeckSortDialogNamesEachKindOnce()
+		{
+			Open("TowerButton", "Tower");
+			server.Run("tap huntButton");
+			server.Run("tap challengeButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("deckButton"), 30));
+			server.Run("tap deckButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "TowerDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			server.Run("tap sortButton");
+			var labels = UnityEngine.Object.FindObjectsOfType<EZGUI.UIListItemContainer>().Where(i => i.name.StartsWith("listItemPrefab"))
+				.Select(i => i.GetComponentInChildren<EZGUI.UIButton>().Text).Where(t => !string.IsNullOrEmpty(t)).ToList();
+			Assert.Equal(15, labels.Distinct().Count());
+		}
+
 		[Fact]
 		public void TowerDeckEditsTheChallengeUnitAndComesBack()
 		{

@@ -10,19 +10,19 @@ namespace Solleren.TSS.Constant
         public const int SKILL_ID = (int)CardOrderType.SkillId;
 
         /// <summary>
-        /// タワー編成の並び替えの種類。CardOrderType の番号を使う（並べるキーの無い名前は近い種類に寄せる）
+        /// タワー編成の並び替えの種類。CardOrderType の番号を使う（並べるキーの無い名前は, デッキの並び替えのうち残る種類を順に使い, 各表示名は一度ずつ）
         /// </summary>
         public static class ElemType
         {
-            public const int NAME = (int)CardOrderType.CardNumber;
+            public const int NAME = (int)CardOrderType.TroopCount;
             public const int WEAPON_TYPE = (int)CardOrderType.AssistAbility;
             public const int LEVEL = (int)CardOrderType.UnionCount;
-            public const int ID = (int)CardOrderType.CardNumber;
+            public const int ID = (int)CardOrderType.CombatPower;
             public const int RANK = (int)CardOrderType.Rarity;
-            public const int THEME = (int)CardOrderType.Element;
+            public const int THEME = (int)CardOrderType.CombatPowerOfOriginal;
             public const int SKILL = (int)CardOrderType.SkillId;
             public const int ACQUISITION_DATE = (int)CardOrderType.Acquisition;
-            public const int PICKUP_DAY = (int)CardOrderType.Acquisition;
+            public const int PICKUP_DAY = (int)CardOrderType.Attack;
             public const int RECOMMENDED_LEVEL = (int)CardOrderType.Recommend;
             public const int CARD_LEVEL = (int)CardOrderType.UnionCount;
             public const int ELEMENTAL = (int)CardOrderType.Element;
@@ -44,11 +44,11 @@ namespace Solleren.TSS.Constant
     public class SortConfig
     {
         /// <summary>
-        /// 合成画面の並び替えの種類。値は CardOrderType の番号（並べるキーの無い名前は近い種類に寄せる）
+        /// 合成画面の並び替えの種類。値は CardOrderType の番号（並べるキーの無い名前は, デッキの並び替えのうち残る種類を順に使い, 各表示名は一度ずつ）
         /// </summary>
         public enum SortOrderOptions
         {
-            ID = CardOrderType.CardNumber,
+            ID = CardOrderType.Acquisition,
             LEVEL = CardOrderType.UnionCount,
             HEIGHT = CardOrderType.CombatPower,
             ATTACK = CardOrderType.Attack,
@@ -59,13 +59,13 @@ namespace Solleren.TSS.Constant
             AGILITY = CardOrderType.Speed,
             SKILL_ID = CardOrderType.SkillId,
             CARD_TYPE = CardOrderType.Rarity,
-            CARD_GENRE = CardOrderType.Element,
+            CARD_GENRE = CardOrderType.CombatPowerOfOriginal,
             KINDNESS_EXP = CardOrderType.Morale,
-            LAST_MODIFIED = CardOrderType.Acquisition,
+            LAST_MODIFIED = CardOrderType.Move,
             LAST_PASSIVE_MODIFIED = CardOrderType.AbilityRank,
             COST = CardOrderType.Cost,
             ARMOR_WEAPON = CardOrderType.AssistAbility,
-            SKILL_LIMIT_BREAK_RATIO = CardOrderType.SkillId,
+            SKILL_LIMIT_BREAK_RATIO = CardOrderType.Destroy,
         }
 
         /// <summary>
