@@ -42,7 +42,7 @@ namespace Player
 			{ "Activation", new[] { "ActivationController" } },
 			{ "StopAccountExplanation", new[] { "StopAccountExplanationController" } },
 			{ "Campaign", new[] { "CampaignController" } },
-			{ "City", new[] { "CityTutorialController", "CityController", "NewInfoController", "CameraController", "VillageToTerritoryView", "GameEndInformationView", "HeaderView" } },
+			{ "City", new[] { "CityTutorialController", "VillageToTerritoryView", "CityController", "NewInfoController", "CameraController", "GameEndInformationView", "HeaderView" } },
 			{ "Map", new[] { "WorldMapController", "MapSidePanelController" } },
 			{ "Deck", new[] { "DeckController", "DeckTutorialController" } },
 			{ "VillageDeck", new[] { "VillageDeckController" } },
@@ -292,7 +292,7 @@ namespace Player
 					// queue); the side buttons of the panels sit on one bar of the scene; the other panels start dismissed
 					var sideButtons = new GameObject("sidePanelButtons");
 					sideButtons.transform.SetParent(city.transform, false);
-					foreach (var panelView in new[] { ("facilityQueuePanel", typeof(FacilityQueueView)), ("villageListPanel", typeof(VillageListView)), ("battleQueuePanel", typeof(BattleQueueView)), ("facilityDetailPanel", typeof(FacilityDetailView)) })
+					foreach (var panelView in new[] { ("facilityQueuePanel", typeof(FacilityQueueView)), ("villageListPanel", typeof(VillageListView)), ("battleQueuePanel", typeof(BattleQueueView)), ("facilityDetailPanel", typeof(FacilityDetailView)), ("facilityOutlinePanel", typeof(FacilityOutlineView)) })
 					{
 						var cityPanel = (Component)Get(city, panelView.Item1);
 						Component view = cityPanel.GetComponent(panelView.Item2);

@@ -85,13 +85,13 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// The village card deck, entered from a link of the quest page, shows the castle's village card (card 1) and its
-		/// skill; the synchronisation that the scene's start asks raises no error before the deck is set up.
+		/// The village card deck, entered from a link of the quest page, shows the castle's village card (card 1, the login's)
+		/// and its skill.
 		/// </summary>
 		[Fact]
 		public void VillageDeckShowsTheVillageCardsSkill()
 		{
-			var login = ServerFixture.Data("startup/world_login.json");
+			var login = ServerFixture.Data("admin_tools/force_login.json");
 			var sync = ServerFixture.Data("startup/synchronize.json");
 			login["login_user_info"]["village"][0]["village_card_id"] = 1;
 			sync["login_user_info"]["village"][0]["village_card_id"] = 1;
@@ -103,7 +103,7 @@ namespace Tests
 				server.Run("wait 30");
 				Assert.Contains("skillDescriptionText \"[#24162A]Slash\"", EngineHost.Screen());
 				Assert.Null(EngineHost.Find("CommonDialog (Prefab)"));
-			}, ("startup/world_login.json", login), ("startup/synchronize.json", sync));
+			}, ("admin_tools/force_login.json", login), ("startup/synchronize.json", sync));
 		}
 
 		[Fact]
@@ -328,7 +328,7 @@ namespace Tests
 		[Fact]
 		public void PartnerButtonOpensTheAssistDeckWithItsCardList()
 		{
-			var login = ServerFixture.Data("startup/world_login.json");
+			var login = ServerFixture.Data("admin_tools/force_login.json");
 			var sync = ServerFixture.Data("startup/synchronize.json");
 			login["login_user_info"]["card"][2]["assist_target_card_id"] = 1;
 			sync["login_user_info"]["card"][2]["assist_target_card_id"] = 1;
@@ -342,7 +342,7 @@ namespace Tests
 				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "AssistDeck", 30), "scene " + EngineHost.CurrentScene);
 				server.Run("wait 30");
 				Assert.Contains("CardCountText \"NumberOfCards  3/100\"", EngineHost.Screen());
-			}, ("startup/world_login.json", login), ("startup/synchronize.json", sync));
+			}, ("admin_tools/force_login.json", login), ("startup/synchronize.json", sync));
 		}
 			/// <summary>The player's cards as the login, the synchronize and the card list answer them, each changed alike.</summary>
 		static (string, JsonNode)[] PlayerCards(Action<JsonArray> change)

@@ -448,12 +448,12 @@ namespace Tests
 		[Fact]
 		public void ExtendedHomeVillageBringsItsAdviceToCity()
 		{
-			ToCity();
-			var sync = ServerFixture.Data("startup/synchronize.json");
-			sync["login_user_info"]["village"][0]["extension_flg"] = true;
+			var login = ServerFixture.Data("admin_tools/force_login.json");
+			login["login_user_info"]["village"][0]["extension_flg"] = true;
 			ServerFixture.WithData(() =>
 			{
-				// City's synchronize brings the extended home village; the advice shows when City takes the news again
+				// the login brings the extended home village; the advice shows when City takes the news again
+				ToCity();
 				for (int i = 0; i < 2; i++)
 				{
 					server.Run("tap CityButton");
@@ -463,7 +463,7 @@ namespace Tests
 				Assert.Contains("adviceText \"UNLOCKED_VILLAGE_EXTENSION\"", EngineHost.Screen());
 				server.Run("tap adviceView/button");
 				Assert.DoesNotContain("adviceText", EngineHost.Screen());
-			}, ("startup/synchronize.json", sync));
+			}, ("admin_tools/force_login.json", login));
 		}
 
 		/// <summary>The castle's detail renames the village with the typed name; the village list keeps the one village (the answer is that village).</summary>
@@ -695,7 +695,9 @@ namespace Tests
 		{
 			WithUserInfo(info => info["resource_status"]["fame"]["total"] = 200, () =>
 			{
+				// City's start queues the advice; it shows when City takes the news again
 				ToCity();
+				TapTo("CityButton", "City");
 				Shows("adviceText \"UNLOCKED_NEW_VILLAGE_1\"");
 				TapTo("adviceView/jumpButton", "Map");
 			});

@@ -473,7 +473,7 @@ namespace Tests
 			server.Run("wait 30");
 			lock (server.Requests) server.Requests.Clear();
 			server.Run("tap exitButton");
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Tower" && server.Asked("/tower/get_tower_unit.php"), 30), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Tower" && UnityEngine.Object.FindObjectOfType<TowerUnitView>() != null, 30), "scene " + EngineHost.CurrentScene);
 		}
 
 		/// <summary>Opens the league duel (its leader's notice closed); waits until it takes taps.</summary>
