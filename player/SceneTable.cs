@@ -350,6 +350,13 @@ namespace Player
 				{
 					sceneCamera.GetComponent<Camera>().orthographic = true;
 					sceneCamera.GetComponent<Camera>().orthographicSize = (float)Get(mapCamera, "cameraSize");
+					// the destination flags mark tiles of the controller's tile view, each a copy of its sign prefab
+					foreach (string name in new[] { "allianceDestinationView", "personalDestinationView" })
+						if (mapCamera.GetType().GetField(name) is FieldInfo flagsField && flagsField.GetValue(mapCamera) is Component flags)
+						{
+							Set(flags, "mapWholeView", Get(mapCamera, "map"));
+							Prefab(flags.GetComponentInChildren<PersonalDestinationSignView>(true).gameObject);
+						}
 				}
 				if (go.GetComponent<WorldMapController>() is WorldMapController worldMap)
 				{
@@ -360,7 +367,27 @@ namespace Player
 				}
 				// the side panels' mapWholeView is the map controller's tile view (a plain object reference in the scene file)
 				if (go.GetComponent<MapSidePanelController>() is MapSidePanelController side && objects.Select(o => o.GetComponent<MapControllerBase>()).FirstOrDefault(m => m != null) is MapControllerBase mapController)
+				{
 					Set(side, "mapWholeView", ((Component)Get(mapController, "map")).gameObject);
+					// each panel holds its view, whose side button sits on the side panel's bar; the panels start dismissed
+					foreach (var panelView in new[] { ("villageListPanel", typeof(VillageListView)), ("inputAxisPanel", typeof(MapSearchAxisPanel)), ("battleQueuePanel", typeof(BattleQueueView)) })
+					{
+						var sidePanel = (Component)Get(side, panelView.Item1);
+						Component view = sidePanel.GetComponent(panelView.Item2);
+						if (view.GetType().GetField("sidePanelButtons", BindingFlags.Instance | BindingFlags.NonPublic) != null) Set(view, "sidePanelButtons", Get(side, "sidePanelButtons"));
+						sidePanel.gameObject.SetActive(false);
+					}
+					// the coordinate search's bookmark list is another panel of the same manager, whose close brings the search back
+					var search = ((Component)Get(side, "inputAxisPanel")).GetComponent<MapSearchAxisPanel>();
+					var list = new GameObject("bookmarkListPanel");
+					list.transform.SetParent(side.transform, false);
+					typeof(MapSearchAxisPanel).GetField("bookmarkListPanel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(search, list.AddComponent<EZGUI.UIBistateInteractivePanel>());
+					var bookmarks = list.AddComponent<BookmarkListView>();
+					typeof(BookmarkListView).GetField("mapAxisPanel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(bookmarks, Get(side, "inputAxisPanel"));
+					Set(search, "uiPanelManager", Get(side, "uiPanelManager"));
+					Set(bookmarks, "uiPanelManager", Get(side, "uiPanelManager"));
+					list.SetActive(false);
+				}
 				if (go.GetComponent<WarSidePanelController>() is WarSidePanelController warSide && objects.Select(o => o.GetComponent<MapControllerBase>()).FirstOrDefault(m => m != null) is MapControllerBase warMapController)
 				{
 					Set(warSide, "mapWholeView", Get(warMapController, "map"));
@@ -551,6 +578,9 @@ namespace Player
 				Invokes((EZGUI.AutoSpriteControlBase)Get(c, "scrollNextButton"), c, "OnScrollNextButton");
 				Invokes((EZGUI.AutoSpriteControlBase)Get(c, "chatButton"), c, "OnChatButton");
 			}
+			// the dispatch information's filter opens on its switch button; a row's instant return button is a prefab it copies
+			if (c is BattleQueueSortView) c.gameObject.SetActive(false);
+			if (c is BattleQueueListItem) Prefab(((Component)Get(c, "returnTroopsNowButtonPrefab")).gameObject);
 			// the sortie panel's unit tabs (the count is not in the code: three)
 			if (c is SortieTabController) SceneList(c, "tabList", 3);
 			// the tile detail's buttons are its action buttons, each shown on an own territory

@@ -167,7 +167,8 @@ public abstract class MapControllerBase : EventDrivenBehavior
 	/// </summary>
 	private void CheckTileTap(Camera cam)
 	{
-		if (Input.GetMouseButtonDown(0))
+		// A press on a control (a panel's button, the mini map's pin) is the UI's, not the map's.
+		if (Input.GetMouseButtonDown(0) && !UIManager.instance.DidAnyPointerHitUI())
 		{
 			pressPosition = Input.mousePosition;
 			pressCameraPosition = cam.transform.position;

@@ -105,6 +105,7 @@ namespace EZGUI
         {
             if (UIManager.InputLocked())
                 return;
+            UIManager.pointerHitUI = false;
             var ptr = new POINTER_INFO();
             ptr.evt = touch.phase == TouchPhase.Began ? POINTER_INFO.INPUT_EVENT.PRESS : touch.phase != TouchPhase.Ended ? POINTER_INFO.INPUT_EVENT.DRAG
                 : over == on ? POINTER_INFO.INPUT_EVENT.RELEASE : POINTER_INFO.INPUT_EVENT.RELEASE_OFF;
@@ -119,6 +120,7 @@ namespace EZGUI
                 if (control == null || !on.activeInHierarchy || !control.controlIsEnabled || (sprite != null && sprite.IsHidden()))
                     continue;
                 ptr.targetObj = control;
+                UIManager.pointerHitUI = true;
                 control.OnInput(ref ptr);
             }
             var list = on.GetComponentInParent<UIScrollList>();
@@ -141,6 +143,7 @@ namespace EZGUI
         }
     }
 
+    [Serializable]
     public class CSpriteFrame
     {
         public Rect uvs = new Rect(0, 0, 1, 1);
@@ -157,6 +160,7 @@ namespace EZGUI
         }
     }
 
+    [Serializable]
     public class TextureAnim
     {
         public string name;

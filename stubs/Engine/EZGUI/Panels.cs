@@ -211,6 +211,21 @@ namespace EZGUI
     {
         int locks;
 
+        /// <summary>Whether the finger's step went to a control (set by ControlEvents.Finger).</summary>
+        internal static bool pointerHitUI;
+
+        /// <summary>The scene's UIManager.</summary>
+        public static UIManager instance
+        {
+            get { return FindObjectOfType<UIManager>(); }
+        }
+
+        /// <summary>Whether the pointer is on a control this frame (the UI takes it).</summary>
+        public bool DidAnyPointerHitUI()
+        {
+            return pointerHitUI;
+        }
+
         public bool blockInput
         {
             get { return locks > 0; }

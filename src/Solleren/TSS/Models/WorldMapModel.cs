@@ -216,7 +216,10 @@ namespace Solleren.TSS.Models
 				return Game.Api.DeleteBookmarkMapAsync(bookmark.BookmarkMapId).OnComplete(t =>
 				{
 					if (t.Error == null)
+					{
 						PersonalBookmarks.Remove(bookmark);
+						AllianceBookmarksUpdated();
+					}
 				});
 			}
 			return Game.Api.DeleteAllianceBookmarkMapAsync(bookmark.BookmarkMapId).OnComplete(t =>
@@ -275,6 +278,7 @@ namespace Solleren.TSS.Models
 				if (PersonalBookmarks == null)
 					PersonalBookmarks = new List<BookmarkMap>();
 				PersonalBookmarks.Add(t.Result.BookmarkMap);
+				AllianceBookmarksUpdated();
 			});
 			Game.StartTask(task);
 			return task;
