@@ -369,30 +369,15 @@ namespace Player
 				if (go.GetComponent<MapSidePanelController>() is MapSidePanelController side && objects.Select(o => o.GetComponent<MapControllerBase>()).FirstOrDefault(m => m != null) is MapControllerBase mapController)
 				{
 					Set(side, "mapWholeView", ((Component)Get(mapController, "map")).gameObject);
-					// each panel holds its view, whose side button sits on the side panel's bar; the panels start dismissed
-					foreach (var panelView in new[] { ("villageListPanel", typeof(VillageListView)), ("inputAxisPanel", typeof(MapSearchAxisPanel)), ("battleQueuePanel", typeof(BattleQueueView)) })
-					{
-						var sidePanel = (Component)Get(side, panelView.Item1);
-						Component view = sidePanel.GetComponent(panelView.Item2);
-						if (view.GetType().GetField("sidePanelButtons", BindingFlags.Instance | BindingFlags.NonPublic) != null) Set(view, "sidePanelButtons", Get(side, "sidePanelButtons"));
-						sidePanel.gameObject.SetActive(false);
-					}
-					// the coordinate search's bookmark list is another panel of the same manager, whose close brings the search back
-					var search = ((Component)Get(side, "inputAxisPanel")).GetComponent<MapSearchAxisPanel>();
-					var list = new GameObject("bookmarkListPanel");
-					list.transform.SetParent(side.transform, false);
-					typeof(MapSearchAxisPanel).GetField("bookmarkListPanel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(search, list.AddComponent<EZGUI.UIBistateInteractivePanel>());
-					var bookmarks = list.AddComponent<BookmarkListView>();
-					typeof(BookmarkListView).GetField("mapAxisPanel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(bookmarks, Get(side, "inputAxisPanel"));
-					Set(search, "uiPanelManager", Get(side, "uiPanelManager"));
-					Set(bookmarks, "uiPanelManager", Get(side, "uiPanelManager"));
-					list.SetActive(false);
+					SidePanels(side, (Component)Get(side, "uiPanelManager"), ("villageListPanel", typeof(VillageListView)), ("inputAxisPanel", typeof(MapSearchAxisPanel)), ("battleQueuePanel", typeof(BattleQueueView)));
 				}
 				if (go.GetComponent<WarSidePanelController>() is WarSidePanelController warSide && objects.Select(o => o.GetComponent<MapControllerBase>()).FirstOrDefault(m => m != null) is MapControllerBase warMapController)
 				{
 					Set(warSide, "mapWholeView", Get(warMapController, "map"));
-					// the war side panel's panels are brought in by the panel manager beside it
-					warSide.gameObject.AddComponent<EZGUI.UIPanelManager>();
+					// the war side panel's panels are brought in by the panel manager beside it; its score panel opens on its button
+					SidePanels(warSide, warSide.gameObject.AddComponent<EZGUI.UIPanelManager>(), ("villageListPanel", typeof(WarVillageListPanelView)), ("inputAxisPanel", typeof(MapSearchAxisPanel)),
+						("battleQueuePanel", typeof(BattleQueueView)), ("warRankingPanel", typeof(WarRankingView)), ("warTacticsPanel", typeof(WarTacticsView)));
+					((Component)Get(warSide, "warScorePanelView")).gameObject.SetActive(false);
 				}
 				if (!go.GetComponents<MonoBehaviour>().Any(c => c.GetType().Name == "CameraController")) continue;
 				// the camera the controller moves is its own
@@ -611,6 +596,32 @@ namespace Player
 		}
 
 		/// <summary>
+		/// Each panel of a map's side panel holds its view, whose side button sits on the side panel's bar; the panels start
+		/// dismissed. The coordinate search's bookmark list is another panel of the same manager, whose close brings the search back.
+		/// </summary>
+		static void SidePanels(Component side, Component manager, params (string panel, Type view)[] panels)
+		{
+			foreach (var panelView in panels)
+			{
+				var panel = (Component)Get(side, panelView.panel);
+				Component view = panel.GetComponent(panelView.view);
+				if (view.GetType().GetField("sidePanelButtons", BindingFlags.Instance | BindingFlags.NonPublic) != null) Set(view, "sidePanelButtons", Get(side, "sidePanelButtons"));
+				panel.gameObject.SetActive(false);
+				if (view is MapSearchAxisPanel search)
+				{
+					var list = new GameObject("bookmarkListPanel");
+					list.transform.SetParent(side.transform, false);
+					Set(search, "bookmarkListPanel", list.AddComponent<EZGUI.UIBistateInteractivePanel>());
+					var bookmarks = list.AddComponent<BookmarkListView>();
+					Set(bookmarks, "mapAxisPanel", panel);
+					Set(search, "uiPanelManager", manager);
+					Set(bookmarks, "uiPanelManager", manager);
+					list.SetActive(false);
+				}
+			}
+		}
+
+		/// <summary>
 		/// Fills a list or array field of objects that the scene file lays out (count of them) with new children, each
 		/// holding the element type (a sprite map with its sprite), where the field is still empty.
 		/// </summary>
@@ -691,8 +702,9 @@ namespace Player
 		static void Set(Component owner, string name, object value)
 		{
 			object old = Get(owner, name);
-			if (old is Component c && c.gameObject != value) UnityEngine.Object.DestroyImmediate(c.gameObject);
-			else if (old is GameObject g && g != value) UnityEngine.Object.DestroyImmediate(g);
+			// (not an object that the new value lies on, nor the owner's own object or one of its parents, that the engine gave it)
+			GameObject made = old is Component c ? c.gameObject : old as GameObject;
+			if (made != null && made != (value is Component v ? v.gameObject : value as GameObject) && !owner.transform.IsChildOf(made.transform)) UnityEngine.Object.DestroyImmediate(made);
 			owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(owner, value);
 		}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.Json.Nodes;
 using Solleren.TSS.Models;
 using UnityEngine;
 using Xunit;
@@ -272,11 +273,333 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WarRecord" && server.Requests.Any(r => r.StartsWith("GET /war/best_record?")), 60), "scene " + EngineHost.CurrentScene);
 			server.Run("open http://127.0.0.1:" + server.Port + "/war/best_record?war_show_tile_detail=%7B%22x%22%3A0%2C%22y%22%3A0%7D");
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WarMap" && EngineHost.Find("centerButton") != null, 60), "scene " + EngineHost.CurrentScene);
-			Assert.Contains(TermDefinition.Instance.WarTacticsPoint + " : 0", EngineHost.Screen());
+			// no tactics before the war's synchronisation: their side button is hidden
+			Assert.DoesNotContain("tacticsButtonPrefab(Clone)", EngineHost.Screen());
 			// the war has begun: its dialog's Accept synchronises the war, and the tactics panel shows the points it gave
 			server.Run("tap centerButton");
-			Assert.True(ServerFixture.Wait(() => server.Asked("/war/synchronize.php"), 30));
-			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains(TermDefinition.Instance.WarTacticsPoint + " : 30"), 30), EngineHost.Screen());
+			Assert.True(ServerFixture.Wait(() => server.Asked("/war/synchronize.php") && EngineHost.Screen().Contains("tacticsButtonPrefab(Clone)") && !EZGUI.UIManager.InputLocked(), 30), EngineHost.Screen());
+			server.Run("tap tacticsButtonPrefab(Clone)");
+			Assert.Contains(TermDefinition.Instance.WarTacticsPoint + " : 30", EngineHost.Screen());
+		}
+
+		/// <summary>The login's answers (force login and synchronisation) with the player's data changed.</summary>
+		static (string, JsonNode)[] Login(Action<JsonNode> change)
+		{
+			return new[] { "admin_tools/force_login.json", "startup/synchronize.json" }.Select(path =>
+			{
+				var answer = ServerFixture.Data(path);
+				change(answer["login_user_info"]);
+				return (path, answer);
+			}).ToArray();
+		}
+
+		/// <summary>A battle queue of the player's unit 1, from its castle, arriving long after now (the later, the higher its id).</summary>
+		static JsonNode Queue(int id, int kind, int x, int y)
+		{
+			return JsonNode.Parse("{\"queue_id\":" + id + ",\"create_date\":\"2017-04-01 12:00:00\",\"reserve_date\":\"2099-04-01 12:" + id + ":00\",\"operation_kind_id\":" + kind
+				+ ",\"village_id\":1,\"from_x\":10,\"from_y\":10,\"target_x\":" + x + ",\"target_y\":" + y + ",\"unit_id\":1,\"dispatch_state\":1}");
+		}
+
+		/// <summary>The war under way (its synchronisation giving the player's cards and unit, the unit free to go) on the war map.</summary>
+		void WarUnderWay(Action body, params (string, JsonNode)[] more)
+		{
+			var info = ServerFixture.Data("war/war_info.json");
+			info["war_state"] = 3;
+			var sync = ServerFixture.Data("war/synchronize.json");
+			var login = ServerFixture.Data("startup/synchronize.json")["login_user_info"];
+			sync["war_synchronize_info"]["card"] = login["card"].DeepClone();
+			sync["war_synchronize_info"]["unit"] = login["unit"].DeepClone();
+			var status = ServerFixture.Data("battle/unit_troop_status.json");
+			ServerFixture.WithData(() =>
+			{
+				FromFooter("WarInformationButton", "WarInformation");
+				server.Run("tap warMapButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WarMap" && EngineHost.Find("tacticsButtonPrefab(Clone)") != null, 60), "scene " + EngineHost.CurrentScene);
+				body();
+			}, new[] { ("war/war_info.json", info), ("war/synchronize.json", sync), ("war/unit_troop_status.json", status) }.Concat(more).ToArray());
+		}
+
+		/// <summary>The strife information before the player's entry: two matches open to it, and its alliance big enough for a team.</summary>
+		void StrifeBeforeEntry(Action body)
+		{
+			var info = ServerFixture.Data("strife/strife_info.json");
+			info["current_war_match"] = null;
+			info["war_matches"] = JsonNode.Parse("[{\"matching_time\":\"2030-01-01 00:00:00\",\"start_time\":\"2030-01-03 00:00:00\",\"schedule_id\":1,\"is_entry\":false,\"created_team_num\":1},"
+				+ "{\"matching_time\":\"2030-01-08 00:00:00\",\"start_time\":\"2030-01-10 00:00:00\",\"schedule_id\":2,\"is_entry\":false,\"created_team_num\":0}]");
+			info["alliance_member_num"] = 4;
+			ServerFixture.WithData(() =>
+			{
+				FromFooter("WarInformationButton", "WarInformation");
+				server.Run("tap strifeButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "StrifeInformation" && EngineHost.Find("entryButtonPrefab (Prefab)") != null, 60), "scene " + EngineHost.CurrentScene);
+				body();
+			}, ("strife/strife_info.json", info));
+		}
+
+		[Fact]
+		public void VillageListOfTheSideButtonMovesTheMapToTheVillage()
+		{
+			FromFooter("MapButton", "Map");
+			// the side panels are out until their side buttons bring them in
+			Assert.DoesNotContain(TermDefinition.Instance.Header_MoveTerritoryBase, EngineHost.Screen());
+			server.Run("tap positionButtonPrefab(Clone)");
+			server.Run("type inputTextX 12");
+			server.Run("tap moveAxisButton");
+			server.Run("tap areaButtonPrefab (Prefab)");
+			Assert.Contains("cityText \"Castle(10,10)\"", EngineHost.Screen());
+			server.Run("tap moveButton");
+			Assert.Equal(new Point(10, 10), GameModel.Current.WorldMap.CurrentTilePoint);
+			Assert.DoesNotContain(TermDefinition.Instance.Header_MoveTerritoryBase, EngineHost.Screen());
+		}
+
+		[Fact]
+		public void DispatchInformationFiltersTheQueuesAndCancelsOneAfterConfirmation()
+		{
+			ServerFixture.WithData(() =>
+			{
+				FromFooter("MapButton", "Map");
+				server.Run("tap attackButtonPrefab(Clone)");
+				Assert.Equal(2, EngineHost.Screen().Split('\n').Count(l => l.Contains("battleQueueItemPrefab(Clone)")));
+				// the filter, opened on its button, keeps the player's own queues
+				server.Run("tap switchQueueButton");
+				server.Run("tap listItemPrefab (Prefab)#2");
+				Assert.Contains("(" + TermDefinition.Instance.SelfQueue, EngineHost.Screen());
+				server.Run("tap cancelButton#1");
+				server.Run("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/battle/cancel.php") && r.Contains("\"queue_id\":11")), 30));
+			}, Login(info => info["queue_battle"] = new JsonArray(Queue(11, 302, 12, 8), Queue(12, 301, 11, 10))));
+		}
+
+		[Fact]
+		public void InstantReturnWithoutTheCpOffersToBuyIt()
+		{
+			ServerFixture.WithData(() =>
+			{
+				FromFooter("MapButton", "Map");
+				server.Run("tap attackButtonPrefab(Clone)");
+				// the returning unit's row offers the instant return once the item master is in
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("returnTroopsNowButtonPrefab(Clone)") != null, 30), EngineHost.Screen());
+				server.Run("tap returnTroopsNowButtonPrefab(Clone)");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("ShopNotEnoughCPPopupWindow (Prefab)") != null, 30), EngineHost.Screen());
+				Assert.False(server.Asked("/battle/immediate_return.php"));
+			}, Login(info => info["queue_battle"] = new JsonArray(Queue(13, 304, 10, 10))));
+		}
+
+		[Fact]
+		public void UnitManagerOfTheDispatchInformationOpensTheUnitStatusPage()
+		{
+			FromFooter("MapButton", "Map");
+			server.Run("tap attackButtonPrefab(Clone)");
+			server.Run("tap moreButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WebView" && server.Requests.Any(r => r.StartsWith("GET /manage/unit_status.php?")), 60), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("manage/unit_status"), 30), EngineHost.Screen());
+		}
+
+		[Fact]
+		public void TileBookmarkFlagsTheTileAndItsListMovesTheMapThereAndDeletesIt()
+		{
+			TapTile(new Point(12, 8));
+			server.Run("tap bookmarkButton");
+			server.Run("type inputText Fort");
+			server.Run("tap acceptButton");
+			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/map/set_bookmark.php") && r.Contains("\"bookmark_map_name\":\"Fort\"")), 30));
+			server.Run("tap centerButton");
+			// the server's bookmark flags its tile
+			Assert.Contains("labelText \"Bookmark\"", EngineHost.Screen());
+			server.Run("tap positionButtonPrefab(Clone)");
+			server.Run("tap openBookmarkButton");
+			server.Run("tap moveButton");
+			Assert.Equal(new Point(12, 8), GameModel.Current.WorldMap.CurrentTilePoint);
+			server.Run("tap positionButtonPrefab(Clone)");
+			server.Run("tap openBookmarkButton");
+			server.Run("tap deleteButton");
+			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/map/delete_bookmark.php") && r.Contains("\"bookmark_map_id\":1")), 30));
+		}
+
+		[Fact]
+		public void TileReportOpensTheAllianceReportOfTheTile()
+		{
+			TapTile(new Point(12, 8));
+			server.Run("tap tileReportButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Report" && server.Requests.Any(r => r.StartsWith("GET /alliance/report?") && r.Contains("&x=12&y=8")), 60), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("alliance/report"), 30), EngineHost.Screen());
+		}
+
+		[Fact]
+		public void BaseCaptureListFiltersItsTargetsAndTheAllianceLeaderDeletesOne()
+		{
+			var list = ServerFixture.Data("base_capture/get_base_capture_list.json");
+			list["info_list"] = JsonNode.Parse("[{\"base_capture_id\":1,\"state\":1,\"name\":\"Fort\",\"pos\":{\"x\":12,\"y\":8},\"dispatch_num\":1,\"arrival_num\":0,\"date_modified\":\"2017-04-01 12:00:00\",\"is_dispatched\":true},"
+				+ "{\"base_capture_id\":2,\"state\":1,\"name\":\"Keep\",\"pos\":{\"x\":5,\"y\":14},\"dispatch_num\":0,\"arrival_num\":0,\"date_modified\":\"2017-04-01 12:30:00\",\"is_dispatched\":false}]");
+			ServerFixture.WithData(() =>
+			{
+				server.LoginToCity();
+				server.Run("tap baseCaptureButtonPrefab(Clone)");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("targetButton [CommonUIButton: Fort (12,8)]"), 30), EngineHost.Screen());
+				// the targets no unit was dispatched to
+				server.Run("tap filterNoDispatchButton");
+				Assert.DoesNotContain("Fort (12,8)", EngineHost.Screen());
+				server.Run("tap filterShowAllButton");
+				server.Run("tap targetButton#2");
+				Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/base_capture/get_base_capture_detail.php") && r.Contains("\"x\":12,\"y\":8")) && EngineHost.Find("deleteButton") != null, 30), EngineHost.Screen());
+				server.Run("tap deleteButton");
+				server.Run("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/base_capture/delete_base_capture.php") && r.Contains("\"base_capture_id\":1")), 30));
+			}, new[] { ("base_capture/get_base_capture_list.json", list) }.Concat(Login(info => { info["alliance"] = JsonNode.Parse("{\"alliance_id\":1,\"alliance_name\":\"Order\"}"); info["alliance_post_type"] = 1; })).ToArray());
+		}
+
+		[Fact]
+		public void WarTacticsInvokedAfterConfirmationPlayAndSynchroniseTheWar()
+		{
+			WarUnderWay(() =>
+			{
+				int synchronized = server.Requests.Count(r => r.Contains("/war/synchronize.php"));
+				server.Run("tap tacticsButtonPrefab(Clone)");
+				server.Run("tap invokeButton");
+				server.Run("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/war/tactics.php") && r.Contains("\"tactics_id\":1")), 30));
+				// the tactics used after the player came in play their effect, and the war is synchronised
+				Assert.True(ServerFixture.Wait(() => server.Requests.Count(r => r.Contains("/war/synchronize.php")) > synchronized, 30));
+			});
+		}
+
+		[Fact]
+		public void WarDispatchSendsTheUnitToTheTappedTile()
+		{
+			WarUnderWay(() =>
+			{
+				server.Run("tap " + Tile(new Point(1, 0)));
+				server.Run("tap dispatchButton");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/war/unit_troop_status.php") && EngineHost.Screen().Contains("sortieButton [UIButton: " + TermDefinition.Instance.Dispatch + "]\n"), 30), EngineHost.Screen());
+				server.Run("tap sortieButton");
+				server.Run("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/war/dispatch_unit.php") && r.Contains("\"move_type\":1504,\"target_x\":1,\"target_y\":0")), 30));
+			});
+		}
+
+		[Fact]
+		public void WarRankingSwitchesToTheDefenceRanking()
+		{
+			var members = ServerFixture.Data("war/member_info.json");
+			foreach (var ranking in new[] { ("point_ranking", 50), ("defence_ranking", 51) })
+				members[ranking.Item1]["top_player"] = JsonNode.Parse("{\"entry\":{\"rank\":1,\"point\":" + ranking.Item2 + "},\"alliance_name\":\"Chaos\",\"user_name\":\"Foe\"}");
+			WarUnderWay(() =>
+			{
+				server.Run("tap rankingButtonPrefab(Clone)");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("pointText \"50\""), 30), EngineHost.Screen());
+				server.Run("tap defenceRankingButton");
+				Assert.Contains("pointText \"51\"", EngineHost.Screen());
+				Assert.Contains("defenceRankingButton [UIButton: " + TermDefinition.Instance.WarDefenceRanking + "] (disabled)", EngineHost.Screen());
+			}, ("war/member_info.json", members));
+		}
+
+		[Fact]
+		public void StrifeSoloEntryRegistersForTheChosenMatch()
+		{
+			StrifeBeforeEntry(() =>
+			{
+				server.Run("tap entryButtonPrefab (Prefab)");
+				server.Run("tap aloneEntryButton");
+				server.Run("tap entryAppointmentButton#2");
+				server.Run("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/strife/strife_register.php") && r.Contains("\"war_match_id\":2")), 30));
+				Assert.True(ServerFixture.Wait(() => GameModel.Current.Strife.StrifeState == StrifeModel.StrifeStates.InEntry, 30));
+			});
+		}
+
+		[Fact]
+		public void StrifeTeamNeedsANameThenIsCreatedAndShowsItsMembers()
+		{
+			StrifeBeforeEntry(() =>
+			{
+				server.Run("tap entryButtonPrefab (Prefab)");
+				server.Run("tap createTeamEntryButton");
+				server.Run("tap entryAppointmentButton#1");
+				// no name: the team can't be created
+				server.Run("type inputTeamNameTextField ");
+				Assert.Contains("acceptButton [CommonUIButton: " + TermDefinition.Instance.Accept + "] (disabled)", EngineHost.Screen());
+				server.Run("type inputTeamNameTextField Wolves");
+				server.Run("tap acceptButton");
+				Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/strife/create_strife_team.php") && r.Contains("\"schedule_id\":1,\"team_name\":\"Wolves\"")), 30));
+				server.Run("tap centerButton");
+				server.Run("tap changeLayoutButton");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/strife/get_entry_team_info.php") && EngineHost.Screen().Contains("memberNameButton [CommonUIButton: Player]"), 30), EngineHost.Screen());
+			});
+		}
+
+		[Fact]
+		public void StrifeTeamIsJoinedFromItsSortedList()
+		{
+			var teams = ServerFixture.Data("strife/get_entry_team_info_list.json");
+			teams["entry_team_infos"].AsArray().Add(JsonNode.Parse("{\"team_id\":5,\"team_name\":\"Bears\",\"team_rate\":1600,\"member_infos\":[{\"user_id\":8,\"name\":\"Ally\",\"rate\":1600,\"is_creator\":true}]}"));
+			ServerFixture.WithData(() => StrifeBeforeEntry(() =>
+			{
+				server.Run("tap entryButtonPrefab (Prefab)");
+				server.Run("tap selectTeamEntryButton");
+				server.Run("tap entryAppointmentButton#1");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("teamNameButton [CommonUIButton: Bears]"), 30), EngineHost.Screen());
+				// twice on the average rate: the higher first
+				server.Run("tap averageRateHeaderSortButton");
+				server.Run("tap averageRateHeaderSortButton");
+				Assert.Contains("teamNameButton [CommonUIButton: Bears] (teamNameButton#1)", EngineHost.Screen());
+				server.Run("tap teamNameButton#1");
+				server.Run("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/strife/register_strife_team.php") && r.Contains("\"team_id\":5")), 30));
+			}), ("strife/get_entry_team_info_list.json", teams));
+		}
+
+		[Fact]
+		public void StrifeEntryIsDissolvedAfterConfirmation()
+		{
+			StrifeBeforeEntry(() =>
+			{
+				server.Run("tap removeEntryButtonPrefab (Prefab)");
+				server.Run("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/strife/dissolve_strife.php"), 30));
+			});
+		}
+
+		[Fact]
+		public void StrifeDeckKeepsTheCardsDraggedIntoItsSlots()
+		{
+			FromFooter("WarInformationButton", "WarInformation");
+			server.Run("tap strifeButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "StrifeInformation" && EngineHost.Find("strifeDeckButton") != null, 60), "scene " + EngineHost.CurrentScene);
+			server.Run("tap strifeDeckButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WarCardSelector" && EngineHost.Find("thumbnailButton#2") != null, 60), "scene " + EngineHost.CurrentScene);
+			// the first two cards onto the first two slots (-180, -108) and (-90, -108)
+			server.Run("drag thumbnailButton#1 208,104");
+			server.Run("drag thumbnailButton#2 388,104");
+			Assert.Contains("cardCountNum \"2/5\"", EngineHost.Screen());
+			server.Run("tap finishButton");
+			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/strife/set_deck.php") && r.Contains("\"card_ids\":[1,2]")), 30));
+		}
+
+		[Fact]
+		public void StrifeMapDispatchesTheStrifeUnit()
+		{
+			var info = ServerFixture.Data("strife/strife_info.json");
+			info["current_war_match"]["war_state"] = 3;
+			info["current_war_match"]["war_start_time"] = "2017-04-01 12:00:00";
+			var sync = ServerFixture.Data("strife/synchronize.json");
+			var login = ServerFixture.Data("startup/synchronize.json")["login_user_info"];
+			sync["war_synchronize_info"]["card"] = login["card"].DeepClone();
+			sync["war_synchronize_info"]["unit"] = login["unit"].DeepClone();
+			ServerFixture.WithData(() =>
+			{
+				FromFooter("WarInformationButton", "WarInformation");
+				server.Run("tap strifeButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "StrifeInformation" && GameModel.Current.Strife.StrifeState == StrifeModel.StrifeStates.InStrife && !EZGUI.UIManager.InputLocked(), 60), "scene " + EngineHost.CurrentScene);
+				server.Run("tap strifeMapButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WarMap" && EngineHost.AllObjects.Any(o => o.activeInHierarchy && o.name == "mapTile(Clone)"), 60), "scene " + EngineHost.CurrentScene);
+				server.Run("tap " + Tile(new Point(1, 0)));
+				server.Run("tap dispatchButton");
+				// the strife's own unit (the strife's cards), free to go
+				Assert.True(ServerFixture.Wait(() => server.Asked("/strife/unit_troop_status.php") && EngineHost.Screen().Contains("sortieButton [UIButton: " + TermDefinition.Instance.Dispatch + "]\n"), 30), EngineHost.Screen());
+				server.Run("tap sortieButton");
+				server.Run("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/strife/dispatch_unit.php") && r.Contains("\"unit_id\":1")), 30));
+			}, ("strife/strife_info.json", info), ("strife/synchronize.json", sync), ("strife/unit_troop_status.json", ServerFixture.Data("battle/unit_troop_status.json")));
 		}
 	}
 }

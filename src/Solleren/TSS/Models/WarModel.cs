@@ -47,10 +47,11 @@ namespace Solleren.TSS.Models
 		private DateTime? _castleFallEndDate;
 		private int? _latestChatId;
 		private string _lastMapSyncTime;
+		private WarCardModel warCard;
 
 		public WarModel(GameModel game) : base(game)
 		{
-			Card = new WarCardModel(game);
+			warCard = new WarCardModel(game);
 			WarState = WarStates.None;
 			AllianceWarList = new List<AllianceWarInfo>();
 			ChatMessages = new List<WarChatMessage>();
@@ -126,7 +127,12 @@ namespace Solleren.TSS.Models
 		}
 
 		public WarStates WarState { get; set; }
-		public WarCardModel Card { get; private set; }
+		/// <summary>扱っているカード（合戦なら合戦のカード）</summary>
+		public WarCardModel Card
+		{
+			get { return IsStrife ? Game.Strife.Card : warCard; }
+		}
+
 		public RankingEntry MyRank { get; private set; }
 		public int RuleVersion { get; private set; }
 		public int MaxVillageNum { get; private set; }
