@@ -42,7 +42,7 @@ namespace Player
 			{ "Activation", new[] { "ActivationController" } },
 			{ "StopAccountExplanation", new[] { "StopAccountExplanationController" } },
 			{ "Campaign", new[] { "CampaignController" } },
-			{ "City", new[] { "CityController", "CityTutorialController", "NewInfoController", "CameraController", "VillageToTerritoryView", "GameEndInformationView" } },
+			{ "City", new[] { "CityTutorialController", "CityController", "NewInfoController", "CameraController", "VillageToTerritoryView", "GameEndInformationView" } },
 			{ "Map", new[] { "WorldMapController", "MapSidePanelController" } },
 			{ "Deck", new[] { "DeckController", "DeckTutorialController" } },
 			{ "VillageDeck", new[] { "VillageDeckController" } },
@@ -177,7 +177,7 @@ namespace Player
 				{
 					Transform lots = ((GameObject)Resources.Load("NGUI/Lot/Lot")).GetComponent<LotView>().GetComponentInChildren<LotListView>(true).transform;
 					foreach (Type view in new[] { typeof(LuckyBagLotListItemView), typeof(SpecialLotListItemView), typeof(BoxLotListItemView), typeof(GoldLotListItemView), typeof(TicketLotListItemView), typeof(LiteLotListItemView) })
-						lots.Find(char.ToLower(view.Name[0]) + view.Name.Substring(1).Replace("View", "Prefab")).GetComponent(view);
+						Prefab(lots.Find(char.ToLower(view.Name[0]) + view.Name.Substring(1).Replace("View", "Prefab")).gameObject).GetComponent(view);
 					// the page dots' prefab is not one of the dots that their row clears
 					lots.Find("lotPageListView/lotPageListItemPrefab").parent = lots;
 				}
@@ -211,6 +211,8 @@ namespace Player
 					}
 				// DeckTutorialController finds the deck view by the name the scene file gave it
 				foreach (CardDeckView view in go.GetComponentsInChildren<CardDeckView>(true)) view.name = "CardDeckView";
+				// a card detail popup that the scene holds is a panel out until it pops up (its Popup brings it in)
+				foreach (CardDetailPopupView popup in go.GetComponentsInChildren<CardDetailPopupView>(true)) popup.gameObject.SetActive(false);
 				// the deck screen's sort and filter act on the controller's deck view; the village units' deck has no
 				// formation (a duel deck's thing): its scene leaves those buttons empty
 				if (go.GetComponent<DeckController>() is DeckController deck)
@@ -218,6 +220,21 @@ namespace Player
 					Set(deck.cardDeckView, "deckViewGameObject", ((Component)Get(deck, "deckView")).gameObject);
 					Set((Component)Get(deck, "deckUnitView"), "formationChangeButton", null);
 					Set((Component)Get(deck, "deckUnitView"), "formationEffectDetailButton", null);
+				}
+				// the union's skill enchant and limit break pickers are panels of its panel manager (each view on its picker's
+				// object), out until brought in, as are their confirmations; the CP picker is out until opened
+				if (go.GetComponent<UnionController>() is UnionController union)
+				{
+					var unionDeck = (Component)Get(union, "unionDeckView");
+					foreach (Component picker in new[] { (Component)Get(unionDeck, "enchantSkillSelectionPanel"), ((GameObject)Get(unionDeck, "selectLimitBreakSkillPanel")).GetComponent(typeof(UnionController).Assembly.GetType("LimitBreakSkillSelectionPanelController")) })
+					{
+						var view = picker.gameObject.AddComponent(typeof(UnionController).Assembly.GetType("OperateSkillSelectionPanelView"));
+						Set(view, "panelManager", Get(unionDeck, "uiPanelManager"));
+						Set(picker, "view", view);
+						picker.gameObject.SetActive(false);
+						((Component)Get(Get(picker, "confirmPanel"), "view")).gameObject.SetActive(false);
+					}
+					((Component)Get(unionDeck, "cpSelectPanel")).gameObject.SetActive(false);
 				}
 				// nor has the tower's unit
 				if (go.GetComponent<TowerDeckController>() is TowerDeckController tower)
@@ -237,11 +254,15 @@ namespace Player
 					Set((Component)Get(warDeck, "deckUnitView"), "formationChangeButton", null);
 					Set((Component)Get(warDeck, "deckUnitView"), "formationEffectDetailButton", null);
 				}
-				// a deck view's filter dialog filters that view's card list; the list's no-hit text sits in the balloon it hides
+				// a deck view's filter dialog filters that view's card list
 				foreach (DeckView view in go.GetComponentsInChildren<DeckView>(true))
 				{
 					CardListView list = ((GameObject)Get(view, "cardListViewGameObject")).GetComponent<CardListView>();
 					Set(((Component)Get(view, "filterDialogPanel")).GetComponent<FilterDialogWindow>(), "cardListView", list);
+				}
+				// a card list's no-hit text sits in the balloon it hides (the deck's, the village deck's, the assist deck's)
+				foreach (CardListView list in go.GetComponentsInChildren<CardListView>(true))
+				{
 					var text = (Component)Get(list, "noHitBalloonText");
 					if (text != null && text.transform.parent == list.transform) text.transform.parent = new GameObject("noHitBalloon") { transform = { parent = list.transform } }.transform;
 				}
@@ -251,12 +272,18 @@ namespace Player
 					var panel = (Component)typeof(CityController).GetField("facilityOutlinePanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(city);
 					var outline = panel.GetComponent<FacilityOutlineView>();
 					((EZGUI.UIButton)typeof(FacilityOutlineView).GetField("detailButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(outline)).name = CityController.UI_NAME_FACILITY_DETAIL_BUTTON;
+					// the village card's part of the outline sits on the castle's background
+					((Component)Get(outline, "villageSkillInfoView")).transform.SetParent(((Component)Get(outline, "villageBackground")).transform, false);
 					// the construction list's item prefab: a list item holding the construction button that CityController tells by its name
-					var listItem = (Component)Get(((Component)Get(city, "constructionPanel")).GetComponent<ConstructionMenuView>(), "ConstructionListItem");
+					var menu = ((Component)Get(city, "constructionPanel")).GetComponent<ConstructionMenuView>();
+					var listItem = (Component)Get(menu, "ConstructionListItem");
 					listItem.gameObject.AddComponent<EZGUI.UIListItemContainer>();
 					var button = new GameObject(CityController.UI_NAME_FACILITY_CONSTRUCTION_BUTTON);
 					button.transform.SetParent(listItem.transform, false);
 					button.AddComponent<UIButton>();
+					Prefab(listItem.gameObject);
+					// the construction list, which the tutorial finds by its name
+					((Component)Get(menu, "scrollList")).name = "FacilityMasterList";
 					// the scene's GUI camera, which CityTutorialController finds by its name
 					var gui = (GameObject)Get(city, "guiCamera");
 					gui.name = "GUICamera";
@@ -284,7 +311,12 @@ namespace Player
 							Set(other, "panelManager", Get(city, "panelManager"));
 							Set(other, "facilityOutlineView", ((Component)Get(city, "facilityOutlinePanel")).GetComponent<FacilityOutlineView>());
 						}
-						if (other is NewInfoController) Set(other, "battleQueueView", ((Component)Get(city, "battleQueuePanel")).GetComponent<BattleQueueView>());
+						if (other is NewInfoController)
+						{
+							Set(other, "battleQueueView", ((Component)Get(city, "battleQueuePanel")).GetComponent<BattleQueueView>());
+							// the advice is out until one is shown
+							((Component)Get(Get(other, "adviceController"), "adviceView")).gameObject.SetActive(false);
+						}
 					}
 				}
 				// the opening's animation clips: the first sentence, the four sentences that it steps through between their start
@@ -296,6 +328,8 @@ namespace Player
 					for (int i = 0; i < sentences.Length; i++) Clip(go, "OPAnimation0" + (i + 2), (sentences[i] + "SentenceStart", 0.5f), (sentences[i] + "SentenceEnd", 4f));
 					Clip(go, "OPAnimation06", ("AnimationEnd", 2f));
 				}
+				// the quest's navigation is out until the page starts one
+				if (go.GetComponent<QuestController>() is QuestController quest) ((Component)Get(quest, "navigationController")).gameObject.SetActive(false);
 				// the city's bars of the village turning into territory and of the world's end are panels
 				if (go.GetComponent<VillageToTerritoryView>() != null || go.GetComponent<GameEndInformationView>() != null) go.AddComponent<UIPanel>();
 				// a world or user row of the force login lists holds its radio button
@@ -421,8 +455,17 @@ namespace Player
 				((Camera)Get(c, "GUICamera")).orthographicSize = 160f;
 				((GameObject)Get(c, "frameObject")).GetComponent<EZGUI.SimpleSprite>().SetSize(140f, 100f);
 			}
-			if (c is DuelView) SceneList(c, "formationBelts", 3);
-			if (c is DeckUnitView) SceneList(c, "formationGuardBelts", 3);
+			// a card's troop view: the amount and time in production are parts of its production view
+			if (c is CardTroopView) foreach (string name in new[] { "productionAmount", "productionTime" }) ((Component)Get(c, name)).transform.SetParent(((GameObject)Get(c, "productionView")).transform, false);
+			// the formation belts lie in a row of their own, which the view shows whole
+			foreach (var belts in new[] { (typeof(DuelView), "formationBelts"), (typeof(DeckUnitView), "formationGuardBelts") })
+				if (belts.Item1.IsInstanceOfType(c))
+				{
+					SceneList(c, belts.Item2, 3);
+					var row = new GameObject(belts.Item2 + "Row");
+					row.transform.SetParent(c.transform, false);
+					foreach (Component belt in (System.Collections.IList)Get(c, belts.Item2)) belt.transform.SetParent(row.transform, false);
+				}
 			// a chain duel's entry: one row per deck of the chain (three), each with its deck's cards and formation positions
 			if (c is ChainDuelEntryUnitView) SceneList(c, "entryUnitList", 3);
 			if (c is ChainDuelEntryUnitItem) { SceneList(c, "cardImageList", 3); SceneList(c, "formationLabelViews", 3); }
@@ -434,6 +477,15 @@ namespace Player
 			}
 			// the hunt time dialog's buttons, one per hunt length a dungeon offers (the count is not in the code: four)
 			if (c is HuntTimeSelectionView) SceneList(c, "selectButtons", 4);
+			// the union's enchant lightning: its two slanted lines, eight more and the four upright ones (indexes 10 to 13) that it places
+			if (c is SkillEnchantLightningEffectView)
+			{
+				SceneList(c, "ParticleNodes", 14);
+				// and the text's lighting up
+				DefaultClip((Animation)Get(c, "skillEnchantTextEffect"), "SkillEnchantTextEffect");
+			}
+			// the union animation's skill limit break, which it rewinds after playing
+			if (c is UnionAnimationView) DefaultClip((Animation)Get(c, "skillLimitBreakAnimation"), "SkillLimitBreak");
 			// the base URL popup starts closed; its list centres on an item tapped in it (the grid's centring)
 			if (c is BaseURLSelectionPopupView)
 			{
@@ -441,6 +493,23 @@ namespace Player
 				Set(c, "uiCenterOnChild", ((Component)Get(c, "grid")).gameObject.AddComponent<UICenterOnChild>());
 			}
 			if (c is BaseURLSelectionPopupListItem) c.gameObject.AddComponent<UICenterOnClick>();
+			// the world description's pages are out until its pager shows one
+			if (c is WorldDescriptionPanelView)
+				foreach (string page in new[] { "textPage", "worldSelectionPage", "worldRewardPage", "advancedWorldInfoPageView", "advancedWorldTextPage" }) ((Component)Get(c, page)).gameObject.SetActive(false);
+			// a world of its selection page: the recommended balloon holds its text
+			if (c is WorldSelectionPageItem) ((Component)Get(c, "balloonLabel")).transform.SetParent(((GameObject)Get(c, "balloon")).transform, false);
+			// the CP log's row is a prefab that its table copies
+			if (c is CPLogPanelView) Prefab(((Component)Get(c, "logRecordViewPrefab")).gameObject);
+			// the take-over's notice panel is out until brought in
+			if (c is TakeOverWorldController || c is TakeOverAdvancedWorldController) ((Component)Get(c, "takeOverNoticePanelView")).gameObject.SetActive(false);
+			// the legion screen: a legion's full mark holds its text; the pre-open modal and its terms dialog are out until brought in
+			if (c is LegionSelectView)
+			{
+				foreach (string x in new[] { "A", "B", "C", "D" }) ((Component)Get(c, "fullMemberText" + x)).transform.SetParent(((Component)Get(c, "fullMemberSprite" + x)).transform, false);
+				((Component)Get(c, "preOpenMessage")).transform.SetParent(((GameObject)Get(c, "preOpenModalObj")).transform, false);
+				((GameObject)Get(c, "preOpenModalObj")).SetActive(false);
+				((Component)Get(c, "preOpenConfirmDialogView")).gameObject.SetActive(false);
+			}
 			// the profile prefab's parts that its contents find by name: the castle and alliance boxes, the ranking
 			// boxes, the bottom contents, the scroll view's and the comment text's backgrounds
 			if (c is ProfileView)
@@ -472,6 +541,34 @@ namespace Player
 					((Component)Get(c, name)).gameObject.SetActive(false);
 			// the assist deck's card detail is brought in when a card is tapped
 			if (c is AssistDeckController) ((Component)Get(c, "cardDetailView")).gameObject.SetActive(false);
+			// the village deck's dialogs likewise, its card detail too; its filter dialog filters its card list
+			if (c is VillageDeckController)
+			{
+				foreach (string name in new[] { "sortDialogPanel", "filterDialogPanel", "cardDetailView" }) ((Component)Get(c, name)).gameObject.SetActive(false);
+				Set((Component)Get(c, "filterDialogPanel"), "cardListView", Get(c, "cardListView"));
+			}
+			// the assist deck's main card slot sits left of its assist card slot
+			if (c is AssistDeckView)
+			{
+				((GameObject)Get(c, "mainCardSetArea")).transform.localPosition = new Vector3(-100f, 50f, 0f);
+				((GameObject)Get(c, "assistCardSetArea")).transform.localPosition = new Vector3(100f, 50f, 0f);
+			}
+			// a dialog button's click calls its view's handler
+			if (c is DialogButtonView) ((UIButton)Get(c, "button")).onClick.Add(new EventDelegate((MonoBehaviour)c, "OnClick"));
+			// a drawn card's new and indemnity icons hold their texts
+			if (c is DrawResultCardInfoListItem)
+				foreach (string icon in new[] { "newIcon", "indemnityIcon" }) ((Component)Get(c, icon + "Text")).transform.SetParent(((Component)Get(c, icon)).transform, false);
+			// a select scroll list (the age confirmation's years and months) snaps to the item a drag leaves at its point
+			if (c is CommonSelectScrollList) ((EZGUI.UIScrollList)Get(c, "scrollList")).snap = true;
+			// the card detail's skill view, which the skill stock's union finds by its prefab name; the union panel prefab holds
+			// its panels' views (their Awake runs as the copy is made)
+			if (c is CardDetailPopupView) ((Component)Get(c, "skillView")).name = "CardSkillView";
+			if (c is CardSkillView)
+			{
+				var union = Prefab((GameObject)Get(c, "skillUnionAddPanelPrefab")).gameObject.AddComponent<CardSkillUnionAddPanelView>();
+				((GameObject)Get(union, "cardSkillUnionAddPanel")).AddComponent<CardSkillUnionAddView>();
+				((GameObject)Get(union, "cardSkillConfirmUnionAddPanel")).AddComponent<CardSkillConfirmUnionAddView>();
+			}
 			// the duel result's win or lose picture plays its clip (the duel animation's handler on it ends it)
 			if (c is WinLosePanelView)
 			{
@@ -480,11 +577,63 @@ namespace Player
 				Clip(sprite, "DuelWin", ("DuelWinOrLoseAnimationEnd", 1.5f));
 				Clip(sprite, "DuelLose", ("DuelWinOrLoseAnimationEnd", 1.5f));
 			}
+			// the duel report's versus and rank battle cut-in play their clips, whose ends start the hit points and the versus;
+			// a chain duel's start effect and each battle's win or lose picture end with theirs
+			if (c is DuelReportPanelView)
+				foreach (var played in new[] { ("versusAnimation", "DuelVersus", "DuelVersusAnimationEnd"), ("rankBattleCutInAnimation", "DuelRankBattleCutIn", "DuelRankBattleCutInEnd") })
+				{
+					var animation = (Animation)Get(c, played.Item1);
+					animation.gameObject.AddComponent<DuelAnimation>();
+					Clip(animation.gameObject, played.Item2, (played.Item3, 1f));
+					animation.clip = animation.GetClip(played.Item2);
+				}
+			if (c is ChainDuelStartEffectView) Clip(c.gameObject, "StartEffect", ("OnAnimationEnd", 1f));
+			// the chain duel's order icons and win or lose pictures are cut from their atlas (blank art, 1024 square)
+			if (c is ChainDuelEffectOrderIconView || c is ChainDuelEffectWinOrLoseView)
+				(c.GetComponents<Renderer>().FirstOrDefault() ?? c.gameObject.AddComponent<MeshRenderer>()).material.mainTexture = new Texture2D(1024, 1024);
+			if (c is ChainDuelEffectWinOrLoseView)
+			{
+				Clip(c.gameObject, "WinOrLose", ("OnAnimationEnd", 1f));
+				c.GetComponent<Animation>().clip = c.GetComponent<Animation>().GetClip("WinOrLose");
+			}
+			// a league round's result: a row per member of the team (three) and the team's row, each with its texts in "Texts";
+			// the victory or defeat picture (its "Text" drawn) ends with its clip, which lets Next be tapped
+			if (c is LeagueTeamResultView)
+			{
+				var texts = new GameObject("Texts");
+				texts.transform.SetParent(c.transform, false);
+				foreach (string name in new[] { "ally", "foe", "result" }) ((Component)Get(c, name)).transform.SetParent(texts.transform, false);
+			}
+			if (c is LeagueDuelResultView)
+			{
+				SceneList(c, "memberResults", 3);
+				foreach (GameObject row in (List<GameObject>)Get(c, "memberResults")) { row.AddComponent<LeagueTeamResultView>(); row.AddComponent<Animation>(); }
+				foreach (string name in new[] { "victoryAnimation", "defeatedAnimation" })
+				{
+					var animation = (Animation)Get(c, name);
+					new GameObject("Text") { transform = { parent = animation.transform } }.AddComponent<MeshRenderer>();
+					animation.gameObject.AddComponent<LeagueDuelResultAnimation>();
+					Clip(animation.gameObject, name, ("ResultAnimationFinished", 1f));
+					animation.clip = animation.GetClip(name);
+				}
+			}
+			// the league's final result: a line per round (the count is not in the code: seven, a week's), the reward's place;
+			// its clip ends by showing the result
+			if (c is LeagueDuelFinalResultView)
+			{
+				SceneList(c, "rounds", 7);
+				new GameObject("Reward") { transform = { parent = c.transform } };
+				c.gameObject.AddComponent<LeagueDuelResultAnimation>();
+				Clip(c.gameObject, "FinalResult", ("FinalResultAnimationFinished", 1f));
+				c.GetComponent<Animation>().clip = c.GetComponent<Animation>().GetClip("FinalResult");
+			}
 			// the league duel: the other members' rows of the team (two), each member's row with its deck's three cards (the
 			// user's row too)
 			if (c is LeagueDuelController) SceneList(c, "leagueDuelMembers", 2);
 			if (c is LeagueDuelMemberItem)
 			{
+				// a finished match's mask is out until the match is
+				((Component)typeof(LeagueDuelMemberItem).GetField("finishedMatchMask", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c)).gameObject.SetActive(false);
 				SceneList(c, "cards", 3);
 				// each card's picture (a drawn sprite) shows a loading icon until its thumbnail comes
 				foreach (Component card in (List<EZGUI.SimpleSprite>)Get(c, "cards"))
@@ -493,6 +642,15 @@ namespace Player
 						card.gameObject.AddComponent<MeshRenderer>();
 						new GameObject("loadingIcon") { transform = { parent = card.transform } }.AddComponent<EZGUI.PackedSprite>();
 					}
+			}
+			// a row that a drag reorders (league members, chain decks): its box is a trigger, on a (kinematic) rigidbody, that
+			// touches the row it is dragged over (rows are 50 or 60 apart)
+			if (c is OrderChangeItemView && c.gameObject.GetComponents<Rigidbody>().Length == 0)
+			{
+				BoxCollider box = c.gameObject.GetComponents<BoxCollider>().FirstOrDefault() ?? c.gameObject.AddComponent<BoxCollider>();
+				box.size = new Vector3(200f, 40f, 10f);
+				box.isTrigger = true;
+				c.gameObject.AddComponent<Rigidbody>().isKinematic = true;
 			}
 			// the chain duel's order: its panel opens on the order button; a label and a row's place per deck of the chain (three),
 			// own rows left, the opponent's right
@@ -508,9 +666,25 @@ namespace Player
 			}
 			// parts that the code's own state brings in: the age confirmation of the CP purchase, the shop's limited items
 			// button (shown when the server lists some), the limited items' empty-list caution
-			if (c is ChargeCPController) ((Component)Get(c, "ageConfirmationPanel")).gameObject.SetActive(false);
+			if (c is ChargeCPController)
+			{
+				((Component)Get(c, "ageConfirmationPanel")).gameObject.SetActive(false);
+				// and its unsupported devices' notice, a panel holding its view
+				var caution = ((Component)Get(c, "cautionPanel")).gameObject;
+				caution.SetActive(false);
+				caution.AddComponent<ChargeCPCautionView>();
+			}
 			if (c is ShopController) ((Component)Get(c, "limitedItemAcceptButton")).gameObject.SetActive(false);
 			if (c is ResidentLimitedItemView) ((Component)Get(c, "cautionMessage")).gameObject.SetActive(false);
+			// the profile's name and comment input dialog opens on its buttons; its countdown rows hold their labels
+			if (c is InputDialogPanelView) c.gameObject.SetActive(false);
+			if (c is ProfileTopInfoView)
+				foreach (string row in new[] { "protectedTerm", "joinRequestDisabled", "loseInfo" })
+					((Component)Get(c, row + "Label")).transform.SetParent(((Component)Get(c, row)).transform, false);
+			// a dungeon's banner holds its limited term's label on the term's background
+			if (c is DungeonListItemView) ((Component)Get(c, "termLabel")).transform.SetParent(((GameObject)Get(c, "termBackground")).transform, false);
+			// a check box's button turns its check over before its other click handlers read it
+			if (c is Checkbox) ((UIButton)c).onClick.Add(new EventDelegate((MonoBehaviour)c, "ToggleSprite"));
 			// the chat: a remark's delete button calls the remark's handler; a tab button of the tab prefab takes the tap
 			if (c is ChatMessageView) ((UIButton)Get(c, "deleteButton")).onClick.Add(new EventDelegate((MonoBehaviour)c, "OnDeleteButtonClick"));
 			if (c is ChatTabButton && c.GetComponents<UIButton>().Length == 0) c.gameObject.AddComponent<UIButton>();
@@ -522,6 +696,8 @@ namespace Player
 				SceneList(c, "pagerButtons", 5);
 				foreach (Component pager in (List<UIButton>)Get(c, "pagerButtons")) pager.gameObject.SetActive(false);
 			}
+			// the battle playback is out until a report plays
+			if (c is BattlePlaybackView) c.gameObject.SetActive(false);
 			// the battle playback's invocation and status effects play their clip (the default one), which ends them
 			if (c is BattlePlaybackInvocationEffect || c is BattlePlaybackStatusEffect)
 			{
@@ -674,6 +850,13 @@ namespace Player
 			var clip = new AnimationClip { name = name };
 			foreach (var called in events) clip.AddEvent(new AnimationEvent { functionName = called.function, time = called.time });
 			animation.AddClip(clip, name);
+		}
+
+		/// <summary>The animation's default clip (its clip in the scene or prefab file).</summary>
+		static void DefaultClip(Animation animation, string name)
+		{
+			Clip(animation.gameObject, name);
+			animation.clip = animation.GetClip(name);
 		}
 
 		/// <summary>A prefab that the code copies, out of the scene (under an inactive holder beside it): its parts are laid out on it.</summary>
