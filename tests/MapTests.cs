@@ -97,6 +97,34 @@ namespace Tests
 		}
 
 		[Fact]
+		public void OwnTerritoryIsAbandonedAfterConfirmation()
+		{
+			TapTile(new Point(11, 10));
+			server.Run("tap detailButton");
+			server.Run("tap removeTerritoryButton/_button");
+			server.Run("tap rightButton");
+			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/village/remove_territory.php") && r.Contains("\"village_id\":2")), 30));
+			Assert.True(ServerFixture.Wait(() => server.Requests.Count(r => r.Contains("/map/map.php")) >= 2 && EngineHost.Screen().Contains("VillageDestructionRemainingTime"), 30), EngineHost.Screen());
+		}
+
+		[Fact]
+		public void SortieViewReloadsTheUnitStatusWhenTheCastleFallOfTheLoginEnds()
+		{
+			string end = DateTime.Now.AddSeconds(60).ToString("yyyy-MM-dd HH:mm:ss");
+			ServerFixture.WithData(() =>
+			{
+				TapTile(new Point(11, 11));
+				server.Run("tap dispatchButton");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/battle/unit_troop_status.php"), 30));
+				// the castle stays fallen for a minute (of 30 frames a second): the status is asked again once it ends
+				server.Run("wait 300");
+				Assert.Equal(1, server.Requests.Count(r => r.Contains("/battle/unit_troop_status.php")));
+				server.Run("wait 2000");
+				Assert.True(server.Requests.Count(r => r.Contains("/battle/unit_troop_status.php")) >= 2);
+			}, Login(info => info["castle_fall_end_date"] = end));
+		}
+
+		[Fact]
 		public void DeclinedLevelUpAsksNothingAndAnAcceptedOneSpendsFame()
 		{
 			TapTile(new Point(11, 10));
@@ -585,6 +613,10 @@ namespace Tests
 			var info = ServerFixture.Data("strife/strife_info.json");
 			info["current_war_match"]["war_state"] = 3;
 			info["current_war_match"]["war_start_time"] = "2017-04-01 12:00:00";
+			// the player's team against another, its own the entry's
+			info["current_war_match"]["team_strife_list"] = JsonNode.Parse("[{\"team_id\":1,\"team_name\":\"Wolves\",\"team_rate\":1500,\"is_own\":true,\"team_score\":10,\"member_num\":3},"
+				+ "{\"team_id\":2,\"team_name\":\"Bears\",\"team_rate\":1600,\"is_own\":false,\"team_score\":20,\"member_num\":3}]");
+			info["entry_team_id"] = 1;
 			var sync = ServerFixture.Data("strife/synchronize.json");
 			var login = ServerFixture.Data("startup/synchronize.json")["login_user_info"];
 			sync["war_synchronize_info"]["card"] = login["card"].DeepClone();
@@ -595,7 +627,8 @@ namespace Tests
 				server.Run("tap strifeButton");
 				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "StrifeInformation" && GameModel.Current.Strife.StrifeState == StrifeModel.StrifeStates.InStrife && !EZGUI.UIManager.InputLocked(), 60), "scene " + EngineHost.CurrentScene);
 				server.Run("tap strifeMapButton");
-				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WarMap" && EngineHost.AllObjects.Any(o => o.activeInHierarchy && o.name == "mapTile(Clone)"), 60), "scene " + EngineHost.CurrentScene);
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WarMap" && server.Asked("/strife/tile_outline.php") && EngineHost.Screen().Contains("warAllianceNameOwn \"Wolves\""), 60), "scene " + EngineHost.CurrentScene);
+				server.Run("wait 60");
 				server.Run("tap " + Tile(new Point(1, 0)));
 				server.Run("tap dispatchButton");
 				// the strife's own unit (the strife's cards), free to go

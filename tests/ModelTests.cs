@@ -171,25 +171,5 @@ namespace Tests
 			Assert.True(DialogManager.Instance.IsIdle);
 			Assert.DoesNotContain("second message", EngineHost.Screen());
 		}
-
-		[Fact]
-		public void WorldMapCastleFallLastsUntilTheEndDateOfTheLoginInfo()
-		{
-			server.LoginToCity();
-			GameModel game = GameModel.Current;
-			SortieModel sortie = game.WorldMap.SortieModel;
-			LoginUserInfo info = LoginUserInfo.Parse(ServerData("startup/synchronize.json").GetProperty("login_user_info").GetRawText());
-			Assert.False(sortie.CastleHasFallen());
-
-			info.CastleFallEndDate = game.Now.AddHours(1).ToString("yyyy-MM-dd HH:mm:ss");
-			game.User.UpdateLoginUserInfo(info);
-			Assert.True(sortie.CastleHasFallen());
-			Assert.InRange(sortie.GetRemainingCastleFallTime().TotalMinutes, 59, 60);
-
-			info.CastleFallEndDate = game.Now.AddMinutes(-1).ToString("yyyy-MM-dd HH:mm:ss");
-			game.User.UpdateLoginUserInfo(info);
-			Assert.False(sortie.CastleHasFallen());
-			Assert.Equal(TimeSpan.Zero, sortie.GetRemainingCastleFallTime());
-		}
 	}
 }
