@@ -202,10 +202,13 @@ namespace Tests
 			// the side panel's position button opens the coordinate search on the tile in view
 			server.Run("tap positionButtonPrefab(Clone)");
 			server.Run("type inputTextX 12");
-			server.Run("type inputTextY 9");
+			// past the map's edge: its last row
+			server.Run("type inputTextY 999");
 			server.Run("tap moveAxisButton");
-			Assert.Equal(new Point(12, 9), GameModel.Current.WorldMap.CurrentTilePoint);
-			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/map/map.php") && r.Contains("\"map_x\":12,\"map_y\":9")), 30));
+			Assert.Equal(new Point(12, 50), GameModel.Current.WorldMap.CurrentTilePoint);
+			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/map/map.php") && r.Contains("\"map_x\":12,\"map_y\":50")), 30));
+			// the fetched tiles are loaded, up to the edge: the tile blinks
+			Assert.True(ServerFixture.Wait(() => EngineHost.Find(Tile(new Point(12, 50))).GetComponent<Animation>().isPlaying, 30));
 		}
 
 		[Fact]
@@ -213,11 +216,11 @@ namespace Tests
 		{
 			FromFooter("MapButton", "Map");
 			server.Run("tap positionButtonPrefab(Clone)");
-			// the pin (on tile 10, 10) dragged 32 pixels right and 10 up: its head goes to tile 36, -14
+			// the pin (on tile 10, 10) dragged 32 pixels right and 10 up: its head goes to tile 37, -14
 			server.Run("drag mapPin 600,330");
-			Assert.Contains("inputTextX [UITextField: 36]", EngineHost.Screen());
+			Assert.Contains("inputTextX [UITextField: 37]", EngineHost.Screen());
 			server.Run("tap moveAxisButton");
-			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/map/map.php") && r.Contains("\"map_x\":36,\"map_y\":-14")), 30));
+			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/map/map.php") && r.Contains("\"map_x\":37,\"map_y\":-14")), 30));
 		}
 
 		[Fact]
