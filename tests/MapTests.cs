@@ -62,6 +62,8 @@ namespace Tests
 			Assert.Equal(-130f, outline.transform.localPosition.x);
 			server.Run("tap dispatchButton");
 			Assert.True(ServerFixture.Wait(() => server.Asked("/battle/unit_troop_status.php") && EngineHost.Screen().Contains("sortieButton [UIButton: Dispatch]\n"), 30), EngineHost.Screen());
+			// the panel opened for the first time shows the unit's data with their labels
+			Assert.Contains("Label \"" + TermDefinition.Instance.UnitTotalCombatpower + ":\"", EngineHost.Screen());
 			server.Run("tap sortieButton");
 			server.Run("tap rightButton");
 			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/battle/dispatch_unit.php") && r.Contains("\"target_x\":11,\"target_y\":11")), 30));

@@ -1,6 +1,7 @@
 // Stand-in for EZGUI's panels (UIPanelBase, UIPanel, UIBistateInteractivePanel, UIPanelManager) and UIManager: bringing in shows (SetActive), dismissing hides; a manager's page that it leaves for another stays active with its contents out of view.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace EZGUI
@@ -42,6 +43,7 @@ namespace EZGUI
         /// <summary>Shows the panel with the contents that a manager took out of view (through any panel of its object).</summary>
         public virtual void BringIn()
         {
+            dismissing = false;
             gameObject.SetActive(true);
             foreach (UIPanelBase panel in GetComponents<UIPanelBase>())
             {
@@ -53,9 +55,31 @@ namespace EZGUI
             }
         }
 
+        /// <summary>
+        /// Hides the panel. A bistate panel's dismissal plays its transition for frames, so the scripts of one just made (not
+        /// yet started) start before it hides: it hides at the end of the next frame, unless brought in before.
+        /// </summary>
         public virtual void Dismiss()
         {
+            if (this is UIBistateInteractivePanel && gameObject.activeInHierarchy && GetComponentsInChildren<MonoBehaviour>().Any(mb => mb.enabled && !mb.started))
+            {
+                dismissing = true;
+                StartCoroutine(DismissAfterStart());
+                return;
+            }
             gameObject.SetActive(false);
+        }
+
+        bool dismissing;
+
+        System.Collections.IEnumerator DismissAfterStart()
+        {
+            yield return null;
+            if (dismissing)
+            {
+                dismissing = false;
+                gameObject.SetActive(false);
+            }
         }
 
         /// <summary>A manager leaving the panel for another: its contents go out of view while the panel stays active, so code that counts the manager's panels still finds it.</summary>
