@@ -67,6 +67,9 @@ namespace Tests
 			server.Run("tap sortieButton");
 			server.Run("tap rightButton");
 			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/battle/dispatch_unit.php") && r.Contains("\"target_x\":11,\"target_y\":11")), 30));
+			// its answer is taken (no error dialog): the player's state is synchronised after it
+			Assert.True(ServerFixture.Wait(() => { lock (server.Requests) return server.Requests.SkipWhile(r => !r.Contains("/battle/dispatch_unit.php")).Any(r => r.Contains("/startup/synchronize.php")); }, 30));
+			Assert.DoesNotContain("dialogText", EngineHost.Screen());
 		}
 
 		[Fact]
@@ -201,8 +204,10 @@ namespace Tests
 		public void CoordinateSearchMovesTheMapToTheTypedTile()
 		{
 			FromFooter("MapButton", "Map");
-			// the side panel's position button opens the coordinate search on the tile in view
+			// the side panel's position button opens the coordinate search (out until then) on the tile in view
+			Assert.DoesNotContain("Header_InputAxis", EngineHost.Screen());
 			server.Run("tap positionButtonPrefab(Clone)");
+			Assert.Contains("Header_InputAxis", EngineHost.Screen());
 			server.Run("type inputTextX 12");
 			// past the map's edge: its last row
 			server.Run("type inputTextY 999");
