@@ -538,6 +538,12 @@ namespace Player
 			if (c is DeckView || c is AssistDeckController)
 				foreach (string name in new[] { "sortDialogPanel", "filterDialogPanel", "selectTypeDialogPanel" })
 					((Component)Get(c, name)).gameObject.SetActive(false);
+			// the card selector's balloon (hidden once a card is set) holds its text and points at the slots: it sits on the first one
+			if (c is CardSelectorDeckView)
+			{
+				((Component)Get(c, "balloonText")).transform.SetParent(((GameObject)Get(c, "balloon")).transform, false);
+				((GameObject)Get(c, "balloon")).transform.position = (Vector3)Get(c, "slotOrigin");
+			}
 			// the assist deck's card detail is brought in when a card is tapped
 			if (c is AssistDeckController) ((Component)Get(c, "cardDetailView")).gameObject.SetActive(false);
 			// the village deck's dialogs likewise, its card detail too; its filter dialog filters its card list

@@ -508,6 +508,56 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// World 3 holds more cards (three) than may be taken (two): the two are dragged into the slots, the first onto the
+		/// balloon that points at them, the second onto the second slot (-90, -108); Confirm with one set warns of the lack.
+		/// </summary>
+		[Fact]
+		public void TakeOverCardsDraggedIntoTheSlotsAreRegistered()
+		{
+			ServerFixture.WithData("startup/game_world.json", list => NewWorld(list, true), () =>
+			ServerFixture.WithData("startup/taking_over_world.json", worlds =>
+			{
+				var third = LitJson.JsonMapper.ToObject(worlds["taking_over_world"][0].ToJson());
+				third["world_id"] = 3;
+				third["world_name"] = "World 3";
+				worlds["taking_over_world"].Add(third);
+				worlds["taking_over_card_num"] = 2;
+			}, () =>
+			{
+				TitleToWorldSelection();
+				Step("tap registButton");
+				WaitScene("TakeOverWorld");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("selectionButton") != null, 30), EngineHost.Screen());
+				Step("tap closeButton");
+				Step("tap selectionButton");
+				Step("tap rightButton");
+				WaitScene("TakeOverCards");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("cardCountNum \"0/2\""), 30), EngineHost.Screen());
+				Step("tap centerButton");
+				Step("drag thumbnailButton#2 balloonText");
+				Assert.Contains("cardCountNum \"1/2\"", EngineHost.Screen());
+				Assert.DoesNotContain("balloonText", EngineHost.Screen());
+				Step("tap finishButton");
+				Assert.Contains("TakeOverLackCardMessage 2", EngineHost.Screen());
+				Step("tap centerButton");
+				Step("drag thumbnailButton#3 388,104");
+				Assert.Contains("cardCountNum \"2/2\"", EngineHost.Screen());
+				Step("tap finishButton");
+				Step("tap nextButton");
+				WaitScene("TakeOverConfirmation");
+				Step("tap decisionButton");
+				Step("tap rightButton");
+				WaitScene("TakeOverUserRegistration");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("locationRandom/button") != null, 30), EngineHost.Screen());
+				Step("tap locationRandom/button");
+				Step("tap rightButton");
+				Step("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Requests.Exists(r => r.Contains("/startup/take_over_regist.php")
+					&& r.Contains("\"sub_world_cards\":[\"{\\\"world_id\\\":3,\\\"card_id\\\":[2,3]}\"]")), 60));
+			}));
+		}
+
+		/// <summary>
 		/// A world of players moved from another platform: the registration asks their transfer code in four fields (Confirm
 		/// only when all sixteen characters are in), checks it, names the old player, then registers with it.
 		/// </summary>
