@@ -729,6 +729,9 @@ namespace Player
 			}
 			// the sortie panel's unit tabs (the count is not in the code: three)
 			if (c is SortieTabController) SceneList(c, "tabList", 3);
+			// a unit's empty or locked message sits in the message area that the unit view shows and hides
+			if ((c is SortieSimpleUnitView || c is DungeonSimpleUnitView) && Get(c, "messageArea") is GameObject messageArea)
+				((Component)Get(c, "emptyMessage")).transform.SetParent(messageArea.transform, false);
 			// the tile detail's buttons are its action buttons, each shown on an own territory
 			if (c is MapTileDetailView)
 				foreach (string name in new[] { "territoryToVillageButton", "levelUpButton", "removeTerritoryButton" })

@@ -185,6 +185,22 @@ namespace Tests
 			Assert.Contains("FilterButtonTextAtSetting", EngineHost.Screen());
 		}
 
+		/// <summary>The filter's skill type picked in its list: the players' cards all have an attack skill, so the defence type leaves none.</summary>
+		[Fact]
+		public void DeckFilterTakesTheSkillTypePickedInItsList()
+		{
+			Open("Deck");
+			server.Run("tap filterButton");
+			server.Run("tap typeButtonList0");
+			Assert.Contains("button [UIButton: [#24162A]Attack]", EngineHost.Screen());
+			server.Run("tap listItemPrefab(Clone)/button#2");
+			server.Run("tap selectTypeDialogPanel/acceptButton");
+			Assert.Contains("selectTypeNameText \"[#24162A]Defense\"", EngineHost.Screen());
+			server.Run("tap filterDialogPanel/acceptButton");
+			Assert.Equal("", ListOrder());
+			Assert.Contains("noHitBalloonText \"FilterNoHitBalloonText\"", EngineHost.Screen());
+		}
+
 		/// <summary>The deck's village button opens the picker of the villages and their units (a locked one disabled); its confirmation closes it.</summary>
 		[Fact]
 		public void DeckVillagePickerListsTheUnitsAndClosesOnConfirm()

@@ -61,6 +61,11 @@ namespace Tests
 			Assert.Equal(-130f, outline.transform.localPosition.x);
 			server.Run("tap dispatchButton");
 			Assert.True(ServerFixture.Wait(() => server.Asked("/battle/unit_troop_status.php") && EngineHost.Screen().Contains("sortieButton [UIButton: Dispatch]\n"), 30), EngineHost.Screen());
+			// the locked second unit's tab tells when it unlocks; back on the first unit the message is gone
+			server.Run("tap tabList1");
+			Assert.Contains("emptyMessage \"Unit 2 unlocks at castle level 3\"", EngineHost.Screen());
+			server.Run("tap tabList0");
+			Assert.DoesNotContain("emptyMessage", EngineHost.Screen());
 			server.Run("tap sortieButton");
 			server.Run("tap rightButton");
 			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/battle/dispatch_unit.php") && r.Contains("\"target_x\":11,\"target_y\":11")), 30));

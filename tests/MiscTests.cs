@@ -188,8 +188,8 @@ namespace Tests
 
 			// the popup lists the config's base URLs; the second one tapped and confirmed is used from then on
 			server.Run("tap baseURLButton");
-			var second = EngineHost.AllObjects.Single(o => o.name == "baseURL" && o.activeInHierarchy && o.GetComponent<UILabel>().text.StartsWith("http://localhost:"));
-			EngineHost.Tap(second.transform.parent.gameObject);
+			Assert.Contains("baseURL \"http://localhost:" + server.Port + "\" (baseURL#2)", EngineHost.Screen());
+			server.Run("tap baseURLSelectionListItemPrefab(Clone)#2");
 			server.Run("wait 5");
 			server.Run("tap acceptButton");
 			Assert.Contains("baseURLButton [UIButton: http://localhost:" + server.Port + "]", EngineHost.Screen());
