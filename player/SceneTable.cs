@@ -394,7 +394,14 @@ namespace Player
 				}
 				// the side panels' mapWholeView is the map controller's tile view (a plain object reference in the scene file)
 				if (go.GetComponent<MapSidePanelController>() is MapSidePanelController side && objects.Select(o => o.GetComponent<MapControllerBase>()).FirstOrDefault(m => m != null) is MapControllerBase mapController)
+				{
 					Set(side, "mapWholeView", ((Component)Get(mapController, "map")).gameObject);
+					// its panels (village list, coordinates, battle queue) are out until its panel manager brings one in; the village
+					// list's area button and the battle queue's attack button go among its side buttons
+					foreach (string panel in new[] { "villageListPanel", "inputAxisPanel", "battleQueuePanel" }) ((Component)Get(side, panel)).gameObject.SetActive(false);
+					Set(((Component)Get(side, "villageListPanel")).GetComponent<VillageListView>(), "sidePanelButtons", Get(side, "sidePanelButtons"));
+					Set(((Component)Get(side, "battleQueuePanel")).GetComponent<BattleQueueView>(), "sidePanelButtons", Get(side, "sidePanelButtons"));
+				}
 				if (go.GetComponent<WarSidePanelController>() is WarSidePanelController warSide && objects.Select(o => o.GetComponent<MapControllerBase>()).FirstOrDefault(m => m != null) is MapControllerBase warMapController)
 				{
 					Set(warSide, "mapWholeView", Get(warMapController, "map"));
@@ -463,6 +470,8 @@ namespace Player
 				SceneList(c, "awakeningTextsForLegend", 1);
 				foreach (GameObject text in (List<GameObject>)Get(c, "awakeningTextsForLegend")) { if (text.GetComponents<Renderer>().Length == 0) text.AddComponent<MeshRenderer>(); if (text.GetComponents<EZGUI.SimpleSprite>().Length == 0) text.AddComponent<EZGUI.SimpleSprite>(); }
 			}
+			// the shout button's disabled icon is a button of its own (ShoutButton tints it), tapped while shouting is barred
+			if (c is ShoutButton) ((Component)Get(c, "disabledButtonIcon")).gameObject.AddComponent<UIButton>();
 			// the hunt time dialog's buttons, one per hunt length a dungeon offers (the count is not in the code: four)
 			if (c is HuntTimeSelectionView) SceneList(c, "selectButtons", 4);
 			// the union's enchant lightning: its two slanted lines, eight more and the four upright ones (indexes 10 to 13) that it places
@@ -474,13 +483,8 @@ namespace Player
 			}
 			// the union animation's skill limit break, which it rewinds after playing
 			if (c is UnionAnimationView) DefaultClip((Animation)Get(c, "skillLimitBreakAnimation"), "SkillLimitBreak");
-			// the base URL popup starts closed; its list centres on an item tapped in it (the grid's centring)
-			if (c is BaseURLSelectionPopupView)
-			{
-				c.gameObject.SetActive(false);
-				Set(c, "uiCenterOnChild", ((Component)Get(c, "grid")).gameObject.AddComponent<UICenterOnChild>());
-			}
-			if (c is BaseURLSelectionPopupListItem) c.gameObject.AddComponent<UICenterOnClick>();
+			// the base URL popup starts closed
+			if (c is BaseURLSelectionPopupView) c.gameObject.SetActive(false);
 			// the world description's pages are out until its pager shows one
 			if (c is WorldDescriptionPanelView)
 				foreach (string page in new[] { "textPage", "worldSelectionPage", "worldRewardPage", "advancedWorldInfoPageView", "advancedWorldTextPage" }) ((Component)Get(c, page)).gameObject.SetActive(false);
@@ -509,13 +513,20 @@ namespace Player
 				((Component)Get(c, "scrollViewBackground")).name = "ScrollBackground";
 				((Component)Get(Get(contents, "commentView"), "commentTextAreaBg")).name = "CommentTextBackground";
 			}
-			// a selection popup's centring sits on the grid it centres, the grid in the popup's scroll view; an item tapped is centred
+			// a selection popup's centring sits on the grid it centres, the grid in the popup's scroll view (one of the prefab's, with
+			// its panel, where the popup names none); an item tapped is centred
 			if (c.GetType().GetField("uiCenterOnChild", BindingFlags.Instance | BindingFlags.NonPublic) != null && Get(c, "grid") is UIGrid grid && ((Component)Get(c, "uiCenterOnChild")).gameObject != grid.gameObject)
 			{
-				if (c.GetType().GetField("scrollView", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(c) is UIScrollView scrollView) grid.transform.SetParent(scrollView.transform, false);
+				var scrollView = c.GetType().GetField("scrollView", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(c) as UIScrollView;
+				if (scrollView == null)
+				{
+					scrollView = new GameObject("scrollView", typeof(UIPanel)).AddComponent<UIScrollView>();
+					scrollView.transform.SetParent(grid.transform.parent, false);
+				}
+				grid.transform.SetParent(scrollView.transform, false);
 				Set(c, "uiCenterOnChild", grid.gameObject.AddComponent<UICenterOnChild>());
 			}
-			if (c is RewardSettingsWorldSelectionPopupListItem || c is RecommendedAllianceSelectionPopupListItem || c is PrivateGroupChatSelectionPopupListItem)
+			if (c is RewardSettingsWorldSelectionPopupListItem || c is RecommendedAllianceSelectionPopupListItem || c is PrivateGroupChatSelectionPopupListItem || c is BaseURLSelectionPopupListItem)
 				c.gameObject.AddComponent<UICenterOnClick>();
 			// a sort or type dialog's list item holds its button; the filter dialog's option buttons: six elements, seven rarities,
 			// eight costs, the two skill type pickers, three card types; the deck's dialogs are hidden until revealed

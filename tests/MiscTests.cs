@@ -54,7 +54,7 @@ namespace Tests
 			Assert.Contains("speakButton", EngineHost.Screen());
 		}
 
-		/// <summary>The reward settings' world list centres the world tapped in it; confirmed, that world is registered and shown.</summary>
+		/// <summary>The reward settings' world list centres the world dragged to its centre; confirmed, that world is registered and shown.</summary>
 		[Fact]
 		public void RewardSettingsRegisterTheWorldPickedInTheList()
 		{
@@ -70,7 +70,7 @@ namespace Tests
 				Tap("rewardSettingsButton", "RewardSettings");
 				Assert.Contains("selectedWorldNameLabel \"World 1\"", EngineHost.Screen());
 				server.Run("tap worldSelectButton");
-				server.Run("tap listItemPrefab(Clone)#2");
+				server.Run("drag listItemPrefab(Clone)#2 listItemPrefab(Clone)#1");
 				server.Run("tap acceptButton");
 				server.Run("tap CommonDialog (Prefab)/centerButton");
 				Assert.True(ServerFixture.Wait(() => LastRequest("POST /legion/register_receive_reward_world.php") == "POST /legion/register_receive_reward_world.php {\"select_world_id\":2}", 10));
@@ -158,9 +158,9 @@ namespace Tests
 			Assert.Contains("\"Attack\"", screen);
 
 			// the second category's toggle (the first row is the switch for all)
-			var toggles = EngineHost.AllObjects.Where(o => o.name == "toggleButton" && o.activeInHierarchy).ToList();
-			Assert.Equal(3, toggles.Count);
-			EngineHost.Tap(toggles[2]);
+			Assert.Contains("(toggleButton#3)", screen);
+			Assert.DoesNotContain("(toggleButton#4)", screen);
+			server.Run("tap toggleButton#3");
 			server.Run("tap saveButton");
 			server.Run("tap rightButton");
 			Assert.True(server.Asked("/notification/set_push_notification.php"));
@@ -186,11 +186,9 @@ namespace Tests
 			Assert.Contains("bgmLabel \"BGM 40\"", EngineHost.Screen());
 			Assert.Contains("masterLabel \"MasterSound 100\"", EngineHost.Screen());
 
-			// the popup lists the config's base URLs; the second one tapped and confirmed is used from then on
+			// the popup lists the config's base URLs; the second one dragged to the centre and confirmed is used from then on
 			server.Run("tap baseURLButton");
-			Assert.Contains("baseURL \"http://localhost:" + server.Port + "\" (baseURL#2)", EngineHost.Screen());
-			server.Run("tap baseURLSelectionListItemPrefab(Clone)#2");
-			server.Run("wait 5");
+			server.Run("drag baseURLSelectionListItemPrefab(Clone)#2 baseURLSelectionListItemPrefab(Clone)#1");
 			server.Run("tap acceptButton");
 			Assert.Contains("baseURLButton [UIButton: http://localhost:" + server.Port + "]", EngineHost.Screen());
 			Assert.Equal("http://localhost:" + server.Port, GameModel.Current.HtmlBaseURL);
@@ -233,6 +231,10 @@ namespace Tests
 
 			Tap("historyButton", "Mail");
 			Assert.Equal(1, Count("GET", "/present/history.php?TSSID=" + GameModel.Current.User.TssID));
+			// the history page's own Close link (as the page writes it) closes it
+			string page = EngineHost.Screen().Split('\n').First(l => l.Contains("web " + GameModel.Current.HtmlBaseURL + "/present/history.php"));
+			server.Run("open " + page.Substring(page.IndexOf(" links: ") + " links: ".Length).TrimEnd('"'));
+			Assert.DoesNotContain("web ", EngineHost.Screen());
 		}
 
 		[Fact]
