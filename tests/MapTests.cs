@@ -64,6 +64,11 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => server.Asked("/battle/unit_troop_status.php") && EngineHost.Screen().Contains("sortieButton [UIButton: Dispatch]\n"), 30), EngineHost.Screen());
 			// the panel opened for the first time shows the unit's data with their labels
 			Assert.Contains("Label \"" + TermDefinition.Instance.UnitTotalCombatpower + ":\"", EngineHost.Screen());
+			// the locked second unit's tab tells when it unlocks; back on the first unit the message is gone
+			server.Run("tap tabList1");
+			Assert.Contains("emptyMessage \"Unit 2 unlocks at castle level 3\"", EngineHost.Screen());
+			server.Run("tap tabList0");
+			Assert.DoesNotContain("emptyMessage", EngineHost.Screen());
 			server.Run("tap sortieButton");
 			server.Run("tap rightButton");
 			Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/battle/dispatch_unit.php") && r.Contains("\"target_x\":11,\"target_y\":11")), 30));
