@@ -384,6 +384,13 @@ namespace Player
 				{
 					sceneCamera.GetComponent<Camera>().orthographic = true;
 					sceneCamera.GetComponent<Camera>().orthographicSize = (float)Get(mapCamera, "cameraSize");
+					// the destination flags mark tiles of the controller's tile view, each a copy of its sign prefab
+					foreach (string name in new[] { "allianceDestinationView", "personalDestinationView" })
+						if (mapCamera.GetType().GetField(name) is FieldInfo flagsField && flagsField.GetValue(mapCamera) is Component flags)
+						{
+							Set(flags, "mapWholeView", Get(mapCamera, "map"));
+							Prefab(flags.GetComponentInChildren<PersonalDestinationSignView>(true).gameObject);
+						}
 				}
 				if (go.GetComponent<WorldMapController>() is WorldMapController worldMap)
 				{
@@ -394,12 +401,17 @@ namespace Player
 				}
 				// the side panels' mapWholeView is the map controller's tile view (a plain object reference in the scene file)
 				if (go.GetComponent<MapSidePanelController>() is MapSidePanelController side && objects.Select(o => o.GetComponent<MapControllerBase>()).FirstOrDefault(m => m != null) is MapControllerBase mapController)
+				{
 					Set(side, "mapWholeView", ((Component)Get(mapController, "map")).gameObject);
+					SidePanels(side, (Component)Get(side, "uiPanelManager"), ("villageListPanel", typeof(VillageListView)), ("inputAxisPanel", typeof(MapSearchAxisPanel)), ("battleQueuePanel", typeof(BattleQueueView)));
+				}
 				if (go.GetComponent<WarSidePanelController>() is WarSidePanelController warSide && objects.Select(o => o.GetComponent<MapControllerBase>()).FirstOrDefault(m => m != null) is MapControllerBase warMapController)
 				{
 					Set(warSide, "mapWholeView", Get(warMapController, "map"));
-					// the war side panel's panels are brought in by the panel manager beside it
-					warSide.gameObject.AddComponent<EZGUI.UIPanelManager>();
+					// the war side panel's panels are brought in by the panel manager beside it; its score panel opens on its button
+					SidePanels(warSide, warSide.gameObject.AddComponent<EZGUI.UIPanelManager>(), ("villageListPanel", typeof(WarVillageListPanelView)), ("inputAxisPanel", typeof(MapSearchAxisPanel)),
+						("battleQueuePanel", typeof(BattleQueueView)), ("warRankingPanel", typeof(WarRankingView)), ("warTacticsPanel", typeof(WarTacticsView)));
+					((Component)Get(warSide, "warScorePanelView")).gameObject.SetActive(false);
 				}
 				if (!go.GetComponents<MonoBehaviour>().Any(c => c.GetType().Name == "CameraController")) continue;
 				// the camera the controller moves is its own
@@ -473,6 +485,8 @@ namespace Player
 				SceneList(c, "awakeningTextsForLegend", 1);
 				foreach (GameObject text in (List<GameObject>)Get(c, "awakeningTextsForLegend")) { if (text.GetComponents<Renderer>().Length == 0) text.AddComponent<MeshRenderer>(); if (text.GetComponents<EZGUI.SimpleSprite>().Length == 0) text.AddComponent<EZGUI.SimpleSprite>(); }
 			}
+			// the shout button's disabled icon is a button of its own (ShoutButton tints it), tapped while shouting is barred
+			if (c is ShoutButton) ((Component)Get(c, "disabledButtonIcon")).gameObject.AddComponent<UIButton>();
 			// the hunt time dialog's buttons, one per hunt length a dungeon offers (the count is not in the code: four)
 			if (c is HuntTimeSelectionView) SceneList(c, "selectButtons", 4);
 			// the union's enchant lightning: its two slanted lines, eight more and the four upright ones (indexes 10 to 13) that it places
@@ -484,13 +498,8 @@ namespace Player
 			}
 			// the union animation's skill limit break, which it rewinds after playing
 			if (c is UnionAnimationView) DefaultClip((Animation)Get(c, "skillLimitBreakAnimation"), "SkillLimitBreak");
-			// the base URL popup starts closed; its list centres on an item tapped in it (the grid's centring)
-			if (c is BaseURLSelectionPopupView)
-			{
-				c.gameObject.SetActive(false);
-				Set(c, "uiCenterOnChild", ((Component)Get(c, "grid")).gameObject.AddComponent<UICenterOnChild>());
-			}
-			if (c is BaseURLSelectionPopupListItem) c.gameObject.AddComponent<UICenterOnClick>();
+			// the base URL popup starts closed
+			if (c is BaseURLSelectionPopupView) c.gameObject.SetActive(false);
 			// the world description's pages are out until its pager shows one
 			if (c is WorldDescriptionPanelView)
 				foreach (string page in new[] { "textPage", "worldSelectionPage", "worldRewardPage", "advancedWorldInfoPageView", "advancedWorldTextPage" }) ((Component)Get(c, page)).gameObject.SetActive(false);
@@ -519,13 +528,20 @@ namespace Player
 				((Component)Get(c, "scrollViewBackground")).name = "ScrollBackground";
 				((Component)Get(Get(contents, "commentView"), "commentTextAreaBg")).name = "CommentTextBackground";
 			}
-			// a selection popup's centring sits on the grid it centres, the grid in the popup's scroll view; an item tapped is centred
+			// a selection popup's centring sits on the grid it centres, the grid in the popup's scroll view (one of the prefab's, with
+			// its panel, where the popup names none); an item tapped is centred
 			if (c.GetType().GetField("uiCenterOnChild", BindingFlags.Instance | BindingFlags.NonPublic) != null && Get(c, "grid") is UIGrid grid && ((Component)Get(c, "uiCenterOnChild")).gameObject != grid.gameObject)
 			{
-				if (c.GetType().GetField("scrollView", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(c) is UIScrollView scrollView) grid.transform.SetParent(scrollView.transform, false);
+				var scrollView = c.GetType().GetField("scrollView", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(c) as UIScrollView;
+				if (scrollView == null)
+				{
+					scrollView = new GameObject("scrollView", typeof(UIPanel)).AddComponent<UIScrollView>();
+					scrollView.transform.SetParent(grid.transform.parent, false);
+				}
+				grid.transform.SetParent(scrollView.transform, false);
 				Set(c, "uiCenterOnChild", grid.gameObject.AddComponent<UICenterOnChild>());
 			}
-			if (c is RewardSettingsWorldSelectionPopupListItem || c is RecommendedAllianceSelectionPopupListItem || c is PrivateGroupChatSelectionPopupListItem)
+			if (c is RewardSettingsWorldSelectionPopupListItem || c is RecommendedAllianceSelectionPopupListItem || c is PrivateGroupChatSelectionPopupListItem || c is BaseURLSelectionPopupListItem)
 				c.gameObject.AddComponent<UICenterOnClick>();
 			// a sort or type dialog's list item holds its button; the filter dialog's option buttons: six elements, seven rarities,
 			// eight costs, the two skill type pickers, three card types; the deck's dialogs are hidden until revealed
@@ -537,6 +553,12 @@ namespace Player
 			if (c is DeckView || c is AssistDeckController)
 				foreach (string name in new[] { "sortDialogPanel", "filterDialogPanel", "selectTypeDialogPanel" })
 					((Component)Get(c, name)).gameObject.SetActive(false);
+			// the card selector's balloon (hidden once a card is set) holds its text and points at the slots: it sits on the first one
+			if (c is CardSelectorDeckView)
+			{
+				((Component)Get(c, "balloonText")).transform.SetParent(((GameObject)Get(c, "balloon")).transform, false);
+				((GameObject)Get(c, "balloon")).transform.position = (Vector3)Get(c, "slotOrigin");
+			}
 			// the assist deck's card detail is brought in when a card is tapped
 			if (c is AssistDeckController) ((Component)Get(c, "cardDetailView")).gameObject.SetActive(false);
 			// the village deck's dialogs likewise, its card detail too; its filter dialog filters its card list
@@ -737,8 +759,14 @@ namespace Player
 				Invokes((EZGUI.AutoSpriteControlBase)Get(c, "scrollNextButton"), c, "OnScrollNextButton");
 				Invokes((EZGUI.AutoSpriteControlBase)Get(c, "chatButton"), c, "OnChatButton");
 			}
+			// the dispatch information's filter opens on its switch button; a row's instant return button is a prefab it copies
+			if (c is BattleQueueSortView) c.gameObject.SetActive(false);
+			if (c is BattleQueueListItem) Prefab(((Component)Get(c, "returnTroopsNowButtonPrefab")).gameObject);
 			// the sortie panel's unit tabs (the count is not in the code: three)
 			if (c is SortieTabController) SceneList(c, "tabList", 3);
+			// a unit's empty or locked message sits in the message area that the unit view shows and hides
+			if ((c is SortieSimpleUnitView || c is DungeonSimpleUnitView) && Get(c, "messageArea") is GameObject messageArea)
+				((Component)Get(c, "emptyMessage")).transform.SetParent(messageArea.transform, false);
 			// the tile detail's buttons are its action buttons, each shown on an own territory
 			if (c is MapTileDetailView)
 				foreach (string name in new[] { "territoryToVillageButton", "levelUpButton", "removeTerritoryButton" })
@@ -764,6 +792,32 @@ namespace Player
 			}
 			// the floor's tiled background texture (missing art: a blank one)
 			if (c.GetType().Name == "DungeonDraggableTilesView" && ((UITexture)Get(c, "background")).mainTexture == null) ((UITexture)Get(c, "background")).mainTexture = new Texture2D(256, 256);
+		}
+
+		/// <summary>
+		/// Each panel of a map's side panel holds its view, whose side button sits on the side panel's bar; the panels start
+		/// dismissed. The coordinate search's bookmark list is another panel of the same manager, whose close brings the search back.
+		/// </summary>
+		static void SidePanels(Component side, Component manager, params (string panel, Type view)[] panels)
+		{
+			foreach (var panelView in panels)
+			{
+				var panel = (Component)Get(side, panelView.panel);
+				Component view = panel.GetComponent(panelView.view);
+				if (view.GetType().GetField("sidePanelButtons", BindingFlags.Instance | BindingFlags.NonPublic) != null) Set(view, "sidePanelButtons", Get(side, "sidePanelButtons"));
+				panel.gameObject.SetActive(false);
+				if (view is MapSearchAxisPanel search)
+				{
+					var list = new GameObject("bookmarkListPanel");
+					list.transform.SetParent(side.transform, false);
+					Set(search, "bookmarkListPanel", list.AddComponent<EZGUI.UIBistateInteractivePanel>());
+					var bookmarks = list.AddComponent<BookmarkListView>();
+					Set(bookmarks, "mapAxisPanel", panel);
+					Set(search, "uiPanelManager", manager);
+					Set(bookmarks, "uiPanelManager", manager);
+					list.SetActive(false);
+				}
+			}
 		}
 
 		/// <summary>
@@ -854,8 +908,9 @@ namespace Player
 		static void Set(Component owner, string name, object value)
 		{
 			object old = Get(owner, name);
-			if (old is Component c && c.gameObject != value) UnityEngine.Object.DestroyImmediate(c.gameObject);
-			else if (old is GameObject g && g != value) UnityEngine.Object.DestroyImmediate(g);
+			// (not an object that the new value lies on, nor the owner's own object or one of its parents, that the engine gave it)
+			GameObject made = old is Component c ? c.gameObject : old as GameObject;
+			if (made != null && made != (value is Component v ? v.gameObject : value as GameObject) && !owner.transform.IsChildOf(made.transform)) UnityEngine.Object.DestroyImmediate(made);
 			owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(owner, value);
 		}
 
