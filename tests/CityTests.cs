@@ -679,6 +679,20 @@ namespace Tests
 			TapTo("transitionButton", "Deck");
 		}
 
+		/// <summary>The login's new-info reload time has the footer ask for new info when it is up; the answer's mail shows its button.</summary>
+		[Fact]
+		public void NewInfoIsAskedAgainWhenItsReloadTimeIsUp()
+		{
+			WithUserInfo(info => info["notification"]["reload_time"] = 3, () => ServerFixture.WithData("info/check_new.json",
+				answer => answer["notification"]["mail"] = 1, () =>
+			{
+				ToCity();
+				Assert.DoesNotContain("mailButtonPrefab(Clone) [UIButton: ] \"1\"", EngineHost.Screen());
+				Assert.True(ServerFixture.Wait(() => server.Asked("/info/check_new.php"), 20));
+				Shows("mailButtonPrefab(Clone) [UIButton: ] \"1\"");
+			}));
+		}
+
 		/// <summary>Fame enough for a new village brings its advice, which leads to the map.</summary>
 		[Fact]
 		public void NewVillageAdviceLeadsToTheMap()

@@ -158,6 +158,8 @@ namespace Solleren.TSS.Models
 			set
 			{
 				_newInfo = value;
+				if (value != null)
+					NextUpdateNewInfoTime = value.ReloadTime > 0 ? Game.Now.AddSeconds(value.ReloadTime) : (DateTime?)null;
 				if (value != null && value.PanelQuestCleared == true)
 				{
 					IsPanelQuestClearDialogReserved = true;
@@ -181,7 +183,7 @@ namespace Solleren.TSS.Models
 		/// <summary>ログイン時に受け取るセッションID（URL に付ける）</summary>
 		public string TssID { get; set; }
 
-		/// <summary>次に新着情報を問い合わせる時刻</summary>
+		/// <summary>次に新着情報を問い合わせる時刻（新着情報の reload_time 秒後, 0 なら問い合わせない）</summary>
 		public DateTime? NextUpdateNewInfoTime { get; set; }
 
 		/// <summary>
