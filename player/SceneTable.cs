@@ -42,7 +42,7 @@ namespace Player
 			{ "Activation", new[] { "ActivationController" } },
 			{ "StopAccountExplanation", new[] { "StopAccountExplanationController" } },
 			{ "Campaign", new[] { "CampaignController" } },
-			{ "City", new[] { "CityTutorialController", "CityController", "NewInfoController", "CameraController", "VillageToTerritoryView", "GameEndInformationView" } },
+			{ "City", new[] { "CityTutorialController", "VillageToTerritoryView", "CityController", "NewInfoController", "CameraController", "GameEndInformationView", "HeaderView" } },
 			{ "Map", new[] { "WorldMapController", "MapSidePanelController" } },
 			{ "Deck", new[] { "DeckController", "DeckTutorialController" } },
 			{ "VillageDeck", new[] { "VillageDeckController" } },
@@ -292,7 +292,7 @@ namespace Player
 					// queue); the side buttons of the panels sit on one bar of the scene; the other panels start dismissed
 					var sideButtons = new GameObject("sidePanelButtons");
 					sideButtons.transform.SetParent(city.transform, false);
-					foreach (var panelView in new[] { ("facilityQueuePanel", typeof(FacilityQueueView)), ("villageListPanel", typeof(VillageListView)), ("battleQueuePanel", typeof(BattleQueueView)), ("facilityDetailPanel", typeof(FacilityDetailView)) })
+					foreach (var panelView in new[] { ("facilityQueuePanel", typeof(FacilityQueueView)), ("villageListPanel", typeof(VillageListView)), ("battleQueuePanel", typeof(BattleQueueView)), ("facilityDetailPanel", typeof(FacilityDetailView)), ("facilityOutlinePanel", typeof(FacilityOutlineView)) })
 					{
 						var cityPanel = (Component)Get(city, panelView.Item1);
 						Component view = cityPanel.GetComponent(panelView.Item2);
@@ -384,6 +384,13 @@ namespace Player
 				{
 					sceneCamera.GetComponent<Camera>().orthographic = true;
 					sceneCamera.GetComponent<Camera>().orthographicSize = (float)Get(mapCamera, "cameraSize");
+					// the destination flags mark tiles of the controller's tile view, each a copy of its sign prefab
+					foreach (string name in new[] { "allianceDestinationView", "personalDestinationView" })
+						if (mapCamera.GetType().GetField(name) is FieldInfo flagsField && flagsField.GetValue(mapCamera) is Component flags)
+						{
+							Set(flags, "mapWholeView", Get(mapCamera, "map"));
+							Prefab(flags.GetComponentInChildren<PersonalDestinationSignView>(true).gameObject);
+						}
 				}
 				if (go.GetComponent<WorldMapController>() is WorldMapController worldMap)
 				{
@@ -396,17 +403,15 @@ namespace Player
 				if (go.GetComponent<MapSidePanelController>() is MapSidePanelController side && objects.Select(o => o.GetComponent<MapControllerBase>()).FirstOrDefault(m => m != null) is MapControllerBase mapController)
 				{
 					Set(side, "mapWholeView", ((Component)Get(mapController, "map")).gameObject);
-					// its panels (village list, coordinates, battle queue) are out until its panel manager brings one in; the village
-					// list's area button and the battle queue's attack button go among its side buttons
-					foreach (string panel in new[] { "villageListPanel", "inputAxisPanel", "battleQueuePanel" }) ((Component)Get(side, panel)).gameObject.SetActive(false);
-					Set(((Component)Get(side, "villageListPanel")).GetComponent<VillageListView>(), "sidePanelButtons", Get(side, "sidePanelButtons"));
-					Set(((Component)Get(side, "battleQueuePanel")).GetComponent<BattleQueueView>(), "sidePanelButtons", Get(side, "sidePanelButtons"));
+					SidePanels(side, (Component)Get(side, "uiPanelManager"), ("villageListPanel", typeof(VillageListView)), ("inputAxisPanel", typeof(MapSearchAxisPanel)), ("battleQueuePanel", typeof(BattleQueueView)));
 				}
 				if (go.GetComponent<WarSidePanelController>() is WarSidePanelController warSide && objects.Select(o => o.GetComponent<MapControllerBase>()).FirstOrDefault(m => m != null) is MapControllerBase warMapController)
 				{
 					Set(warSide, "mapWholeView", Get(warMapController, "map"));
-					// the war side panel's panels are brought in by the panel manager beside it
-					warSide.gameObject.AddComponent<EZGUI.UIPanelManager>();
+					// the war side panel's panels are brought in by the panel manager beside it; its score panel opens on its button
+					SidePanels(warSide, warSide.gameObject.AddComponent<EZGUI.UIPanelManager>(), ("villageListPanel", typeof(WarVillageListPanelView)), ("inputAxisPanel", typeof(MapSearchAxisPanel)),
+						("battleQueuePanel", typeof(BattleQueueView)), ("warRankingPanel", typeof(WarRankingView)), ("warTacticsPanel", typeof(WarTacticsView)));
+					((Component)Get(warSide, "warScorePanelView")).gameObject.SetActive(false);
 				}
 				if (!go.GetComponents<MonoBehaviour>().Any(c => c.GetType().Name == "CameraController")) continue;
 				// the camera the controller moves is its own
@@ -441,6 +446,16 @@ namespace Player
 			// the coordinate search's fields take numbers only
 			if (c is MapSearchAxisPanel)
 				foreach (string name in new[] { "inputTextX", "inputTextY" }) typeof(CommonUITextField).GetField("numberOnly", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Get(c, name), true);
+			// the lineup's card prefabs, out of the scene: the pickup one holds a card's view, the normal one a row of two small cards
+			if (c is LineupView && ((Component)Get(c, "pickupCardPrefab")).transform.parent == c.transform)
+				foreach (var card in new[] { ("pickupCardPrefab", typeof(LineupCardListItemView)), ("normalCardPrefab", typeof(LineupCardSmallListItemView)) })
+				{
+					var prefab = new GameObject(card.Item1);
+					prefab.transform.SetParent(c.transform, false);
+					prefab.AddComponent(card.Item2);
+					Set(c, card.Item1, prefab.AddComponent<Prefab>());
+					Prefab(prefab);
+				}
 			// the lot categories' grid stacks them downwards (the code gives its cells a height and no width)
 			if (c is LotCategoryListView) ((UIGrid)Get(c, "grid")).arrangement = UIGrid.Arrangement.Vertical;
 			// the mini map's GUI camera is EZGUI's (orthographic, as the scene's); its frame is twice its pin's limits across
@@ -538,6 +553,12 @@ namespace Player
 			if (c is DeckView || c is AssistDeckController)
 				foreach (string name in new[] { "sortDialogPanel", "filterDialogPanel", "selectTypeDialogPanel" })
 					((Component)Get(c, name)).gameObject.SetActive(false);
+			// the card selector's balloon (hidden once a card is set) holds its text and points at the slots: it sits on the first one
+			if (c is CardSelectorDeckView)
+			{
+				((Component)Get(c, "balloonText")).transform.SetParent(((GameObject)Get(c, "balloon")).transform, false);
+				((GameObject)Get(c, "balloon")).transform.position = (Vector3)Get(c, "slotOrigin");
+			}
 			// the assist deck's card detail is brought in when a card is tapped
 			if (c is AssistDeckController) ((Component)Get(c, "cardDetailView")).gameObject.SetActive(false);
 			// the village deck's dialogs likewise, its card detail too; its filter dialog filters its card list
@@ -738,8 +759,14 @@ namespace Player
 				Invokes((EZGUI.AutoSpriteControlBase)Get(c, "scrollNextButton"), c, "OnScrollNextButton");
 				Invokes((EZGUI.AutoSpriteControlBase)Get(c, "chatButton"), c, "OnChatButton");
 			}
+			// the dispatch information's filter opens on its switch button; a row's instant return button is a prefab it copies
+			if (c is BattleQueueSortView) c.gameObject.SetActive(false);
+			if (c is BattleQueueListItem) Prefab(((Component)Get(c, "returnTroopsNowButtonPrefab")).gameObject);
 			// the sortie panel's unit tabs (the count is not in the code: three)
 			if (c is SortieTabController) SceneList(c, "tabList", 3);
+			// a unit's empty or locked message sits in the message area that the unit view shows and hides
+			if ((c is SortieSimpleUnitView || c is DungeonSimpleUnitView) && Get(c, "messageArea") is GameObject messageArea)
+				((Component)Get(c, "emptyMessage")).transform.SetParent(messageArea.transform, false);
 			// the tile detail's buttons are its action buttons, each shown on an own territory
 			if (c is MapTileDetailView)
 				foreach (string name in new[] { "territoryToVillageButton", "levelUpButton", "removeTerritoryButton" })
@@ -765,6 +792,32 @@ namespace Player
 			}
 			// the floor's tiled background texture (missing art: a blank one)
 			if (c.GetType().Name == "DungeonDraggableTilesView" && ((UITexture)Get(c, "background")).mainTexture == null) ((UITexture)Get(c, "background")).mainTexture = new Texture2D(256, 256);
+		}
+
+		/// <summary>
+		/// Each panel of a map's side panel holds its view, whose side button sits on the side panel's bar; the panels start
+		/// dismissed. The coordinate search's bookmark list is another panel of the same manager, whose close brings the search back.
+		/// </summary>
+		static void SidePanels(Component side, Component manager, params (string panel, Type view)[] panels)
+		{
+			foreach (var panelView in panels)
+			{
+				var panel = (Component)Get(side, panelView.panel);
+				Component view = panel.GetComponent(panelView.view);
+				if (view.GetType().GetField("sidePanelButtons", BindingFlags.Instance | BindingFlags.NonPublic) != null) Set(view, "sidePanelButtons", Get(side, "sidePanelButtons"));
+				panel.gameObject.SetActive(false);
+				if (view is MapSearchAxisPanel search)
+				{
+					var list = new GameObject("bookmarkListPanel");
+					list.transform.SetParent(side.transform, false);
+					Set(search, "bookmarkListPanel", list.AddComponent<EZGUI.UIBistateInteractivePanel>());
+					var bookmarks = list.AddComponent<BookmarkListView>();
+					Set(bookmarks, "mapAxisPanel", panel);
+					Set(search, "uiPanelManager", manager);
+					Set(bookmarks, "uiPanelManager", manager);
+					list.SetActive(false);
+				}
+			}
 		}
 
 		/// <summary>
@@ -855,8 +908,9 @@ namespace Player
 		static void Set(Component owner, string name, object value)
 		{
 			object old = Get(owner, name);
-			if (old is Component c && c.gameObject != value) UnityEngine.Object.DestroyImmediate(c.gameObject);
-			else if (old is GameObject g && g != value) UnityEngine.Object.DestroyImmediate(g);
+			// (not an object that the new value lies on, nor the owner's own object or one of its parents, that the engine gave it)
+			GameObject made = old is Component c ? c.gameObject : old as GameObject;
+			if (made != null && made != (value is Component v ? v.gameObject : value as GameObject) && !owner.transform.IsChildOf(made.transform)) UnityEngine.Object.DestroyImmediate(made);
 			owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(owner, value);
 		}
 

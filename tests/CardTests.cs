@@ -48,6 +48,17 @@ namespace Tests
 			Assert.Contains("SortOrderAssistAbilityText", labels);
 		}
 
+		/// <summary>The union's sort dialog names each of its 18 kinds once.</summary>
+		[Fact]
+		public void UnionSortDialogNamesEachKindOnce()
+		{
+			Open("Union");
+			server.Run("tap sortButton");
+			var labels = UnityEngine.Object.FindObjectsOfType<EZGUI.UIListItemContainer>().Where(i => i.name.StartsWith("listItemPrefab"))
+				.Select(i => i.GetComponentInChildren<EZGUI.UIButton>().Text).ToList();
+			Assert.Equal(18, labels.Distinct().Count());
+		}
+
 		[Fact]
 		public void DeckListFollowsTheSortKeptFromTheLastVisit()
 		{
@@ -74,13 +85,13 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// The village card deck, entered from a link of the quest page, shows the castle's village card (card 1) and its
-		/// skill; the synchronisation that the scene's start asks raises no error before the deck is set up.
+		/// The village card deck, entered from a link of the quest page, shows the castle's village card (card 1, the login's)
+		/// and its skill.
 		/// </summary>
 		[Fact]
 		public void VillageDeckShowsTheVillageCardsSkill()
 		{
-			var login = ServerFixture.Data("startup/world_login.json");
+			var login = ServerFixture.Data("admin_tools/force_login.json");
 			var sync = ServerFixture.Data("startup/synchronize.json");
 			login["login_user_info"]["village"][0]["village_card_id"] = 1;
 			sync["login_user_info"]["village"][0]["village_card_id"] = 1;
@@ -92,7 +103,7 @@ namespace Tests
 				server.Run("wait 30");
 				Assert.Contains("skillDescriptionText \"[#24162A]Slash\"", EngineHost.Screen());
 				Assert.Null(EngineHost.Find("CommonDialog (Prefab)"));
-			}, ("startup/world_login.json", login), ("startup/synchronize.json", sync));
+			}, ("admin_tools/force_login.json", login), ("startup/synchronize.json", sync));
 		}
 
 		[Fact]
@@ -183,6 +194,22 @@ namespace Tests
 			server.Run("tap filterDialogPanel/acceptButton");
 			Assert.Equal("1", ListOrder());
 			Assert.Contains("FilterButtonTextAtSetting", EngineHost.Screen());
+		}
+
+		/// <summary>The filter's skill type picked in its list: the players' cards all have an attack skill, so the defence type leaves none.</summary>
+		[Fact]
+		public void DeckFilterTakesTheSkillTypePickedInItsList()
+		{
+			Open("Deck");
+			server.Run("tap filterButton");
+			server.Run("tap typeButtonList0");
+			Assert.Contains("button [UIButton: [#24162A]Attack]", EngineHost.Screen());
+			server.Run("tap listItemPrefab(Clone)/button#2");
+			server.Run("tap selectTypeDialogPanel/acceptButton");
+			Assert.Contains("selectTypeNameText \"[#24162A]Defense\"", EngineHost.Screen());
+			server.Run("tap filterDialogPanel/acceptButton");
+			Assert.Equal("", ListOrder());
+			Assert.Contains("noHitBalloonText \"FilterNoHitBalloonText\"", EngineHost.Screen());
 		}
 
 		/// <summary>The deck's village button opens the picker of the villages and their units (a locked one disabled); its confirmation closes it.</summary>
@@ -317,7 +344,7 @@ namespace Tests
 		[Fact]
 		public void PartnerButtonOpensTheAssistDeckWithItsCardList()
 		{
-			var login = ServerFixture.Data("startup/world_login.json");
+			var login = ServerFixture.Data("admin_tools/force_login.json");
 			var sync = ServerFixture.Data("startup/synchronize.json");
 			login["login_user_info"]["card"][2]["assist_target_card_id"] = 1;
 			sync["login_user_info"]["card"][2]["assist_target_card_id"] = 1;
@@ -331,7 +358,7 @@ namespace Tests
 				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "AssistDeck", 30), "scene " + EngineHost.CurrentScene);
 				server.Run("wait 30");
 				Assert.Contains("CardCountText \"NumberOfCards  3/100\"", EngineHost.Screen());
-			}, ("startup/world_login.json", login), ("startup/synchronize.json", sync));
+			}, ("admin_tools/force_login.json", login), ("startup/synchronize.json", sync));
 		}
 			/// <summary>The player's cards as the login, the synchronize and the card list answer them, each changed alike.</summary>
 		static (string, JsonNode)[] PlayerCards(Action<JsonArray> change)

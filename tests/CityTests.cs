@@ -130,6 +130,15 @@ namespace Tests
 			}))));
 		}
 
+		/// <summary>City's header shows the gold (held and its cap) and the population of the server's data.</summary>
+		[Fact]
+		public void CityHeaderShowsTheResourcesHeld()
+		{
+			ToCity();
+			Shows("goldAmount \"1000 / 10000\"");
+			Assert.Contains("populationAmount \"100\"", EngineHost.Screen());
+		}
+
 		/// <summary>The village's queue of turning into territory shows its bar in City; the bar's cancel (confirmed) asks the server to cancel it.</summary>
 		[Fact]
 		public void VillageTurningIntoTerritoryShowsItsBarWhichCancelsIt()
@@ -429,12 +438,12 @@ namespace Tests
 		[Fact]
 		public void ExtendedHomeVillageBringsItsAdviceToCity()
 		{
-			ToCity();
-			var sync = ServerFixture.Data("startup/synchronize.json");
-			sync["login_user_info"]["village"][0]["extension_flg"] = true;
+			var login = ServerFixture.Data("admin_tools/force_login.json");
+			login["login_user_info"]["village"][0]["extension_flg"] = true;
 			ServerFixture.WithData(() =>
 			{
-				// City's synchronize brings the extended home village; the advice shows when City takes the news again
+				// the login brings the extended home village; the advice shows when City takes the news again
+				ToCity();
 				for (int i = 0; i < 2; i++)
 				{
 					server.Run("tap CityButton");
@@ -444,7 +453,7 @@ namespace Tests
 				Assert.Contains("adviceText \"UNLOCKED_VILLAGE_EXTENSION\"", EngineHost.Screen());
 				server.Run("tap adviceView/button");
 				Assert.DoesNotContain("adviceText", EngineHost.Screen());
-			}, ("startup/synchronize.json", sync));
+			}, ("admin_tools/force_login.json", login));
 		}
 
 		/// <summary>The castle's detail renames the village with the typed name; the village list keeps the one village (the answer is that village).</summary>
@@ -670,13 +679,29 @@ namespace Tests
 			TapTo("transitionButton", "Deck");
 		}
 
+		/// <summary>The login's new-info reload time has the footer ask for new info when it is up; the answer's mail shows its button.</summary>
+		[Fact]
+		public void NewInfoIsAskedAgainWhenItsReloadTimeIsUp()
+		{
+			WithUserInfo(info => info["notification"]["reload_time"] = 3, () => ServerFixture.WithData("info/check_new.json",
+				answer => answer["notification"]["mail"] = 1, () =>
+			{
+				ToCity();
+				Assert.DoesNotContain("mailButtonPrefab(Clone) [UIButton: ] \"1\"", EngineHost.Screen());
+				Assert.True(ServerFixture.Wait(() => server.Asked("/info/check_new.php"), 20));
+				Shows("mailButtonPrefab(Clone) [UIButton: ] \"1\"");
+			}));
+		}
+
 		/// <summary>Fame enough for a new village brings its advice, which leads to the map.</summary>
 		[Fact]
 		public void NewVillageAdviceLeadsToTheMap()
 		{
 			WithUserInfo(info => info["resource_status"]["fame"]["total"] = 200, () =>
 			{
+				// City's start queues the advice; it shows when City takes the news again
 				ToCity();
+				TapTo("CityButton", "City");
 				Shows("adviceText \"UNLOCKED_NEW_VILLAGE_1\"");
 				TapTo("adviceView/jumpButton", "Map");
 			});
