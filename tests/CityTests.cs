@@ -736,6 +736,36 @@ namespace Tests
 			});
 		}
 
+		/// <summary>
+		/// In the tutorial each scene start reads its end from the server; once it has ended, the next scene change handles
+		/// the end with one more synchronisation, and scene starts read nothing more.
+		/// </summary>
+		[Fact]
+		public void TutorialsEndIsReadAtTheSceneStartsAndHandledOnce()
+		{
+			ServerFixture.WithData("admin_tools/force_login.json", answer =>
+			{
+				answer["login_user_info"]["is_tutorial"] = true;
+				answer["login_user_info"]["key_quest"] = LitJson.JsonMapper.ToObject("{\"quest_id\": 4, \"is_complete\": false, \"asset\": null, "
+					+ "\"navigate_scene_name\": \"Deck\", \"key_quest\": {\"balloon_text\": [], \"quest_name\": \"Unit\", \"quest_conditions\": \"\", \"quest_reward\": []}}");
+			}, () =>
+			{
+				server.Boot();
+				Assert.True(ServerFixture.Wait(() => !EZGUI.UIManager.InputLocked() && GameModel.Current.World != null, 30));
+				TapTo("loginButton", "Quest");
+				Func<int> synchronisations = () => { lock (server.Requests) return server.Requests.Count(r => r.StartsWith("POST /startup/synchronize.php")); };
+				Assert.True(ServerFixture.Wait(() => synchronisations() == 1 && !GameModel.Current.User.IsTutorial, 10));
+				// the end's synchronisation brings the campaign's news first
+				TapTo("CityButton", "Campaign");
+				Assert.Equal(2, synchronisations());
+				TapTo("closeButton", "City");
+				TapTo("MapButton", "Map");
+				TapTo("CityButton", "City");
+				server.Run("wait 60");
+				Assert.Equal(2, synchronisations());
+			});
+		}
+
 		/// <summary>A build speed-up coupon held: the queue's finish-now button offers the coupon, and the builds are finished with it.</summary>
 		[Fact]
 		public void BuildsAreFinishedWithACouponHeld()

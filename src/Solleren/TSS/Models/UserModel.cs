@@ -319,10 +319,11 @@ namespace Solleren.TSS.Models
 			return Task.Return(table);
 		}
 
-		/// <summary>チュートリアルの完了をサーバーから読み直す</summary>
+		/// <summary>チュートリアル中なら, その完了をサーバーから読み直す</summary>
 		public void UpdateTutorialCompleted()
 		{
-			Game.Synchronize();
+			if (IsTutorial)
+				Game.Synchronize();
 		}
 
 		/// <summary>チュートリアル完了時の既定の処理：チュートリアルを終えていれば, 一度だけ同期して状態を読み直す</summary>
