@@ -22,7 +22,7 @@ namespace Tests
 		{
 			server.LoginToCity();
 			server.Run("tap " + footerButton);
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == scene && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown(scene), 30), "scene " + EngineHost.CurrentScene);
 			server.Run("wait 30");
 		}
 
@@ -55,7 +55,7 @@ namespace Tests
 			Assert.Equal("Duel", EngineHost.CurrentScene);
 
 			server.Run("tap deckButton");
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "DuelDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("DuelDeck"), 30), "scene " + EngineHost.CurrentScene);
 			server.Run("wait 30");
 			// the duel's cost limit (max_cost) bounds the unit
 			Assert.Contains(EngineHost.Screen().Split('\n'), l => l.Contains("\"[#675B6B]0[#675B6B]/10\""));
@@ -93,7 +93,7 @@ namespace Tests
 				// back: the ranking's page closes first, then the scene goes back
 				if (page.Item2 != "Duel") server.Run("back");
 				if (EngineHost.CurrentScene != "Duel") server.Run("back");
-				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Duel" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("Duel"), 30), "scene " + EngineHost.CurrentScene);
 			}
 		}
 
@@ -198,7 +198,7 @@ namespace Tests
 			{
 				Open("DuelButton", "Duel");
 				server.Run("tap specialDuelButton");
-				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "ChainDuel" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("ChainDuel"), 30), "scene " + EngineHost.CurrentScene);
 				Assert.Null(Line("submitButton"));
 				server.Run("tap orderButton");
 				string screen = EngineHost.Screen();
@@ -325,7 +325,7 @@ namespace Tests
 				Open("DuelButton", "Duel");
 				Assert.Contains("LeagueDuel", Line("specialDuelButton"));
 				server.Run("tap specialDuelButton");
-				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "LeagueDuel" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("LeagueDuel"), 30), "scene " + EngineHost.CurrentScene);
 				Assert.True(server.Asked("/pvp/league_duel_member_info.php"));
 				Assert.Contains("\"Team A\"", Line("teamName"));
 				Assert.Contains("\"League\"", Line("leagueTitle"));
@@ -336,7 +336,7 @@ namespace Tests
 				// the leader is told that the order can change; the order screen shows the team
 				server.Run("tap CommonDialog (Prefab)/centerButton");
 				server.Run("tap duelOrderButton");
-				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "LeagueDuelChangeOrder" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("LeagueDuelChangeOrder"), 30), "scene " + EngineHost.CurrentScene);
 				Assert.Contains("\"Team A\"", Line("viewHeaderText"));
 			});
 		}
@@ -353,14 +353,14 @@ namespace Tests
 			{
 				Open("DuelButton", "Duel");
 				server.Run("tap specialDuelButton");
-				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "ChainDuel" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("ChainDuel"), 30), "scene " + EngineHost.CurrentScene);
 				string screen = EngineHost.Screen();
 				Assert.Contains("\"First\"", screen);
 				Assert.Contains("\"Third\"", screen);
 				Assert.Contains("\"NonDuelEntry\"", Line("entryStateLabel"));
 
 				server.Run("tap deckButton");
-				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "ChainDuelDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("ChainDuelDeck"), 30), "scene " + EngineHost.CurrentScene);
 				lock (server.Requests)
 					Assert.Contains(server.Requests, r => r.StartsWith("POST /pvp/pvpcard_character.php") && r.Contains("\"is_chain_duel\":true"));
 				Assert.Contains("3/3", Line("CardCountText"));
@@ -391,7 +391,7 @@ namespace Tests
 			{
 				Open("DuelButton", "Duel");
 				server.Run("tap deckButton");
-				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "DuelDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("DuelDeck"), 30), "scene " + EngineHost.CurrentScene);
 				server.Run("wait 30");
 				server.Run("tap duelEntryButton");
 				// one card of three: the entry is confirmed with the warning that the unit is not full
@@ -451,7 +451,7 @@ namespace Tests
 			server.Run("tap challengeButton");
 			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("deckButton"), 30));
 			server.Run("tap deckButton");
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "TowerDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("TowerDeck"), 30), "scene " + EngineHost.CurrentScene);
 			server.Run("tap sortButton");
 			var labels = UnityEngine.Object.FindObjectsOfType<EZGUI.UIListItemContainer>().Where(i => i.name.StartsWith("listItemPrefab"))
 				.Select(i => i.GetComponentInChildren<EZGUI.UIButton>().Text).Where(t => !string.IsNullOrEmpty(t)).ToList();
@@ -466,7 +466,7 @@ namespace Tests
 			server.Run("tap challengeButton");
 			Assert.True(ServerFixture.Wait(() => UnityEngine.Object.FindObjectOfType<TowerUnitView>() != null, 30));
 			server.Run("tap deckButton");
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "TowerDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("TowerDeck"), 30), "scene " + EngineHost.CurrentScene);
 			Assert.True(ServerFixture.Wait(() => Line("CardCountText").Contains("3/3"), 10), Line("CardCountText"));
 
 			server.Run("wait 30");
@@ -483,7 +483,7 @@ namespace Tests
 		{
 			Open("DuelButton", "Duel");
 			server.Run("tap specialDuelButton");
-			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "LeagueDuel" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("LeagueDuel"), 30), "scene " + EngineHost.CurrentScene);
 			server.Run("tap CommonDialog (Prefab)/centerButton");
 		}
 
@@ -507,10 +507,10 @@ namespace Tests
 				Assert.Contains("\"web", Line("UniWebviewObject"));
 				Assert.DoesNotContain("error_page", Line("UniWebviewObject"));
 				server.Run("back");
-				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "LeagueDuel" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("LeagueDuel"), 30), "scene " + EngineHost.CurrentScene);
 
 				server.Run("tap duelOrderButton");
-				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "LeagueDuelChangeOrder" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("LeagueDuelChangeOrder"), 30), "scene " + EngineHost.CurrentScene);
 				server.Run("drag leagueDuelMemberPrefab (Prefab)#2 leagueDuelMemberPrefab (Prefab)#3");
 				server.Run("tap confirmButton");
 				server.Run("tap CommonDialog (Prefab)/rightButton");
@@ -585,7 +585,7 @@ namespace Tests
 			{
 				Open("DuelButton", "Duel");
 				server.Run("tap deckButton");
-				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "DuelDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("DuelDeck"), 30), "scene " + EngineHost.CurrentScene);
 				Assert.DoesNotContain("elementButtonList0", EngineHost.Screen());
 				server.Run("tap filterButton");
 				server.Run("tap elementButtonList0");
@@ -619,7 +619,7 @@ namespace Tests
 				server.Run("tap specialDuelButton");
 				foreach (var page in new[] { ("playTableButton", "tournament"), ("rankingButton", "ranking"), ("reportButton", "list"), ("imageSprite", "reward") })
 				{
-					Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "ChainDuel" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+					Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("ChainDuel"), 30), "scene " + EngineHost.CurrentScene);
 					server.Run("tap " + page.Item1);
 					Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WebView" && Line("UniWebviewObject") != null
 						&& Line("UniWebviewObject").Contains("/chainduel/" + page.Item2 + ".php?TSSID="), 30), EngineHost.CurrentScene + " " + Line("UniWebviewObject"));
@@ -637,7 +637,7 @@ namespace Tests
 			{
 				Open("DuelButton", "Duel");
 				server.Run("tap deckButton");
-				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "DuelDeck" && !EZGUI.UIManager.InputLocked(), 30), "scene " + EngineHost.CurrentScene);
+				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("DuelDeck"), 30), "scene " + EngineHost.CurrentScene);
 				server.Run("tap duelCancelButton");
 				Assert.Contains("DuelCancelDialogMessage", Line("dialogText"));
 				server.Run("tap CommonDialog (Prefab)/rightButton");
