@@ -77,20 +77,19 @@ namespace UnityEngine
             {
                 m_Error = e is TaskCanceledException ? "Request timeout" : e.GetBaseException().Message;
             }
+            finally
+            {
+                m_Done = true;
+                lock (inFlight) inFlight.Remove(this);
+            }
         }
 
-        // The host lets the requests of a frame finish before the frame runs on, so that a reply is never raced by the frame count;
-        // a reply is done from the next frame's start, as the engine's are (never within a frame, between two scripts' Starts).
+        // The host lets the requests of a frame finish before the frame runs on, so that a reply is never raced by the frame count.
         internal static void WaitForRequests()
         {
             Task[] tasks;
             lock (inFlight) tasks = inFlight.Where(w => w.task != null).Select(w => w.task).ToArray();
             if (tasks.Length > 0) Task.WaitAll(tasks, TimeSpan.FromSeconds(60));
-            lock (inFlight)
-            {
-                foreach (WWW w in inFlight.Where(w => w.task.IsCompleted)) w.m_Done = true;
-                inFlight.RemoveAll(w => w.m_Done);
-            }
         }
 
         public string url { get; private set; }
