@@ -469,11 +469,10 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// A player of two worlds (1 and 3) takes World 1 over to World 2: the cards of World 3 (all three, as many as may be
-		/// taken) are picked at once and confirmed, each with its ability and skill, then the whole take-over is confirmed.
+		/// Runs the body at TakeOverCards, reached from World 2's registration by a player of Worlds 1 and 3 who takes World 1
+		/// (the list's first) over; World 3's cards are picked there, as many as the number given.
 		/// </summary>
-		[Fact]
-		public void TakeOverCardsOfTheOtherPlayedWorldAreConfirmedWithTheirAbilities()
+		void AtTakeOverCards(int cardNum, Action body)
 		{
 			ServerFixture.WithData("startup/game_world.json", list => NewWorld(list, true), () =>
 			ServerFixture.WithData("startup/taking_over_world.json", worlds =>
@@ -482,7 +481,7 @@ namespace Tests
 				third["world_id"] = 3;
 				third["world_name"] = "World 3";
 				worlds["taking_over_world"].Add(third);
-				worlds["taking_over_card_num"] = 3;
+				worlds["taking_over_card_num"] = cardNum;
 			}, () =>
 			{
 				TitleToWorldSelection();
@@ -490,10 +489,22 @@ namespace Tests
 				WaitScene("TakeOverWorld");
 				Assert.True(ServerFixture.Wait(() => server.Asked("/startup/taking_over_world.php") && EngineHost.Find("selectionButton") != null, 30), EngineHost.Screen());
 				Step("tap closeButton");
-				// World 1 (the list's first) is the one taken over; World 3's cards are picked next
 				Step("tap selectionButton");
 				Step("tap rightButton");
 				WaitScene("TakeOverCards");
+				body();
+			}));
+		}
+
+		/// <summary>
+		/// A player of two worlds (1 and 3) takes World 1 over to World 2: the cards of World 3 (all three, as many as may be
+		/// taken) are picked at once and confirmed, each with its ability and skill, then the whole take-over is confirmed.
+		/// </summary>
+		[Fact]
+		public void TakeOverCardsOfTheOtherPlayedWorldAreConfirmedWithTheirAbilities()
+		{
+			AtTakeOverCards(3, () =>
+			{
 				Assert.True(ServerFixture.Wait(() => server.Asked("/startup/sub_world_card_character.php") && EngineHost.Screen().Contains("cardCountNum \"3/3\""), 30), EngineHost.Screen());
 				Assert.True(server.Requests.Exists(r => r.Contains("/startup/sub_world_card_character.php") && r.Contains("\"sub_world_id\":3")));
 				Step("tap centerButton");
@@ -504,7 +515,7 @@ namespace Tests
 				Step("tap nextButton");
 				WaitScene("TakeOverConfirmation");
 				Assert.Contains("worldName \"TakeOverAfterWorldColonWorld 2\"", EngineHost.Screen());
-			}));
+			});
 		}
 
 		/// <summary>
@@ -514,24 +525,8 @@ namespace Tests
 		[Fact]
 		public void TakeOverCardsDraggedIntoTheSlotsAreRegistered()
 		{
-			ServerFixture.WithData("startup/game_world.json", list => NewWorld(list, true), () =>
-			ServerFixture.WithData("startup/taking_over_world.json", worlds =>
+			AtTakeOverCards(2, () =>
 			{
-				var third = LitJson.JsonMapper.ToObject(worlds["taking_over_world"][0].ToJson());
-				third["world_id"] = 3;
-				third["world_name"] = "World 3";
-				worlds["taking_over_world"].Add(third);
-				worlds["taking_over_card_num"] = 2;
-			}, () =>
-			{
-				TitleToWorldSelection();
-				Step("tap registButton");
-				WaitScene("TakeOverWorld");
-				Assert.True(ServerFixture.Wait(() => EngineHost.Find("selectionButton") != null, 30), EngineHost.Screen());
-				Step("tap closeButton");
-				Step("tap selectionButton");
-				Step("tap rightButton");
-				WaitScene("TakeOverCards");
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("cardCountNum \"0/2\""), 30), EngineHost.Screen());
 				Step("tap centerButton");
 				Step("drag thumbnailButton#2 balloonText");
@@ -554,7 +549,7 @@ namespace Tests
 				Step("tap rightButton");
 				Assert.True(ServerFixture.Wait(() => server.Requests.Exists(r => r.Contains("/startup/take_over_regist.php")
 					&& r.Contains("\"sub_world_cards\":[\"{\\\"world_id\\\":3,\\\"card_id\\\":[2,3]}\"]")), 60));
-			}));
+			});
 		}
 
 		/// <summary>
