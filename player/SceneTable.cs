@@ -236,17 +236,21 @@ namespace Player
 					}
 					((Component)Get(unionDeck, "cpSelectPanel")).gameObject.SetActive(false);
 				}
-				// nor has the tower's unit
+				// nor has the tower's unit, nor a cost or servant limit (its controller sets none)
 				if (go.GetComponent<TowerDeckController>() is TowerDeckController tower)
 				{
 					Set((Component)Get(tower, "deckUnitView"), "formationChangeButton", null);
 					Set((Component)Get(tower, "deckUnitView"), "formationEffectDetailButton", null);
+					Set((Component)Get(tower, "deckUnitView"), "CostField", null);
+					Set((Component)Get(tower, "deckUnitView"), "TroopField", null);
 				}
 				// nor has the dungeon units' deck
 				if (go.GetComponent<DungeonDeckController>() is DungeonDeckController dungeonDeck)
 				{
 					Set((Component)Get(dungeonDeck, "deckUnitView"), "formationChangeButton", null);
 					Set((Component)Get(dungeonDeck, "deckUnitView"), "formationEffectDetailButton", null);
+					Set((Component)Get(dungeonDeck, "deckUnitView"), "CostField", null);
+					Set((Component)Get(dungeonDeck, "deckUnitView"), "TroopField", null);
 				}
 				// nor has the war's unit
 				if (go.GetComponent<WarDeckController>() is WarDeckController warDeck)
@@ -354,6 +358,8 @@ namespace Player
 					var location = (Component)Get(takeOver, "locationSelectView");
 					var goddess = (Component)Get(location, "goddessSpeechView");
 					Panels(new GameObject("UIPanelManager").AddComponent<EZGUI.UIPanelManager>(), goddess, location, goddess);
+					// the location panel is the manager's second (index 1), the step its Back leaves the scene from
+					location.GetComponent<EZGUI.UIPanel>().index = 1;
 				}
 				// DuelTutorialController finds the duel view by its scene name
 				foreach (DuelView view in go.GetComponentsInChildren<DuelView>(true)) view.name = "DuelView";
@@ -607,6 +613,14 @@ namespace Player
 					Clip(animation.gameObject, played.Item2, (played.Item3, 1f));
 					animation.clip = animation.GetClip(played.Item2);
 				}
+			// a report's card column: its name and hit points sit in its status, its picture and the picture's loading icon in its
+			// thumbnail (the two parts it hides)
+			if (c is DuelCardColumn)
+			{
+				foreach (string name in new[] { "cardName", "cardHP", "cardHPGauge" }) ((Component)Get(c, name)).transform.SetParent(((GameObject)Get(c, "cardStatusObject")).transform, false);
+				((Component)Get(c, "thumbnailIllust")).transform.SetParent(((GameObject)Get(c, "cardThumbObject")).transform, false);
+				new GameObject("loadingIcon") { transform = { parent = ((GameObject)Get(c, "cardThumbObject")).transform } }.AddComponent<EZGUI.PackedSprite>();
+			}
 			if (c is ChainDuelStartEffectView) Clip(c.gameObject, "StartEffect", ("OnAnimationEnd", 1f));
 			// the chain duel's order icons and win or lose pictures are cut from their atlas (blank art, 1024 square)
 			if (c is ChainDuelEffectOrderIconView || c is ChainDuelEffectWinOrLoseView)
@@ -693,6 +707,13 @@ namespace Player
 				var caution = ((Component)Get(c, "cautionPanel")).gameObject;
 				caution.SetActive(false);
 				caution.AddComponent<ChargeCPCautionView>();
+			}
+			// the purchase overlay's notice likewise: its panel holds its frame and message
+			if (c is PurchaseAnywhereCautionView)
+			{
+				var panel = ((Component)Get(c, "cautionPanel")).transform;
+				foreach (string name in new[] { "background", "cautionMessage" }) ((Component)Get(c, name)).transform.SetParent(panel, false);
+				panel.gameObject.SetActive(false);
 			}
 			if (c is ShopController) ((Component)Get(c, "limitedItemAcceptButton")).gameObject.SetActive(false);
 			if (c is ResidentLimitedItemView) ((Component)Get(c, "cautionMessage")).gameObject.SetActive(false);
