@@ -183,6 +183,28 @@ namespace Tests
 			});
 		}
 
+		/// <summary>Two reports in turn: the second, with one card a side, no longer shows the first's second cards.</summary>
+		[Fact]
+		public void DuelReportOfOneCardHidesThePreviousReportsSecondCard()
+		{
+			Func<string, string> side = cards => "{\"grade\": 1, \"formation_id\": 1, \"name\": \"Player\", \"combat_power\": 100, \"card\": [" + cards + "]}";
+			Func<int, string, string> report = (id, cards) => "{\"duel_id\": " + id + ", \"date\": \"2017-04-01 12:00:00\", \"is_victory\": true, \"title\": \"Duel\", \"own\": "
+				+ side(cards) + ", \"opponent\": " + side(cards) + ", \"before_rank_point\": 0, \"after_rank_point\": 10}";
+			string info = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ServerData", "pvp", "duel_info.json"));
+			WithData("pvp/duel_info.json", info.Replace("\"duel_report\": []", "\"duel_report\": [" + report(7, "{\"card_number\": 1, \"max_hp\": 100, \"hp\": 50}, {\"card_number\": 2, \"max_hp\": 100, \"hp\": 50}, null")
+				+ ", " + report(8, "{\"card_number\": 3, \"max_hp\": 100, \"hp\": 50}, null, null") + "]"), () =>
+			{
+				Open("DuelButton", "Duel");
+				Assert.True(ServerFixture.Wait(() => Line("screenTapButton") != null && Line("screenTapButton").Contains("TapTheScreenToSeeNext"), 10), EngineHost.Screen());
+				Assert.Contains("cardName \"Knight\"", EngineHost.Screen());
+				server.Run("tap screenTapButton");
+				Assert.True(ServerFixture.Wait(() => !Line("nextButton").Contains("(disabled)"), 10), Line("nextButton"));
+				server.Run("tap nextButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("cardName \"Mage\""), 10), EngineHost.Screen());
+				Assert.DoesNotContain("\"Knight\"", EngineHost.Screen());
+			});
+		}
+
 		/// <summary>The chain duel's order change: the panel opens on its button with each order's label, own decks and the next opponent's; a drag reorders the decks.</summary>
 		[Fact]
 		public void ChainDuelOrderChangeShowsTheOrdersAndBothSidesDecks()
@@ -468,6 +490,9 @@ namespace Tests
 			server.Run("tap deckButton");
 			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("TowerDeck"), 30), "scene " + EngineHost.CurrentScene);
 			Assert.True(ServerFixture.Wait(() => Line("CardCountText").Contains("3/3"), 10), Line("CardCountText"));
+			// the tower sets no cost or servant limit: the unit shows its combat power alone
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("Header \"TotalCombatPower\""), 10), EngineHost.Screen());
+			Assert.DoesNotContain("Header \"Cost\"", EngineHost.Screen());
 
 			server.Run("wait 30");
 			lock (server.Requests) server.Requests.Clear();

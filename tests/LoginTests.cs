@@ -375,7 +375,7 @@ namespace Tests
 		/// <summary>
 		/// The new world, of a player who played World 1 before its split: registering takes World 1 over (the only world
 		/// to take over: its confirmation opens at once), then the confirmation of what is taken, the castle's location (the
-		/// outer south-west), the registration.
+		/// outer south-west; its Back asks before going back), the registration.
 		/// </summary>
 		[Fact]
 		public void TakeOverWorldRegistersWithTheTakenOverWorld()
@@ -395,6 +395,10 @@ namespace Tests
 				Step("tap rightButton");
 				WaitScene("TakeOverUserRegistration");
 				Assert.True(ServerFixture.Wait(() => server.Asked("/startup/direction_info.php") && EngineHost.Find("locationRandom/button") != null, 30), EngineHost.Screen());
+				// Back asks before leaving for the confirmation (declined here)
+				Step("tap backButton");
+				Assert.Contains("BackToTakeOverConfirmation", EngineHost.Screen());
+				Step("tap leftButton");
 				Step("tap locationOuterSouthWest/button");
 				Step("tap rightButton");
 				Step("tap rightButton");

@@ -79,7 +79,8 @@ namespace Tests
 
 		/// <summary>
 		/// The shop's button of the limited items shows only while the server lists some: with a set on sale it opens their
-		/// screen, which lists the set (and no caution of an empty list).
+		/// screen, which lists the set (and no caution of an empty list); the set's purchase opens the CP overlay, whose
+		/// unsupported-device notice comes on its button.
 		/// </summary>
 		[Fact]
 		public void ShopLimitedItemsButtonOpensTheListedSets()
@@ -97,6 +98,12 @@ namespace Tests
 				Tap("limitedItemAcceptButton");
 				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "ResidentLimitedItem" && EngineHost.Screen().Contains("titleLabel \"Starter Set\""), 30), EngineHost.Screen());
 				Assert.DoesNotContain("ResidentLimitedItemCautionMessage", EngineHost.Screen());
+				Tap("listButton");
+				Tap("purchaseButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("cautionButton") != null, 20), EngineHost.Screen());
+				Assert.DoesNotContain("NonSupportModelsNotificationMessage", EngineHost.Screen());
+				Tap("cautionButton");
+				Assert.Contains("cautionMessage \"NonSupportModelsNotificationMessage\"", EngineHost.Screen());
 			}));
 		}
 

@@ -410,6 +410,9 @@ namespace Tests
 			OpenDungeonUnitPanel();
 			server.Run("tap changeCardSceneButton");
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "DungeonDeck" && EngineHost.Screen().Contains("exitButton [UIButton: Done]"), 30), "scene " + EngineHost.CurrentScene);
+			// the dungeon sets no cost or servant limit: the unit shows its combat power alone
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("Header \"TotalCombatPower\""), 10), EngineHost.Screen());
+			Assert.DoesNotContain("Header \"Servant\"", EngineHost.Screen());
 			server.Run("tap exitButton");
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Dungeon", 30), "scene " + EngineHost.CurrentScene);
 		}
