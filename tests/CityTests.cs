@@ -501,7 +501,7 @@ namespace Tests
 				server.Run("tap facilityButton#1");
 				server.Run("tap FacilityDetailButton");
 				server.Run("tap destructionButton");
-				Assert.Contains("DestroyVillageConfirmation\\n\\n所用時 01:00:00", EngineHost.Screen());
+				Assert.Contains("DestroyVillageConfirmation\\n\\n" + TermDefinition.Instance.RequiredTime + " 01:00:00", EngineHost.Screen());
 				server.Run("tap rightButton");
 				Assert.True(ServerFixture.Wait(() => Asked("/village/village_to_territory.php {\"village_id\":2}") != null, 10));
 				Shows("textLabel \"DuringVillageToTerritory\"");

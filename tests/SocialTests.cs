@@ -172,7 +172,7 @@ namespace Tests
 
 				Assert.True(ServerFixture.Wait(() => EngineHost.Find("disabledButtonIcon") != null, 20), EngineHost.Screen());
 				server.Run("tap disabledButtonIcon");
-				Assert.Contains("ワールドチャット回数を使い果たす", EngineHost.Screen());
+				Assert.Contains(TermDefinition.Instance.ChatNotShoutReasonCount, EngineHost.Screen());
 			}, ("admin_tools/force_login.json", login), ("startup/synchronize.json", sync), ("chat/get_new_chat_info.json", chat), ("chat/say_chat_remark.json", said));
 		}
 
