@@ -227,29 +227,41 @@ public class ProfileController : MonoBehaviour, IProfileViewEvent
 
 	public void OnAddBlackList(int userId, string userName)
 	{
-		var game = GameModel.Current;
-		game.IndicatorController.BeginIndicator();
-		game.Profile.AddBlackList(userId).OnComplete(t =>
+		var term = TermDefinition.Instance;
+		if (blackListData != null && blackListData.BlackList.Count >= profileData.BlackListMax)
 		{
-			game.IndicatorController.EndIndicator();
-			if (t.Error == null)
-			{
-				LoadProfile(false, null);
-			}
-		});
+			GameModel.Current.Dialog.ShowOkDialog(term.OverBlackListMessage);
+			return;
+		}
+		ChangeBlackList(string.Format(term.AddBlackListDialogConfirmationMessage, userName), term.AddBlackList, term.AddedBlackListMessage,
+			() => GameModel.Current.Profile.AddBlackList(userId));
 	}
 
 	public void OnDeleteBlackList(int userId, string userName)
 	{
+		var term = TermDefinition.Instance;
+		ChangeBlackList(string.Format(term.DeleteBlackListDialogConfirmationMessage, userName), term.DeleteBlackList, term.DeletedBlackListMessage,
+			() => GameModel.Current.Profile.DeleteBlackList(userId));
+	}
+
+	/// <summary>
+	/// Asks for confirmation, then sends the change of the black list; its result is shown and the
+	/// profile read again when that message closes.
+	/// </summary>
+	private void ChangeBlackList(string confirmMessage, string title, string resultMessage, Func<Task> request)
+	{
 		var game = GameModel.Current;
-		game.IndicatorController.BeginIndicator();
-		game.Profile.DeleteBlackList(userId).OnComplete(t =>
+		game.Dialog.ShowAcceptDeclineDialog(title, confirmMessage, () =>
 		{
-			game.IndicatorController.EndIndicator();
-			if (t.Error == null)
+			game.IndicatorController.BeginIndicator();
+			request().OnComplete(t =>
 			{
-				LoadProfile(false, null);
-			}
+				game.IndicatorController.EndIndicator();
+				if (t.Error == null)
+				{
+					game.Dialog.ShowOkDialog(resultMessage, title, () => LoadProfile(false, null));
+				}
+			});
 		});
 	}
 

@@ -683,6 +683,41 @@ namespace Tests
 			});
 		}
 
+		/// <summary>Another player's profile adds them to the black list once confirmed and tells the result; on a full list an add is refused.</summary>
+		[Fact]
+		public void ProfileAddsToTheBlackListOnceConfirmedAndRefusesAFullList()
+		{
+			var profile = ServerFixture.Data("profile/get_user_profile.json");
+			profile["user"] = JsonNode.Parse("{\"user_id\":3,\"user_name\":\"Neighbor\"}");
+			profile["alliance"] = JsonNode.Parse("{\"alliance_id\":8,\"alliance_name\":\"Owls\"}");
+			profile["black_list_max"] = 2;
+			var list = ServerFixture.Data("profile/get_black_list.json");
+			list["black_list"] = JsonNode.Parse("[{\"user_id\":5,\"user_name\":\"Troll\"}]");
+			var full = list.DeepClone();
+			full["black_list"].AsArray().Add(JsonNode.Parse("{\"user_id\":6,\"user_name\":\"Spammer\"}"));
+			var read = profile.DeepClone();
+			read["comment"] = "read again";
+			ServerFixture.WithData(() =>
+			{
+				OpenNeighborsProfileOverTheMail();
+				var term = TermDefinition.Instance;
+				server.Run("tap addBlackListButton");
+				Assert.Contains("Neighbor", EngineHost.Screen().Split('\n').First(l => l.Contains("dialogText")));
+				Assert.False(server.Asked("/profile/add_black_list.php"));
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/profile/add_black_list.php", "{\"user_id\":3}") && EngineHost.Screen().Contains(term.AddedBlackListMessage), 20), EngineHost.Screen());
+				ServerFixture.WithData(() =>
+				{
+					server.Run("tap CommonDialog (Prefab)/centerButton");
+					// the profile read again (its comment shown after the list is taken) with a full list
+					Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("commentText \"read again\""), 20), EngineHost.Screen());
+					server.Run("tap addBlackListButton");
+					Assert.Contains(term.OverBlackListMessage, EngineHost.Screen());
+				}, ("profile/get_user_profile.json", read), ("profile/get_black_list.json", full));
+				lock (server.Requests) Assert.Single(server.Requests, r => r.StartsWith("POST /profile/add_black_list.php"));
+			}, ("profile/get_user_profile.json", profile), ("profile/get_black_list.json", list));
+		}
+
 		/// <summary>A time reduction coupon is used before CP: the confirmation counts the coupons, the result the ones left.</summary>
 		[Fact]
 		public void DungeonTimeReductionUsesACouponFirst()
