@@ -128,8 +128,11 @@ namespace Tests
 			string page = EngineHost.Screen().Split('\n').First(l => l.Contains("web " + GameModel.Current.HtmlBaseURL + "/tips/index"));
 			string link = page.Substring(page.IndexOf(" links: ") + " links: ".Length).TrimEnd('"');
 			Assert.Equal("/tips/index?close=true", link);
-			server.Run("open " + link);
+			// the close's bare value (true) is read as JSON with no error: the link's next hook is done too
+			int syncs = Count("POST", "/startup/synchronize.php");
+			server.Run("open " + link + "&synchronize_flag=1");
 			Assert.DoesNotContain("web ", EngineHost.Screen());
+			Assert.True(ServerFixture.Wait(() => Count("POST", "/startup/synchronize.php") > syncs, 20));
 		}
 
 		[Fact]

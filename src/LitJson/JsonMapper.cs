@@ -8,13 +8,15 @@ namespace LitJson.Solleren
     public static class JsonMapper
     {
         /// <summary>
-        /// Parses JSON text; a syntax error throws JsonException.
+        /// Parses JSON text, a bare value (true, 5, "x") as well; a syntax error throws JsonException.
         /// </summary>
         public static JsonData ToObject(string json)
         {
             try
             {
-                return JsonData.Wrap(global::LitJson.JsonMapper.ToObject(json));
+                // LitJson reads only an object or an array at the top: the text is read as an array's one item
+                var list = global::LitJson.JsonMapper.ToObject("[" + json + "]");
+                return JsonData.Wrap(list.Count != 0 ? list[0] : new global::LitJson.JsonData());
             }
             catch (global::LitJson.JsonException e)
             {
