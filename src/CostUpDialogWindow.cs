@@ -111,13 +111,12 @@ public class CostUpDialogWindow : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The new limit is the old one raised by however much the valid cost-up items grew; the
-	/// server's message is shown as the result.
+	/// The answer's player state is applied as a login's; the new limit is the current village's.
+	/// The server's message is shown as the result.
 	/// </summary>
 	private void Purchase(int upDeckCostIndex, int chargeItemId)
 	{
 		var game = GameModel.Current;
-		int before = game.User.GetUpDeckCost();
 		game.IndicatorController.BeginIndicator();
 		var task = game.Api.PurchaseUpDeckCostAsync(upDeckCostIndex, chargeItemId).OnComplete(t =>
 		{
@@ -126,15 +125,12 @@ public class CostUpDialogWindow : MonoBehaviour
 			{
 				return;
 			}
-			if (t.Result.LoginUserInfo != null)
-			{
-				game.User.UpdateLoginUserInfo(t.Result.LoginUserInfo);
-			}
+			game.ApplyLoginUserInfo(t.Result.LoginUserInfo);
 			if (t.Result.UserCoupon != null)
 			{
 				game.User.UserCoupon = t.Result.UserCoupon;
 			}
-			int newCostLimit = this.costLimit + (game.User.GetUpDeckCost() - before);
+			int newCostLimit = (int)game.WorldMap.Village.CurrentVillage.CardCostLimit;
 			this.costLimit = newCostLimit;
 			this.deckCostText.Text = TermDefinition.Instance.CostUpDialogDeckCostText + newCostLimit;
 			if (this.onComplete != null)

@@ -373,6 +373,7 @@ public class ShopController : MonoBehaviour
     void completeDeckCostUp(int cardCostLimit)
     {
         this.deckCostLimit = cardCostLimit;
+        cpText.Text = string.Format(TermDefinition.Instance.TotalCurrentCPAndFreeCP, GameModel.Current.User.UserPoint.Cp, GameModel.Current.User.UserPoint.PurchaseCp, GameModel.Current.User.UserPoint.FreeCp);
     }
 
 

@@ -48,7 +48,8 @@ namespace Tests
 
 		/// <summary>
 		/// The shop's deck cost-up with CP: the 30-day item dearer than the CP held opens the not-enough-CP window, the
-		/// 2-day one is bought after its confirmation and the server's result is shown.
+		/// 2-day one is bought after its confirmation and the server's result is shown, with the CP left; the deck has the
+		/// new limit (the village's 20: 10 and the bonus 10).
 		/// </summary>
 		[Fact]
 		public void DeckCostUpWithCpChecksTheCpHeldAndShowsTheResult()
@@ -62,6 +63,7 @@ namespace Tests
 				master["charge_item_mst"] = items;
 			};
 			WithCp(100, () => ServerFixture.WithData("master/item_master.json", costUpOnly, () =>
+			ServerFixture.WithData("charge/up_deck_cost.json", answer => answer["login_user_info"]["user_point"]["free_cp_this_world"] = 70, () =>
 			{
 				Open("ShopButton", "Shop");
 				Tap("purchaseButton(Clone)");
@@ -74,7 +76,11 @@ namespace Tests
 				Tap("CommonDialog (Prefab)/rightButton");
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("The deck cost limit was raised."), 20), EngineHost.Screen());
 				Assert.Equal("POST /charge/up_deck_cost.php {\"up_deck_cost_index\":0,\"charge_item_id\":18}", Request("/charge/up_deck_cost.php"));
-			}));
+				Assert.Contains("cpText \"TotalCurrentCPAndFreeCP 70 0 70\"", EngineHost.Screen());
+				Tap("CommonDialog (Prefab)/centerButton");
+				Tap("DeckButton");
+				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("Deck") && EngineHost.Screen().Contains("/10[#009999](+10)"), 30), EngineHost.Screen());
+			})));
 		}
 
 		/// <summary>

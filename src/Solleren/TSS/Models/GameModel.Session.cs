@@ -345,7 +345,7 @@ namespace Solleren.TSS.Models
         /// <summary>
         /// サーバーから受け取ったユーザーの状態を各モデルに配る
         /// </summary>
-        void ApplyLoginUserInfo(LoginUserInfo info)
+        public void ApplyLoginUserInfo(LoginUserInfo info)
         {
             if (info == null)
                 return;
