@@ -32,11 +32,6 @@ public interface IDungeonData
     /// 期間限定の文字列
     /// </summary>
     string LimitedDungeonTerm { get; }
-
-    /// <summary>
-    /// キャンペーンの期限（期間限定の文字列）
-    /// </summary>
-    string CampaignExpiredDate { get; }
     
     /// <summary>
     /// 報酬リストを持っているか？

@@ -55,8 +55,6 @@ namespace Solleren.TSS.RPC
         public string CampaignImageId { get; set; }
         /// <summary>limited_dungeon_term (null when the key is absent)</summary>
         public string LimitedDungeonTerm { get; set; }
-        /// <summary>キャンペーンの期限 (LimitedDungeonTerm)</summary>
-        public string CampaignExpiredDate { get { return LimitedDungeonTerm; } }
         /// <summary>hunt_rate_for_adding (null when the key is absent)</summary>
         public double? HuntRateForAdding { get; set; }
         /// <summary>card_rarity_collabo_point_bonus_list (null when the key is absent)</summary>
