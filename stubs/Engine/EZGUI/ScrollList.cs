@@ -319,6 +319,8 @@ namespace EZGUI
             position = Math.Max(0, Math.Min(position, items.Count));
             items.Insert(position, item);
             item.transform.parent = transform;
+            // as EZGUI's activateWhenAdding: an item taken out earlier (and so put out of the scene) shows again
+            item.gameObject.SetActive(true);
             var container = item as UIListItemContainer;
             if (container != null)
                 container.List = this;
@@ -350,7 +352,11 @@ namespace EZGUI
             if (destroy)
                 Destroy(item.gameObject);
             else
+            {
+                // a removed item kept for later leaves the list and the screen
                 item.transform.parent = null;
+                item.gameObject.SetActive(false);
+            }
             RepositionItems();
         }
 
