@@ -1,5 +1,5 @@
 // Stand-in for part of the Unity engine: Android's Java bridge as a plain device that records the calls and answers default values;
-// the game's activity shows its native dialogs on the screen and gives a push registration id.
+// the game's activity shows its native dialogs on the screen, gives a push registration id and tells that no purchase is unconsumed.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -43,6 +43,22 @@ namespace UnityEngine
             Record(methodName, args);
             if (ClassName == Activity && (methodName == "ShowGameExitDialog" || methodName == "ShowReturnTitleDialog"))
                 NativeDialog.Show(methodName, args.Select(a => a as string).ToArray());
+            // the store holds no purchase left unconsumed (none was paid)
+            if (ClassName == Activity && methodName == "checkUnconsumedPurchases")
+                SendLater("IsNoRestoreItem", "true");
+        }
+
+        // The activity's UnitySendMessage to the game's platform object, which reaches it in a later frame.
+        static void SendLater(string method, string value)
+        {
+            GameObject target = GameObject.Find("GameModel");
+            if ((object)target != null) target.GetComponent<MonoBehaviour>().StartCoroutine(Later(target, method, value));
+        }
+
+        static System.Collections.IEnumerator Later(GameObject target, string method, string value)
+        {
+            yield return null;
+            target.SendMessage(method, value);
         }
         public T Call<T>(string methodName, params object[] args)
         {
