@@ -465,6 +465,13 @@ namespace Player
 				((Camera)Get(c, "GUICamera")).orthographicSize = 160f;
 				((GameObject)Get(c, "frameObject")).GetComponent<EZGUI.SimpleSprite>().SetSize(140f, 100f);
 			}
+			// the option's volume sliders lie one under another, each 200 wide
+			if (c is OptionController)
+				foreach (var (name, y) in new[] { ("masterSlider", 60f), ("bgmSlider", 20f), ("seSlider", -20f) })
+				{
+					((EZGUI.UISlider)Get(c, name)).SetSize(200f, 20f);
+					((Component)Get(c, name)).transform.localPosition = new Vector3(0f, y, 0f);
+				}
 			// a card's troop view: the amount and time in production are parts of its production view
 			if (c is CardTroopView) foreach (string name in new[] { "productionAmount", "productionTime" }) ((Component)Get(c, name)).transform.SetParent(((GameObject)Get(c, "productionView")).transform, false);
 			// the formation belts lie in a row of their own, which the view shows whole

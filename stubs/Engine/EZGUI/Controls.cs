@@ -495,6 +495,17 @@ namespace EZGUI
             return new Vector3(-width / 2f + stopKnobFromEdge, 0f, -0.1f);
         }
 
+        /// <summary>A finger pressed or dragged on the bar puts the knob under it: the value is how far along the knob's way it is.</summary>
+        protected override void OnPointer(ref POINTER_INFO ptr)
+        {
+            float way = width - 2f * stopKnobFromEdge;
+            if ((ptr.evt != POINTER_INFO.INPUT_EVENT.PRESS && ptr.evt != POINTER_INFO.INPUT_EVENT.DRAG) || way <= 0f)
+                return;
+            float x = transform.InverseTransformPoint(EngineHost.WorldPoint(gameObject, ptr.devicePos)).x;
+            Value = (x - CalcKnobStartPos().x) / way;
+            events.Changed(this);
+        }
+
         /// <summary>Typing a number sets the value as a drag would.</summary>
         public override void HostType(string text)
         {
