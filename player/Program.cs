@@ -52,7 +52,11 @@ namespace Player
 				switch (words[0])
 				{
 					case "tap":
-						EngineHost.Tap(Find(rest));
+						// a name (it may hold spaces), or a name and a text that the object shows: a tap on that text
+						int at = rest.Length;
+						while (EngineHost.Find(rest.Substring(0, at)) == null && (at = rest.LastIndexOf(' ', at - 1)) > 0) ;
+						if (at <= 0 || at == rest.Length) EngineHost.Tap(Find(rest));
+						else if (!EngineHost.Tap(Find(rest.Substring(0, at)), rest.Substring(at + 1))) throw new ArgumentException(rest.Substring(0, at) + " shows no " + rest.Substring(at + 1));
 						break;
 					case "drag":
 						// names may hold spaces: the first split into an active object and a point or another active object
@@ -81,7 +85,7 @@ namespace Player
 					case "quit":
 						return false;
 					default:
-						Console.WriteLine("commands: tap <object>, drag <object> <object or x,y>, type <object> <text>, open <url>, back, wait <frames>, screen, quit");
+						Console.WriteLine("commands: tap <object> [text], drag <object> <object or x,y>, type <object> <text>, open <url>, back, wait <frames>, screen, quit");
 						frames = 0;
 						break;
 				}

@@ -387,6 +387,12 @@ public class ChatPanelView : NGUIBase
 				view.RefreshBackgroundColor(i);
 				view.onDeleteButtonClick += OnDeleteButton;
 				view.onUserNameClick += userId => eventInterface.MoveUserProfile(userId);
+				// a remark's coordinates open that tile on the map (within the map the chat closes by hand, as no scene changes)
+				view.onMapPositionClick += (x, y) =>
+				{
+					WorldMapController.ShowMap(x, y);
+					if (GameModel.Current.GetCurrentSceneName() == "Map") GameModel.Current.CloseChatImmediately();
+				};
 				view.onLinkButtonClick += () => eventInterface.OnTapLinkAllianceList();
 				messageViews.Add(view);
 			}

@@ -1,6 +1,8 @@
-// Stand-in for NGUI's widgets (UIRect, UIWidget, UILabel, UIBasicSprite, UISprite, UITexture, UISpriteData, UIDrawCall): data holders, no rendering.
+// Stand-in for NGUI's widgets (UIRect, UIWidget, UILabel, UIBasicSprite, UISprite, UITexture, UISpriteData, UIDrawCall): data holders, no rendering;
+// a label lays its text out in plain glyph boxes to find the link at a point.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public class UIRect : MonoBehaviour
@@ -164,15 +166,63 @@ public class UILabel : UIWidget, IHostText
         set { mText = value ?? ""; }
     }
 
-    /// <summary>The [url=...] link of the label's text; the first one, as no glyphs are laid out.</summary>
+    // NGUI's markup, which takes no room: colours ([rrggbb], [rrggbbaa], [aa], [-]), styles ([b], [/u] ...) and links
+    static readonly System.Text.RegularExpressions.Regex symbol = new System.Text.RegularExpressions.Regex(@"\G\[(-|/?[bius]|/?c|/?sub|/?sup|url=[^\]]*|/url|[0-9A-Fa-f]{2}|[0-9A-Fa-f]{6}|[0-9A-Fa-f]{8})\]");
+
+    /// <summary>The shown characters' boxes (local, from the pivot), with their indexes in the text: from the top left, a
+    /// character half the font size wide (a wide one, as kana, the whole size), lines broken at a new line or at the width.</summary>
+    List<KeyValuePair<int, Rect>> Glyphs()
+    {
+        var glyphs = new List<KeyValuePair<int, Rect>>();
+        int p = (int)rawPivot;
+        float left = -mWidth * (p % 3) * 0.5f, top = mHeight * (p / 3) * 0.5f, x = 0f, y = 0f;
+        for (int i = 0; i < mText.Length; i++)
+        {
+            var m = symbol.Match(mText, i);
+            if (m.Success)
+            {
+                i += m.Length - 1;
+                continue;
+            }
+            float w = mText[i] >= 0x1100 ? fontSize : fontSize / 2f;
+            if (mText[i] == '\n' || (x > 0f && x + w > mWidth))
+            {
+                x = 0f;
+                y += fontSize + spacingY;
+            }
+            if (mText[i] == '\n')
+                continue;
+            glyphs.Add(new KeyValuePair<int, Rect>(i, new Rect(left + x, top - y - fontSize, w, fontSize)));
+            x += w + spacingX;
+        }
+        return glyphs;
+    }
+
+    /// <summary>The [url=...] link of the character at the point, as NGUI finds it: the last link opened before it and not closed.</summary>
     public string GetUrlAtPosition(Vector3 worldPos)
     {
-        int start = mText.IndexOf("[url=", StringComparison.Ordinal);
-        if (start < 0)
+        Vector3 at = transform.InverseTransformPoint(worldPos);
+        foreach (var glyph in Glyphs())
+            if (glyph.Value.Contains(at))
+            {
+                int start = mText.LastIndexOf("[url=", glyph.Key, StringComparison.Ordinal);
+                int end = start < 0 ? -1 : mText.IndexOf(']', start);
+                if (end < 0)
+                    return null;
+                int close = mText.IndexOf("[/url]", end, StringComparison.Ordinal);
+                return close < 0 || glyph.Key < close ? mText.Substring(start + 5, end - start - 5) : null;
+            }
+        return null;
+    }
+
+    /// <summary>The world point of the middle of the shown text's first place in the label (null when it doesn't show it).</summary>
+    public Vector3? HostPlace(string shown)
+    {
+        var glyphs = Glyphs();
+        int at = new string(glyphs.Select(g => mText[g.Key]).ToArray()).IndexOf(shown, StringComparison.Ordinal);
+        if (at < 0)
             return null;
-        start += 5;
-        int end = mText.IndexOf(']', start);
-        return end < 0 ? null : mText.Substring(start, end - start);
+        return transform.TransformPoint(glyphs[at + (shown.Length - 1) / 2].Value.center);
     }
 
     public string HostText

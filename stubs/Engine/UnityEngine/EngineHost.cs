@@ -816,6 +816,21 @@ namespace UnityEngine
             }
         }
 
+        // A finger pressed and lifted on the object where a label of it shows the text (a link of a remark); false where none shows it.
+        public static bool Tap(GameObject go, string text)
+        {
+            foreach (UILabel label in go.GetComponentsInChildren<UILabel>())
+                if (label.HostPlace(text) is Vector3 place)
+                {
+                    Camera cam = CameraFor(label.gameObject);
+                    Vector3 at = (object)cam != null ? cam.WorldToScreenPoint(place) : place;
+                    Finger(go, go, at, TouchPhase.Began);
+                    Input.Finger(TouchPhase.Ended, at);
+                    return true;
+                }
+            return false;
+        }
+
         // ---------------- the host's finger ----------------
 
         // Frames a drag takes from press to lift (over a third of a second: not a flick).
