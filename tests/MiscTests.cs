@@ -180,7 +180,8 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => EngineHost.Find("closeButton") != null, 30));
 			server.Run("tap closeButton");
 			Tap("optionButton", "Option");
-			server.Run("type bgmSlider 0.4");
+			// the finger dragged along the bar (400 pixels wide, from 368 across) to 40% of its way
+			server.Run("drag bgmSlider 528,360");
 			Tap("backButton", "Title");
 			Tap("optionButton", "Option");
 			Assert.Contains("bgmLabel \"BGM 40\"", EngineHost.Screen());

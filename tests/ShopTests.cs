@@ -255,6 +255,45 @@ namespace Tests
 			Assert.False(server.Asked("/medal/exchange_medalprize.php"));
 		}
 
+		/// <summary>The medal shop's second page (its pager) shows only the prizes past the first page's fifteen.</summary>
+		[Fact]
+		public void MedalShopSecondPageShowsItsOwnPrizesOnly()
+		{
+			ServerFixture.WithData("medal/get_medalprize_list.json", answer =>
+			{
+				for (int i = 2; i <= 17; i++)
+				{
+					var prize = LitJson.JsonMapper.ToObject(answer["medal_prizes"][0].ToJson());
+					prize["prize_id"] = i;
+					prize["prize_name"] = "Prize " + i;
+					answer["medal_prizes"].Add(prize);
+				}
+			}, () =>
+			{
+				Open("ShopButton", "Shop");
+				Tap("medalShopButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("prizeName \"Prize 15\""), 30), EngineHost.Screen());
+				Tap("pageButtonPrefab(Clone)#2");
+				string screen = EngineHost.Screen();
+				Assert.Contains("prizeName \"Prize 17\" (prizeName#2)", screen);
+				Assert.DoesNotContain("Gold Lot Ticket", screen);
+				Assert.DoesNotContain("(prizeName#3)", screen);
+			});
+		}
+
+		/// <summary>Restore, submitted, asks the store, which holds nothing unconsumed: the indicator ends with the code's message.</summary>
+		[Fact]
+		public void ChargeCpRestoreEndsWithNothingToRestore()
+		{
+			Open("ShopButton", "Shop");
+			Tap("purchaseCPButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "ChargeCP" && EngineHost.Find("restoreButton") != null, 30), EngineHost.Screen());
+			Tap("restoreButton");
+			Tap("CommonDialog (Prefab)/rightButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains(TermDefinition.Instance.NoRestoreItem), 10), EngineHost.Screen());
+			lock (AndroidJavaObject.Calls) Assert.EndsWith("CloseIndicator()", AndroidJavaObject.Calls.Last(c => c.Contains("Indicator(")));
+		}
+
 		[Fact]
 		public void CpLogShowsThePurchasedTotalAndEachLog()
 		{

@@ -61,6 +61,23 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => EngineHost.Find("chatPanelPrefab(Clone)/input").GetComponent<UIInput>().value == "", 20));
 		}
 
+		/// <summary>A tap on a remark's second coordinates (among its name's and other coordinates' links) opens that tile on the map.</summary>
+		[Fact]
+		public void ChatRemarksCoordinatesTappedOpenTheMapThere()
+		{
+			ServerFixture.WithData("chat/get_new_chat_info.json", answer => answer["chat_info_list"][0]["message"] = "Meet at 12,34 or 20,21 now", () =>
+			{
+				server.LoginToCity();
+				server.Run("tap chatButton");
+				server.Run("tap changeTabGroupButton");
+				server.Run("tap worldGroupButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("ChatMessage2017-04-011159000000000001") != null, 20), EngineHost.Screen());
+				server.Run("tap ChatMessage2017-04-011159000000000001 20,21");
+				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("Map") && EngineHost.Screen().Contains("territoryName \"[#24162A]EmptyTile\\n20,21\""), 30), EngineHost.Screen());
+				Assert.False(server.Asked("/profile/get_user_profile.php"));
+			});
+		}
+
 		/// <summary>
 		/// A remark's delete button deletes it (confirmed; the newest remark, the player's own, first); a second world room
 		/// has its own tab, whose tap shows that room's remarks.
