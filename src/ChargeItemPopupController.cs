@@ -565,9 +565,9 @@ public class ChargeItemPopupController
 
             result += GetQueueStateMessage(d.DungeonName, d.DungeonLevel,
                 Constants.GetTimeSpanString(TimeSpan.FromSeconds(beforeRemainingTime)),
-                Constants.GetTimeSpanString(TimeSpan.FromSeconds(reducedTime)),
+                Constants.GetTimeSpanString(TimeSpan.FromSeconds(afterRemainingTime)),
                 Utility.GetCompletionTimeStringWithYear(now, TimeSpan.FromSeconds(beforeRemainingTime)),
-                Utility.GetCompletionTimeStringWithYear(now, TimeSpan.FromSeconds(reducedTime)),
+                Utility.GetCompletionTimeStringWithYear(now, TimeSpan.FromSeconds(afterRemainingTime)),
                 beforeRemainingTime - afterRemainingTime);
         }
         return result;
@@ -763,7 +763,7 @@ public class ChargeItemPopupController
 		}
         message += GetQueueStateMessageOfAreaDungeon(areaDungeon.DungeonName, infoInterface.GetFloorName(), searchingArea,
 		                                             Constants.GetTimeSpanString(TimeSpan.FromSeconds(beforeRemainingTime)),
-		                                             Constants.GetTimeSpanString(TimeSpan.FromSeconds(reducedTime)),
+		                                             Constants.GetTimeSpanString(TimeSpan.FromSeconds(afterRemainingTime)),
 		                                             beforeRemainingTime - afterRemainingTime);
 		return message;
 	}
