@@ -382,6 +382,7 @@ public class SceneChanger : IFadeSequenceEvent, ISceneChanger
         }
 
         fadeController.FadeOutBeforeSceneChange((FadeController.ScreenType)screenType, OnBeforeSceneChange, ChangeScene);
+        ClearOnBeforeSceneChangeAction();
 
         // Set after the fade is requested; it is cleared only in the final callback of
         // ChangeScene.
