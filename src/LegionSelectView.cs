@@ -191,6 +191,10 @@ public class LegionSelectView : MonoBehaviour
         selButtonRandom.Text = TermDefinition.Instance.PreOpenRandomRegistrationButonLabel;
 
         selButtonRandom.SetInputDelegate(this.OnRandom);
+        buttonLegionA.SetInputDelegate((ref POINTER_INFO ptr) => { if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP) CallConfirmDialog(legionA); });
+        buttonLegionB.SetInputDelegate((ref POINTER_INFO ptr) => { if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP) CallConfirmDialog(legionB); });
+        buttonLegionC.SetInputDelegate((ref POINTER_INFO ptr) => { if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP) CallConfirmDialog(legionC); });
+        buttonLegionD.SetInputDelegate((ref POINTER_INFO ptr) => { if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP) CallConfirmDialog(legionD); });
         backButton.SetInputDelegate(this.OnBack);
     }
 
