@@ -122,15 +122,23 @@ namespace Tests
 				+ "\"own\": {\"grade\": 1, \"formation_id\": 1, \"name\": \"Player\", \"combat_power\": 10, \"card\": []}, "
 				+ "\"opponent\": {\"grade\": 1, \"formation_id\": 1, \"name\": \"Rival\", \"combat_power\": 10, \"card\": []}, "
 				+ "\"before_rank_point\": 0, \"after_rank_point\": 10}]";
+			// the duel top visited twice before the visit that shows the report: the report is claimed once
+			Open("DuelButton", "Duel");
+			foreach (string scene in new[] { "City", "Duel", "City" })
+			{
+				server.Run("tap " + scene + "Button");
+				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown(scene), 30), "scene " + EngineHost.CurrentScene);
+			}
 			WithData("pvp/duel_info.json", info.Replace("\"duel_report\": []", "\"duel_report\": " + report), () =>
 			{
-				Open("DuelButton", "Duel");
+				server.Run("tap DuelButton");
+				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("Duel"), 30), "scene " + EngineHost.CurrentScene);
 				Assert.False(server.Asked("/pvp/acquire_reward_duel.php"));
 
 				server.Run("tap CityButton");
-				Assert.True(ServerFixture.Wait(() => server.Asked("/pvp/acquire_reward_duel.php"), 30));
+				Assert.True(ServerFixture.Wait(() => server.Asked("/pvp/acquire_reward_duel.php") && ServerFixture.Shown("City"), 30));
 				lock (server.Requests)
-					Assert.Contains(server.Requests, r => r.StartsWith("POST /pvp/acquire_reward_duel.php") && r.Contains("7"));
+					Assert.Single(server.Requests, r => r.StartsWith("POST /pvp/acquire_reward_duel.php") && r.Contains("7"));
 			});
 		}
 
