@@ -210,7 +210,7 @@ namespace Tests
 
 		/// <summary>
 		/// The new world has legions: after the goddess's intro the registration offers the four legions of legion_info,
-		/// with its notice (in red) of the full ones, and registers at random when the player picks none.
+		/// with its notice (in red) of the full ones, and registers in the legion picked (a full one refused).
 		/// </summary>
 		[Fact]
 		public void RegisterInALegionWorldOffersTheLegions()
@@ -233,9 +233,17 @@ namespace Tests
 				Assert.Single(screen.Split('\n'), l => l.Contains("\"" + TermDefinition.Instance.FullMember + "\""));
 				Assert.DoesNotContain("registerButton", screen);
 				Step("tap tapButton");
-				Step("tap selButtonRandom");
+				// a full legion's confirmation can't be accepted; an open one's leads to the castle's location in it
+				Step("tap buttonLegionB");
+				Assert.Contains("rightButton [UIButton: " + TermDefinition.Instance.FullMember + "] (disabled)", EngineHost.Screen());
+				Step("tap leftButton");
+				Step("tap buttonLegionA");
 				Step("tap rightButton");
-				Assert.True(ServerFixture.Wait(() => server.Requests.Exists(r => r.Contains("/startup/regist.php") && r.Contains("\"world_id\":2")), 60));
+				Assert.True(ServerFixture.Wait(() => server.Asked("/startup/direction_info.php") && EngineHost.Screen().Contains("SelectedLegion Sun"), 30), EngineHost.Screen());
+				Step("tap tapButton");
+				Step("tap locationInnerNorthWest/button");
+				Step("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Requests.Exists(r => r.Contains("/startup/regist.php") && r.Contains("\"world_id\":2,\"legion_id\":1")), 60));
 			}));
 		}
 
