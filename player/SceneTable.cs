@@ -707,6 +707,27 @@ namespace Player
 			if (c is Checkbox) ((UIButton)c).onClick.Add(new EventDelegate((MonoBehaviour)c, "ToggleSprite"));
 			// the chat: a remark's delete button calls the remark's handler; a tab button of the tab prefab takes the tap
 			if (c is ChatMessageView) ((UIButton)Get(c, "deleteButton")).onClick.Add(new EventDelegate((MonoBehaviour)c, "OnDeleteButtonClick"));
+			// the chat's remarks lie in its scroll view, a panel that clips them to the board (its top at the first remark's,
+			// whose widgets are centred on it); its pager at their end
+			if (c is ChatPanelView)
+			{
+				var scroll = (UIScrollView)Get(c, "messageScrollView");
+				scroll.movement = UIScrollView.Movement.Vertical;
+				var board = scroll.gameObject.AddComponent<UIPanel>();
+				board.clipping = UIDrawCall.Clipping.SoftClip;
+				board.baseClipRegion = new Vector4(0f, -50f, 400f, 200f);
+				var table = (Component)Get(c, "messageTable");
+				table.transform.SetParent(scroll.transform, false);
+				((Component)Get(c, "chatPagerView")).transform.SetParent(table.transform, false);
+			}
+			// the chat pager's arrow turns over while the list is pulled past its end
+			if (c is ChatPagerView)
+			{
+				var arrow = ((Component)Get(c, "arrow")).gameObject;
+				var turn = arrow.AddComponent<TweenRotation>();
+				turn.to = new Vector3(0f, 0f, 180f);
+				Set(c, "arrowRotationTween", turn);
+			}
 			if (c is ChatTabButton && c.GetComponents<UIButton>().Length == 0) c.gameObject.AddComponent<UIButton>();
 			// the profile's trophy counts (first, second and third rank); the recommended alliances' search pages (five, shown
 			// for a search's result)

@@ -39,6 +39,9 @@ public class ChatPanelView : NGUIBase
 	private UIScrollView messageScrollView;
 	[SerializeField]
 	private UITable messageTable;
+	/// <summary>At the end of the message list: the list pulled past it asks for older remarks.</summary>
+	[SerializeField]
+	private ChatPagerView chatPagerView;
 	[SerializeField]
 	private UISprite speakButton;
 	[SerializeField]
@@ -151,6 +154,7 @@ public class ChatPanelView : NGUIBase
 		}
 		updateButton.onClick.Clear();
 		EventDelegate.Add(updateButton.onClick, OnUpdateButton);
+		messageScrollView.onDragFinished = OnMessageDragFinished;
 		boardButton.SetOnClickDelegate(button => OnBoardButton());
 		changeTabGroupButton.SetOnClickDelegate(button => Utility.SetActiveSelf(tabGroupChangeView, !Utility.IsActive(tabGroupChangeView)));
 		// 閉じるのはフッター経由（フッターがチャットの開閉を覚え, 閉じた事を知らせる）
@@ -391,7 +395,10 @@ public class ChatPanelView : NGUIBase
 				messageViews.Add(view);
 			}
 		}
+		chatPagerView.transform.SetAsLastSibling();
 		messageTable.Reposition();
+		messageScrollView.InvalidateBounds();
+		chatPagerView.ChangeState(ChatPagerView.PagingState.Default);
 		if (newLineNum >= 0)
 		{
 			messageScrollView.ResetPosition();
@@ -521,6 +528,36 @@ public class ChatPanelView : NGUIBase
 			return;
 		}
 		eventInterface.OnRefreshView(ChatDirectionType.UpNew, -1);
+	}
+
+	/// <summary>
+	/// While the message list is pulled past its end the pager says to let go; while older remarks load it waits.
+	/// </summary>
+	void Update()
+	{
+		if (chatPagerView.CurrentPagingState != ChatPagerView.PagingState.Loading)
+		{
+			var bounds = messageScrollView.bounds;
+			var pastEnd = messageScrollView.panel.CalculateConstrainOffset(bounds.min, bounds.max).y < 0f;
+			chatPagerView.ChangeState(pastEnd ? ChatPagerView.PagingState.Dragging : ChatPagerView.PagingState.Default);
+		}
+	}
+
+	/// <summary>
+	/// Let go past the end: the remarks older than the list's last (oldest) one are asked for; the pager loads until
+	/// the list is shown again (at once where the controller refuses).
+	/// </summary>
+	private void OnMessageDragFinished()
+	{
+		if (chatPagerView.CurrentPagingState != ChatPagerView.PagingState.Dragging || messageViews.Count == 0)
+		{
+			return;
+		}
+		chatPagerView.ChangeState(ChatPagerView.PagingState.Loading);
+		if (!eventInterface.OnRefreshView(ChatDirectionType.DownOld, messageViews[messageViews.Count - 1].Info.RemarkId))
+		{
+			chatPagerView.ChangeState(ChatPagerView.PagingState.Default);
+		}
 	}
 
 	private void OnBoardButton()

@@ -112,6 +112,13 @@ public class UIPanel : EZGUI.UIPanel
     {
     }
 
+    /// <summary>How far content of these bounds (in the panel's space) must move to lie in the clipped area.</summary>
+    public Vector3 CalculateConstrainOffset(Vector2 min, Vector2 max)
+    {
+        var r = finalClipRegion;
+        return NGUIMath.ConstrainRect(min, max, new Vector2(r.x - r.z / 2f, r.y - r.w / 2f), new Vector2(r.x + r.z / 2f, r.y + r.w / 2f));
+    }
+
     /// <summary>Whether a quad given by its corners is inside the clipped area (always, when the panel does not clip).</summary>
     public bool IsVisible(Vector3 a, Vector3 b, Vector3 c, Vector3 d)
     {

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's tweens (UITweener, TweenPosition, TweenAlpha): run over their duration in the engine's time, then fire onFinished.
+// Stand-in for NGUI's tweens (UITweener, TweenPosition, TweenRotation, TweenAlpha): run over their duration in the engine's time, then fire onFinished.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -160,6 +160,17 @@ public class TweenPosition : UITweener
             comp.enabled = false;
         }
         return comp;
+    }
+}
+
+public class TweenRotation : UITweener
+{
+    public Vector3 from;
+    public Vector3 to;
+
+    protected override void OnUpdate(float factor, bool isFinished)
+    {
+        transform.localRotation = Quaternion.Euler(from * (1f - factor) + to * factor);
     }
 }
 
