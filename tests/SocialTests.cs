@@ -72,13 +72,13 @@ namespace Tests
 			{
 				answer["group_info_list"].Add(LitJson.JsonMapper.ToObject("{\"identifier_id\": 2, \"name\": \"Trade\", \"disp_group_type\": 5, \"can_shout\": true, \"remain_remark_num\": 10}"));
 				var own = LitJson.JsonMapper.ToObject(answer["chat_info_list"][0].ToJson());
-				own["remark_id"] = 2;
+				own["remark_id"] = 4;
 				own["remark_user_id"] = 2;
 				own["remark_user_name"] = "Player";
 				own["message"] = "Mine";
 				answer["chat_info_list"].Add(own);
 				var trade = LitJson.JsonMapper.ToObject(answer["chat_info_list"][0].ToJson());
-				trade["remark_id"] = 3;
+				trade["remark_id"] = 5;
 				trade["group_identifier_id"] = 2;
 				trade["message"] = "Selling swords";
 				answer["chat_info_list"].Add(trade);
@@ -93,7 +93,7 @@ namespace Tests
 				Assert.DoesNotContain("Selling swords", EngineHost.Screen());
 				server.Run("tap deleteButton");
 				server.Run("tap CommonDialog (Prefab)/rightButton");
-				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/delete_chat_remark.php", "\"remark_id\":2,\"group_identifier_id\":1"), 20));
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/delete_chat_remark.php", "\"remark_id\":4,\"group_identifier_id\":1"), 20));
 				Assert.DoesNotContain("Mine", EngineHost.Screen());
 
 				Assert.Contains("nameLabel \"Trade\"", EngineHost.Screen());
@@ -288,6 +288,23 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/get_chat_info.php", "\"group_identifier_id\":1"), 20));
 			server.Run("wait 30");
 			Assert.Contains("Hello", EngineHost.Screen());
+		}
+
+		/// <summary>The tab's list pulled past its end asks for the remarks older than its last (oldest) one, and shows them.</summary>
+		[Fact]
+		public void ChatListPulledPastItsEndLoadsOlderRemarks()
+		{
+			server.LoginToCity();
+			server.Run("tap chatButton");
+			Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/get_new_chat_info.php", "\"acquisition_num\":20"), 20));
+			server.Run("tap changeTabGroupButton");
+			server.Run("tap worldGroupButton");
+			// the second after an answer in which the chat asks nothing again
+			server.Run("wait 40");
+			Assert.DoesNotContain("Welcome to the world", EngineHost.Screen());
+			server.Run("drag ChatMessage2017-04-011159000000000003 568,500");
+			Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/get_chat_info.php", "\"starting_remark_id\":3,\"direction_type\":1")
+				&& EngineHost.Screen().Contains("Welcome to the world"), 20), EngineHost.Screen());
 		}
 
 		[Fact]
