@@ -170,7 +170,7 @@ public class DuelView : MonoBehaviour
 		this.reportButton.Text = TermDefinition.Instance.DuelHistory;
 		this.rankingButton.Text = TermDefinition.Instance.DuelRanking;
 		this.helpButton.Text = TermDefinition.Instance.DuelHelp;
-		// Each scene change sends the read report id first, so reports viewed here are recorded
+		// The next scene change sends the read report id first, so reports viewed here are recorded
 		// before the screen goes away.
 		GameModel.Current.SceneChanger.OnBeforeSceneChange += delegate()
 		{

@@ -69,7 +69,7 @@ public class LeagueDuelController : MonoBehaviour
             GameModel.Current.StartTask(task);
         });
 
-        // Read report ids are sent each time the scene is about to change.
+        // Read report ids are sent when the scene is about to change.
         GameModel.Current.SceneChanger.OnBeforeSceneChange += () => { GameModel.Current.Duel.SendReadReportId(); };
 
         view.DuelButton.SetInputDelegate(OnDuelButton);

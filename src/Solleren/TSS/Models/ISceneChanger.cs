@@ -10,7 +10,7 @@ namespace Solleren.TSS.Models
     public interface ISceneChanger
     {
         /// <summary>
-        /// Raised just before a scene change; ClearOnBeforeSceneChangeAction removes every handler.
+        /// Raised just before the next scene change, which then removes every handler (ClearOnBeforeSceneChangeAction).
         /// </summary>
         event Action OnBeforeSceneChange;
         void ClearOnBeforeSceneChangeAction();
