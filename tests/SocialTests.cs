@@ -89,13 +89,13 @@ namespace Tests
 			{
 				answer["group_info_list"].Add(LitJson.JsonMapper.ToObject("{\"identifier_id\": 2, \"name\": \"Trade\", \"disp_group_type\": 5, \"can_shout\": true, \"remain_remark_num\": 10}"));
 				var own = LitJson.JsonMapper.ToObject(answer["chat_info_list"][0].ToJson());
-				own["remark_id"] = 2;
+				own["remark_id"] = 4;
 				own["remark_user_id"] = 2;
 				own["remark_user_name"] = "Player";
 				own["message"] = "Mine";
 				answer["chat_info_list"].Add(own);
 				var trade = LitJson.JsonMapper.ToObject(answer["chat_info_list"][0].ToJson());
-				trade["remark_id"] = 3;
+				trade["remark_id"] = 5;
 				trade["group_identifier_id"] = 2;
 				trade["message"] = "Selling swords";
 				answer["chat_info_list"].Add(trade);
@@ -110,7 +110,7 @@ namespace Tests
 				Assert.DoesNotContain("Selling swords", EngineHost.Screen());
 				server.Run("tap deleteButton");
 				server.Run("tap CommonDialog (Prefab)/rightButton");
-				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/delete_chat_remark.php", "\"remark_id\":2,\"group_identifier_id\":1"), 20));
+				Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/delete_chat_remark.php", "\"remark_id\":4,\"group_identifier_id\":1"), 20));
 				Assert.DoesNotContain("Mine", EngineHost.Screen());
 
 				Assert.Contains("nameLabel \"Trade\"", EngineHost.Screen());
@@ -305,6 +305,23 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/get_chat_info.php", "\"group_identifier_id\":1"), 20));
 			server.Run("wait 30");
 			Assert.Contains("Hello", EngineHost.Screen());
+		}
+
+		/// <summary>The tab's list pulled past its end asks for the remarks older than its last (oldest) one, and shows them.</summary>
+		[Fact]
+		public void ChatListPulledPastItsEndLoadsOlderRemarks()
+		{
+			server.LoginToCity();
+			server.Run("tap chatButton");
+			Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/get_new_chat_info.php", "\"acquisition_num\":20"), 20));
+			server.Run("tap changeTabGroupButton");
+			server.Run("tap worldGroupButton");
+			// the second after an answer in which the chat asks nothing again
+			server.Run("wait 40");
+			Assert.DoesNotContain("Welcome to the world", EngineHost.Screen());
+			server.Run("drag ChatMessage2017-04-011159000000000003 568,500");
+			Assert.True(ServerFixture.Wait(() => Asked(server, "/chat/get_chat_info.php", "\"starting_remark_id\":3,\"direction_type\":1")
+				&& EngineHost.Screen().Contains("Welcome to the world"), 20), EngineHost.Screen());
 		}
 
 		[Fact]
@@ -748,8 +765,10 @@ namespace Tests
 				HuntTheCave();
 				server.Run("tap reduceTimeButton");
 				Assert.Contains("CurrentItemNumAndUsedItemNum 2 1", EngineHost.Screen());
-				// the hunt's line carries its values
-				Assert.Contains("ReduceDungeonTimeQueueState Cave 1 ", EngineHost.Screen());
+				// the hunt's line: its time left before and after (15 minutes less), then the reduction
+				var times = System.Text.RegularExpressions.Regex.Match(EngineHost.Screen(), "ReduceDungeonTimeQueueState Cave 1 (\\d+):(\\d+):(\\d+) (\\d+):(\\d+):(\\d+) -00:15:00");
+				System.Func<int, int> at = i => int.Parse(times.Groups[i].Value) * 3600 + int.Parse(times.Groups[i + 1].Value) * 60 + int.Parse(times.Groups[i + 2].Value);
+				Assert.True(times.Success && at(1) - at(4) == 900, EngineHost.Screen());
 				server.Run("tap CommonDialog (Prefab)/rightButton");
 				Assert.True(ServerFixture.Wait(() => server.Asked("/dungeon/reduce_time.php") && EngineHost.Screen().Contains("PossessionItemNumFormat 1"), 20), EngineHost.Screen());
 			}));
