@@ -71,8 +71,8 @@ namespace Tests
 				server.Run("tap chatButton");
 				server.Run("tap changeTabGroupButton");
 				server.Run("tap worldGroupButton");
-				Assert.True(ServerFixture.Wait(() => EngineHost.Find("ChatMessage2017-04-011159000000000001") != null, 20), EngineHost.Screen());
-				server.Run("tap ChatMessage2017-04-011159000000000001 20,21");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("ChatMessage2017-04-011159000000000003") != null, 20), EngineHost.Screen());
+				server.Run("tap ChatMessage2017-04-011159000000000003 20,21");
 				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("Map") && EngineHost.Screen().Contains("territoryName \"[#24162A]EmptyTile\\n20,21\""), 30), EngineHost.Screen());
 				Assert.False(server.Asked("/profile/get_user_profile.php"));
 			});
