@@ -67,7 +67,7 @@ namespace Player
 			{ "TowerDeck", new[] { "TowerDeckController" } },
 			{ "WarInformation", new[] { "WarInformationController" } },
 			{ "StrifeInformation", new[] { "StrifeInformationController" } },
-			{ "WarMap", new[] { "WarMapController", "WarSidePanelController" } },
+			{ "WarMap", new[] { "WarMapController", "WarSidePanelController", "WarMapHeaderController" } },
 			{ "WarDeck", new[] { "WarDeckController" } },
 			{ "WarCardSelector", new[] { "WarCardSelectorController" } },
 			{ "WarRecord", new[] { "WarRecordController" } },
