@@ -284,12 +284,14 @@ namespace Player
 					Prefab(listItem.gameObject);
 					// the construction list, which the tutorial finds by its name
 					((Component)Get(menu, "scrollList")).name = "FacilityMasterList";
+					// the pre-open modal holds its message
+					((Component)Get(menu, "preOpenMessage")).transform.SetParent(((GameObject)Get(menu, "preOpenModalObj")).transform, false);
 					// the scene's GUI camera, which CityTutorialController finds by its name
 					var gui = (GameObject)Get(city, "guiCamera");
 					gui.name = "GUICamera";
 					gui.AddComponent<Camera>();
-					// each panel holds its view from the start (the queue's makes its side button, or dismisses itself with no
-					// queue); the side buttons of the panels sit on one bar of the scene; the other panels start dismissed
+					// each panel holds its view from the start; the side buttons of the panels sit on one bar of the scene; the
+					// panels start dismissed (the queue's once its view has started: it makes its side button)
 					var sideButtons = new GameObject("sidePanelButtons");
 					sideButtons.transform.SetParent(city.transform, false);
 					foreach (var panelView in new[] { ("facilityQueuePanel", typeof(FacilityQueueView)), ("villageListPanel", typeof(VillageListView)), ("battleQueuePanel", typeof(BattleQueueView)), ("facilityDetailPanel", typeof(FacilityDetailView)), ("facilityOutlinePanel", typeof(FacilityOutlineView)) })
@@ -298,6 +300,7 @@ namespace Player
 						Component view = cityPanel.GetComponent(panelView.Item2);
 						if (view.GetType().GetField("sidePanelButtons", BindingFlags.Instance | BindingFlags.NonPublic) != null) Set(view, "sidePanelButtons", sideButtons);
 						if (view is FacilityQueueView == false) cityPanel.gameObject.SetActive(false);
+						else ((EZGUI.UIBistateInteractivePanel)cityPanel).Dismiss();
 					}
 					// a queue row holds its cancel button
 					var cancel = new GameObject("cancelButton");
@@ -314,8 +317,9 @@ namespace Player
 						if (other is NewInfoController)
 						{
 							Set(other, "battleQueueView", ((Component)Get(city, "battleQueuePanel")).GetComponent<BattleQueueView>());
-							// the advice is out until one is shown
+							// the advice is out until one is shown, the base capture view until opened
 							((Component)Get(Get(other, "adviceController"), "adviceView")).gameObject.SetActive(false);
+							((Component)Get(other, "baseCaptureView")).gameObject.SetActive(false);
 						}
 					}
 				}
@@ -414,8 +418,11 @@ namespace Player
 					((Component)Get(warSide, "warScorePanelView")).gameObject.SetActive(false);
 				}
 				if (!go.GetComponents<MonoBehaviour>().Any(c => c.GetType().Name == "CameraController")) continue;
-				// the camera the controller moves is its own
-				Set(go.GetComponents<MonoBehaviour>().First(c => c.GetType().Name == "CameraController"), "targetCamera", go.AddComponent<Camera>());
+				// the camera the controller moves is its own, the 2D city's: orthographic, as EZGUI's
+				Camera cityCamera = go.AddComponent<Camera>();
+				cityCamera.orthographic = true;
+				cityCamera.orthographicSize = 160f;
+				Set(go.GetComponents<MonoBehaviour>().First(c => c.GetType().Name == "CameraController"), "targetCamera", cityCamera);
 				go.tag = "MainCamera";
 				sceneCamera.tag = "Untagged";
 			}
