@@ -264,6 +264,9 @@ namespace Tests
 				server.Run("tap DuelButton");
 				server.Run("wait 30");
 				Assert.Equal("City", EngineHost.CurrentScene);
+				// nor can it build: the build menu says so
+				server.Run("tap facilityButton#3");
+				Assert.Contains("preOpenMessage \"PreOpenUnableBuildMessage\"", EngineHost.Screen());
 			}, ("admin_tools/force_login_world.json", worlds));
 		}
 
@@ -364,6 +367,7 @@ namespace Tests
 
 			// panel 3 is empty (world_login.json): the construction list opens; its first item's button opens the detail
 			server.Run("tap facilityButton#3");
+			Assert.DoesNotContain("PreOpenUnableBuildMessage", EngineHost.Screen());
 			server.Run("tap ConstructionListItem(Clone)/" + CityController.UI_NAME_FACILITY_CONSTRUCTION_BUTTON);
 			int facilityId = UnityEngine.Object.FindObjectOfType<CityController>().MasterFacilityId;
 			Assert.NotEqual(0, facilityId);
@@ -453,6 +457,22 @@ namespace Tests
 				Assert.Contains("adviceText \"UNLOCKED_VILLAGE_EXTENSION\"", EngineHost.Screen());
 				server.Run("tap adviceView/button");
 				Assert.DoesNotContain("adviceText", EngineHost.Screen());
+			}, ("admin_tools/force_login.json", login));
+		}
+
+		/// <summary>A drag across the extended village scrolls the city with the finger, to its right edge (only the edge's left scroll button shows).</summary>
+		[Fact]
+		public void DraggingTheExtendedVillageScrollsTheCity()
+		{
+			var login = ServerFixture.Data("admin_tools/force_login.json");
+			login["login_user_info"]["village"][0]["extension_flg"] = true;
+			ServerFixture.WithData(() =>
+			{
+				ToCity();
+				Assert.DoesNotContain("scrollLeftButton", EngineHost.Screen());
+				server.Run("drag facilityButton#13 20,254");
+				Shows("scrollLeftButtonOnEdge [UIButton: ]");
+				Assert.DoesNotContain("scrollRightButton", EngineHost.Screen());
 			}, ("admin_tools/force_login.json", login));
 		}
 
@@ -775,6 +795,8 @@ namespace Tests
 				ServerFixture.WithData("item/get_user_coupon.json", answer => answer["user_coupon"]["coupon_speed_build"] = 1, () =>
 			{
 				ToCity();
+				// the queue's panel is out until its side button brings it in
+				Assert.DoesNotContain("Header_ConstructionInformation", EngineHost.Screen());
 				server.Run("tap actionButtonPrefab(Clone)");
 				Assert.Contains("finishConstructionNowButton [UIButton: FacilityQueueAllExecutionConfirmationTicket 1]", EngineHost.Screen());
 				server.Run("tap finishConstructionNowButton");

@@ -309,6 +309,8 @@ namespace Tests
 				server.LoginToCity();
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("dialogTitleLabel \"LoginBonusDialogTitle\""), 30), EngineHost.Screen());
 				Assert.Contains("quantityLabel \"100\"", EngineHost.Screen());
+				// City's base capture view is out behind it
+				Assert.DoesNotContain("registerValue", EngineHost.Screen());
 				Step("tap okButton");
 				Step("tap tabButtons1");
 				string screen = EngineHost.Screen();

@@ -324,6 +324,26 @@ namespace Tests
 			Assert.Contains(TermDefinition.Instance.WarTacticsPoint + " : 30", EngineHost.Screen());
 		}
 
+		/// <summary>The war map's header: its chat shows the remarks that the map info gives, its update asks again, its chat button opens the war's chat page.</summary>
+		[Fact]
+		public void WarMapHeaderShowsTheWarChatAndOpensTheChatPage()
+		{
+			var info = ServerFixture.Data("war/mapinfo.json");
+			info["server_latest_chat_id"] = 7;
+			info["chat_messages"] = JsonNode.Parse("[{\"time\":\"2017-04-01 12:05:00\",\"name\":\"Aldo\",\"text\":\"Hold the east fort\"}]");
+			WarUnderWay(() =>
+			{
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("Text \"Hold the east fort\""), 30), EngineHost.Screen());
+				Func<int> asked = () => server.Requests.Count(r => r.StartsWith("POST /war/mapinfo.php"));
+				int before = asked();
+				server.Run("tap updateButton");
+				Assert.True(ServerFixture.Wait(() => asked() > before, 5));
+				Assert.Contains("updateButton [UIButton: ] (disabled)", EngineHost.Screen());
+				server.Run("tap WarMapHeaderController/chatButton");
+				Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.StartsWith("GET /alliance/chat.php?war_flg=true")), 30));
+			}, ("war/mapinfo.json", info));
+		}
+
 		/// <summary>The login's answers (force login and synchronisation) with the player's data changed.</summary>
 		static (string, JsonNode)[] Login(Action<JsonNode> change)
 		{
