@@ -688,7 +688,7 @@ namespace Tests
 		public void DungeonTimeReductionUsesACouponFirst()
 		{
 			ServerFixture.WithData("item/get_user_coupon.json", answer => answer["user_coupon"]["coupon_speed_dungeon"] = 2, () =>
-			ServerFixture.WithData("dungeon/reduce_time.json", answer => answer["user_coupon"]["coupon_speed_dungeon"] = 1, () =>
+			ServerFixture.WithData("dungeon/reduce_time.json", answer => answer["user_coupon"] = LitJson.JsonMapper.ToObject("{\"coupon_speed_dungeon\": 1}"), () =>
 			{
 				HuntTheCave();
 				server.Run("tap reduceTimeButton");
@@ -749,7 +749,7 @@ namespace Tests
 		public void AreaDungeonSearchTimeReductionUsesACouponHeld()
 		{
 			ServerFixture.WithData("item/get_user_coupon.json", answer => answer["user_coupon"]["coupon_speed_dungeon"] = 2, () =>
-			ServerFixture.WithData("dungeon/reduce_time_area_dungeon_hunt.json", answer => answer["user_coupon"]["coupon_speed_dungeon"] = 1, () =>
+			ServerFixture.WithData("dungeon/reduce_time_area_dungeon_hunt.json", answer => answer["user_coupon"] = LitJson.JsonMapper.ToObject("{\"coupon_speed_dungeon\": 1}"), () =>
 			{
 				server.LoginToCity();
 				Footer("Dungeon");

@@ -13,7 +13,7 @@ namespace GameServer
 	/// POST /&lt;area&gt;/&lt;name&gt;.php answers &lt;datadir&gt;/&lt;area&gt;/&lt;name&gt;.json (<c>{}</c> where there is none);
 	/// other paths are files of &lt;datadir&gt;. Each request is printed on standard output. The one thing it computes:
 	/// the answers' server time (<c>server_time</c>) and the fame's last count (<c>latest_update_time</c>) are its own
-	/// clock's, as a file can't hold "now".
+	/// clock's, as a file can't hold "now"; so is a date written "now" or "now+&lt;seconds&gt;" in the data (plus the seconds).
 	/// </summary>
 	public static class Server
 	{
@@ -73,8 +73,9 @@ namespace GameServer
 			if (request.HttpMethod == "POST" && path.EndsWith(".php"))
 			{
 				string json = Path.ChangeExtension(file, ".json");
-				answer = Encoding.UTF8.GetBytes(Regex.Replace(File.Exists(json) ? File.ReadAllText(json) : "{}",
-					"(\"(?:server_time|latest_update_time)\"\\s*:\\s*)\"[^\"]*\"", "$1\"" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "\""));
+				answer = Encoding.UTF8.GetBytes(Regex.Replace(Regex.Replace(File.Exists(json) ? File.ReadAllText(json) : "{}",
+					"(\"(?:server_time|latest_update_time)\"\\s*:\\s*)\"[^\"]*\"", "$1\"" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "\""),
+					"\"now(?:\\+(\\d+))?\"", m => "\"" + DateTime.Now.AddSeconds(m.Groups[1].Success ? int.Parse(m.Groups[1].Value) : 0).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "\""));
 				type = "application/json; charset=utf-8";
 			}
 			else if (file.StartsWith(Path.GetFullPath(dataDir)) && File.Exists(file))
