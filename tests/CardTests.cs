@@ -330,6 +330,8 @@ namespace Tests
 			server.Run("drag thumbnailButton#2 572,104");
 			Assert.Contains("materialCardNumText \"Material 1/10\"", EngineHost.Screen());
 			server.Run("tap unionButton");
+			// the cost master's SP for a card not yet fused, of the player's
+			Assert.Contains("spDetail \"NecessaryPoint 100 1000\"", EngineHost.Screen());
 			// the confirm window's own union button
 			server.Run("tap unionButton#2");
 			// the warning that the material's troops are lost: accept
@@ -387,14 +389,6 @@ namespace Tests
 		public void StockedSkillJoinsTheCardFromItsEmptySkillRow()
 		{
 			var skill = JsonNode.Parse("{\"skill_id\": 2, \"skill_level\": 2, \"skill_exp\": 0, \"skill_max_level\": 3, \"enchant_id\": null}");
-			var masters = ServerFixture.Data("master/skill_master.json");
-			var guard = masters["skill_mst"][0].DeepClone();
-			guard["skill_id"] = 2;
-			guard["skill_name"] = "Guard";
-			guard["skill_comment"] = "Defence up";
-			// a passive skill (the card's own is its one active skill)
-			guard["skill_type"] = 2;
-			masters["skill_mst"].AsArray().Add(guard);
 			var joined = ServerFixture.Data("card/card_character.json")["card"][0].DeepClone();
 			joined["skill"].AsArray().Add(skill.DeepClone());
 			ServerFixture.WithData(() =>
@@ -412,8 +406,34 @@ namespace Tests
 				string screen = EngineHost.Screen();
 				Assert.DoesNotContain("SkillStockConfirmFeedback", screen);
 				Assert.Contains("comment \"Defence up\" (comment#2)", screen);
-			}, ("master/skill_master.json", masters), ("union/get_stock_skill.json", new JsonObject { ["skill_stock"] = new JsonArray(new JsonObject { ["stock_id"] = 1, ["skill"] = skill }) }),
+			}, ("union/get_stock_skill.json", new JsonObject { ["skill_stock"] = new JsonArray(new JsonObject { ["stock_id"] = 1, ["skill"] = skill }) }),
 				("union/add_stock_skill.json", new JsonObject { ["cards"] = new JsonArray(joined) }));
+		}
+
+		/// <summary>
+		/// The Knight's skill (Slash) teaches Guard (the skill learn master) to card 1, paid with SP; the card's new skill can be
+		/// stocked (the skill-stock item).
+		/// </summary>
+		[Fact]
+		public void UnionTeachesTheSkillOfTheMaterialAndItCanBeStocked()
+		{
+			Open("Union");
+			server.Run("tap addSkillDeckButton");
+			server.Run("drag thumbnailButton#1 348,104");
+			server.Run("drag thumbnailButton#2 572,104");
+			server.Run("tap unionButton");
+			Assert.Contains("successRateValue \"50%\"", EngineHost.Screen());
+			server.Run("tap selectButton");
+			server.Run("tap spButton");
+			server.Run("tap rightButton");
+			server.Run("tap acceptButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("[Guard] UnionAddSkillSuccessMessage"), 20), EngineHost.Screen());
+			server.Run("tap centerButton");
+			server.Run("tap deckButton");
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("Deck"), 30), "scene " + EngineHost.CurrentScene);
+			OpenCardDetail(1);
+			server.Run("tap button#2");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("stockButton [UIButton: SkillStock]"), 20), EngineHost.Screen());
 		}
 
 		/// <summary>Card 1 (its skill at the given level of its maximum) joined by the Knight as a material of the type; the skill picked is fused.</summary>

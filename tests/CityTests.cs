@@ -111,12 +111,12 @@ namespace Tests
 				Assert.Null(EngineHost.Find("actionButtonPrefab(Clone)"));
 				for (int i = 0; i < 2; i++)
 				{
-					server.Run("tap facilityButton#2");
+					server.Run("tap facilityButton#1");
 					server.Run("tap extensionButton");
 					server.Run("tap rightButton");
 					Assert.True(ServerFixture.Wait(() => EngineHost.Find("actionButtonPrefab(Clone)") != null, 10), EngineHost.Screen());
 					server.Run("tap actionButtonPrefab(Clone)");
-					Assert.Contains("MessageText \"LevelUpFacility Gold Mine(Lv2)\"", EngineHost.Screen());
+					Assert.Contains("MessageText \"LevelUpFacility Castle(Lv2)\"", EngineHost.Screen());
 					if (i == 0)
 					{
 						server.Run("tap cancelButton");
@@ -272,7 +272,7 @@ namespace Tests
 		{
 			ToCity();
 
-			server.Run("tap facilityButton#2");
+			server.Run("tap facilityButton#1");
 			server.Run("tap extensionButton");
 			// the confirmation's first button (Accept) is the right one
 			server.Run("tap rightButton");
@@ -280,10 +280,10 @@ namespace Tests
 
 			string request = Asked("/facility/build.php");
 			Assert.Contains("\"village_id\":1", request);
-			Assert.Contains("\"panel_id\":2", request);
+			Assert.Contains("\"panel_id\":1", request);
 			Assert.DoesNotContain("\"facility_id\"", request);
 			// the server's queue item (build.json) is kept and its resources replace the local estimate
-			Assert.True(ServerFixture.Wait(() => GameModel.Current.City.FacilityQueue.Any(q => q.QueueId == 1 && q.PanelId == 2), 5));
+			Assert.True(ServerFixture.Wait(() => GameModel.Current.City.FacilityQueue.Any(q => q.QueueId == 1 && q.PanelId == 1), 5));
 			Assert.Equal(800, GameModel.Current.City.ResourceStatus.CurrentResource.Money);
 		}
 

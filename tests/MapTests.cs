@@ -427,6 +427,27 @@ namespace Tests
 			}, Login(info => info["queue_battle"] = new JsonArray(Queue(13, 304, 10, 10))));
 		}
 
+		/// <summary>A march cancelled comes back (the cancel's answer, ending after now); a return coupon held brings it home now.</summary>
+		[Fact]
+		public void CancelledMarchIsBroughtHomeNowWithAReturnCoupon()
+		{
+			var coupon = ServerFixture.Data("item/get_user_coupon.json");
+			coupon["user_coupon"]["coupon_speed_return"] = 1;
+			ServerFixture.WithData(() =>
+			{
+				FromFooter("MapButton", "Map");
+				server.Run("tap attackButtonPrefab(Clone)");
+				server.Run("tap cancelButton");
+				server.Run("tap rightButton");
+				// the return ends 10 minutes after now
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("returnTroopsNowButtonPrefab(Clone)") != null && EngineHost.Screen().Contains("timeText \"RemainingTime 00:"), 30), EngineHost.Screen());
+				server.Run("tap returnTroopsNowButtonPrefab(Clone)");
+				Assert.Contains("ChargeItemSpeedReturnFormat Immediate Return", EngineHost.Screen());
+				server.Run("tap rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/battle/immediate_return.php {\"queue_id\":11}")), 30));
+			}, Login(info => info["queue_battle"] = new JsonArray(Queue(10, 302, 11, 11))).Append(("item/get_user_coupon.json", coupon)).ToArray());
+		}
+
 		[Fact]
 		public void UnitManagerOfTheDispatchInformationOpensTheUnitStatusPage()
 		{

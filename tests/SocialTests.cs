@@ -476,6 +476,25 @@ namespace Tests
 			Assert.True(Asked(server, "/item/get_possesion_item.php", "{\"user_id\":2}"));
 		}
 
+		/// <summary>Items held: the gold bonus has a use button, the dungeon time reduction only its Go to; each Go to names its own scene.</summary>
+		[Fact]
+		public void PossessionItemsGoToTheirOwnScenes()
+		{
+			ServerFixture.WithData("item/get_possesion_item.json", held => held["coupon_item_id_list"] = LitJson.JsonMapper.ToObject("[3, 40]"), () =>
+			{
+				server.LoginToCity();
+				server.Run("tap ProfileButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "Profile" && EngineHost.Find("showPossessionsButton") != null, 30), "scene " + EngineHost.CurrentScene);
+				server.Run("tap showPossessionsButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "PossessionItem" && EngineHost.Find("goToSceneButton#2") != null, 30), EngineHost.Screen());
+				Assert.Contains("label \"GoTo Shop\"", EngineHost.Screen());
+				Assert.Contains("label \"GoTo Dungeon\"", EngineHost.Screen());
+				Assert.Null(EngineHost.Find("useItemButton#2"));
+				server.Run("tap goToSceneButton#2");
+				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("Dungeon"), 30), "scene " + EngineHost.CurrentScene);
+			});
+		}
+
 		[Fact]
 		public void AllianceRecruitmentProfileOpensFromTheAlliancePageAndIsSavedShown()
 		{
@@ -698,6 +717,24 @@ namespace Tests
 				server.Run("tap CommonDialog (Prefab)/rightButton");
 				Assert.True(ServerFixture.Wait(() => server.Asked("/dungeon/reduce_time.php") && EngineHost.Screen().Contains("PossessionItemNumFormat 1"), 20), EngineHost.Screen());
 			}));
+		}
+
+		/// <summary>A time reduction paid with CP (no coupon held): the result tells the CP before and after it.</summary>
+		[Fact]
+		public void DungeonTimeReductionPaidWithCpTellsTheCpLeft()
+		{
+			ServerFixture.WithData(() =>
+			{
+				HuntTheCave();
+				server.Run("tap reduceTimeButton");
+				server.Run("tap CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/dungeon/reduce_time.php") && EngineHost.Screen().Contains("CurrentCP 50RightArrow0\""), 20), EngineHost.Screen());
+			}, new[] { "admin_tools/force_login.json", "startup/synchronize.json", "info/check_new.json" }.Select(path =>
+			{
+				var answer = ServerFixture.Data(path);
+				(answer["login_user_info"] ?? answer)["user_point"]["free_cp_this_world"] = 50;
+				return (path, answer);
+			}).ToArray());
 		}
 
 		/// <summary>Two finished hunts' reports: the first's button goes on to the next, whose button closes; each is marked read.</summary>
