@@ -298,8 +298,8 @@ namespace Tests
 			server.Run("tap thumbnailButton#3");
 			server.Run("tap sellCardButton");
 			server.Run("wait 10");
-			// card 3 is of rarity 3: the rarity master's price, 300 SP
-			Assert.Contains("RightArrow [#FF3C3C]300\"", EngineHost.Screen());
+			// card 3 is of rarity 3: the rarity master's price, 300 SP, on the player's 1000
+			Assert.Contains("PossessionSP : 1000 RightArrow [#FF3C3C]1300\"", EngineHost.Screen());
 
 			server.Run("tap rightButton");
 
