@@ -111,7 +111,7 @@ namespace Tests
 			Task then = failing.ContinueWith(() => continued = true);
 			Task<bool> selected = failing.Select(r => r != null);
 			var both = new Task(Both(then, selected));
-			while (both.MoveNext()) System.Threading.Thread.Sleep(5);
+			Assert.True(ServerFixture.Wait(() => !both.MoveNext(), 30));
 			Assert.Equal(TaskStatus.Faulted, failing.Status);
 			Assert.Equal(API.TIMEOUT, Assert.IsType<RpcoderException>(failing.Error.InnerExceptions.Single()).ErrorType);
 			Assert.True(continued);

@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
-using System.Threading;
 using Solleren.TSS.RPC;
 using Xunit;
 
@@ -35,15 +33,10 @@ namespace Tests
 			return api;
 		}
 
-		/// <summary>Drives a request's coroutine as the scheduler does, until it ends.</summary>
+		/// <summary>Drives a request's coroutine as the scheduler does, a step a frame (its reply comes at a frame's start), until it ends.</summary>
 		static void Drive(IEnumerator call)
 		{
-			var clock = Stopwatch.StartNew();
-			while (call.MoveNext())
-			{
-				Assert.True(clock.Elapsed.TotalSeconds < 30, "request did not end");
-				Thread.Sleep(5);
-			}
+			Assert.True(ServerFixture.Wait(() => !call.MoveNext(), 30), "request did not end");
 		}
 
 		[Fact]

@@ -15,6 +15,7 @@ namespace UnityEngine
         static readonly List<WWW> inFlight = new List<WWW>();
 
         readonly Task task;
+        readonly int requestFrame = Time.frameCount;
         byte[] m_Bytes = new byte[0];
         string m_Error;
         Dictionary<string, string> m_Headers = new Dictionary<string, string>();
@@ -77,19 +78,20 @@ namespace UnityEngine
             {
                 m_Error = e is TaskCanceledException ? "Request timeout" : e.GetBaseException().Message;
             }
-            finally
-            {
-                m_Done = true;
-                lock (inFlight) inFlight.Remove(this);
-            }
         }
 
-        // The host lets the requests of a frame finish before the frame runs on, so that a reply is never raced by the frame count.
+        // The host lets the requests of a frame finish before the frame runs on, so that a reply is never raced by the frame count;
+        // a reply is done at a frame's start, as over a network: no sooner than the third frame after its request's.
         internal static void WaitForRequests()
         {
             Task[] tasks;
             lock (inFlight) tasks = inFlight.Where(w => w.task != null).Select(w => w.task).ToArray();
             if (tasks.Length > 0) Task.WaitAll(tasks, TimeSpan.FromSeconds(60));
+            lock (inFlight)
+            {
+                foreach (WWW w in inFlight.Where(w => w.task != null && w.task.IsCompleted && Time.frameCount - w.requestFrame >= 3)) w.m_Done = true;
+                inFlight.RemoveAll(w => w.m_Done);
+            }
         }
 
         public string url { get; private set; }
