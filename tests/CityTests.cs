@@ -174,7 +174,7 @@ namespace Tests
 			});
 		}
 
-		/// <summary>A key quest of City (the castle to level 2): the goddess's balloon tells it, the tutorial asks for the castle, whose outline shows the tutorial's guide.</summary>
+		/// <summary>A key quest of City (the castle to level 2): the goddess's balloon tells it, the tutorial asks for the castle, whose outline shows the tutorial's guide; its level-up confirmed, she tells the wait.</summary>
 		[Fact]
 		public void CityKeyQuestShowsTheGoddessBalloonAndTheGuide()
 		{
@@ -190,6 +190,11 @@ namespace Tests
 				server.Run("tap facilityButton#1");
 				Assert.DoesNotContain("CastleLevelUpTo2SelectPanelMessage", EngineHost.Screen());
 				Assert.NotNull(EngineHost.Find("TutorialGuide"));
+				// the level-up confirmed: the goddess tells the wait for the queue (not the select-panel message again)
+				server.Run("tap extensionButton");
+				server.Run("tap rightButton");
+				Assert.NotNull(Asked("/facility/build.php"));
+				Assert.Contains("balloonText \"CastleLevelUpTo2WaitingQueueMessage 600\"", EngineHost.Screen());
 			}));
 		}
 
