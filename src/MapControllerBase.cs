@@ -167,8 +167,9 @@ public abstract class MapControllerBase : EventDrivenBehavior
 	/// </summary>
 	private void CheckTileTap(Camera cam)
 	{
-		// A press on a control (a panel's button, the mini map's pin) is the UI's, not the map's.
-		if (Input.GetMouseButtonDown(0) && !UIManager.instance.DidAnyPointerHitUI())
+		// A press on a control (a panel's button, the mini map's pin), or while the tiles are hidden (the chat
+		// is open), is the UI's, not the map's.
+		if (Input.GetMouseButtonDown(0) && !UIManager.instance.DidAnyPointerHitUI() && map.gameObject.activeInHierarchy)
 		{
 			pressPosition = Input.mousePosition;
 			pressCameraPosition = cam.transform.position;
@@ -232,11 +233,12 @@ public abstract class MapControllerBase : EventDrivenBehavior
 	private void OnGetMapCompleted(bool isSuccess)
 	{
 		GetMapCompleted(isSuccess, lastRequestedCenter ?? MapModel.CurrentTilePoint);
-		// Another scene asked for this tile's outline (WorldMapController.ShowMap): open it once the tiles are in.
+		// A tile's outline was asked for (WorldMapController.ShowMap, from another scene or within the map): open it once the tiles are in.
 		if (isSuccess && MapModel.IsOutlineViewShow)
 		{
 			MapModel.IsOutlineViewShow = false;
-			ShowOutlineView(MapModel.CurrentTilePoint);
+			map.SetBlinkFrame(MapModel.CurrentTilePoint);
+			OpenTileOutlineView(Vector3.zero, MapModel.CurrentTilePoint);
 		}
 	}
 
@@ -284,13 +286,14 @@ public abstract class MapControllerBase : EventDrivenBehavior
 	}
 
 	/// <summary>
-	/// Moves to the tile and opens its outline view.
+	/// Moves to the tile and fetches the tiles around it; its outline view opens once they are in.
 	/// </summary>
 	public void ShowOutlineView(Point pos)
 	{
 		SetCameraPosition(pos);
 		map.SetBlinkFrame(pos);
-		OpenTileOutlineView(Vector3.zero, pos);
+		MapModel.IsOutlineViewShow = true;
+		MapModel.RequiresMapUpdate = true;
 	}
 
 	public void DeleteBookmark(BookmarkMap bookmark)

@@ -78,6 +78,24 @@ namespace Tests
 			});
 		}
 
+		/// <summary>Within the map, a remark's coordinates far from the centre move the map there; the tile's outline opens once its tiles are in.</summary>
+		[Fact]
+		public void ChatRemarksCoordinatesTappedOnTheMapMoveItThere()
+		{
+			ServerFixture.WithData("chat/get_new_chat_info.json", answer => answer["chat_info_list"][0]["message"] = "Meet at 12,34 now", () =>
+			{
+				server.LoginToCity();
+				Footer("Map");
+				server.Run("tap chatButton");
+				server.Run("tap changeTabGroupButton");
+				server.Run("tap worldGroupButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("ChatMessage2017-04-011159000000000001") != null, 20), EngineHost.Screen());
+				server.Run("tap ChatMessage2017-04-011159000000000001 12,34");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("territoryName \"[#24162A]EmptyTile\\n12,34\""), 30), EngineHost.Screen());
+				Assert.Contains(server.Requests, r => r.Contains("/map/map.php") && r.Contains("\"map_x\":12,\"map_y\":34"));
+			});
+		}
+
 		/// <summary>
 		/// A remark's delete button deletes it (confirmed; the newest remark, the player's own, first); a second world room
 		/// has its own tab, whose tap shows that room's remarks.
