@@ -89,8 +89,8 @@ namespace Tests
 				server.Run("tap chatButton");
 				server.Run("tap changeTabGroupButton");
 				server.Run("tap worldGroupButton");
-				Assert.True(ServerFixture.Wait(() => EngineHost.Find("ChatMessage2017-04-011159000000000001") != null, 20), EngineHost.Screen());
-				server.Run("tap ChatMessage2017-04-011159000000000001 12,34");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Find("ChatMessage2017-04-011159000000000003") != null, 20), EngineHost.Screen());
+				server.Run("tap ChatMessage2017-04-011159000000000003 12,34");
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("territoryName \"[#24162A]EmptyTile\\n12,34\""), 30), EngineHost.Screen());
 				Assert.Contains(server.Requests, r => r.Contains("/map/map.php") && r.Contains("\"map_x\":12,\"map_y\":34"));
 			});
