@@ -537,6 +537,8 @@ namespace Tests
 			WarUnderWay(() =>
 			{
 				int synchronized = server.Requests.Count(r => r.Contains("/war/synchronize.php"));
+				// the server dates the use to its second (war/tactics.json: now): the use comes a second after the arrival
+				Assert.True(ServerFixture.Wait(() => DateTime.Now.AddSeconds(-1) > GameModel.Current.War.MapModel.UserArrivalTime, 5));
 				server.Run("tap tacticsButtonPrefab(Clone)");
 				server.Run("tap invokeButton");
 				server.Run("tap rightButton");
