@@ -95,6 +95,8 @@ namespace Player
 				Console.WriteLine(e.Message);
 			}
 			Frames(frames);
+			// as a user waits for the screen to settle: frames run on while the game's requests are answered
+			for (int i = 0, idle = 0; frames > 0 && idle < 3 && i < 600; i++, idle = EngineHost.RequestsInFlight > 0 ? 0 : idle + 1) Frames(1);
 			return true;
 		}
 

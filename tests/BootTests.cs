@@ -21,6 +21,20 @@ namespace Tests
 			Assert.NotNull(UnityEngine.Object.FindObjectOfType<ForceLoginController>());
 		}
 
+		/// <summary>The README's example typed command after command, with no wait between: each command's frames run on
+		/// until the game's requests are answered, so the next command finds the screen the last one led to.</summary>
+		[Fact]
+		public void ReadmeExampleRunsCommandAfterCommand()
+		{
+			server.Boot();
+			Assert.True(ServerFixture.Wait(() => !EZGUI.UIManager.InputLocked() && Solleren.TSS.Models.GameModel.Current.World != null, 30), "no world at ForceLogin");
+			foreach (string command in new[] { "tap loginButton", "tap closeButton", "tap MapButton", "tap DeckButton", "drag thumbnailButton#2 512,104", "tap exitButton" })
+				server.Run(command);
+
+			Assert.Contains(server.Requests, r => r.StartsWith("POST /unit/set.php") && r.Contains("\"card_id\":[1,2,null]"));
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("Map"), 30), "scene " + EngineHost.CurrentScene);
+		}
+
 		/// <summary>A saved login of another client version (an update was installed) is forgotten: the boot starts over at ForceLogin.</summary>
 		[Fact]
 		public void SavedLoginOfAnotherClientVersionIsForgotten()

@@ -63,6 +63,8 @@ namespace UnityEngine
         }
 
         public static string CurrentScene { get; private set; }
+        /// <summary>The game's requests not yet answered (a reply comes a few frames after its request).</summary>
+        public static int RequestsInFlight { get { return WWW.InFlight; } }
 
         public static int CurrentSceneIndex
         {

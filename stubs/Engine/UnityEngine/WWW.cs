@@ -13,6 +13,7 @@ namespace UnityEngine
     {
         static readonly HttpClient client = new HttpClient(new HttpClientHandler { UseCookies = false }) { Timeout = TimeSpan.FromSeconds(60) };
         static readonly List<WWW> inFlight = new List<WWW>();
+        internal static int InFlight { get { lock (inFlight) return inFlight.Count; } }
 
         readonly Task task;
         readonly int requestFrame = Time.frameCount;
