@@ -294,6 +294,36 @@ namespace Tests
 			});
 		}
 
+		/// <summary>The medal shop's sort dialog: the dearest-first order picked reorders the prizes and is kept when the shop is opened again.</summary>
+		[Fact]
+		public void MedalShopSortOrderReordersThePrizesAndIsKept()
+		{
+			ServerFixture.WithData("medal/get_medalprize_list.json", answer =>
+			{
+				foreach (int cost in new[] { 50, 5 })
+				{
+					var prize = LitJson.JsonMapper.ToObject(answer["medal_prizes"][0].ToJson());
+					prize["prize_id"] = cost;
+					prize["prize_name"] = "Prize " + cost;
+					prize["prize_cost"] = cost;
+					answer["medal_prizes"].Add(prize);
+				}
+			}, () =>
+			{
+				Open("ShopButton", "Shop");
+				Tap("medalShopButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("prizeName \"Prize 5\" (prizeName#1)"), 30), EngineHost.Screen());
+				Tap("sortButton");
+				Tap("button#2");
+				Tap("sortButton#2");
+				Assert.Contains("prizeName \"Prize 50\" (prizeName#1)", EngineHost.Screen());
+				Tap("exitButton");
+				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("Shop"), 30), "scene " + EngineHost.CurrentScene);
+				Tap("medalShopButton");
+				Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("MedalShop") && EngineHost.Screen().Contains("prizeName \"Prize 50\" (prizeName#1)"), 30), EngineHost.Screen());
+			});
+		}
+
 		/// <summary>Restore, submitted, asks the store, which holds nothing unconsumed: the indicator ends with the code's message.</summary>
 		[Fact]
 		public void ChargeCpRestoreEndsWithNothingToRestore()
