@@ -11,7 +11,7 @@ namespace GameServer
 {
 	/// <summary>
 	/// POST /&lt;area&gt;/&lt;name&gt;.php answers &lt;datadir&gt;/&lt;area&gt;/&lt;name&gt;.json (<c>{}</c> where there is none);
-	/// other paths are files of &lt;datadir&gt;. Each request is printed on standard output. The one thing it computes:
+	/// other paths are files of &lt;datadir&gt;. Each request is printed on standard output. What it computes:
 	/// the answers' server time (<c>server_time</c>) and the fame's last count (<c>latest_update_time</c>) are its own
 	/// clock's, as a file can't hold "now"; so is a date written "now" or "now+&lt;seconds&gt;" in the data (plus the seconds).
 	/// </summary>
