@@ -188,6 +188,11 @@ namespace Tests
 			chat["group_info_list"].AsArray().Add(JsonNode.Parse("{\"identifier_id\":3,\"name\":\"Knights\",\"disp_group_type\":0,\"can_shout\":true}"));
 			var said = ServerFixture.Data("chat/say_chat_remark.json");
 			said["shout_condition_info"]["shouted_count_an_hour"] = 99;
+			// the hours that bar a shout, set away from the server's clock (the shipped 02:00 to 05:00 would bar it then)
+			var masters = ServerFixture.Data("master/small_masters.json");
+			int quiet = System.DateTime.Now.Hour < 12 ? 18 : 6;
+			masters["small_masters"]["chat_setting_master"]["can_not_shout_start_time"] = quiet + ":00";
+			masters["small_masters"]["chat_setting_master"]["can_not_shout_end_time"] = (quiet + 1) + ":00";
 			ServerFixture.WithData(() =>
 			{
 				server.LoginToCity();
@@ -208,7 +213,7 @@ namespace Tests
 				Assert.True(ServerFixture.Wait(() => EngineHost.Find("disabledButtonIcon") != null, 20), EngineHost.Screen());
 				server.Run("tap disabledButtonIcon");
 				Assert.Contains(TermDefinition.Instance.ChatNotShoutReasonCount, EngineHost.Screen());
-			}, ("admin_tools/force_login.json", login), ("startup/synchronize.json", sync), ("chat/get_new_chat_info.json", chat), ("chat/say_chat_remark.json", said));
+			}, ("admin_tools/force_login.json", login), ("startup/synchronize.json", sync), ("chat/get_new_chat_info.json", chat), ("chat/say_chat_remark.json", said), ("master/small_masters.json", masters));
 		}
 
 		/// <summary>
