@@ -139,7 +139,7 @@ namespace Tests
 			Assert.Contains("populationAmount \"100\"", EngineHost.Screen());
 		}
 
-		/// <summary>The village's queue of turning into territory shows its bar in City; the bar's cancel (confirmed) asks the server to cancel it.</summary>
+		/// <summary>The village's queue of turning into territory shows its bar in City; the bar's cancel (confirmed) asks the server to cancel it, and the header shows the resources of its answer.</summary>
 		[Fact]
 		public void VillageTurningIntoTerritoryShowsItsBarWhichCancelsIt()
 		{
@@ -155,6 +155,8 @@ namespace Tests
 				server.Run("tap rightButton");
 				Assert.True(ServerFixture.Wait(() => Asked("/village/cancel_territory.php {\"village_id\":1}") != null, 10));
 				Assert.DoesNotContain("DuringVillageToTerritory", EngineHost.Screen());
+				// the cancel's answer carries the player's resources, which the header shows
+				Assert.Contains("goldAmount \"1000 / 10000\"", EngineHost.Screen());
 			}));
 		}
 
