@@ -916,7 +916,7 @@ namespace Tests
 				Footer("Dungeon");
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("nameLabel \"Labyrinth\""), 20));
 				server.Run("tap huntButton");
-				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "AreaDungeon" && EngineHost.Find("tilePrefab(Clone)#3") != null, 30), "scene " + EngineHost.CurrentScene);
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "AreaDungeon" && EngineHost.Screen().Contains("tilePrefab(Clone) (tilePrefab(Clone)#3)"), 30), "scene " + EngineHost.CurrentScene);
 				foreach (string button in new[] { "sideButtonRoute", "sideButtonHunt" })
 				{
 					server.Run("tap " + button);

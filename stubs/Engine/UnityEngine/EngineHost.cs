@@ -734,14 +734,16 @@ namespace UnityEngine
         }
 
         // An object with no text or control that a finger reaches: one the input hits (a collider, a receiver of NGUI's press,
-        // click, drag or drop), or a copy of a prefab with a game script in a list that the finger drags or a sprite of the world that
-        // the scene's camera shows (a map tile, which the game finds from Input's point).
+        // click, drag or drop), or a copy of a prefab with a game script in a list that the finger drags, under a listener of NGUI's
+        // touch that the finger goes through to (a floor's tile, which the game finds from the touch's point) or a sprite of the
+        // world that the scene's camera shows (a map tile, which the game finds from Input's point).
         static bool Tappable(GameObject go)
         {
             if (go.components.Any(IsHidden)) return false;
             if (go.components.Any(c => c is Collider || new[] { "OnPress", "OnClick", "OnDrag", "OnDrop" }.Any(m => FindMethod(c.GetType(), m, -1) != null))) return true;
             return go.name.EndsWith("(Clone)") && go.components.Any(c => Serialization.IsGameType(c.GetType()))
                 && (NGUITools.FindInParents<UIScrollView>(go) != null || go.GetComponentInParent<EZGUI.UIScrollList>() != null
+                    || go.GetComponentInParent<UIEventListener>() != null
                     || CameraFor(go) == Camera.main && go.components.Any(c => c is EZGUI.SpriteRoot));
         }
 
