@@ -283,20 +283,20 @@ public class DungeonEventController : IDungeonViewEvent
 			// Truncated to whole seconds; e.g. 3600 s before and 1800 s after gives 1800.
 			int reduceTimeSecond = (int)(beforeRemainingTime - afterRemainingTime).TotalSeconds;
 
-			queuesAnnouncementString += this.GetQueueStateMessage(dungeon.DungeonName, dungeon.DungeonLevel, Constants.GetTimeSpanString(beforeRemainingTime), Constants.GetTimeSpanString(afterRemainingTime), reduceTimeSecond);
+			queuesAnnouncementString += this.GetQueueStateMessage(dungeon.DungeonName, dungeon.DungeonLevel, Constants.GetTimeSpanString(beforeRemainingTime), Constants.GetTimeSpanString(afterRemainingTime), Utility.GetCompletionTimeStringWithYear(GameModel.Current.Now, beforeRemainingTime), Utility.GetCompletionTimeStringWithYear(GameModel.Current.Now, afterRemainingTime), reduceTimeSecond);
 		}
 
 		return queuesAnnouncementString;
 	}
 
-	private string GetQueueStateMessage(string dungeonName, int dungeonLevel, string beforeRemainingTime, string afterRemainingTime, int reduceTimeSecond)
+	private string GetQueueStateMessage(string dungeonName, int dungeonLevel, string beforeRemainingTime, string afterRemainingTime, string beforeCompletionTime, string afterCompletionTime, int reduceTimeSecond)
 	{
 		string ret = string.Empty;
 
 		// Reductions of 30 s or less are shown as having no effect.
 		if (reduceTimeSecond > 30)
 		{
-			ret = string.Format(TermDefinition.Instance.ReduceDungeonTimeQueueState + "\n", dungeonName, dungeonLevel, beforeRemainingTime, afterRemainingTime, "-" + Constants.GetTimeSpanString(TimeSpan.FromSeconds(reduceTimeSecond)));
+			ret = string.Format(TermDefinition.Instance.ReduceDungeonTimeQueueState + "\n", dungeonName, dungeonLevel, beforeRemainingTime, afterRemainingTime, "-" + Constants.GetTimeSpanString(TimeSpan.FromSeconds(reduceTimeSecond)), beforeCompletionTime, afterCompletionTime);
 		}
 		else
 		{

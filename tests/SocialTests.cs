@@ -802,10 +802,10 @@ namespace Tests
 				HuntTheCave();
 				server.Run("tap reduceTimeButton");
 				Assert.Contains("CurrentItemNumAndUsedItemNum 2 1", EngineHost.Screen());
-				// the hunt's line: its time left before and after (15 minutes less), then the reduction
-				var times = System.Text.RegularExpressions.Regex.Match(EngineHost.Screen(), "ReduceDungeonTimeQueueState Cave 1 (\\d+):(\\d+):(\\d+) (\\d+):(\\d+):(\\d+) -00:15:00");
+				// the hunt's line: its time left before and after (15 minutes less), the reduction, then its completion times before and after
+				var times = System.Text.RegularExpressions.Regex.Match(EngineHost.Screen(), "ReduceDungeonTimeQueueState Cave 1 (\\d+):(\\d+):(\\d+) (\\d+):(\\d+):(\\d+) -00:15:00 ([\\d/]+ [\\d:]+) ([\\d/]+ [\\d:]+)");
 				System.Func<int, int> at = i => int.Parse(times.Groups[i].Value) * 3600 + int.Parse(times.Groups[i + 1].Value) * 60 + int.Parse(times.Groups[i + 2].Value);
-				Assert.True(times.Success && at(1) - at(4) == 900, EngineHost.Screen());
+				Assert.True(times.Success && at(1) - at(4) == 900 && System.DateTime.Parse(times.Groups[7].Value) - System.DateTime.Parse(times.Groups[8].Value) == System.TimeSpan.FromMinutes(15), EngineHost.Screen());
 				server.Run("tap CommonDialog (Prefab)/rightButton");
 				Assert.True(ServerFixture.Wait(() => server.Asked("/dungeon/reduce_time.php") && EngineHost.Screen().Contains("PossessionItemNumFormat 1"), 20), EngineHost.Screen());
 			}));
