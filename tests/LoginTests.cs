@@ -354,6 +354,9 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "City" || (EngineHost.CurrentScene == "Campaign" && EngineHost.Find("closeButton") != null), 60), "scene " + EngineHost.CurrentScene);
 			if (EngineHost.CurrentScene == "Campaign") Step("tap closeButton");
 			WaitScene("City");
+			// the world's war is under way (its login says so): the guide to it is closed before the footer takes a tap
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("GuideAcceptAfterWarStart"), 30), EngineHost.Screen());
+			Step("tap CommonDialog (Prefab)/leftButton");
 			Step("tap TitleButton");
 			WaitScene("WorldSwitching");
 			Assert.Contains("worldName \"World 1\"", EngineHost.Screen());

@@ -136,8 +136,10 @@ namespace Tests
 			server.Run("tap detailButton");
 			double fame = GameModel.Current.City.ResourceStatus.Fame.Current;
 			server.Run("tap levelUpButton/_button");
-			// the confirmation names the fame it costs
+			// the confirmation names the fame it costs; it is modal: the footer behind it takes no tap (the map stays)
 			Assert.Contains("LevelUpConfirmation 10", EngineHost.Screen());
+			server.Run("tap CityButton");
+			Assert.False(ServerFixture.Wait(() => EngineHost.CurrentScene != "Map", 3));
 			server.Run("tap leftButton");
 			Assert.False(server.Asked("/village/levelup_territory.php"));
 			Assert.DoesNotContain("LevelUpConfirmation", EngineHost.Screen());
@@ -317,11 +319,17 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "WarMap" && EngineHost.Find("centerButton") != null, 60), "scene " + EngineHost.CurrentScene);
 			// no tactics before the war's synchronisation: their side button is hidden
 			Assert.DoesNotContain("tacticsButtonPrefab(Clone)", EngineHost.Screen());
-			// the war has begun: its dialog's Accept synchronises the war, and the tactics panel shows the points it gave
-			server.Run("tap centerButton");
-			Assert.True(ServerFixture.Wait(() => server.Asked("/war/synchronize.php") && EngineHost.Screen().Contains("tacticsButtonPrefab(Clone)") && !EZGUI.UIManager.InputLocked(), 30), EngineHost.Screen());
-			server.Run("tap tacticsButtonPrefab(Clone)");
-			Assert.Contains(TermDefinition.Instance.WarTacticsPoint + " : 30", EngineHost.Screen());
+			// the war has begun (the server's war is under way now): its dialog's Accept synchronises the war and reads it again,
+			// and the map, the dialog closed, shows in the tactics panel the points that the synchronisation gave
+			var info = ServerFixture.Data("war/war_info.json");
+			info["war_state"] = 3;
+			ServerFixture.WithData(() =>
+			{
+				server.Run("tap centerButton");
+				Assert.True(ServerFixture.Wait(() => server.Asked("/war/synchronize.php") && EngineHost.Find("CommonDialog (Prefab)") == null && EngineHost.Screen().Contains("tacticsButtonPrefab(Clone)") && !EZGUI.UIManager.InputLocked(), 30), EngineHost.Screen());
+				server.Run("tap tacticsButtonPrefab(Clone)");
+				Assert.Contains(TermDefinition.Instance.WarTacticsPoint + " : 30", EngineHost.Screen());
+			}, ("war/war_info.json", info));
 		}
 
 		/// <summary>The war map's header: its chat shows the remarks that the map info gives, its update asks again, its chat button opens the war's chat page.</summary>

@@ -433,6 +433,12 @@ namespace Tests
 			// the time reduction item's price (50 CP) against the player's 0
 			Assert.Contains("NotEnoughCPWannaBuyCP", EngineHost.Screen());
 			Assert.False(server.Asked("/dungeon/reduce_time.php"));
+			// the window (over the dungeon's screen) stops a tap on the hunt's cancel behind it until it is closed
+			server.Run("tap cancelHuntButton");
+			Assert.Null(EngineHost.Find("CommonDialog (Prefab)"));
+			server.Run("tap ShopNotEnoughCPPopupWindow (Prefab)/closeButton");
+			server.Run("tap cancelHuntButton");
+			Assert.Contains("CommonDialog (Prefab)", EngineHost.Screen());
 		}
 
 		[Fact]

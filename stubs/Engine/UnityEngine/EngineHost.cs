@@ -796,6 +796,7 @@ namespace UnityEngine
         public static void Tap(GameObject go)
         {
             if ((object)go == null) return;
+            Reach(go, "tap");
             if (!go.components.Any(c => c is IHostControl && !c.destroyed))
             {
                 Vector3 at = ScreenPoint(go);
@@ -821,6 +822,7 @@ namespace UnityEngine
         // A finger pressed and lifted on the object where a label of it shows the text (a link of a remark); false where none shows it.
         public static bool Tap(GameObject go, string text)
         {
+            Reach(go, "tap");
             foreach (UILabel label in go.GetComponentsInChildren<UILabel>())
                 if (label.HostPlace(text) is Vector3 place)
                 {
@@ -830,6 +832,50 @@ namespace UnityEngine
                     Input.Finger(TouchPhase.Ended, at);
                     return true;
                 }
+            return false;
+        }
+
+        // A finger on the object goes to the front-most collider at its point. A modal blocker in front of the object stops it:
+        // a native dialog (over the whole app), or an active, enabled box collider larger than the screen (a modal dialog's,
+        // as CommonPanelBackground makes it): one of an NGUI panel of a higher depth than the object's (the collider that EZGUI's
+        // overlay puts behind its windows stops NGUI's touches only), or one of EZGUI's shown after the object (later in the
+        // scene). The blocker's own dialog (the nearest object above it that holds a script of the game's) is not behind it.
+        static void Reach(GameObject go, string what)
+        {
+            List<GameObject> shown = AllObjects.Where(x => x.activeInHierarchy).ToList();
+            int at = shown.IndexOf(go);
+            UIPanel panel = NGUITools.FindInParents<UIPanel>(go);
+            bool native = go.transform.root.gameObject.components.Any(c => c is NativeDialog);
+            for (int i = shown.Count - 1; i >= 0; i--)
+            {
+                if (!shown[i].components.Any(c => c is NativeDialog))
+                {
+                    if (native || !CoversScreen(shown[i])) continue;
+                    UIPanel over = NGUITools.FindInParents<UIPanel>(shown[i]);
+                    if (over != null ? panel == null || over.depth <= panel.depth : i <= at) continue;
+                }
+                GameObject dialog = shown[i];
+                for (Transform t = dialog.transform.parent; (object)t != null; t = t.parent)
+                {
+                    dialog = t.gameObject;
+                    if (dialog.components.Any(c => Serialization.IsGameType(c.GetType()))) break;
+                }
+                if (!go.transform.IsChildOf(dialog.transform))
+                    throw new InvalidOperationException("the " + what + " on " + go.name + " was stopped by " + dialog.name + ", a modal dialog in front of it");
+            }
+        }
+
+        static bool CoversScreen(GameObject go)
+        {
+            Camera cam = CameraFor(go);
+            foreach (BoxCollider box in go.components.OfType<BoxCollider>())
+            {
+                if (!box.enabled || box.destroyed) continue;
+                Bounds b = box.bounds;
+                Vector3 min = (object)cam != null ? cam.WorldToScreenPoint(b.min) : b.min;
+                Vector3 max = (object)cam != null ? cam.WorldToScreenPoint(b.max) : b.max;
+                if (min.x < 0f && min.y < 0f && max.x > UnityEngine.Screen.width && max.y > UnityEngine.Screen.height) return true;
+            }
             return false;
         }
 
@@ -870,6 +916,7 @@ namespace UnityEngine
         public static void Drag(GameObject go, Vector3 to, GameObject over)
         {
             if ((object)go == null) return;
+            Reach(go, "drag");
             Vector3 from = ScreenPoint(go);
             to.z = from.z;
             Finger(go, over, from, TouchPhase.Began);
