@@ -48,18 +48,18 @@ public static class AnimationUtility
 
 	public static Task CreateAnimationTask(Animation animation, string name)
 	{
-		return new Task(() => AwaitAnimationFinish(animation, name, 0, 0));
+		return CreateAnimationTask(animation, name, 0, 0);
 	}
 	public static Task CreateAnimationTask(Animation animation, string name, float beforeDelay)
 	{
-		return new Task(() => AwaitAnimationFinish(animation, name, beforeDelay, 0));
+		return CreateAnimationTask(animation, name, beforeDelay, 0);
 	}
 	public static Task CreateAnimationTask(Animation animation, string name, float beforeDelay, float afterDelay)
 	{
 		var a = animation.GetClip(name);
 		// Looping or clamp-forever clips keep IsPlaying true, so waiting for them to finish would
 		// never end; an empty task is returned instead.
-		if (a.wrapMode == WrapMode.Loop || a.wrapMode == WrapMode.ClampForever)
+		if (a != null && (a.wrapMode == WrapMode.Loop || a.wrapMode == WrapMode.ClampForever))
 		{
 			Debug.LogWarning("Can't create '" + name + "' animation task for WrapMode.Loop or WrapMode.ClampForever");
 			return Task.Empty();
