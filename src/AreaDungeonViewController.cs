@@ -595,15 +595,18 @@ public class AreaDungeonViewController : AreaDungeonViewEventInterface
 	}
 
 	/// <summary>
-	/// Close already advances the state through the OnClosed callback, so the extra step here moves
-	/// it one more place.
+	/// Close may already advance the state through the OnClosed callback, so the extra step here
+	/// runs only while the state is still Closing.
 	/// </summary>
 	public void ForceClose()
 	{
 		Close();
 		ClearWorkingView();
-		StateType nextState = GetNextState();
-		ChangeState(nextState);
+		if (IsClosing)
+		{
+			StateType nextState = GetNextState();
+			ChangeState(nextState);
+		}
 	}
 
 	public void DoNotClose()
