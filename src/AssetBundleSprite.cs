@@ -145,7 +145,7 @@ public class AssetBundleSprite : MonoBehaviour
 								if (onLoadFinish != null)
 										onLoadFinish.Invoke ();
 						} else {
-								UnloadImage();
+								GameModel.Current.AssetLoader.UnloadReserved (assetBundleName);
 						}
 				});
 		}
