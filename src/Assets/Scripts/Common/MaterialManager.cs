@@ -115,7 +115,12 @@ namespace Assets.Scripts.Common
                     {
                         this.CreateMaterial(texture, keyName, shaderName);
                         
-                        foreach (var action in this.reservedCallbackActions[textureAssetName])
+                        List<Action<Material>> actions;
+                        if (this.reservedCallbackActions.TryGetValue(textureAssetName, out actions) == false)
+                        {
+                            return;
+                        }
+                        foreach (var action in actions)
                         {
                             action(this.createdMaterials[textureAssetName]);
                         }
@@ -135,7 +140,12 @@ namespace Assets.Scripts.Common
                     {
                         this.CreateMaterial(texture, keyName, shaderName);
 
-                        foreach (var action in this.reservedCallbackActions[keyName])
+                        List<Action<Material>> actions;
+                        if (this.reservedCallbackActions.TryGetValue(keyName, out actions) == false)
+                        {
+                            break;
+                        }
+                        foreach (var action in actions)
                         {
                             action(this.createdMaterials[keyName]);
                         }
