@@ -73,6 +73,11 @@ public class BaseCaptureDispatchInfoView : MonoBehaviour {
         }
     }
 
+    private void OnDisable() {
+        // Deactivation stops the coroutines, so the next OnEnable runs the build again.
+        buildFinish = false;
+    }
+
     public IEnumerator BuildNpcInfo() {
         yield return new WaitForEndOfFrame();
 
