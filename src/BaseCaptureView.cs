@@ -142,7 +142,10 @@ public class BaseCaptureView : Solleren.TSS.Infrastructure.GameEventDrivenBehavi
     /// </summary>
     private void RefreshTileDetailView()
     {
-        mapController.RefreshTileDetailView();
+        if (mapController != null)
+        {
+            mapController.RefreshTileDetailView();
+        }
     }
 
     /// <summary>
