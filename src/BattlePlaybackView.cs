@@ -182,10 +182,11 @@ public class BattlePlaybackView : MonoBehaviour{
 		this.currentTask = null;
 		Utility.SetActive(this.gameObject, false);
 		GameModel.Current.Escaped -= this.OnEscapeButtonPress;
-		// Cleared after the call so that a second Close does not notify the caller twice.
+		// Cleared before the call so that a second Close does not notify the caller twice.
 		if(this.onPlaybackEnd != null){
-			this.onPlaybackEnd();
+			var callback = this.onPlaybackEnd;
 			this.onPlaybackEnd = null;
+			callback();
 		}
 	}
 
