@@ -51,14 +51,14 @@ public class BattleQueueListItem : MonoBehaviour
 
 	public bool UpdateDisplayTime(Constants.TimeDisplayType displayType)
 	{
-		// GetById can return null. GetTimeText handles that, but HasFinished on the next lines is
-		// called on the result directly.
+		// GetById can return null. GetTimeText handles that, and a missing queue is treated as
+		// finished.
 		var queue = cardModel.BattleQueue.GetById(QueueId);
 		var currentTime = GameModel.Current.Now;
 		timeText.Text = this.GetTimeText(queue, currentTime, displayType);
 		// Returns true while the queue is still running, so the caller knows whether to keep
 		// updating the time.
-		return !queue.HasFinished();
+		return queue != null && !queue.HasFinished();
 	}
 
 	private string GetTimeText(QueueBattle queue, DateTime currentTime, Constants.TimeDisplayType displayType)
