@@ -148,12 +148,11 @@ public class BoxLotCardView : MonoBehaviour {
     public void Reverse(bool reverse) {
         IsReversed = reverse;
 
-        // Writes raw quaternion components instead of Euler angles, setting y directly to -180 or
-        // 0.
+        // Sets the Euler y angle directly to -180 or 0, keeping the current x and z angles.
         if (IsReversed)
-            this.transform.localRotation = new Quaternion(this.transform.localRotation.x, -180f, this.transform.localRotation.z, this.transform.localRotation.w);
+            this.transform.localEulerAngles = new Vector3(this.transform.localEulerAngles.x, -180f, this.transform.localEulerAngles.z);
         else
-            this.transform.localRotation = new Quaternion(this.transform.localRotation.x,    0f, this.transform.localRotation.z, this.transform.localRotation.w);
+            this.transform.localEulerAngles = new Vector3(this.transform.localEulerAngles.x,    0f, this.transform.localEulerAngles.z);
     }
 
     //カードを裏返す。
