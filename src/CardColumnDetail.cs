@@ -68,7 +68,7 @@ public class CardColumnDetail : MonoBehaviour
 						break;
 				case SetState.DestructiveSkill:
 				case SetState.ArouseEnchantedSkill:
-						this.cardValue.anchor = EZGUI.SpriteText.Anchor_Pos.Middle_Center;
+						this.cardValue.Anchor = EZGUI.SpriteText.Anchor_Pos.Middle_Center;
 						break;
 				}
 		}
