@@ -477,8 +477,10 @@ public class CardDetailInfoForNGUI : NGUIBase
 		}
 		
 		/*--- callback ---*/
-		if (onClose != null)
-			onClose();
+		var callback = onClose;
+		onClose = null;
+		if (callback != null)
+			callback();
 	}
 	
 	public void ShowModalScreen(bool enable)
