@@ -785,10 +785,13 @@ public class CardDetailPopupView : GameEventDrivenBehavior, ICardDetailPopupView
 			var card = GetCardCharacterForCardThumbnail( status );
 			var newPair = cardModel.Cards.GetCardAndMaster( card.CardId );
 			
-			ClosePopup();
-			// The popup is reopened on the partner card, keeping the same back and sell callbacks
-			// but dropping the skill-change callback.
-			Popup( newPair, editingUnit, OnBackButtonCallBack, OnSellButtonCallBack, null );
+			ChangeCardProtectionState( SelectCardID, isLocked, () =>
+			{
+				ClosePopup();
+				// The popup is reopened on the partner card, keeping the same back and sell callbacks
+				// but dropping the skill-change callback.
+				Popup( newPair, editingUnit, OnBackButtonCallBack, OnSellButtonCallBack, null );
+			} );
 			break;
 		case CardDetailSubViewClosedActionType.NoAction:
 			break;
