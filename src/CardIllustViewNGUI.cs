@@ -134,9 +134,8 @@ public class CardIllustViewNGUI : MonoBehaviour
             SetSkillLevel(SkillLevel);
         }
 
-        // When the voice preload completes asynchronously, the lines after this inner call run
-        // first and hide the loading icon and clear loadDelegate before the inner callback can
-        // fire it.
+        // When the voice preload is started, its callback hides the loading icon and clears
+        // loadDelegate after firing it; otherwise the lines after the inner call do so.
         GameModel.Current.AssetLoader.GetCardIllust(cardNumber, "cardillust_", (tex) =>
             {
                 if (this)
@@ -158,9 +157,12 @@ public class CardIllustViewNGUI : MonoBehaviour
                                 {
                                     loadDelegate();
                                 }
+                                IsLoading = false;
+                                loadDelegate = null;
                                 return;
                             }
                         );
+                        return;
             
                     }
                 }
