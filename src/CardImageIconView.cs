@@ -76,11 +76,12 @@ public class CardImageIconView : MonoBehaviour
             cardTumbMaterial = Resources.Load("Card/Materials/CardThumbnail") as Material;
         }
 		
-        var id = new CardThumbnailIndex(CharacterID.Value);
+        var requestedId = CharacterID.Value;
+        var id = new CardThumbnailIndex(requestedId);
         
         GameModel.Current.AssetLoader.GetCardThumbnail(id.Number, (tex) =>
             {
-                if (this)
+                if (this && CharacterID == requestedId)
                 {
                     Utility.SetActive(illustSprite.gameObject, true);
                     loadIcon.SetLoadStatus(false);
