@@ -66,17 +66,17 @@ public class CardListView : GameEventDrivenBehavior
     private List<CardPanel> _cardPanelComponent;
     private List<CardPanel> CardPanelComponent
     {
-        // Panels are created once, lazily, one for each page present at first access; later
-        // page-count changes do not add panels.
+        // Panels are created lazily, one for each page; when the page count grows, panels for
+        // the new pages are added on the next access.
         get
         {
             if (_cardPanelComponent == null)
             {
                 _cardPanelComponent = new List<CardPanel>();
-                for (var i = 0; i < ViewModel.PageNum; i++)
-                {
-                    CreateCardPanels().Create(i);
-                }
+            }
+            for (var i = _cardPanelComponent.Count; i < ViewModel.PageNum; i++)
+            {
+                CreateCardPanels().Create(i);
             }
             return _cardPanelComponent;
         }
