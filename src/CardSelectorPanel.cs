@@ -171,7 +171,8 @@ public class CardSelectorPanel : MonoBehaviour
                 unRemove.Add(cur);
         }
         panel.transform.DetachChildren();
-        // itemList is not cleared, so any later ChangeItem still sees the old entries.
+        // itemList is cleared, so any later ChangeItem sees only the entries added after this.
+        itemList.Clear();
         childCount = 0;
         foreach (Transform t in unRemove)
         {
