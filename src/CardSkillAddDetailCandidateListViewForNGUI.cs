@@ -293,10 +293,10 @@ public class CardSkillAddDetailCandidateListViewForNGUI : MonoBehaviour
 
     public void Close()
     {
-        // Force full screen is set to true again on close, not restored. The parent list view sets
+        // Force full screen is set back to false on close, undoing what Open set. The parent list view sets
         // its own flag back when it closes.
         Utility.SetActiveRecursively(this.gameObject, false);
-        this.GetComponent<NGUIRootHandler>().SetForceFullScreen(true);
+        this.GetComponent<NGUIRootHandler>().SetForceFullScreen(false);
         if (this.onClose != null)
         {
             this.onClose();
