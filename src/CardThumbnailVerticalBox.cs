@@ -22,13 +22,13 @@ public class CardThumbnailVerticalBox : MonoBehaviour
         // The card is reparented before positioning so that it becomes a child of this box.
         card.transform.parent = transform;
 
-        var cardPosition = card.transform.position;
+        var cardPosition = card.transform.localPosition;
         cardPosition.x = 0;
         cardPosition.z = 0;
         // Each added card is placed one spacing below the previous one: with -100 spacing the
         // third card gets y = -200. The count only grows, so removed children leave gaps.
         cardPosition.y = this.childCount * this.itemSpacing;
-        card.transform.position = cardPosition;
+        card.transform.localPosition = cardPosition;
 
         this.childCount++;
     }
