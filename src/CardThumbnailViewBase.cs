@@ -424,10 +424,12 @@ public abstract class CardThumbnailViewBase : GameEventDrivenBehavior
             }
             else
             {
-                // When nothing has ever loaded, this applies loadingCharacterId's default 0 and a
-                // null texture.
-                var id = new CardThumbnailIndex(loadingCharacterId);
-                SetThumbIllust(new Rect(id.U, id.V, id.Width, id.Height), cardThumbTexture);
+                // When nothing has ever loaded, there is no thumbnail material to restore.
+                if (cardThumbMaterial != null)
+                {
+                    var id = new CardThumbnailIndex(loadingCharacterId);
+                    SetThumbIllust(new Rect(id.U, id.V, id.Width, id.Height), cardThumbTexture);
+                }
 
                 loadingIcon.StopAnim();
             }
