@@ -112,9 +112,8 @@ public class ChainDuelOrderView : MonoBehaviour
 
         for (int deckIndex = 0; deckIndex < decks.Count; ++deckIndex)
         {
-            // Decks with no cards get no row, but the row list is still indexed by deck index, so
-            // skipped slots break the index-to-row match.
-            if (!decks[deckIndex].CardId.Any(x => x.HasValue)) continue;
+            // Decks with no cards keep a hidden row, so the row list stays indexed by deck index.
+            var hasCards = decks[deckIndex].CardId.Any(x => x.HasValue);
 
             ChainDuelOrderDeckItemView item = null;
 
@@ -135,6 +134,9 @@ public class ChainDuelOrderView : MonoBehaviour
             var pos = ownOrderItemPosList[deckIndex];
             // The z offset of -0.3 puts own rows in front of opponent rows at -0.2.
             item.transform.localPosition = new Vector3(pos.x, pos.y, -0.3f);
+
+            Utility.SetActive(item.gameObject, hasCards);
+            if (!hasCards) continue;
 
             item.SetParams(deckIndex, decks[deckIndex], GetDragState, OnDragStart, OnDragFinish);
         }
