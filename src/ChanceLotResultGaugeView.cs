@@ -170,9 +170,10 @@ public class ChanceLotResultGaugeView : MonoBehaviour
         this.IsAnimating = false;
         if (this.onEndAnimation != null)
         {
-            this.onEndAnimation();
-            // The callback is cleared after the call so it fires at most once per animation.
+            var callback = this.onEndAnimation;
+            // The callback is cleared before the call so it fires at most once per animation.
             this.onEndAnimation = null;
+            callback();
         }
     }
 
