@@ -40,9 +40,9 @@ public class ChanceLotView : NGUIBase
                 controller.OnLotDetailOpen(chanceLotInfo.LotGroupId);
             }).AddTo(this);
 
-		// The gauge fills inversely to ChanceGauge: a value of 30 gives 0.7, while the label still
-		// shows 30.
-		gauge.value = (100 - chanceLotInfo.ChanceGauge) / 100f;
+		// The gauge fills in step with ChanceGauge: a value of 30 gives 0.3, matching the label's
+		// 30.
+		gauge.value = chanceLotInfo.ChanceGauge / 100f;
         percentage.text = string.Format(TermDefinition.Instance.Percentage, chanceLotInfo.ChanceGauge);
 
         this.lineupDisposable.Dispose();
