@@ -58,19 +58,20 @@ public class ChargeItemView : MonoBehaviour
         itemButton.SetInputDelegate(OnItemButton);
 
         
-        // The lower item supplies the name and comment, so it must be non-null when this runs; the
+        // The lower item supplies the name and comment when present, else the upper item does; the
         // early return only guards the case where both are null.
-        comment.Text = itemLower.ChargeItemComment ?? string.Empty;
+        var shownItem = itemLower ?? itemUpper;
+        comment.Text = shownItem.ChargeItemComment ?? string.Empty;
         if (!string.IsNullOrEmpty(deadlineText))
         {
             comment.Text += "\n";
             otherComments.Text = "[#E495FF]"+TermDefinition.Instance.ChargeItemEndTime+ string.Empty + GameModel.Current.ChargeItemPopupController.ParseDate(deadlineText);
         }
-        itemName.Text = itemLower.ChargeItemName;
+        itemName.Text = shownItem.ChargeItemName;
 
         // The button is enabled when either item has IsSold set, so IsSold is used here as "on
         // sale".
-        var soldOut = itemUpper.IsSold || itemLower.IsSold;
+        var soldOut = (itemUpper != null && itemUpper.IsSold) || (itemLower != null && itemLower.IsSold);
         itemButton.Text = string.IsNullOrEmpty(deadlineText)?TermDefinition.Instance.Buy:TermDefinition.Instance.ExtendDays;
         itemButton.controlIsEnabled = soldOut;
     }
