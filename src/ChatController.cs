@@ -372,9 +372,8 @@ public class ChatController : IChatViewEvent , IGroupChatViewEvent
                 tabIndex = tabInfo.Key;
             }
             chatModel.ChangeTab(tabIndex);
+            tabInfo = chatModel.GetCurrentTabInfo() ?? tabInfo;
             var unreadNum = chatModel.UnreadTotalNum;
-            // When TryChangeTab fails, tabInfo is the default pair, so its TabInfo value is the
-            // default one.
             chatView.RefreshChatInfo(tabInfo.Value, chatModel.GetChatInfoList(tabIndex), -1, unreadNum);
             chatView.SetSelectedTabButton(tabIndex);
             return true;
@@ -390,8 +389,7 @@ public class ChatController : IChatViewEvent , IGroupChatViewEvent
 
         chatModel.GetChatMessage(result =>
         {
-            // On a null result the indicator is never ended and the state stays
-            // STATE_REQUEST_INIT_MESSAGE, so IsRequest keeps returning true.
+            // On a null result the indicator is ended and the error state is set.
             if (result != null)
             {
                 chatModel.SetAllianceNum(result.AllianceNum);
@@ -407,6 +405,11 @@ public class ChatController : IChatViewEvent , IGroupChatViewEvent
                     chatModel.SetShoutConditionInfoOfResponse(new ChatShoutConditionInfo(result.ShoutConditionInfo.ShoutedCountAnHour
                                                                                        , result.ShoutConditionInfo.CanShout));
                 });
+            }
+            else
+            {
+                GameModel.Current.IndicatorController.EndIndicator();
+                OnCompleteInitChatMessage(tabGroupType, identifierID, true);
             }
         });
         #endregion CallStart Message
@@ -575,6 +578,12 @@ public class ChatController : IChatViewEvent , IGroupChatViewEvent
             chatModel
             .GetChatMessage(index, directionType, startingRemarkId)
             .OnComplete(t => {
+                if (t.Error != null)
+                {
+                    GameModel.Current.IndicatorController.EndIndicator();
+                    OnCompleteGetChatMessage(directionType, true);
+                    return;
+                }
                 //データ保存
                 chatModel.SetShoutConditionInfoOfResponse(t.Result.ShoutConditionInfo);
                 chatModel.RefreshChatInfoList(actionType, index, t.Result.ChatInfoList)
@@ -758,6 +767,12 @@ public class ChatController : IChatViewEvent , IGroupChatViewEvent
         chatModel
         .DeleteChatMessage(messageInfo.RemarkId, index)
         .OnComplete(t => {
+            if (t.Error != null)
+            {
+                GameModel.Current.IndicatorController.EndIndicator();
+                OnCompleteDeleteChatMessage(true);
+                return;
+            }
             //データ保存
             chatModel.SetShoutConditionInfoOfResponse(t.Result.ShoutConditionInfo);
             chatModel.RefreshChatInfoList(ChatModel.ChatDataActionType.ActionResponse, index, t.Result.ChatInfoList)
@@ -1183,8 +1198,8 @@ public class ChatController : IChatViewEvent , IGroupChatViewEvent
         chatModel.SearchUserByName(userName).OnComplete(t =>
         {
             GameModel.Current.IndicatorController.EndIndicator();
-            // t.Result is read even when t.HasError is true.
-            OnCompleteUserSearch(t.HasError, t.Result.UserInfo);
+            // t.Result is only read when t.HasError is false.
+            OnCompleteUserSearch(t.HasError, t.HasError ? null : t.Result.UserInfo);
         });
         return true;
     }
@@ -1224,6 +1239,7 @@ public class ChatController : IChatViewEvent , IGroupChatViewEvent
             tabIndex = tabInfo.Key;
         }
         chatModel.ChangeTab(tabIndex);
+        tabInfo = chatModel.GetCurrentTabInfo() ?? tabInfo;
         var unreadNum = chatModel.UnreadTotalNum;
 
         // 受信後の発言可能フラグ確認を有効にする
@@ -1969,9 +1985,9 @@ public class ChatController : IChatViewEvent , IGroupChatViewEvent
 
         // When the start time is not earlier than the end time, the window crosses midnight, so
         // the end lands on the next day; e.g. 23:00 to 05:00 becomes today 23:00 to tomorrow
-        // 05:00. Day + addDay goes past the month's last day on its final day, and the DateTime
-        // constructor throws for that value.
-        var setEndTime = new DateTime(serverTime.Year, serverTime.Month, serverTime.Day + addDay, csvEndTime.Hours, csvEndTime.Minutes, 0);
+        // 05:00. The day is added after building the date, so it moves into the next month or
+        // year when needed.
+        var setEndTime = new DateTime(serverTime.Year, serverTime.Month, serverTime.Day, csvEndTime.Hours, csvEndTime.Minutes, 0).AddDays(addDay);
         setEndTime = setEndTime.AddSeconds(marginTimeOfJudgment);
         endTimeCanNotShout = setEndTime;
     }
