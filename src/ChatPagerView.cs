@@ -24,6 +24,7 @@ public class ChatPagerView : NGUIBase
 	void Awake()
 	{
 		name = "_ChatPager";
+		CurrentPagingState = (PagingState)(-1);
 		ChangeState(PagingState.Default);
 	}
 
