@@ -91,6 +91,7 @@ public class ChooseShopItemView : MonoBehaviour
             btn.Text = PurchaseButtonText(hasRelatedTicket, isExtendedValidData, item.IsSold);
             // IsSold enables the button, matching the row button in ChargeItemView.
             btn.controlIsEnabled = item.IsSold;
+            btn.Hide(false);
         }
         else
         {
