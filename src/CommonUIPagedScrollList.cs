@@ -101,9 +101,9 @@ public class CommonUIPagedScrollList : CommonUIScrollList
 		AddItem(marginListItem);
 		if (orientation == ORIENTATION.HORIZONTAL)
 		{
-			// TopLeft minus BottomRight. This is negative on the horizontal axis, and Update's
-			// thresholds use it exactly as computed.
-			edgeListItemSize = bottomEdgeListItem.TopLeftEdge.x - bottomEdgeListItem.BottomRightEdge.x;
+			// BottomRight minus TopLeft, so the size is positive on the horizontal axis as Update's
+			// thresholds expect.
+			edgeListItemSize = bottomEdgeListItem.BottomRightEdge.x - bottomEdgeListItem.TopLeftEdge.x;
 		}
 		else
 		{
@@ -243,7 +243,15 @@ public class CommonUIPagedScrollList : CommonUIScrollList
 			var newItem = Instantiate(pageItemPrefab) as UIListItemContainer;
 			newItem.GetComponent<CommonPagedScrollListItem>().SetData(item.Value, index);
 			// Page 0 and later pages add at the bottom; earlier pages add at the top.
-			AddPageItem(newItem, (page >= 0));
+			if (page >= 0)
+			{
+				AddPageItem(newItem, true);
+			}
+			else
+			{
+				ResetMargin();
+				InsertItem(newItem, 1 + index);
+			}
 
 			pageItemKeys.Add(item.Key);
 			index++;
