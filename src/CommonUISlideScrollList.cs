@@ -132,14 +132,13 @@ public class CommonUISlideScrollList : CommonUIScrollList
     //itemが画面内に見えているかを確認します
     private IUIListObject GetLowIndexItemInScreen()
     {
-        // Walks from the end toward the front, so the lowest active index wins; index 0 is never
-        // checked.
+        // Walks from the end toward the front, so the lowest active index wins.
         IUIListObject ret = null;
         if (Count == 0)
         {
             return null;
         }
-        for (int i = Count - 1; i > 0; --i)
+        for (int i = Count - 1; i >= 0; --i)
         {
             var item = GetItem(i);
             if (ret == null || Utility.IsActiveInHierarchy(item.gameObject) == true)
