@@ -113,7 +113,7 @@ public class ConstructionMenuView : MonoBehaviour
         // Remember which item was snapped, so the list can go back to it once it has been rebuilt.
         // An empty list has no snapped item, so 0 is used.
         int inum;
-        if (scrollList.Count <= 0)
+        if (scrollList.Count <= 0 || scrollList.SnappedItem == null)
             inum = 0;
         else
             inum = scrollList.SnappedItem.Index;
