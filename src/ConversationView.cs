@@ -153,11 +153,14 @@ public class ConversationView : MonoBehaviour
 		if (!this.isStop && this.fps >= this.fpsRate && this.words != null)
 		{
 			SpriteText spriteText = this.dialogText;
-			// An empty page would index past the end of the char array here.
-			spriteText.Text += this.words[this.index].ToCharArray()[this.count];
+			// An empty page adds no character and counts as fully typed at once.
+			if (this.words[this.index].Length > 0)
+			{
+				spriteText.Text += this.words[this.index].ToCharArray()[this.count];
+			}
 			// When the last character of the last page is typed, the dialog is marked finished, so
 			// the next tap completes it.
-			if (this.count == this.words[this.index].ToCharArray().Length - 1)
+			if (this.count >= this.words[this.index].ToCharArray().Length - 1)
 			{
 				this.isStop = true;
 				this.count = 0;
