@@ -42,6 +42,12 @@ public static class CustomDebug
             return;
         }
 
+        if (Application.platform != RuntimePlatform.Android)
+        {
+            Debug.Log(msg);
+            return;
+        }
+
         // Writes through android.util.Log.d with the tag UnityCustomDebug; the color argument is
         // accepted but not used in the output.
         using (var logCat = new AndroidJavaClass("android.util.Log"))
