@@ -72,7 +72,8 @@ public class DeckVillageListView : MonoBehaviour
 		acceptButton.spriteText.gameObject.SetActive(true);
 		CreateVillageList();
 		// Reopening shows the current village with the stored current unit, not the first unit.
-		CreateUnitList(controller.MapModel.Village.CurrentVillageId, false);
+		villageId = controller.MapModel.Village.CurrentVillageId;
+		CreateUnitList(villageId, false);
 	}
 
 	public void Initialize(DeckControllerBase controller, System.Action<int, bool> setEditingVillage)
