@@ -208,10 +208,11 @@ public class DispatchInformation : EventDrivenBehavior
 	void ShowReturnReinforceConfirmDialog()
 	{
 		var message = TermDefinition.Instance.UnitReturnConfirmMessage;
+		var unitId = currentUnit.UnitId;
 
 		GameModel.Current.ShowDialog(message,
 			new CommonDialogWindow.ButtonStruct(TermDefinition.Instance.Accept, (s) => {
-				cardModelBase.ReturnReinforce(currentUnit.UnitId);
+				cardModelBase.ReturnReinforce(unitId);
 				GameModel.Current.CloseDialog();
 			}),
 			new CommonDialogWindow.ButtonStruct(TermDefinition.Instance.Decline, (s) => {
