@@ -188,6 +188,11 @@ public class DrawResultCardInfoListItem : MonoBehaviour
 
     private void OnTapCardIllust()
     {
+        if (sellCheckBox == null || !sellCheckBox.gameObject.activeSelf)
+        {
+            return;
+        }
+
         IsSell = !IsSell;
     }
 
