@@ -165,7 +165,7 @@ public class DuelCardColumn : MonoBehaviour {
 		GameModel.Current.AssetLoader.GetCardThumbnail(thumbnailId.Number, (tex) => {
 			// The callback may come after this column was destroyed or reassigned; it applies the
 			// texture only if the object still exists and the ids match.
-			if (this != null && cardCharacterId == thumbnailId.CharecterId) {
+			if (this != null && currentCardCharacterId == thumbnailId.CharecterId) {
 				thumbnailIllust.GetComponent<Renderer>().material = cardTumbMaterial;
 				thumbnailIllust.GetComponent<Renderer>().material.mainTexture = tex;
 				thumbnailIllust.SetUVs(new Rect(thumbnailId.U, thumbnailId.V, thumbnailId.Width, thumbnailId.Height));
