@@ -141,6 +141,7 @@ public class DuelReportPanelView : MonoBehaviour
 		this._currentReport = report;
 		if (report == null)
 		{
+			this._isSkipReport = false;
 			if (this._reportFinishFunc != null)
 			{
 				this._reportFinishFunc();
