@@ -23,7 +23,7 @@ public class DungeonAllianceInfoEventController : IDungeonAllianceInfoViewEvent
     }
 
     /// <summary>
-    /// The view is refreshed even on error; the callback gets null when the request failed.
+    /// The view is refreshed only on success; the callback gets null when the request failed.
     /// </summary>
     public void OnReload(Action<Solleren.TSS.RPC.GetAllianceMemberDungeonStatusListResponse> onComplete)
     {
@@ -31,7 +31,9 @@ public class DungeonAllianceInfoEventController : IDungeonAllianceInfoViewEvent
         currentGameModel.IndicatorController.BeginIndicator ();
         currentGameModel.Dungeon.GetAllianceMemberDungeonStatusList().OnComplete(t=>{
             currentGameModel.IndicatorController.EndIndicator();
-            View.RefreshView(t.Result);
+            if (!t.HasError) {
+                View.RefreshView(t.Result);
+            }
             if (onComplete != null) {
                 onComplete (t.HasError ? null : t.Result);
             }
