@@ -74,8 +74,8 @@ public class DungeonController : GameEventDrivenBehavior, IAreaDungeonAction, IA
 
         // Clears any leftover area-dungeon state so this screen starts without a remembered area
         // position.
-        if (dungeonModel != null) {
-            dungeonModel.AreaDungeonMemento = null;
+        if (game.Dungeon != null) {
+            game.Dungeon.AreaDungeonMemento = null;
         }
 
 
