@@ -175,7 +175,8 @@ internal class DungeonDraggableTilesView : DraggableTilesView<DungeonAreaTileVie
 		// scroll area size: a half width of 300 over a 256-wide texture gives -44/256.
 		var uvRectMinX = ((-scrollAreaHalfSize.x) % backgroundTex.width) / backgroundTex.width;
 		var uvRectMinY = ((-scrollAreaHalfSize.y) % backgroundTex.height) / backgroundTex.height;
-		background.uvRect = new Rect(uvRectMinX, uvRectMinY, 1, 1);
+		background.uvRect = new Rect(uvRectMinX, uvRectMinY,
+			scrollAreaSize.x / backgroundTex.width, scrollAreaSize.y / backgroundTex.height);
 	}
 
 	private Utility.Tuple<Vector2, Vector2> GetFloorDiagonals(int minX, int maxX, int minY, int maxY) {
