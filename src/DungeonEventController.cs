@@ -148,8 +148,8 @@ public class DungeonEventController : IDungeonViewEvent
 		}
 		reportDialog.BringIn();
 		DungeonReportView view = reportDialog.GetComponent<DungeonReportView>();
-		// The same report views are reused, so each call adds onNext and onClose once more and
-		// earlier handlers stay attached.
+		// The same report views are reused, so earlier onNext and onClose handlers are removed
+		// before they are added again.
 		SetReportViewButtonDelegate(view);
 		// Always passes the NormalDungeon type, for goal and normal reports alike.
 		view.Initialize(controller.Model.Card, DungeonReportView.ReportType.NormalDungeon, controller.GetCurrentSceneName(), controller.CanTapChangeSceneButton());
@@ -158,6 +158,8 @@ public class DungeonEventController : IDungeonViewEvent
 
 	private void SetReportViewButtonDelegate(DungeonReportView reportView)
 	{
+		reportView.onNext -= OnReportDialogNext;
+		reportView.onClose -= OnReportDialogClose;
 		reportView.onNext += OnReportDialogNext;
 		reportView.onClose += OnReportDialogClose;
 	}
