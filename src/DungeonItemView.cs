@@ -391,10 +391,13 @@ public class DungeonItemView : Solleren.TSS.Infrastructure.GameEventDrivenBehavi
                 dungeonImage.SetUVs(new Rect(0, 0, 1, 1));
             }
 
-            // The spinner is stopped even if the card was destroyed, since sp was captured before
-            // the load.
-            sp.StopAnim();
-            sp.Hide(true);
+            // The spinner is stopped only while it still exists, since it is destroyed with the
+            // card.
+            if (sp != null)
+            {
+                sp.StopAnim();
+                sp.Hide(true);
+            }
         });
 
         // UVの設定
