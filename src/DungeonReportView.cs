@@ -275,13 +275,13 @@ public class DungeonReportView : MonoBehaviour
                 nextDungeonMessage.Text = report.NextDungeonMessage;
 
                 // The image of the next dungeon is shown only when exactly one entry has a value;
-                // the image uses the first entry of the list.
+                // the image uses that entry.
                 if (report.NextDungeonType.Count(e => e.HasValue) == 1)
                 {
                     Utility.SetActiveRecursively(nextDungeonImage.gameObject, true);
                     float nextDungeonMessageMaxWidth = GetDungeonNameMaxSize(nextDungeonBackScreen.width, NextDungeonImageWidth);
                     SetDungeonNameCharacterSize(nextDungeonMessage, nextDungeonMessageMaxWidth, defaultNextDungeonNameCharacterSize);
-                    SetNextDungeonImage(report.NextDungeonType.First().Value);
+                    SetNextDungeonImage(report.NextDungeonType.First(e => e.HasValue).Value);
                 }
                 else
                 {
