@@ -17,6 +17,7 @@ public class DungeonView : MonoBehaviour
     /// </summary>
     public void SetData (string message, int huntingUnitNum, int huntingUnitMaxNum)
     {
+        titleText.Text = message;
         SetHuntUnitNum(huntingUnitNum, huntingUnitMaxNum);
     }
 
