@@ -714,11 +714,11 @@ public class FacilityDetailView : GameEventDrivenBehavior
 							fstIfMsg = TermDefinition.Instance.SameVillage;
 						}
 
+						scdIfMsg = string.Empty;
 						if (depFacMst.CountRequired > 1)
 						{
-							// scdIfMsg is fed back into its own format, so with several entries
-							// needing more than one copy the count text nests inside itself.
-							scdIfMsg = string.Format(TermDefinition.Instance.RequiredFacilityCount, scdIfMsg);
+							// The count text is built from this entry's own required count.
+							scdIfMsg = string.Format(TermDefinition.Instance.RequiredFacilityCount, depFacMst.CountRequired);
 						}
 
 						if (!isFst)
