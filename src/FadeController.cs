@@ -40,9 +40,8 @@ IFader
 		// The state was just set to RequestFadeIn, so this records the request that
 		// Update_SequenceCheckProcess later matches against; it must follow ChangeSequenceState.
 		requestFadeSequenceState = fadeSequenceState;
-		AdjustScreenInternal( UseFadeScreenType );
-		// Always fades the animated loading screen, even when UseFadeScreenType, which was
-		// adjusted above, names the black screen.
+		AdjustScreenInternal( ScreenType.AnimationLoadingScreen );
+		// Always fades the animated loading screen, which is the one adjusted above.
 		FadeIn( ScreenType.AnimationLoadingScreen );
 	}
 
@@ -73,9 +72,8 @@ IFader
 		// フェードの遷移状態を変更して画面を隠す
 		ChangeSequenceState( FadeSequenceState.RequestFadeOut );
 		requestFadeSequenceState = fadeSequenceState;
-		AdjustScreenInternal( UseFadeScreenType );
-		// Always fades the animated loading screen, even when UseFadeScreenType, which was
-		// adjusted above, names the black screen.
+		AdjustScreenInternal( ScreenType.AnimationLoadingScreen );
+		// Always fades the animated loading screen, which is the one adjusted above.
 		FadeOut( ScreenType.AnimationLoadingScreen );
 	}
 
@@ -350,6 +348,7 @@ IFader
 			// Input stays locked in every other state, including Hided, so the player cannot press
 			// buttons while the loading screen covers the scene.
 			case FadeSequenceState.FinishFadeOut:
+			case FadeSequenceState.FinishFadeIn:
 				if( uiManager.blockInput )
 				{
 					CustomDebug.Log("uiManager ==> unlockInput");
