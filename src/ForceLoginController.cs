@@ -357,6 +357,7 @@ public class ForceLoginController : MonoBehaviour
       if( !game.LoginInfo.IsLogin )
       {
          GameModel.Current.IndicatorController.BeginIndicator();
+         var previousLoginText = loginButton.Text;
          loginButton.Text = "Logout";
 
          var isStealth = isStealthButton.StateName == "Selected";
@@ -387,7 +388,12 @@ public class ForceLoginController : MonoBehaviour
             120);
 
          //エラー処理
-         if (hasError) yield break;
+         if (hasError)
+         {
+            GameModel.Current.IndicatorController.EndIndicator();
+            loginButton.Text = previousLoginText;
+            yield break;
+         }
          
          GameModel.Current.IndicatorController.EndIndicator();
          GameModel.Current.SceneChanger.Clear();
