@@ -71,6 +71,8 @@ public class LineupView : NGUIBase
 
 	private int currentDetailFlg;
 
+	private IDisposable pagerSetDataSubscription;
+
 	public void InitializeUI(GameObject topGameObject)
 	{
 		this.radioPager.Init(RadioPagerForNGUI.Anchor.Center);
@@ -323,7 +325,11 @@ public class LineupView : NGUIBase
 		}
 		// SetData is only applied once the pager is no longer in its setting state. This way the
 		// page index and count are not pushed while the pager is still being laid out.
-		this.radioPager.ObserveEveryValueChanged((RadioPagerForNGUI rp) => rp.isSetting).Where((bool rpIsSetting) => !rpIsSetting).Subscribe(delegate(bool _)
+		if (this.pagerSetDataSubscription != null)
+		{
+			this.pagerSetDataSubscription.Dispose();
+		}
+		this.pagerSetDataSubscription = this.radioPager.ObserveEveryValueChanged((RadioPagerForNGUI rp) => rp.isSetting).Where((bool rpIsSetting) => !rpIsSetting).Take(1).Subscribe(delegate(bool _)
 		{
 			this.radioPager.SetData(pageIndex, pageCount);
 		});
