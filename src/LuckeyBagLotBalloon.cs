@@ -29,9 +29,9 @@ public class LuckeyBagLotBalloon : MonoBehaviour {
 		string saleText = string.Empty;
 		string lotLimitCount = string.Empty;
 		
-		// The check is on DrawableMaxCount, but DrawableLimitCount.Value is what gets read, so
-		// both must be set together or this throws.
-		if (info.DrawableMaxCount.HasValue)
+		// The private limit is shown only when both DrawableMaxCount and DrawableLimitCount
+		// are set.
+		if (info.DrawableMaxCount.HasValue && info.DrawableLimitCount.HasValue)
 		{
 			// The private limit shown is the smaller of the world limit and the personal limit, so
 			// a personal limit of 5 with 3 left worldwide displays 3.
