@@ -153,7 +153,7 @@ public class MatchInfoItemView : MonoBehaviour
                 };
                 GameModel.Current.WebView.OpenWebViewWithCloseButton("/strife/member.php", param);
             }
-            else
+            else if (ptr.targetObj.Data != null && (int)ptr.targetObj.Data != 0)
             {
                 GameModel.Current.HtmlData.SelectAllianceId = (int)ptr.targetObj.Data;
                 GameModel.Current.SceneChanger.Change("Alliance");
