@@ -418,6 +418,7 @@ public class MedalShopController : MonoBehaviour
         PlayerPrefs.Save();
 
         this.sortButtonOrder.Text = "[#24162A]" + this.currentOrder.Name;
+        this.currentPage = 0;
         this.DisplaySortData((MedalPrizeModel.MedalPrizeSortOrder)this.currentOrder.Type, 0, true);
     }
 }
