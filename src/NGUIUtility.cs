@@ -440,7 +440,7 @@ public static class NGUIUtility
 
     /// <summary>
     /// One entry per locked camera, keeping the input flags the camera had before its first lock
-    /// and how many extra locks are stacked on top of it.
+    /// and how many locks are stacked on it.
     /// </summary>
     private static List<LockedUICameraLog> lockedCameraLogs = new List<LockedUICameraLog>();
 
@@ -457,8 +457,7 @@ public static class NGUIUtility
                 cam => CreateLog(cam),
                 (_, log) =>
                 {
-                    // The count starts at 0 on the first lock, so a camera locked n times holds n
-                    // - 1.
+                    // The count starts at 1 on the first lock, so a camera locked n times holds n.
                     log.currentLockCount++;
                     return log;
                 });
@@ -481,7 +480,7 @@ public static class NGUIUtility
             camera = cam,
             useMouse = cam.useMouse,
             useTouch = cam.useTouch,
-            currentLockCount = 0,
+            currentLockCount = 1,
         };
     }
 
@@ -517,8 +516,8 @@ public static class NGUIUtility
     }
 
     /// <summary>
-    /// Given the counting above, this is true only when some listed camera has been locked at least
-    /// twice more than it has been unlocked, so a single outstanding lock reads as false.
+    /// Given the counting above, this is true when some listed camera has been locked more times
+    /// than it has been unlocked.
     /// </summary>
     public static bool HasLockedUICameraInput()
     {
