@@ -946,7 +946,8 @@ public class NewInfoController:GameEventDrivenBehavior
 			objBaseCaptureButton.SetInputDelegate(this.OnBaseCaptureButton);
 		}
 		
-		// If the prefab is null, baseCaptureButton stays null and this line throws.
+		// If the prefab is null, baseCaptureButton stays null and there is nothing to update.
+		if(this.baseCaptureButton == null) return;
 		SpriteText baseCaptureCount = this.baseCaptureButton.GetComponentInChildren<SpriteText>();
 		baseCaptureCount.Text = baseCaptureInfoCount.ToString();
 		
