@@ -137,16 +137,17 @@ public class PrivateGroupChatSelectionPopupView : NGUIBase
     }
 
     /// <summary>
-    /// Requires that a centring has finished on a listed item; First throws if no item has the id
+    /// Requires that a centring has finished on a listed item; nothing happens if no item has the id
     /// in currentItemId.
     /// </summary>
     private void SelectPeivateChatGroupItem()
     {
         // The popup is hidden before the confirmation dialog opens; the group id is read now and
         // captured for the accept callback.
+        PrivateGroupChatSelectionPopupListItem itemList = this.itemList.FirstOrDefault(x => x.ItemId == this.currentItemId);
+        if( itemList == null ) return;
         NGUIRoot.Instance.RefreshEZGUIColliders( true );
         Utility.SetActiveSelf( gameObject, false );
-        PrivateGroupChatSelectionPopupListItem itemList = this.itemList.First(x => x.ItemId == this.currentItemId);
         int groupId = itemList.ItemInfo.IdentifierId;
         OpenConfirmationDialog( string.Format( TermDefinition.Instance.PrivateChatInviteUserConfirmMessage, targetUser.UserName, itemList.ItemInfo.Name ),
             ()=>{
