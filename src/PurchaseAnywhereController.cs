@@ -144,6 +144,7 @@ public class PurchaseAnywhereController : GameEventDrivenBehavior, IPurchaseAnyw
     {
         this.SetGame(GameModel.Current);
 
+        GameModel.Current.HookController.MessageReceived -= HookReceived;
         GameModel.Current.HookController.MessageReceived += HookReceived;
         // The handler is removed on dispose so a destroyed screen gets no more hook messages.
         this.AddDisposable(GameModel.Current.HookController, x=>x.MessageReceived -= HookReceived);
