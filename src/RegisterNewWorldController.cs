@@ -56,7 +56,7 @@ public class RegisterNewWorldController : MonoBehaviour
 		var gotoFirstScene = GetActionGoesToFirstScene(isTransferWorld, currentWorld.UsesLegion);
 		
 		// Legion worlds must load legion data before the first panel is shown; if that load fails
-		// or returns no legions, no panel is ever brought in.
+		// or returns no legions, a dialog is shown that leads back to Title.
 		if (currentWorld.UsesLegion) 
 			SetLegionData(gotoFirstScene);
 		else 
@@ -69,15 +69,23 @@ public class RegisterNewWorldController : MonoBehaviour
 			GameModel.Current.IndicatorController.EndIndicator();
 			// The indicator is ended before this check so a failed request does not leave it
 			// spinning.
-			if (t.Error != null) return;
+			if (t.Error != null) { ShowLegionLoadFailure(); return; }
 			var legions = t.Result.LegionInfo;
-			if(legions == null)
+			if(legions == null) {
+				ShowLegionLoadFailure();
 				return;
+			}
 			registrationModel.rewardForRandom = t.Result.RewardForRandom;
 			legionSelectView.SetData(legions);
 			if(onComplete != null)
 				onComplete();
 		});
+	}
+
+	private void ShowLegionLoadFailure() {
+		GameModel.Current.SceneChanger.NotifyThatSceneChangeIsReady();
+		GameModel.Current.ShowConfirmDialog(TermDefinition.Instance.FailedRegisterContinuationMessage,
+			() => { GameModel.Current.SceneChanger.Change("Title"); });
 	}
 
 	private System.Action GetActionGoesToFirstScene(bool isTransferWorld, bool usesLegion)
