@@ -183,9 +183,9 @@ public class ResistanceGraph : MonoBehaviour
             }
             else
             {
-                // When there is no total, the base value is drawn as well. A null base here would
-                // throw.
-                valueText.Text = "[#24162A]" + baseStatus.Value.ToString();
+                // When there is no total, the base value is drawn as well. A null base here is
+                // drawn as an empty value.
+                valueText.Text = "[#24162A]" + baseStatus.ToString();
                 drawBonus[i] = baseStatus;
             }
         }
