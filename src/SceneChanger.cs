@@ -538,7 +538,7 @@ public class SceneChanger : IFadeSequenceEvent, ISceneChanger
         }
 
         // いったん現在状態をClearする
-        if (SceneStack.Count > 0)
+        if (!_alreadyChanged && SceneStack.Count > 0)
         {
             // Replaces the top entry instead of stacking on top of it, so going back skips the
             // scene being left.
@@ -563,7 +563,7 @@ public class SceneChanger : IFadeSequenceEvent, ISceneChanger
         }
 
         // いったん現在状態をClearする
-        if (SceneStack.Count > 0)
+        if (!_alreadyChanged && SceneStack.Count > 0)
         {
             SceneStack.Pop();
         }
