@@ -10,6 +10,7 @@ public class SideTexturePanel : MonoBehaviour {
 	void Awake () {
 		if(!GameModel.Current.isWideDisplay()){
 			GameObject.Destroy(this);	
+			return;
 		}
 		
 		GameObject mainCameraObj = null;
