@@ -33,8 +33,8 @@ namespace Solleren.TSS.CameraBehavior
             if (update < 0)
             {
                 Vector3 vec = this.camera.transform.position - this.zoom.GetBasePosition();
-                camera_transposition.x = vec.x*(update/vec.z);
-                camera_transposition.y = vec.y*(update/vec.z);
+                camera_transposition.x = vec.z != 0f ? vec.x*(update/vec.z) : 0f;
+                camera_transposition.y = vec.z != 0f ? vec.y*(update/vec.z) : 0f;
             }
             Debug.Log(camera_transposition+":"+this.zoom.GetBasePosition());
             camera.transform.Translate(camera_transposition);
