@@ -107,7 +107,7 @@ namespace Solleren.TSS.CameraBehavior
             this.Magnification = mag / this.CurrentSize;
 
             // 目標に到達　一時停止。
-            if (Math.Abs(target_magnification_size - this.CurrentSize) < Math.Abs(update)) //ズームの目標位置
+            if (Math.Abs(target_magnification_size - this.CurrentSize) <= Math.Abs(update)) //ズームの目標位置
             {
                 this.Magnification = this.targetMagnification;
                 this.CurrentSize = target_magnification_size;
