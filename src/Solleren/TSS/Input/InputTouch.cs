@@ -138,7 +138,6 @@ namespace Solleren.TSS.Input
                             }
                         }
                         oldInfo[i].OldFirstPos = touchArray[i].PosFirst;
-                        touchArray[i].On = 0.0f;
                     }
                     else
                     {
@@ -184,6 +183,10 @@ namespace Solleren.TSS.Input
                 // CheckDrag can change a Press state.
                 CheckTap(i);
                 CheckDrag(i);
+                if (touchArray[i].IsReleaseFrame == true)
+                {
+                    touchArray[i].On = 0.0f;
+                }
             }
             // Pinch runs after both slots are processed, because it reads both current positions.
             CheckPinch();
@@ -312,9 +315,9 @@ namespace Solleren.TSS.Input
 
                 foreach (Camera cam in cameras)
                 {
-                    // Cameras are tried in list order, and the loop stops at the first camera
-                    // whose rect does not contain the point, so order matters.
-                    if (!cam.pixelRect.Contains(touchArray[i].Pos)) { break; }
+                    // Cameras are tried in list order, and any camera whose rect does not
+                    // contain the point is skipped.
+                    if (!cam.pixelRect.Contains(touchArray[i].Pos)) { continue; }
 
                     Ray ray = cam.ScreenPointToRay(touchArray[i].Pos);
                     RaycastHit raycastHit;
