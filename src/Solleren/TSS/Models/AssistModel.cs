@@ -201,6 +201,8 @@ namespace Solleren.TSS.Models
         {
             // This copies the model's own current entries by id, not the server objects. An empty
             // result leaves the model untouched.
+            if (modifiedCards == null)
+                return;
             var cards = new List<CardCharacter>();
             modifiedCards.ForEach(card =>
             {
