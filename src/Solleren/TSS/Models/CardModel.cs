@@ -135,9 +135,9 @@ namespace Solleren.TSS.Models
 			Game.StartTask(Game.Api.CancelQueueBattleAsync(queueId).OnComplete(t =>
 			{
 				GameModel.Current.IndicatorController.EndIndicator();
-				// The result is read even when t.Error is set, so the completion handler always
-				// receives the response field.
-				OnCancelQueueBattleComplete(t, t.Result.Queue, queueId, UnitSet.MoveType.UnitReturn);
+				// The response field is read only when t.Error is not set; otherwise the completion
+				// handler receives null.
+				OnCancelQueueBattleComplete(t, t.Error == null ? t.Result.Queue : null, queueId, UnitSet.MoveType.UnitReturn);
 			}));
 		}
 
@@ -153,7 +153,8 @@ namespace Solleren.TSS.Models
 				Game.StartTask(Game.Api.ReturnTroopsNowAsync(queueId).OnComplete(t =>
 				{
 					GameModel.Current.IndicatorController.EndIndicator();
-					OnReturnTroopsNowComplete(t, queueId, t.Result.Unit, t.Result.UserPoint, t.Result.UserCoupon);
+					if (t.Error == null)
+						OnReturnTroopsNowComplete(t, queueId, t.Result.Unit, t.Result.UserPoint, t.Result.UserCoupon);
 				}));
 			}
 		}
@@ -166,8 +167,11 @@ namespace Solleren.TSS.Models
 				// The indicator is ended before the result is applied, so the spinner clears even
 				// if applying the result throws.
 				GameModel.Current.IndicatorController.EndIndicator();
-				GameModel.Current.Card.Units.Update(t.Result.Unit);
-				GameModel.Current.Card.BattleQueue.Add(t.Result.ReturnQueue);
+				if (t.Error == null)
+				{
+					GameModel.Current.Card.Units.Update(t.Result.Unit);
+					GameModel.Current.Card.BattleQueue.Add(t.Result.ReturnQueue);
+				}
 			}));
 		}
 
