@@ -294,9 +294,9 @@ namespace Solleren.TSS.Models {
               if (a.LeagueDuelReport == null && b.LeagueDuelReport == null
                || a.LeagueDuelReport != null && b.LeagueDuelReport != null) {
 
-                // Reports of the same kind are ordered by DuelId, oldest first. This comparer
-                // never returns 0 for equal ids, so a sort on duplicate ids has no defined order.
-                return a.DuelId >= b.DuelId ? 1 : -1;
+                // Reports of the same kind are ordered by DuelId, oldest first. Equal ids compare
+                // as 0.
+                return a.DuelId.CompareTo(b.DuelId);
               } else if (a.LeagueDuelReport == null) {
                 return -1;
               } else if (b.LeagueDuelReport == null) {
@@ -556,9 +556,13 @@ namespace Solleren.TSS.Models {
     public Task<DissolveChainDuelResponse> DissolveChainDuel() {
       var task = Game.Api.DissolveChainDuelAsync().OnComplete(t => {
         if (t.Error == null) {
-          // This clears chain flags for the card ids in the single duel Deck, not for
-          // ChainDuel.Decks.
-          Game.Card.Cards.SetChainDuelRegister(Deck.CardId, false);
+          // This clears chain flags for the card ids in ChainDuel.Decks and empties their slots.
+          foreach (var d in ChainDuel.Decks) {
+            Game.Card.Cards.SetChainDuelRegister(d.CardId, false);
+            for (int i = 0; i < d.CardId.Count; i++) {
+              d.CardId[i] = null;
+            }
+          }
         }
 
         GameModel.Current.IndicatorController.EndIndicator();
