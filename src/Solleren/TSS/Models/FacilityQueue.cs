@@ -327,7 +327,7 @@ namespace Solleren.TSS.Models
             }
             items.Sort((x, y) =>
             {
-                return x.ReserveDate.CompareTo(y.ReserveDate);
+                return x.GetReserveDate().CompareTo(y.GetReserveDate());
             });
 
             return items;
@@ -450,9 +450,17 @@ namespace Solleren.TSS.Models
                     }
                 }
 
-                // Later build items move earlier by the time the cancelled item still had left,
-                // e.g. reserved 10 minutes from now shifts each later item 10 minutes back.
-                TimeSpan timePast = DateTime.Parse(canceledItem.ReserveDate) - Game.Now;
+                // Later build items move earlier by the cancelled item's own build time still left,
+                // e.g. running and reserved 10 minutes from now shifts each later item 10 minutes back.
+                DateTime startDate = Game.Now;
+                foreach (QueueFacility other in GetBuildItem(canceledItem.VillageId))
+                {
+                    if (other.QueueId != canceledItem.QueueId && other.GetCreateDate() < canceledItem.GetCreateDate() && other.GetReserveDate() > startDate)
+                    {
+                        startDate = other.GetReserveDate();
+                    }
+                }
+                TimeSpan timePast = DateTime.Parse(canceledItem.ReserveDate) - startDate;
                 foreach (var queueItem in targetItems)
                 {
                     queueItem.CreateDate = string.Empty + (queueItem.GetCreateDate() - timePast);
