@@ -197,15 +197,15 @@ namespace Solleren.TSS.Models
 
         /// <summary>
         /// Clamps the square around the center to the map. With map size 100, center 48 and size
-        /// 10, X runs 43..50. The clamped range is both flagged and passed to MapDetailLoaded.
+        /// 10, X runs 43..49. The clamped range is both flagged and passed to MapDetailLoaded.
         /// </summary>
         public void SetLoadedFlag(int centerX, int centerY, int size)
         {
             int sizeHalf = Size / 2;
             int startX = Math.Max(centerX - size / 2, -sizeHalf),
-                endX = Math.Min(centerX + size / 2, sizeHalf),
+                endX = Math.Min(centerX + size / 2, Size - 1 - sizeHalf),
                 startY = Math.Max(centerY - size / 2, -sizeHalf),
-                endY = Math.Min(centerY + size / 2, sizeHalf);
+                endY = Math.Min(centerY + size / 2, Size - 1 - sizeHalf);
             var r = new Range(startX, startY, endX, endY);
             SetLoadedFlag(r, true);
             RaiseMapLoaded(r);
@@ -245,12 +245,12 @@ namespace Solleren.TSS.Models
                 int sizeHalf = size / 2;
                 int startX = centerX - sizeHalf, startY = centerY - sizeHalf;
 
-                // Clears the half-open square [center-size/2, center+size/2) before adding, so
+                // Clears the half-open square [center-size/2, center-size/2+size) before adding, so
                 // tiles missing from the new data drop out. With size 10 and center 0, -5..4 is
                 // cleared.
-                for (int i = startY; i < centerY + sizeHalf; i++)
+                for (int i = startY; i < startY + size; i++)
                 {
-                    for (int j = startX; j < centerX + sizeHalf; j++)
+                    for (int j = startX; j < startX + size; j++)
                     {
                         Remove(j, i);
                     }
