@@ -168,6 +168,7 @@ namespace Solleren.TSS.Models
             // equal items stable.
             MedalPrizeList.Sort((a, b) =>
             {
+                if (ReferenceEquals(a, b)) return 0;
                 if (sortOrder == MedalPrizeSortOrder.Cost_Id_Ascending)
                 {
                     if (a.PrizeCost == b.PrizeCost)
