@@ -196,7 +196,10 @@ namespace Solleren.TSS.Models.Tasks
 		public override void Clear()
 		{
 			string path = GetDataPath();
-			File.Delete(path);
+			if (File.Exists(path))
+			{
+				File.Delete(path);
+			}
 			base.Clear();
 		}
 
