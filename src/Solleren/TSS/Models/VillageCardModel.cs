@@ -165,7 +165,7 @@ namespace Solleren.TSS.Models
 				{
 					minDate = date;
 				}
-				else if (!String.IsNullOrEmpty(c.VillageSkillEffectEndDate)
+				if (!String.IsNullOrEmpty(c.VillageSkillEffectEndDate)
 					&& DateTime.TryParse(c.VillageSkillEffectEndDate, out date)
 					&& date.CompareTo(minDate) < 0)
 				{
