@@ -106,6 +106,9 @@ namespace Solleren.TSS.Models
 				}
 			}
 			// An empty village set leaves nearest null here.
+			if (nearest == null) {
+				return;
+			}
 			this.CurrentVillageId = nearest.VillageId;
 		}
 
