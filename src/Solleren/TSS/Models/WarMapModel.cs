@@ -542,7 +542,7 @@ namespace Solleren.TSS.Models
 		/// <param name="tacticsId"></param>
 		public void UseWarTactics(int tacticsId)
 		{
-            // The indicator begun here is not ended in either completion callback below.
+            // The indicator begun here is ended by SetLatestTactics on success and below on failure.
             GameModel.Current.IndicatorController.BeginIndicator();
             if (GameModel.Current.War.IsStrife)
             {
@@ -556,6 +556,10 @@ namespace Solleren.TSS.Models
                             // the server.
                             GameModel.Current.War.SetLatestTactics(tacticsId, t.Result.UseTime, true);
                         }
+                        else
+                        {
+                            GameModel.Current.IndicatorController.EndIndicator();
+                        }
                     })
                     );
             }
@@ -568,6 +572,10 @@ namespace Solleren.TSS.Models
                         if (t.Error == null)
                         {
                             GameModel.Current.War.SetLatestTactics(tacticsId, t.Result.UseTime, true);
+                        }
+                        else
+                        {
+                            GameModel.Current.IndicatorController.EndIndicator();
                         }
                     })
                     );
