@@ -79,9 +79,9 @@ public class WarMapSortieModel : SortieModel
             }
         }
 
-        // This check runs even when no troop status is loaded, and it assumes CurrentUnit is not
-        // null.
-        if (!this.CurrentUnit.IsAllSupportCardsHaveSupportSkill(cardModel))
+        // This check runs even when no troop status is loaded, and it is skipped when CurrentUnit
+        // is null.
+        if (this.CurrentUnit != null && !this.CurrentUnit.IsAllSupportCardsHaveSupportSkill(cardModel))
         {
             text += TermDefinition.Instance.AnyCardHasNotSupportSkill + "\n";
         }
