@@ -20,13 +20,14 @@ namespace Solleren.TSS.Models
 
 			/// <summary>
 			/// Copies the query dictionary so later edits do not leak into the history entry.
-			/// onCloseButton is not copied, so a restored page opens without a close panel.
+			/// onCloseButton is copied, so a restored page keeps its close panel.
 			/// </summary>
 			public WebViewOpenParam(WebViewOpenParam source)
 			{
 				phpPath = source.phpPath;
 				queryDictionary = new Dictionary<string, string> (source.queryDictionary);	// 中身のコピー
 				onOpenPage = source.onOpenPage;
+				onCloseButton = source.onCloseButton;
 			}
 
 			/// <summary>
