@@ -98,7 +98,11 @@ namespace Solleren.TSS.RPC
         /// <summary>
         /// サーバから返されたJsonのバリデーションを行う場合は、インスタンスをセットする
         /// </summary>
-        public Func<string, string> CustomValidator { get; set; }
+        public Func<string, string> CustomValidator
+        {
+            get { return _api.CustomValidator; }
+            set { _api.CustomValidator = value; }
+        }
 
         /// <summary>
         /// APIキーやdevice_id、デバッグトークンなど全APIで不変的に使用される
