@@ -40,10 +40,10 @@ namespace Solleren.TSS.RPC
 
                 public bool Equals(DuelDeck deck)
                 {
-                        // Both lists null counts as equal. If only this deck's list is null,
-                        // SequenceEqual throws.
+                        // Both lists null counts as equal. If only one deck's list is null,
+                        // the decks differ.
                         return deck != null &&
-                                (CardId == null && deck.CardId == null || CardId.SequenceEqual(deck.CardId)) &&
+                                (CardId == null && deck.CardId == null || CardId != null && deck.CardId != null && CardId.SequenceEqual(deck.CardId)) &&
                                 FormationId == deck.FormationId;
                 }
 
