@@ -182,7 +182,7 @@ namespace Solleren.TSS.RPC
 		}
 
 		/// <summary>
-		/// Filled only as a side effect of CheckMaxCount, so a village this master never counted
+		/// Filled by UpdateCanBuild for each village passed, so a village not yet seen there
 		/// has no entry and this throws.
 		/// </summary>
 		public bool IsMaxBuildByVillageId(int villageId)
@@ -275,6 +275,11 @@ namespace Solleren.TSS.RPC
 						SetCanBuildWithBaseIndex(village.VillageId, canBuild, index++);
 					}
 				}
+			}
+
+			foreach(Village village in villages)
+			{
+				_isMaxBuild[village.VillageId] = CheckMaxCount(village.Facility);
 			}
 		}
 
