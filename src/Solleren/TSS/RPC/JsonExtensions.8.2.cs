@@ -69,7 +69,7 @@ namespace Solleren.TSS.RPC
 				if(jsonData.TryGetValue("hunt_rate_before", out data))
 					if (data != null && data.IsDouble)
 						item.HuntRateBefore = (double)data;
-					else
+					else if (data != null)
 						item.HuntRateBefore = (int)data;
 			}
 			
@@ -78,7 +78,7 @@ namespace Solleren.TSS.RPC
 				if(jsonData.TryGetValue("hunt_rate_after", out data))
 					if (data != null && data.IsDouble)
 						item.HuntRateAfter = (double)data;
-					else
+					else if (data != null)
 						item.HuntRateAfter = (int)data;
 			}
 			
