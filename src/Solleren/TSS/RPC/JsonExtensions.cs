@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using LitJson.Solleren;
 using UnityEngine;
@@ -18,14 +19,20 @@ namespace Solleren.TSS.RPC {
 		/// </summary>
 		public static string ToJson(this int? item) { return item == null ? "null" : item.Value.ToJson(); }
 		public static JsonData ToJsonData(this double item) { return item; }
-		public static string ToJson(this double item) { return item.ToString(); }
+		public static string ToJson(this double item) { return item.ToString(CultureInfo.InvariantCulture); }
 		public static string ToJson(this double? item) { return item == null ? "null" : item.Value.ToJson(); }
 		public static JsonData ToJsonData(this string item) { return item; }
 		/// <summary>
 		/// A null string is written as the bare literal null, not as a quoted string. Any other
-		/// string is placed between double quotes exactly as given.
+		/// string is placed between double quotes, with quotes, backslashes and control characters escaped.
 		/// </summary>
-		public static string ToJson(this string item) { return item == null ? "null" : ("\"" + item + "\""); }
+		public static string ToJson(this string item) {
+			if (item == null) return "null";
+			// LitJson's writer escapes the text; unvalidated, it takes a bare string at the top.
+			var writer = new global::LitJson.JsonWriter { Validate = false };
+			writer.Write(item);
+			return writer.ToString();
+		}
 		public static JsonData ToJsonData(this bool item) { return item; }
 		/// <summary>
 		/// bool.ToString gives "True" or "False". Lowercasing turns these into the JSON literals
