@@ -236,10 +236,9 @@ namespace Solleren.TSS.RPC
 		
 		public override string ToString()
 		{
-			// Unlike the other list fields in this file, war_ranking_players is not checked for
-			// null, so calling ToString with a null WarRankingPlayers throws instead of writing
-			// null.
-			string[] fields = new string[] { "\"top_player\":" + TopPlayer.ToJson(), "\"war_ranking_players\":[" + string.Join(",", WarRankingPlayers.Select(i => i.ToJson()).ToArray()) + "]" };
+			// Like the other list fields in this file, war_ranking_players is written as null
+			// when WarRankingPlayers is null.
+			string[] fields = new string[] { "\"top_player\":" + TopPlayer.ToJson(), "\"war_ranking_players\":" + (WarRankingPlayers == null ? "null" : "[" + string.Join(",", WarRankingPlayers.Select(i => i.ToJson()).ToArray()) + "]") };
 			return "{" + string.Join(",", fields) + "}";
 		}
 
