@@ -335,6 +335,7 @@ namespace Solleren.TSS.ViewModels
 			{
 				// Village decks keep only cards whose master CardType is 10.
 				_original.RemoveAll((CardViewModel model) => model.Card.GetCardMaster().CardType != 10);
+				_count = _original.Count;
 			}
 			ReOriginalizeOrder();
 		}
