@@ -208,6 +208,7 @@ public class SortieSimpleUnitView : MonoBehaviour
 	{
 		this.deckSceneName = "TowerDeck";
 		this.cardModel = (isNpc) ? GameModel.Current.TowerNpcCard : GameModel.Current.TowerCard;
+		this.currentRole = defaultRole;
 
 		if (bgs == null)
 		{
