@@ -69,8 +69,19 @@ public class SortieVillageListView : MonoBehaviour
             // Raised with no null check, so a subscriber must exist before any tap.
             VillageChanged(villageID);
 
-            ListItemUpDateSelected(item as CommonListItemButton);
+            ListItemUpDateSelected(FindListItemButton(item));
         }
+    }
+
+    private CommonListItemButton FindListItemButton(object radio)
+    {
+        for (int i = 0; i < scrollList.Count; i++)
+        {
+            var b = scrollList.GetItem(i).transform.GetComponent<CommonListItemButton>();
+            if (b != null && (object)b.RadioButton == radio)
+                return b;
+        }
+        return null;
     }
 
     /// <summary>
