@@ -57,6 +57,10 @@ public class SoundController
 	// BGMタイプを指定して再生する
 	public static void PlayGameBgm(SoundController.BGM_TYPE bgmType, bool forceFadeInStarting)
 	{
+		if (bgmType == BGM_TYPE.BGM_TYPE_MAX) {
+			return;
+		}
+
 		if (SoundManager.Instance.IsPlaying(bgmInfo[(int)bgmType].introBgmName) ||
 		    SoundManager.Instance.IsPlaying(bgmInfo[(int)bgmType].loopBgmName)) {
 			return;
