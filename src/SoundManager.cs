@@ -347,16 +347,14 @@ public class SoundManager : MonoBehaviour {
 
             if (this.fadeState == FadeState.FadeIn)
             {
-                // During a fade-in this is the distance above the fade floor, not the distance
-                // still left to climb to the top.
-                difVolume = this.fadingVolume - this.fadeMinVolume;
+                // During a fade-in this is the distance still left to climb to the top.
+                difVolume = this.fadeMaxVolume - this.fadingVolume;
             }
             else if (this.fadeState == FadeState.FadeOut
                 || this.fadeState == FadeState.FadeOutStop)
             {
-                // During a fade-out this is the amount already faded from the ceiling, not the
-                // amount still left to fall to the floor.
-                difVolume = this.fadeMaxVolume - this.fadingVolume;
+                // During a fade-out this is the amount still left to fall to the floor.
+                difVolume = this.fadingVolume - this.fadeMinVolume;
             }
 
             // フレームレートを考慮する
@@ -525,11 +523,14 @@ public class SoundManager : MonoBehaviour {
             this.isWaitingForPlay = false;
 
             // 再生停止するので予約リソース削除
-            if (this.nextSound != null)
+            if (isStop)
             {
-                this.nextSound.Stop();
+                if (this.nextSound != null)
+                {
+                    this.nextSound.Stop();
+                }
+                this.nextSound = null;
             }
-            this.nextSound = null;
 
             // Reversing a fade-in starts from the level it had reached. The ceiling becomes the
             // current level, so the fade goes down without a jump.
@@ -1025,9 +1026,8 @@ public class SoundManager : MonoBehaviour {
     {
         this.voiceBgmVolume = voiceBgmVolume; // ボイスBGM音量の再設定
         string voiceName = GetVoiceName(voiceId);
-        // volumeSE is passed as the per-sound volume, and SetVolume multiplies by the SE setting
-        // again. As a result, voice volume follows the square of the SE setting.
-        this.LoadSound(voiceName, null, null, volumeSE, 0, waitSeconds, 0, false, false, true);
+        // Full per-sound volume is passed; SetVolume applies the SE setting once.
+        this.LoadSound(voiceName, null, null, MAX_VALUE, 0, waitSeconds, 0, false, false, true);
         // The request state is set immediately, even though the voice may still be loading.
         // CheckPlayingVoice counts loading as playing so this state can progress.
         this.voiceStateType = VOICE_STATE_TYPE.STATE_REQUEST; // リクエスト状態にする
@@ -1763,9 +1763,9 @@ public class SoundManager : MonoBehaviour {
     public bool IsPlayingBGM()
     {
         float outFadeRemainingTime = this.DefaultFadeOutSeconds;
-        // The result is true only while some BGM fade is in progress, because of the rule in
-        // GetPlayingChannel.
-        bool result = GetPlayingChannel(this.bgmSource, out outFadeRemainingTime);
+        // The result is true while any BGM channel is playing, whether or not a fade is in
+        // progress.
+        bool result = GetPlayingChannel(this.bgmSource, out outFadeRemainingTime) || this.bgmSource.Exists(c => c.IsPlaying());
         return result;
     }
 
