@@ -102,7 +102,8 @@ public class StatusParameterColumn : MonoBehaviour {
         // With a width of 260, the name sits 8 units in from the left edge at x=-122, and the
         // after value 5 units in from the right edge at x=125.
         statusName.transform.localPosition = new Vector3(-(_width / 2f - 8f), 1f, -0.1f);
-        afterValue.transform.localPosition = new Vector3(_width / 2f - 5f, 0.3f, -0.1f);
+        afterValuePosition = new Vector3(_width / 2f - 5f, 0.3f, -0.1f);
+        afterValue.transform.localPosition = afterValuePosition;
     }
 
     /// <summary>
