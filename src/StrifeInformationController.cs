@@ -466,8 +466,8 @@ public class StrifeInformationController : EventDrivenBehavior, IStrifeViewEvent
         strifeModel.RegisterStrifeTeam(scheduleID, teamID).OnComplete(t =>
         {
             GameModel.Current.IndicatorController.EndIndicator();
-            // This callback checks only ErrorMessage, not t.Error, so it reads t.Result on every
-            // completion.
+            // This callback checks t.Error first, then ErrorMessage, before reading t.Result.
+            if (t.Error != null) return;
             if (t.Result.ErrorMessage != null)
             {
                 this.ShowErrorDialog(t.Result.ErrorMessage);
@@ -535,6 +535,7 @@ public class StrifeInformationController : EventDrivenBehavior, IStrifeViewEvent
         strifeModel.DissolveStrifeTeam().OnComplete(t =>
         {
             GameModel.Current.IndicatorController.EndIndicator();
+            if (t.Error != null) return;
 
             // An empty message here counts as success, unlike the null checks used by the other
             // requests.
