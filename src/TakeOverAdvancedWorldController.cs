@@ -284,6 +284,8 @@ public class TakeOverAdvancedWorldController : MonoBehaviour
                         x.Info.IsTakeOverAdvancedWorld = false;
                     }
                 }
+                //メインワールドはリストに無いので進化フラグをここで下ろす
+                GameModel.Current.TakeOver.GetTakingOverWorldInfo(GameModel.Current.TakeOver.SelectedWorldId).IsTakeOverAdvancedWorld = false;
                 this.ShowConfirmDialog(GameModel.Current.TakeOver.GetTakingOverWorldInfo(GameModel.Current.TakeOver.SelectedWorldId), GameModel.Current.TakeOver.IsPlayTakeOverWorldSingle());
             }
         }
