@@ -50,7 +50,7 @@ public class TakeOverWorldController : MonoBehaviour
         game.SceneChanger.AdjustScreen();
 
         // Masters are loaded only after the taking-over world list arrives; if this request fails,
-        // the scene-ready notice below is never sent.
+        // the scene-ready notice is sent without loading them.
         game.TakeOver.GetTakingWorld(
             game.LoginInfo.LoginToken,
             game.World.WorldId
@@ -101,6 +101,10 @@ public class TakeOverWorldController : MonoBehaviour
                                 });
                         game.StartTask(task);
 
+                    }
+                    else
+                    {
+                        game.SceneChanger.NotifyThatSceneChangeIsReady();
                     }
                 }
                 );
