@@ -74,8 +74,8 @@ public class TowerController : GameEventDrivenBehavior, ITowerViewEvent
     {
         GameModel.Current.IndicatorController.BeginIndicator();
         // Tower masters are awaited only after the tower info succeeds; if the info call fails,
-        // the indicator begun above is never ended and the scene never reports ready.
-        Model.GetTowerInfoAsync().OnComplete(delegate(Task<GetTowerInfoResponse> t) { if (t.HasError) return; GameModel.Current.Master.AwaitTowerMasters().OnComplete(delegate (Task x)
+        // the indicator is ended and the scene reports ready at once.
+        Model.GetTowerInfoAsync().OnComplete(delegate(Task<GetTowerInfoResponse> t) { if (t.HasError) { GameModel.Current.IndicatorController.EndIndicator(); GameModel.Current.SceneChanger.NotifyThatSceneChangeIsReady(); return; } GameModel.Current.Master.AwaitTowerMasters().OnComplete(delegate (Task x)
         {
             GameModel.Current.IndicatorController.EndIndicator();
             if (x.HasError) return;
@@ -186,14 +186,14 @@ public class TowerController : GameEventDrivenBehavior, ITowerViewEvent
 
     public void OnShowTowerUnitView(int floorId)
     {
-        // The indicator starts before the isWebViewOpening check, so an early return leaves it
-        // running.
-        GameModel.Current.IndicatorController.BeginIndicator();
-        
+        // The indicator starts after the isWebViewOpening check, so an early return does not
+        // start it.
         if (isWebViewOpening)
         {
             return;
         }
+        
+        GameModel.Current.IndicatorController.BeginIndicator();
         
         var beforeTowerId = -1;
         var currentTowerId = -1;
@@ -203,8 +203,7 @@ public class TowerController : GameEventDrivenBehavior, ITowerViewEvent
         if (CardModel.FloorId != null)
         {
             // タワー挑戦編成画面から戻ってきた時はスルー
-            beforeTowerMaster = GameModel.Current.Master.GetTowerMasterFromFloorId(floorId);
-            beforeTowerId = beforeTowerMaster.TowerId;
+            beforeTowerId = GameModel.Current.Master.GetTowerMasterFromFloorId((int)CardModel.FloorId).TowerId;
         }
 
         if (beforeTowerMaster == null)
@@ -212,9 +211,8 @@ public class TowerController : GameEventDrivenBehavior, ITowerViewEvent
             beforeTowerMaster = GameModel.Current.Master.GetTowerMasterFromFloorId(floorId);
         };
         
-        // beforeTowerMaster is looked up from the same floorId in both branches, so when a
-        // previous floor exists the two ids are equal and only the other conditions can clear the
-        // cache.
+        // beforeTowerMaster is looked up from the new floorId, so currentTowerId is the tower of
+        // the floor being opened.
         currentTowerId = beforeTowerMaster.TowerId;
         
         CardModel.FloorId = floorId;
