@@ -109,9 +109,12 @@ public class TowerListView : NGUIBase
         if (model.SelectedTowerId == -1)
         {
             // With nothing selected the first non-null tower is chosen. An empty or all-null list
-            // would pass null to SelectTower.
+            // leaves nothing selected.
             var selected = towerList.FirstOrDefault(x => null != x);
-            SelectTower(selected);
+            if (selected != null)
+            {
+                SelectTower(selected);
+            }
         }
         else
         {
