@@ -45,10 +45,9 @@ public class TowerSkillBlackListDialogWindow : MonoBehaviour
             var skill = master.GetSkillMaster(skillId.Value);
             if (skill == null)
             {
-                // Returns as soon as a skill id has no master entry. EndIndicator, the button
-                // handlers and the title are then all skipped, and the instantiated item is left
-                // unadded.
-                return;
+                // Skips a skill id that has no master entry and discards the instantiated item.
+                UnityEngine.Object.Destroy(instance);
+                continue;
             }
             text.Text = skill.SkillName;
             container.data = skill.SkillName;
