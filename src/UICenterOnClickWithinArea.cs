@@ -86,7 +86,7 @@ public class UICenterOnClickWithinArea : MonoBehaviour
 		// axis.
 		if( cSize.x < viewportWithRangeScale.x )
 		{
-			var pMin   = rangeMin - leftTop;
+			var pMin   = rangeMin - (Vector2)leftTop;
 			ofs.x = targetLocalPos.x + pMin.x;
 		}
 		if( cSize.y < viewportWithRangeScale.y )
