@@ -1114,6 +1114,11 @@ public class UnionDeckView : MonoBehaviour {
 		// Skill limit break sends only the first material.
 		cardModel.UnionLimitBreakSkill(skillId, baseCardId, materialCardIds.ToArray()[0])
 		.OnComplete(t => {
+			if (t.Error != null) {
+				view.FinishAnimation();
+				this.uiPanelManager.Dismiss();
+				return;
+			}
 			view.StartSkillLimitBreakAnimation(t.Result.Card, () => {
 				this.uiPanelManager.Dismiss();
 				this.CompleteAddUnionNormalDialog(t.Result.HelpMessage, t.Result.Card, 
@@ -1161,8 +1166,10 @@ public class UnionDeckView : MonoBehaviour {
 		var materialCardId = materialCardIds.First();
 		this.cardModel.UnionEnchantSkill(skillId, baseCardId, materialCardId)
 			.OnComplete (t => {
-			// On error, the panels are left as they are and the materials are kept.
+			// On error, the animation panel is dismissed and the materials are kept.
 			if(t.Error != null) {
+				view.FinishAnimation();
+				this.uiPanelManager.Dismiss();
 				return;
 			}
 			 
