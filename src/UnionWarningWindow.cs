@@ -102,13 +102,12 @@ public class UnionWarningWindow : MonoBehaviour
 				this.StartWaitingTask(baseCard, materialCardIds, additionalSkill, WarningType.DestructiveSkill, u);
 			});
 		}
-		// Only the limit break step calls WarningDialog directly; every other step goes through
-		// StartWaitingTask and opens one frame later.
+		// Every step goes through StartWaitingTask and opens one frame later.
 		if (limitBreakWarning && this.CheckForWarning(baseCard, materialCardIds, additionalSkill, WarningType.LimitBreak))
 		{
 			list.Add(delegate(Action u)
 			{
-				this.WarningDialog(baseCard, materialCardIds, additionalSkill, WarningType.LimitBreak, u);
+				this.StartWaitingTask(baseCard, materialCardIds, additionalSkill, WarningType.LimitBreak, u);
 			});
 		}
 		if (this.CheckForWarning(baseCard, materialCardIds, additionalSkill, WarningType.HighRarity))
