@@ -1247,7 +1247,7 @@ public static class Utility
         var segmentVec = segment.p1 - segment.p2;
 
         // 線分と直行する線分取得
-        var orthogonalVec = new Vector2(-segmentVec.x, segmentVec.y);
+        var orthogonalVec = new Vector2(-segmentVec.y, segmentVec.x);
         var orthogonalSegment = new Geometry.Line2D(pos, pos + orthogonalVec);
 
         // 直行する線分 と polygon側の線分が交わるかを調べる
