@@ -154,7 +154,7 @@ public class VillageCardDetailPanelView : NGUIBase
 					unionButton.gameObject.SetActive(false);
 					// When already in the Union scene, the picture box button moves into the
 					// hidden Union button's slot.
-					pictureBoxButton.transform.localPosition = unionButton.transform.localPosition;
+					if (pictureBoxButton) pictureBoxButton.transform.localPosition = unionButton.transform.localPosition;
 				}
 				else
 				{
@@ -361,7 +361,7 @@ public class VillageCardDetailPanelView : NGUIBase
 
 			cardDetailValueLabel1.text = string.Empty;
 		}
-		else if (effectEndDate != null)
+		else if (effectEndDate != null && (coolDownDate == null || effectEndDate.Value > GameModel.Current.Now))
 		{
 			// Uses the game clock, not the device clock, to measure remaining time.
 			var span = effectEndDate.Value - GameModel.Current.Now;
