@@ -49,6 +49,10 @@ public class VillageDeckVillageListView : MonoBehaviour
 		// The list is rebuilt every time the panel shows, so names and selection follow the
 		// current model.
 		this.villageList.ClearList(true);
+		if (this.controller != null)
+		{
+			this.villageId = controller.MapModel.Village.CurrentVillageId;
+		}
 		this.acceptButton.spriteText.gameObject.SetActive(true);
 		this.CreateVillageList();
 	}
