@@ -312,9 +312,10 @@ public class VillagePanelView : GameEventDrivenBehavior, IVillagePanelView
         for (; outOfRange > 0; outOfRange--)
         {
             FacilityView facility = facilityViews[facilityViews.Length - outOfRange];
-            // Destroy takes effect at end of frame, so the re-query below can still return these
-            // views.
-            UnityEngine.Object.Destroy(facility);
+            // Destroy takes effect at end of frame, so the view is detached first to keep the
+            // re-query below from returning it.
+            facility.transform.parent = null;
+            UnityEngine.Object.Destroy(facility.gameObject);
         }
         facilityViews = facilityPanels.GetComponentsInChildren<FacilityView>();
 
