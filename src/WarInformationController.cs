@@ -88,8 +88,9 @@ public class WarInformationController : EventDrivenBehavior
     }
 
     /// <summary>
-    /// Polls once a second for the moment a deadline passes. The loop ends as soon as a dialog is
-    /// shown, so each dialog appears only once per loop.
+    /// Polls once a second for the moment a deadline passes. The loop ends once the start dialog is
+    /// shown and waits while the preparation end dialog is open, so each dialog appears only once
+    /// per loop.
     /// </summary>
     private IEnumerator CheckWarInfo()
     {
@@ -102,7 +103,10 @@ public class WarInformationController : EventDrivenBehavior
                 case WarModel.WarStates.WarPreparation:
                     if (this.OpenWarPreparationEndDialog())
                     {
-                        yield break;
+                        while (GameModel.Current.War.WarState == WarModel.WarStates.WarPreparation)
+                        {
+                            yield return null;
+                        }
                     }
                     break;
 
