@@ -184,21 +184,33 @@ public class WarRankingView : GameEventDrivenBehavior
         {
             this.topPlayer.SetData(data.TopPlayer);
 
-            // With fewer than three entries the missing rows are neither set nor cleared, so they
-            // keep whatever the previously shown ranking put there.
+            // With fewer than three entries the missing rows are cleared, so they do not keep
+            // whatever the previously shown ranking put there.
             if (data.WarRankingPlayers.Count >= 1)
             {
                 this.highRankPlayer.SetData(data.WarRankingPlayers[0]);
+            }
+            else
+            {
+                this.highRankPlayer.Clear();
             }
 
             if (data.WarRankingPlayers.Count >= 2)
             {
                 this.ownPlayer.SetData(data.WarRankingPlayers[1]);
             }
+            else
+            {
+                this.ownPlayer.Clear();
+            }
 
             if (data.WarRankingPlayers.Count >= 3)
             {
                 this.lowRankPlayer.SetData(data.WarRankingPlayers[2]);
+            }
+            else
+            {
+                this.lowRankPlayer.Clear();
             }
         }
         else
