@@ -203,14 +203,18 @@ public class WarRemainingTimeView : MonoBehaviour
     }
 
     /// <summary>
-    /// The finish panel opens only once the war has begun. When a start-wait countdown ends, only
-    /// the text is refreshed.
+    /// The finish panel opens only once the war has begun. When a start-wait countdown ends, the
+    /// view switches to the remaining-time countdown.
     /// </summary>
     private void CountdownFinished()
     {
         this.UpdateCountdown();
 
-        if (warStatusData.BeginsWar())
+        if (countdownState is WaitingTimeCountdown)
+        {
+            this.SetupCountdown();
+        }
+        else if (warStatusData.BeginsWar())
         {
             warFinishPanel.Show(() => GameModel.Current.SceneChanger.Change(warStatusData.NextSceneName));
         }
