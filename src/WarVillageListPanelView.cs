@@ -230,12 +230,15 @@ public class WarVillageListPanelView : MonoBehaviour
             // 3. 落城後の処理
             if (model.CastleHasFallen)
             {
-                // castleItem is null when no row has castleId; the color setter tolerates that but
-                // the text assignment below would not.
+                // castleItem is null when no row has castleId; the color setter tolerates that and
+                // the text assignment below is skipped.
                 var castleItem = this.GetVillageListItem(listItems, castleId);
                 var backgroundColor = this.GetCastleListItemBackgroundColor(currentVillageId, castleId);
                 this.SetVillageListItemBackgroundColor(castleItem, backgroundColor);
-                castleItem.QueueText.Text = this.GetFallenCastleQueueText(model);
+                if (castleItem != null)
+                {
+                    castleItem.QueueText.Text = this.GetFallenCastleQueueText(model);
+                }
             }
 
             yield return new WaitForSeconds(1.0f);
