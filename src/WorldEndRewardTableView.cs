@@ -145,7 +145,7 @@ public class WorldEndRewardTableView : EventDrivenBehavior
         background.width = Mathf.RoundToInt(size.x);
         background.height = Mathf.RoundToInt(size.y);
         
-        var localBoxPos = new Vector3(bounds.min.x, center.localPosition.y + bounds.max.y);
+        var localBoxPos = new Vector3(bounds.min.x, bounds.max.y);
         var worldBoxPos = center.TransformPoint(localBoxPos);
         var pos = background.cachedTransform.parent.InverseTransformPoint(worldBoxPos);
         // The box position is converted through world space because the background and the grid
