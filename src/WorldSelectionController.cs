@@ -423,6 +423,8 @@ public class WorldSelectionController : MonoBehaviour
         if (worldIds == null || worldIds.Count < 1) { return; }
 
         GetWorldSettingMaster(worldIds).OnComplete(t =>
+        {
+            if (t.Error != null) { return; }
             WorldDescriptionPanel.Initialize(
                 state,
                 world,
@@ -440,7 +442,8 @@ public class WorldSelectionController : MonoBehaviour
 
                     accepted.TryInvoke(selectedWorld);
                 },
-                () => NGUIRoot.Instance.RefreshEZGUIColliders()));
+                () => NGUIRoot.Instance.RefreshEZGUIColliders());
+        });
     }
 
     void StartRegister(GameWorld world)
