@@ -534,8 +534,22 @@ namespace Tests
 				server.Run("tap targetButton#2");
 				Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/base_capture/get_base_capture_detail.php") && r.Contains("\"x\":12,\"y\":8")) && EngineHost.Find("deleteButton") != null, 30), EngineHost.Screen());
 				server.Run("tap deleteButton");
-				server.Run("tap rightButton");
-				Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/base_capture/delete_base_capture.php") && r.Contains("\"base_capture_id\":1")), 30));
+				// the delete's answer closes the detail in the City, where no map's tile detail is there to refresh
+				var thrown = new System.Collections.Generic.List<string>();
+				Application.LogCallback log = (condition, stackTrace, type) => { if (type == LogType.Exception) thrown.Add(condition); };
+				Application.logMessageReceived += log;
+				try
+				{
+					server.Run("tap rightButton");
+					Assert.True(ServerFixture.Wait(() => server.Requests.Any(r => r.Contains("/base_capture/delete_base_capture.php") && r.Contains("\"base_capture_id\":1")), 30));
+					server.Run("wait 30");
+				}
+				finally
+				{
+					Application.logMessageReceived -= log;
+				}
+				Assert.Empty(thrown);
+				Assert.Null(EngineHost.Find("deleteButton"));
 			}, new[] { ("base_capture/get_base_capture_list.json", list) }.Concat(Login(info => { info["alliance"] = JsonNode.Parse("{\"alliance_id\":1,\"alliance_name\":\"Order\"}"); info["alliance_post_type"] = 1; })).ToArray());
 		}
 
