@@ -346,6 +346,22 @@ namespace Tests
 			});
 		}
 
+		/// <summary>A login that the server refuses with a message ends its wait: after the error dialog the button reads as before and logs in on the next tap.</summary>
+		[Fact]
+		public void RefusedForceLoginCanBeTriedAgain()
+		{
+			ServerFixture.WithData("admin_tools/force_login.json", answer => answer["rpcoderError"] = LitJson.JsonMapper.ToObject("{\"errorType\": \"RETENTION\", \"message\": \"Refused\"}"), () =>
+			{
+				server.Boot();
+				Step("tap loginButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"[#24162A]Refused\""), 30), EngineHost.Screen());
+				Step("tap centerButton");
+			});
+			Assert.Contains("loginButton [UIButton: Select User]", EngineHost.Screen());
+			Step("tap loginButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "City" || EngineHost.CurrentScene == "Campaign", 60), "scene " + EngineHost.CurrentScene);
+		}
+
 		[Fact]
 		public void FooterTitleButtonSwitchesWorldsAmongTheRegisteredOnes()
 		{
