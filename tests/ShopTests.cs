@@ -181,6 +181,20 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("cardName \"Soldier\""), 10), EngineHost.Screen());
 		}
 
+		/// <summary>A tap on a drawn card that the Lite lot offers no sale for marks nothing: selling then asks for a card first.</summary>
+		[Fact]
+		public void LiteLotCardWithNoSellCheckBoxIsNotMarkedByATap()
+		{
+			Open("LotButton", "Lot");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Find("1_liteLotListItemPrefab(Clone)/drawLotButton") != null, 10), EngineHost.Screen());
+			Tap("1_liteLotListItemPrefab(Clone)/drawLotButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("cardName \"Soldier\""), 10), EngineHost.Screen());
+
+			Tap("cardButton");
+			Tap("sellAndExitButton");
+			Assert.Contains("WillSellCardsCheck", EngineHost.Screen());
+		}
+
 		/// <summary>The lot categories centre on the one a drag leaves in the middle: the gold lot's, whose lots show.</summary>
 		[Fact]
 		public void DraggingTheLotCategoriesToTheGoldLotShowsItsLots()
