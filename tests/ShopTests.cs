@@ -386,6 +386,31 @@ namespace Tests
 			});
 		}
 
+		/// <summary>A bonus sold for one duration only: its row names it, and its button offers that item alone, which is bought.</summary>
+		[Fact]
+		public void ShopBonusSoldForOneDurationOnlyIsListedAndBought()
+		{
+			Action<LitJson.JsonData> shortGoldOnly = master =>
+			{
+				var items = new LitJson.JsonData();
+				items.SetJsonType(LitJson.JsonType.Array);
+				foreach (LitJson.JsonData item in master["charge_item_mst"])
+					if ((int)item["charge_item_id"] != 4) items.Add(item);
+				master["charge_item_mst"] = items;
+			};
+			WithCp(100, () => ServerFixture.WithData("master/item_master.json", shortGoldOnly, () =>
+			{
+				Open("ShopButton", "Shop");
+				Assert.Contains("itemName \"Gold Bonus (2 days)\"", EngineHost.Screen());
+				Tap("purchaseButton(Clone)");
+				Assert.DoesNotContain(" rButton [", EngineHost.Screen());
+				Tap("lButton");
+				Tap("CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("The item was bought."), 20), EngineHost.Screen());
+				Assert.Equal("POST /charge/buy_item.php {\"charge_item_id\":3}", Request("/charge/buy_item.php"));
+			}));
+		}
+
 		/// <summary>The screen's name of the list item text that shows value (text#n).</summary>
 		static string ListText(string value)
 		{
