@@ -467,6 +467,29 @@ namespace Tests
 			Assert.Contains("currentFloorLabel \"1/3\"", EngineHost.Screen());
 		}
 
+		/// <summary>The area dungeon entered again from the dungeons' list opens on the floor that the list's new answer names, not on the one left.</summary>
+		[Fact]
+		public void AreaDungeonEnteredAgainOpensOnTheServersCurrentFloor()
+		{
+			server.LoginToCity();
+			Footer("Dungeon");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("nameLabel \"Labyrinth\""), 20));
+			server.Run("tap huntButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "AreaDungeon" && EngineHost.Screen().Contains("huntableAreaLabel"), 30), "scene " + EngineHost.CurrentScene);
+			ServerFixture.WithData("dungeon/get_dungeon.json", answer =>
+			{
+				answer["area_dungeon"][0]["floor_count"] = 2;
+				answer["area_dungeon"][0]["current_floor"] = 2;
+			}, () =>
+			{
+				Footer("Dungeon");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("nameLabel \"Labyrinth\""), 20));
+				server.Run("tap huntButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "AreaDungeon" && EngineHost.Screen().Contains("huntableAreaLabel"), 30), "scene " + EngineHost.CurrentScene);
+				Assert.True(Asked(server, "/dungeon/get_dungeon_floor.php", "{\"dungeon_id\":2,\"floor_number\":2}"));
+			});
+		}
+
 		[Fact]
 		public void DungeonDeckOpensFromTheUnitPanelAndReturns()
 		{
