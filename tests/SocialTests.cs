@@ -51,6 +51,8 @@ namespace Tests
 			Assert.Contains("nameLabel \"World\"", screen);
 			Assert.Contains("Neighbor", screen);
 			Assert.Contains("Hello", screen);
+			// the pager above the remarks tells how to load more from the start
+			Assert.Contains("message \"ChatPagerDefaultMessage\"", screen);
 
 			// a world remark is sent only after the player confirms the remaining count
 			server.Run("type chatPanelPrefab(Clone)/input hi there");
