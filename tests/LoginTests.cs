@@ -247,6 +247,22 @@ namespace Tests
 			}));
 		}
 
+		/// <summary>The new world has legions but legion_info names none: the registration says it can't go on and leads back to Title.</summary>
+		[Fact]
+		public void RegisterInALegionWorldWithNoLegionsLeadsBackToTitle()
+		{
+			ServerFixture.WithData("startup/game_world.json", list => { NewWorld(list, false); list["game_world"][1]["uses_legion"] = true; }, () =>
+			ServerFixture.WithData("startup/legion_info.json", info => info["legion_info"] = null, () =>
+			{
+				TitleToWorldSelection();
+				Step("tap registButton");
+				WaitScene("UserRegistration");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains(TermDefinition.Instance.FailedRegisterContinuationMessage), 30), EngineHost.Screen());
+				Step("tap rightButton");
+				WaitScene("Title");
+			}));
+		}
+
 		[Fact]
 		public void AgreementAtFirstLoginLeadsThroughTheOpeningToWorldSelection()
 		{
