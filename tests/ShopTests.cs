@@ -338,6 +338,38 @@ namespace Tests
 			});
 		}
 
+		/// <summary>A sort from the second page shows the first; an exchange there keeps the first page shown.</summary>
+		[Fact]
+		public void MedalExchangeAfterASortKeepsThePageShown()
+		{
+			WithCp(30, () => ServerFixture.WithData("medal/get_medalprize_list.json", answer =>
+			{
+				for (int i = 2; i <= 17; i++)
+				{
+					var prize = LitJson.JsonMapper.ToObject(answer["medal_prizes"][0].ToJson());
+					prize["prize_id"] = i;
+					prize["prize_name"] = "Prize " + i;
+					answer["medal_prizes"].Add(prize);
+				}
+			}, () =>
+			{
+				Open("ShopButton", "Shop");
+				Tap("medalShopButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("prizeName \"Prize 15\""), 30), EngineHost.Screen());
+				Tap("pageButtonPrefab(Clone)#2");
+				Assert.DoesNotContain("(prizeName#3)", EngineHost.Screen());
+				Tap("sortButton");
+				Tap("button#2");
+				Tap("sortButton#2");
+				Assert.Contains("(prizeName#15)", EngineHost.Screen());
+				Tap("exchangeButton");
+				Tap("CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("MedalExchangeSummary"), 10), EngineHost.Screen());
+				Tap("CommonDialog (Prefab)/leftButton");
+				Assert.Contains("(prizeName#15)", EngineHost.Screen());
+			}), "goddess_medal");
+		}
+
 		/// <summary>Restore, submitted, asks the store, which holds nothing unconsumed: the indicator ends with the code's message.</summary>
 		[Fact]
 		public void ChargeCpRestoreEndsWithNothingToRestore()
