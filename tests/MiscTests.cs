@@ -145,6 +145,14 @@ namespace Tests
 			Assert.Equal(1, Count("GET", "/help/detail.php?id=4&TSSID=" + GameModel.Current.User.TssID));
 			Assert.Contains("help/detail", EngineHost.Screen());
 
+			// a scene opened over the page and left again brings the page back with its close button
+			GameModel.Current.SceneChanger.Change("Profile");
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("Profile"), 30), "scene " + EngineHost.CurrentScene);
+			GameModel.Current.SceneChanger.Back();
+			Assert.True(ServerFixture.Wait(() => ServerFixture.Shown("WebView"), 30), "scene " + EngineHost.CurrentScene);
+			server.Run("wait 10");
+			Assert.Contains("help/detail", EngineHost.Screen());
+
 			Tap("closeButton", "City");
 		}
 
