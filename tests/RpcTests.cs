@@ -94,6 +94,21 @@ namespace Tests
 			Assert.Equal(new List<int?> { 4, 5 }, world.SplitUnionWorldIds);
 			Assert.Equal("9", world.MasterVersion.CardVersion);
 
+			// what a record writes reads back the same: a quote in a name, and a fraction where the locale writes a decimal comma
+			var culture = System.Globalization.CultureInfo.CurrentCulture;
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				world.WorldName = "The \"Old\" World";
+				Assert.Equal("The \"Old\" World", GameWorld.Parse(world.ToString()).WorldName);
+				card.Status[0] = 300.5;
+				Assert.Equal(card.Status, CardCharacter.Parse(card.ToString()).Status);
+			}
+			finally
+			{
+				System.Globalization.CultureInfo.CurrentCulture = culture;
+			}
+
 			DrawnLotCard drawn = lot.Card.Single();
 			Assert.Equal(1001, drawn.DrawnCardId);
 			Assert.Equal(12, drawn.CardNumber);
