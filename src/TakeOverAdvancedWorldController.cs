@@ -74,11 +74,14 @@ public class TakeOverAdvancedWorldController : MonoBehaviour
                                         this.ShowConfirmDialog(t.Result.TakingOverWorld.Find(x => x.RegistFlg == true), true);
                                     }
                                 }
-                                // Reported on both success and failure of the master load, but
-                                // never if the world list request fails.
+                                // Reported on both success and failure of the master load.
                                 game.SceneChanger.NotifyThatSceneChangeIsReady();
                             });
                     game.StartTask(ladLegion);
+                }
+                else
+                {
+                    game.SceneChanger.NotifyThatSceneChangeIsReady();
                 }
             });
     }
