@@ -309,6 +309,24 @@ namespace Tests
 			Assert.Equal(new Point(0, 0), GameModel.Current.War.MapModel.CurrentTilePoint);
 		}
 
+		/// <summary>The war's preparation ended and its start time has come: closing the preparation end dialog brings the war start dialog.</summary>
+		[Fact]
+		public void WarInformationShowsTheWarStartAfterThePreparationEndIsClosed()
+		{
+			ServerFixture.WithData("war/war_info.json", info =>
+			{
+				info["war_preparation_end_time"] = "now";
+				info["war_start_time"] = "now";
+			}, () =>
+			{
+				FromFooter("WarInformationButton", "WarInformation");
+				string end = string.Format(TermDefinition.Instance.WarPreparationEnd, 0);
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains(end), 30), EngineHost.Screen());
+				server.Run("tap centerButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains(TermDefinition.Instance.WarStart), 30), EngineHost.Screen());
+			});
+		}
+
 		[Fact]
 		public void WarMapFromALinkShowsTheTacticsPointsOfItsWarSync()
 		{
