@@ -469,6 +469,27 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("SkillLimitBreakTipsMessage Slash"), 10), EngineHost.Screen());
 		}
 
+		/// <summary>The skill enchant refused by the server: once its error dialog is closed, the union's animation is taken down.</summary>
+		[Fact]
+		public void RefusedSkillEnchantTakesTheUnionAnimationDown()
+		{
+			var refused = JsonNode.Parse("{\"rpcoderError\": {\"errorType\": \"ALERT\", \"message\": \"Refused\"}}");
+			ServerFixture.WithData(() =>
+			{
+				Open("Union");
+				server.Run("drag thumbnailButton#1 348,104");
+				server.Run("drag thumbnailButton#2 572,104");
+				server.Run("tap unionButton");
+				server.Run("tap button#1");
+				server.Run("tap acceptButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"[#24162A]Refused\""), 30), EngineHost.Screen());
+				server.Run("tap centerButton");
+				server.Run("wait 60");
+				// the animation panel, its skip button with it, is down
+				Assert.DoesNotContain("skipButton [UIButton: ", EngineHost.Screen());
+			}, PlayerCards(cards => { cards[0]["skill"][0]["skill_level"] = 12; cards[0]["skill"][0]["skill_max_level"] = 20; }).Append(KnightOfType(7)).Append(("union/skill_enchant.json", refused)).ToArray());
+		}
+
 		/// <summary>The castle's village card: the village deck lists the player's village card, which dragged into its place is saved.</summary>
 		[Fact]
 		public void VillageDeckSetsTheVillageCardDraggedIntoItsPlace()
