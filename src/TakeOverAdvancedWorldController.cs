@@ -74,11 +74,14 @@ public class TakeOverAdvancedWorldController : MonoBehaviour
                                         this.ShowConfirmDialog(t.Result.TakingOverWorld.Find(x => x.RegistFlg == true), true);
                                     }
                                 }
-                                // Reported on both success and failure of the master load, but
-                                // never if the world list request fails.
+                                // Reported on both success and failure of the master load.
                                 game.SceneChanger.NotifyThatSceneChangeIsReady();
                             });
                     game.StartTask(ladLegion);
+                }
+                else
+                {
+                    game.SceneChanger.NotifyThatSceneChangeIsReady();
                 }
             });
     }
@@ -284,6 +287,8 @@ public class TakeOverAdvancedWorldController : MonoBehaviour
                         x.Info.IsTakeOverAdvancedWorld = false;
                     }
                 }
+                //メインワールドはリストに無いので進化フラグをここで下ろす
+                GameModel.Current.TakeOver.GetTakingOverWorldInfo(GameModel.Current.TakeOver.SelectedWorldId).IsTakeOverAdvancedWorld = false;
                 this.ShowConfirmDialog(GameModel.Current.TakeOver.GetTakingOverWorldInfo(GameModel.Current.TakeOver.SelectedWorldId), GameModel.Current.TakeOver.IsPlayTakeOverWorldSingle());
             }
         }

@@ -247,6 +247,22 @@ namespace Tests
 			}));
 		}
 
+		/// <summary>The new world has legions but legion_info names none: the registration says it can't go on and leads back to Title.</summary>
+		[Fact]
+		public void RegisterInALegionWorldWithNoLegionsLeadsBackToTitle()
+		{
+			ServerFixture.WithData("startup/game_world.json", list => { NewWorld(list, false); list["game_world"][1]["uses_legion"] = true; }, () =>
+			ServerFixture.WithData("startup/legion_info.json", info => info["legion_info"] = null, () =>
+			{
+				TitleToWorldSelection();
+				Step("tap registButton");
+				WaitScene("UserRegistration");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains(TermDefinition.Instance.FailedRegisterContinuationMessage), 30), EngineHost.Screen());
+				Step("tap rightButton");
+				WaitScene("Title");
+			}));
+		}
+
 		[Fact]
 		public void AgreementAtFirstLoginLeadsThroughTheOpeningToWorldSelection()
 		{
@@ -344,6 +360,22 @@ namespace Tests
 				Step("open http://127.0.0.1:" + server.Port + "/form/explanation_form.php?close=true");
 				WaitScene("Title");
 			});
+		}
+
+		/// <summary>A login that the server refuses with a message ends its wait: after the error dialog the button reads as before and logs in on the next tap.</summary>
+		[Fact]
+		public void RefusedForceLoginCanBeTriedAgain()
+		{
+			ServerFixture.WithData("admin_tools/force_login.json", answer => answer["rpcoderError"] = LitJson.JsonMapper.ToObject("{\"errorType\": \"RETENTION\", \"message\": \"Refused\"}"), () =>
+			{
+				server.Boot();
+				Step("tap loginButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"[#24162A]Refused\""), 30), EngineHost.Screen());
+				Step("tap centerButton");
+			});
+			Assert.Contains("loginButton [UIButton: Select User]", EngineHost.Screen());
+			Step("tap loginButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.CurrentScene == "City" || EngineHost.CurrentScene == "Campaign", 60), "scene " + EngineHost.CurrentScene);
 		}
 
 		[Fact]

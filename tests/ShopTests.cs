@@ -181,6 +181,20 @@ namespace Tests
 			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("cardName \"Soldier\""), 10), EngineHost.Screen());
 		}
 
+		/// <summary>A tap on a drawn card that the Lite lot offers no sale for marks nothing: selling then asks for a card first.</summary>
+		[Fact]
+		public void LiteLotCardWithNoSellCheckBoxIsNotMarkedByATap()
+		{
+			Open("LotButton", "Lot");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Find("1_liteLotListItemPrefab(Clone)/drawLotButton") != null, 10), EngineHost.Screen());
+			Tap("1_liteLotListItemPrefab(Clone)/drawLotButton");
+			Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("cardName \"Soldier\""), 10), EngineHost.Screen());
+
+			Tap("cardButton");
+			Tap("sellAndExitButton");
+			Assert.Contains("WillSellCardsCheck", EngineHost.Screen());
+		}
+
 		/// <summary>The lot categories centre on the one a drag leaves in the middle: the gold lot's, whose lots show.</summary>
 		[Fact]
 		public void DraggingTheLotCategoriesToTheGoldLotShowsItsLots()
@@ -324,6 +338,38 @@ namespace Tests
 			});
 		}
 
+		/// <summary>A sort from the second page shows the first; an exchange there keeps the first page shown.</summary>
+		[Fact]
+		public void MedalExchangeAfterASortKeepsThePageShown()
+		{
+			WithCp(30, () => ServerFixture.WithData("medal/get_medalprize_list.json", answer =>
+			{
+				for (int i = 2; i <= 17; i++)
+				{
+					var prize = LitJson.JsonMapper.ToObject(answer["medal_prizes"][0].ToJson());
+					prize["prize_id"] = i;
+					prize["prize_name"] = "Prize " + i;
+					answer["medal_prizes"].Add(prize);
+				}
+			}, () =>
+			{
+				Open("ShopButton", "Shop");
+				Tap("medalShopButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("prizeName \"Prize 15\""), 30), EngineHost.Screen());
+				Tap("pageButtonPrefab(Clone)#2");
+				Assert.DoesNotContain("(prizeName#3)", EngineHost.Screen());
+				Tap("sortButton");
+				Tap("button#2");
+				Tap("sortButton#2");
+				Assert.Contains("(prizeName#15)", EngineHost.Screen());
+				Tap("exchangeButton");
+				Tap("CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("MedalExchangeSummary"), 10), EngineHost.Screen());
+				Tap("CommonDialog (Prefab)/leftButton");
+				Assert.Contains("(prizeName#15)", EngineHost.Screen());
+			}), "goddess_medal");
+		}
+
 		/// <summary>Restore, submitted, asks the store, which holds nothing unconsumed: the indicator ends with the code's message.</summary>
 		[Fact]
 		public void ChargeCpRestoreEndsWithNothingToRestore()
@@ -370,6 +416,31 @@ namespace Tests
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("The item was bought."), 20), EngineHost.Screen());
 				Assert.Equal("POST /charge/buy_item.php {\"charge_item_id\":3}", Request("/charge/buy_item.php"));
 			});
+		}
+
+		/// <summary>A bonus sold for one duration only: its row names it, and its button offers that item alone, which is bought.</summary>
+		[Fact]
+		public void ShopBonusSoldForOneDurationOnlyIsListedAndBought()
+		{
+			Action<LitJson.JsonData> shortGoldOnly = master =>
+			{
+				var items = new LitJson.JsonData();
+				items.SetJsonType(LitJson.JsonType.Array);
+				foreach (LitJson.JsonData item in master["charge_item_mst"])
+					if ((int)item["charge_item_id"] != 4) items.Add(item);
+				master["charge_item_mst"] = items;
+			};
+			WithCp(100, () => ServerFixture.WithData("master/item_master.json", shortGoldOnly, () =>
+			{
+				Open("ShopButton", "Shop");
+				Assert.Contains("itemName \"Gold Bonus (2 days)\"", EngineHost.Screen());
+				Tap("purchaseButton(Clone)");
+				Assert.DoesNotContain(" rButton [", EngineHost.Screen());
+				Tap("lButton");
+				Tap("CommonDialog (Prefab)/rightButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("The item was bought."), 20), EngineHost.Screen());
+				Assert.Equal("POST /charge/buy_item.php {\"charge_item_id\":3}", Request("/charge/buy_item.php"));
+			}));
 		}
 
 		/// <summary>The screen's name of the list item text that shows value (text#n).</summary>
