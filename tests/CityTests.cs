@@ -16,7 +16,7 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Logs in and reaches City (LOGIN-READY.md), or, when a login of an earlier test is still on (the game model
+		/// Logs in and reaches City, or, when a login of an earlier test is still on (the game model
 		/// outlives a boot in this process), goes back to City with the footer's City button; waits for the facilities.
 		/// </summary>
 		void ToCity()

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>The world map and the war screens (jobs.md §2.D, §2.J), walked from the footer.</summary>
+	/// <summary>The world map and the war screens, walked from the footer.</summary>
 	public class MapTests : IClassFixture<ServerFixture>
 	{
 		readonly ServerFixture server;

@@ -108,7 +108,7 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Boots and logs in as /work/notes/LOGIN-READY.md tells: at ForceLogin `tap loginButton` (the first world and user of
+		/// Boots and logs in: at ForceLogin `tap loginButton` (the first world and user of
 		/// the server's lists); the campaign page (shown when the login's campaign date is new) is closed with its panel's
 		/// `tap closeButton`; waits for the City scene.
 		/// </summary>
