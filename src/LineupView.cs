@@ -11,8 +11,7 @@ using UniRx;
 public class LineupView : NGUIBase
 {
 	/// <summary>
-	/// These counts must match the literal 10 and 6 passed to InitializeUI and the loop bounds in
-	/// DisplayData.
+	/// These counts are passed to InitializeUI and bound the loops in DisplayData.
 	/// </summary>
 	public const int PickupCardListItemPrefabLimit = 10;
 	public const int NormalCardListItemPrefabLimit = 6;
@@ -77,8 +76,8 @@ public class LineupView : NGUIBase
 	{
 		this.radioPager.Init(RadioPagerForNGUI.Anchor.Center);
 		this.radioPager.PageChanged += new Action<int>(this.PageChanged);
-		this.scrollViewTopForPickup.InitializeUI(new Action<int, bool, int, List<Skill>>(this.OpenCardInfo), this.pickupCardPrefab, 10, ref this.pickupCardGameObjectList);
-		this.scrollViewTopForNormal.InitializeUI(new Action<int, bool, int, List<Skill>>(this.OpenCardInfo), this.normalCardPrefab, 6, ref this.normalCardGameObjectList);
+		this.scrollViewTopForPickup.InitializeUI(new Action<int, bool, int, List<Skill>>(this.OpenCardInfo), this.pickupCardPrefab, PickupCardListItemPrefabLimit, ref this.pickupCardGameObjectList);
+		this.scrollViewTopForNormal.InitializeUI(new Action<int, bool, int, List<Skill>>(this.OpenCardInfo), this.normalCardPrefab, NormalCardListItemPrefabLimit, ref this.normalCardGameObjectList);
 		if (this.cardDetailInfo == null)
 		{
 			// The card detail panel is created only once and is reused on every later
@@ -230,7 +229,7 @@ public class LineupView : NGUIBase
 			foreach (LineupCardData lineupCardData in newCards)
 			{
 				tmpItemList.Add(lineupCardData);
-				if (tmpItemList.Count == 10)
+				if (tmpItemList.Count == MaxPickupCard)
 				{
 					pickupItemListPageList.Add(new List<LineupCardData>(tmpItemList));
 					tmpItemList.Clear();
@@ -240,7 +239,7 @@ public class LineupView : NGUIBase
 		foreach (LineupCardData lineupCardData2 in pickupCards1)
 		{
 			tmpItemList.Add(lineupCardData2);
-			if (tmpItemList.Count == 10)
+			if (tmpItemList.Count == MaxPickupCard)
 			{
 				pickupItemListPageList.Add(new List<LineupCardData>(tmpItemList));
 				tmpItemList.Clear();
@@ -249,7 +248,7 @@ public class LineupView : NGUIBase
 		foreach (LineupCardData lineupCardData3 in pickupCards0)
 		{
 			tmpItemList.Add(lineupCardData3);
-			if (tmpItemList.Count == 10)
+			if (tmpItemList.Count == MaxPickupCard)
 			{
 				pickupItemListPageList.Add(new List<LineupCardData>(tmpItemList));
 				tmpItemList.Clear();
@@ -266,7 +265,7 @@ public class LineupView : NGUIBase
 		foreach (LineupCardData lineupCardData4 in normalCards)
 		{
 			tmpItemList.Add(lineupCardData4);
-			if (tmpItemList.Count == 12)
+			if (tmpItemList.Count == MaxNormalCard)
 			{
 				normalItemListPageList.Add(new List<LineupCardData>(tmpItemList));
 				tmpItemList.Clear();
@@ -372,7 +371,7 @@ public class LineupView : NGUIBase
 			// The loop always visits all 10 pooled pickup items. Every item is hidden first, and
 			// only slots that have a card are shown again. The pool passed to InitializeUI must
 			// therefore hold at least 10 items.
-			for (int i = 0; i < 10; i++)
+			for (int i = 0; i < PickupCardListItemPrefabLimit; i++)
 			{
 				GameObject gameObject3 = list[i];
 				LineupCardListItemView component = gameObject3.GetComponent<LineupCardListItemView>();
@@ -428,7 +427,7 @@ public class LineupView : NGUIBase
 			}
 			// The loop always visits the 6 pooled row items, so the normal pool must hold at least
 			// 6 rows.
-			for (int j = 0; j < 6; j++)
+			for (int j = 0; j < NormalCardListItemPrefabLimit; j++)
 			{
 				// Row j shows card 2j on top and card 2j+1 below. For example, row 2 shows cards 4
 				// and 5.
