@@ -120,7 +120,7 @@ public class DuelUserView : MonoBehaviour
 		if (this.cardColumns == null)
 		{
 			this.cardColumns = new List<DuelCardColumn>();
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < UnitMax; i++)
 			{
 				GameObject cardColumnObj = UnityEngine.Object.Instantiate(this.duelCardColumnPrefab) as GameObject;
 				cardColumnObj.transform.parent = this.deckView.gameObject.transform;
@@ -135,7 +135,7 @@ public class DuelUserView : MonoBehaviour
 		FormationMaster formationMaster = GameModel.Current.Master.GetFormationMasterFindOrFirst(formationId);
 		// cards must hold at least three entries. A null entry hides its column, and the formation
 		// position is read by the same index.
-		for (int j = 0; j < 3; j++)
+		for (int j = 0; j < UnitMax; j++)
 		{
 			if (this.cards[j] != null)
 			{
@@ -156,7 +156,7 @@ public class DuelUserView : MonoBehaviour
 	/// </summary>
 	public void SetHpAnimation(float delta)
 	{
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < UnitMax; i++)
 		{
 			if (this.cards[i] != null)
 			{

@@ -67,7 +67,7 @@ public class FormationEffectDetailView : MonoBehaviour
 				column.SetData(formation.GetParameterName(index), this.SetParameterText(formationRatioColmun[0]), this.SetParameterText(formationRatioColmun[1]), this.SetParameterText(formationRatioColmun[2]));
 				this.scrollList.AddItem(listItem);
 			}
-			if (!this.scrollList.snap && index > 4)
+			if (!this.scrollList.snap && index > DisplayMaxColumn)
 			{
 				this.scrollList.snap = true;
 			}

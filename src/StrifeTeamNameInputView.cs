@@ -45,8 +45,7 @@ public class StrifeTeamNameInputView : MonoBehaviour
     this.sourceTeamName = instance.StrifeCreateTeamDefaultTeamName;
     // The validation delegate is added on every Initialize call.
     this.inputTeamNameTextField.AddValidationDelegate(new UITextField.ValidationDelegate(this.ValidateInputText));
-    // Same value as MaxLengthOfTeamName.
-    this.SetMaxLengthOfTeamName(20);
+    this.SetMaxLengthOfTeamName(MaxLengthOfTeamName);
     this.background.CloseButton.SetInputDelegate(new EZInputDelegate(this.OnCloseButton));
   }
 

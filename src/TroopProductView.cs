@@ -209,8 +209,7 @@ public class TroopProductView : GameEventDrivenBehavior
         this.productionButton.Text = TermDefinition.Instance.Confirm;
         this.cancelButton.Text = TermDefinition.Instance.Back;
 
-		// Matches ProductionMaxDigit, so at most five digits can be typed.
-		productionInputField.maxLength = 5;
+		productionInputField.maxLength = ProductionMaxDigit;
 		
 		UpdateProductStatus(1);
 
@@ -300,10 +299,10 @@ public class TroopProductView : GameEventDrivenBehavior
 		var attack = (int)cardAndMaster.Card.GetCardParameter(Param.ATTACK, true);
 		var destroy = (int)cardAndMaster.Card.GetCardParameter(Param.DESTROY, true);
 		// Before and after are the same until an amount is applied.
-		SetAffectedStatus(0, power, power);
-		SetAffectedStatus(1, hp, hp);
-		SetAffectedStatus(2, attack, attack);
-		SetAffectedStatus(3, destroy, destroy);
+		SetAffectedStatus(ColumnPowerIndex, power, power);
+		SetAffectedStatus(ColumnMaxHpIndex, hp, hp);
+		SetAffectedStatus(ColumnAttackIndex, attack, attack);
+		SetAffectedStatus(ColumnDestructionIndex, destroy, destroy);
 		CheckPressProductButton(ProductAmount);
 
 		this.slider.Value = 0;
@@ -435,10 +434,10 @@ public class TroopProductView : GameEventDrivenBehavior
 		var afterAttack = (int)cardAndMaster.Card.GetTroopBonusParameter(Param.ATTACK, cardTroopAfter);
 		var afterDestroy = (int)cardAndMaster.Card.GetTroopBonusParameter(Param.DESTROY, cardTroopAfter);
 		
-		SetAffectedStatus(0, beforePower,	afterPower);
-		SetAffectedStatus(1, beforeMaxHp,	afterMaxHp);
-		SetAffectedStatus(2, beforeAttack,	afterAttack);
-		SetAffectedStatus(3, beforeDestroy,	afterDestroy);
+		SetAffectedStatus(ColumnPowerIndex, beforePower,	afterPower);
+		SetAffectedStatus(ColumnMaxHpIndex, beforeMaxHp,	afterMaxHp);
+		SetAffectedStatus(ColumnAttackIndex, beforeAttack,	afterAttack);
+		SetAffectedStatus(ColumnDestructionIndex, beforeDestroy,	afterDestroy);
 		
 		CheckPressProductButton(productAmount);
 		
