@@ -348,9 +348,9 @@ public class LineupView : NGUIBase
 				Utility.SetActiveSelf(gameObject2, false);
 			}
 		}
-		bool flag = this.currentDetailFlg == 1;
+		bool showsDetailLabel = this.currentDetailFlg == 1;
 		LotCategory? lotCategory = this.lotCategory;
-		bool flag2 = LotCategory.Box == lotCategory && this.lotCategory != null;
+		bool isBoxLot = LotCategory.Box == lotCategory && this.lotCategory != null;
 		// The first card alone decides which grid is used. This works because featured pages never
 		// hold Disp cards and regular pages hold only Disp cards. A page is never empty, since a
 		// page is only added after at least one card.
@@ -359,38 +359,38 @@ public class LineupView : NGUIBase
 			this.targetGrid = this.scrollViewTopForPickup.Grid;
 			List<Transform> childList2 = this.targetGrid.GetChildList();
 			childList2.Clear();
-			List<GameObject> list = new List<GameObject>(this.pickupCardGameObjectList);
-			int? num = default(int?);
-			List<BoxLotCard> list2 = null;
-			if (flag2)
+			List<GameObject> pickupItems = new List<GameObject>(this.pickupCardGameObjectList);
+			int? remainingNum = default(int?);
+			List<BoxLotCard> boxCards = null;
+			if (isBoxLot)
 			{
 				List<BoxLotInfo> boxLotInfo = GameModel.Current.Lot.LotInfo.BoxLotInfo;
 				BoxLotInfo boxLotInfo2 = boxLotInfo.First((BoxLotInfo info) => info.LotGroupId == this.currentLineupMaster.LotGroupId);
-				list2 = boxLotInfo2.BoxCards;
+				boxCards = boxLotInfo2.BoxCards;
 			}
 			// The loop always visits all 10 pooled pickup items. Every item is hidden first, and
 			// only slots that have a card are shown again. The pool passed to InitializeUI must
 			// therefore hold at least 10 items.
 			for (int i = 0; i < PickupCardListItemPrefabLimit; i++)
 			{
-				GameObject gameObject3 = list[i];
-				LineupCardListItemView component = gameObject3.GetComponent<LineupCardListItemView>();
+				GameObject pickupItem = pickupItems[i];
+				LineupCardListItemView component = pickupItem.GetComponent<LineupCardListItemView>();
 				Utility.SetActiveSelf(component.gameObject, false);
-				bool flag3 = false;
+				bool isSoldOut = false;
 				if (i < this.lineupCardDataTable[pageIndex].Count)
 				{
 					LineupCardData cardData = this.lineupCardDataTable[pageIndex][i];
-					if (flag2)
+					if (isBoxLot)
 					{
-						BoxLotCard boxLotCard = list2.FirstOrDefault((BoxLotCard card) => card.CardNumber == cardData.CardNumber);
+						BoxLotCard boxLotCard = boxCards.FirstOrDefault((BoxLotCard card) => card.CardNumber == cardData.CardNumber);
 						if (boxLotCard != null)
 						{
-							num = new int?(boxLotCard.RemainNum);
+							remainingNum = new int?(boxLotCard.RemainNum);
 							// A card is marked sold out only when its box entry exists and its
 							// remaining count is exactly 0.
-							if (num.GetValueOrDefault() == 0 && num != null)
+							if (remainingNum.GetValueOrDefault() == 0 && remainingNum != null)
 							{
-								flag3 = true;
+								isSoldOut = true;
 							}
 						}
 					}
@@ -402,11 +402,11 @@ public class LineupView : NGUIBase
 					{
 						component.Initialize(new Action<int, bool, int, List<Skill>>(this.OpenCardInfo), false);
 					}
-					component.LineupCard.SetParams(cardData.CardNumber, cardData.IsMaximalStatus, new int?(cardData.SkillLevel), null, cardData.Skills, false, flag2, num, cardData.BoxLotTotalNum, flag3);
-					component.LineupCard.ShowDetailLabel(flag);
+					component.LineupCard.SetParams(cardData.CardNumber, cardData.IsMaximalStatus, new int?(cardData.SkillLevel), null, cardData.Skills, false, isBoxLot, remainingNum, cardData.BoxLotTotalNum, isSoldOut);
+					component.LineupCard.ShowDetailLabel(showsDetailLabel);
 					this.lineupCardListItemView.Add(component);
-					this.targetGrid.AddChild(gameObject3.transform);
-					Utility.SetActiveSelf(gameObject3, true);
+					this.targetGrid.AddChild(pickupItem.transform);
+					Utility.SetActiveSelf(pickupItem, true);
 				}
 			}
 		}
@@ -415,15 +415,15 @@ public class LineupView : NGUIBase
 			this.targetGrid = this.scrollViewTopForNormal.Grid;
 			List<Transform> childList3 = this.targetGrid.GetChildList();
 			childList3.Clear();
-			List<GameObject> list3 = new List<GameObject>(this.normalCardGameObjectList);
-			int? num2 = default(int?);
-			int? num3 = default(int?);
-			List<BoxLotCard> list4 = null;
-			if (flag2)
+			List<GameObject> normalItems = new List<GameObject>(this.normalCardGameObjectList);
+			int? topRemainingNum = default(int?);
+			int? bottomRemainingNum = default(int?);
+			List<BoxLotCard> boxCards = null;
+			if (isBoxLot)
 			{
 				List<BoxLotInfo> boxLotInfo3 = GameModel.Current.Lot.LotInfo.BoxLotInfo;
 				BoxLotInfo boxLotInfo4 = boxLotInfo3.First((BoxLotInfo info) => info.LotGroupId == this.currentLineupMaster.LotGroupId);
-				list4 = boxLotInfo4.BoxCards;
+				boxCards = boxLotInfo4.BoxCards;
 			}
 			// The loop always visits the 6 pooled row items, so the normal pool must hold at least
 			// 6 rows.
@@ -431,57 +431,57 @@ public class LineupView : NGUIBase
 			{
 				// Row j shows card 2j on top and card 2j+1 below. For example, row 2 shows cards 4
 				// and 5.
-				int num4 = j * 2;
-				int num5 = j * 2 + 1;
-				GameObject gameObject4 = list3[j];
-				LineupCardSmallListItemView component2 = gameObject4.GetComponent<LineupCardSmallListItemView>();
+				int topIndex = j * 2;
+				int bottomIndex = j * 2 + 1;
+				GameObject rowItem = normalItems[j];
+				LineupCardSmallListItemView rowView = rowItem.GetComponent<LineupCardSmallListItemView>();
 				int count = this.lineupCardDataTable[pageIndex].Count;
-				component2.Initialize(new Action<int, bool, int, List<Skill>>(this.OpenCardInfo), true);
-				Utility.SetActiveSelf(gameObject4, false);
-				bool flag4 = false;
+				rowView.Initialize(new Action<int, bool, int, List<Skill>>(this.OpenCardInfo), true);
+				Utility.SetActiveSelf(rowItem, false);
+				bool isSoldOut = false;
 				// Only ceil(count/2) rows are used. With 7 cards, rows 0–3 are filled and row 3
 				// has no bottom card.
 				if (j < (int)Math.Ceiling((double)count / 2.0))
 				{
-					LineupCardData topCardData = this.lineupCardDataTable[pageIndex][num4];
-					if (flag2)
+					LineupCardData topCardData = this.lineupCardDataTable[pageIndex][topIndex];
+					if (isBoxLot)
 					{
-						BoxLotCard boxLotCard2 = list4.FirstOrDefault((BoxLotCard card) => card.CardNumber == topCardData.CardNumber);
+						BoxLotCard boxLotCard2 = boxCards.FirstOrDefault((BoxLotCard card) => card.CardNumber == topCardData.CardNumber);
 						if (boxLotCard2 != null)
 						{
-							num2 = new int?(boxLotCard2.RemainNum);
-							if (num2.GetValueOrDefault() == 0 && num2 != null)
+							topRemainingNum = new int?(boxLotCard2.RemainNum);
+							if (topRemainingNum.GetValueOrDefault() == 0 && topRemainingNum != null)
 							{
-								flag4 = true;
+								isSoldOut = true;
 							}
 						}
 					}
-					component2.LineupTopCard.SetParams(topCardData.CardNumber, topCardData.IsMaximalStatus, new int?(topCardData.SkillLevel), null, topCardData.Skills, true, this.lotCategory != null && LotCategory.Box == this.lotCategory.Value, num2, topCardData.BoxLotTotalNum, flag4);
-					Utility.SetActiveSelf(gameObject4, true);
-					if (num5 < count)
+					rowView.LineupTopCard.SetParams(topCardData.CardNumber, topCardData.IsMaximalStatus, new int?(topCardData.SkillLevel), null, topCardData.Skills, true, this.lotCategory != null && LotCategory.Box == this.lotCategory.Value, topRemainingNum, topCardData.BoxLotTotalNum, isSoldOut);
+					Utility.SetActiveSelf(rowItem, true);
+					if (bottomIndex < count)
 					{
-						LineupCardData bottomCardData = this.lineupCardDataTable[pageIndex][num5];
-						flag4 = false;
-						if (flag2)
+						LineupCardData bottomCardData = this.lineupCardDataTable[pageIndex][bottomIndex];
+						isSoldOut = false;
+						if (isBoxLot)
 						{
-							BoxLotCard boxLotCard3 = list4.FirstOrDefault((BoxLotCard card) => card.CardNumber == bottomCardData.CardNumber);
+							BoxLotCard boxLotCard3 = boxCards.FirstOrDefault((BoxLotCard card) => card.CardNumber == bottomCardData.CardNumber);
 							if (boxLotCard3 != null)
 							{
-								num3 = new int?(boxLotCard3.RemainNum);
-								if (num3.GetValueOrDefault() == 0 && num3 != null)
+								bottomRemainingNum = new int?(boxLotCard3.RemainNum);
+								if (bottomRemainingNum.GetValueOrDefault() == 0 && bottomRemainingNum != null)
 								{
-									flag4 = true;
+									isSoldOut = true;
 								}
 							}
 						}
-						component2.LineupBottomCard.SetParams(bottomCardData.CardNumber, bottomCardData.IsMaximalStatus, new int?(bottomCardData.SkillLevel), null, bottomCardData.Skills, true, this.lotCategory != null && LotCategory.Box == this.lotCategory.Value, num3, bottomCardData.BoxLotTotalNum, flag4);
+						rowView.LineupBottomCard.SetParams(bottomCardData.CardNumber, bottomCardData.IsMaximalStatus, new int?(bottomCardData.SkillLevel), null, bottomCardData.Skills, true, this.lotCategory != null && LotCategory.Box == this.lotCategory.Value, bottomRemainingNum, bottomCardData.BoxLotTotalNum, isSoldOut);
 					}
 					else
 					{
 						// The bottom half is hidden when the page has an odd number of cards.
-						Utility.SetActiveSelf(component2.LineupBottomCard.gameObject, false);
+						Utility.SetActiveSelf(rowView.LineupBottomCard.gameObject, false);
 					}
-					this.targetGrid.AddChild(gameObject4.transform);
+					this.targetGrid.AddChild(rowItem.transform);
 				}
 			}
 		}

@@ -54,12 +54,12 @@ public class NGUITabButton : NGUIButton
 		base.SetText(text);
 		// Width grows with the label plus margins, but never below minWidth; a 60-pixel label
 		// gives max(140, 180) = 180.
-		int a = label.width + buttonSideMargin;
-		int num = Math.Max(a, minWidth);
-		Sprite.width = num;
+		int widthWithMargins = label.width + buttonSideMargin;
+		int spriteWidth = Math.Max(widthWithMargins, minWidth);
+		Sprite.width = spriteWidth;
 		// The collider is narrowed by the offset on both sides: 180 + (-9 * 2) = 171.
-		int num2 = num + colliderSideOffset * 2;
-		ButtonCollider.size = VecUtility.SetX(ButtonCollider.size, num2);
+		int colliderWidth = spriteWidth + colliderSideOffset * 2;
+		ButtonCollider.size = VecUtility.SetX(ButtonCollider.size, colliderWidth);
 	}
 
 	public void SetDepth(int depth)

@@ -138,10 +138,10 @@ public class StrifeRewardItemView : MonoBehaviour
   private Rect GetImageRect(int imageId)
   {
     int imagesCount = 5;
-    int num1 = imageId % imagesCount;
-    int num2 = imageId / imagesCount;
-    float num3 = 0.1953125f;
-    float num4 = 0.15625f;
-    return new Rect(num3 * (float) num1, num4 * (float) num2, num3, num4);
+    int column = imageId % imagesCount;
+    int row = imageId / imagesCount;
+    float cellWidth = 0.1953125f;
+    float cellHeight = 0.15625f;
+    return new Rect(cellWidth * (float) column, cellHeight * (float) row, cellWidth, cellHeight);
   }
 }

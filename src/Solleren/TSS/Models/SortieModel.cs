@@ -134,12 +134,12 @@ namespace Solleren.TSS.Models
 		{
 			string text = string.Empty;
 			// Red is the default; only the possible case (0) switches to the dark text colour.
-			string text2 = "[#FF3C3C]";
+			string colorTag = "[#FF3C3C]";
 			switch (reinforceFlag)
 			{
 			case 0:
 				text += TermDefinition.Instance.ReinforcePossible;
-				text2 = "[#24162A]";
+				colorTag = "[#24162A]";
 				break;
 			case 2:
 				text += TermDefinition.Instance.ReinforceImpossibleAlliance;
@@ -156,7 +156,7 @@ namespace Solleren.TSS.Models
 				return string.Empty;
 			}
 			// A newline follows each line so callers can append further texts beneath it.
-			return text2 + text + "\n";
+			return colorTag + text + "\n";
 		}
 
 		protected void OnStatusChange()

@@ -189,13 +189,13 @@ namespace Solleren.TSS.ViewModels
 
 		private List<CardViewModel> ToViewModel(IEnumerable<CardCharacter> list, IEnumerable<CardViewModel> oldList)
 		{
-			List<CardViewModel> list2 = Enumerable.ToList(Enumerable.Select(list, (CardCharacter x) => new CardViewModel(cardModel, deckType)
+			List<CardViewModel> viewModels = Enumerable.ToList(Enumerable.Select(list, (CardCharacter x) => new CardViewModel(cardModel, deckType)
 			{
 				Card = x
 			}));
 			if (oldList != null)
 			{
-				foreach (CardViewModel b in list2)
+				foreach (CardViewModel b in viewModels)
 				{
 					int id = b.Card.CardId;
 					CardViewModel cardViewModel = Enumerable.FirstOrDefault(oldList, (CardViewModel x) => x.Card.CardId == id);
@@ -207,7 +207,7 @@ namespace Solleren.TSS.ViewModels
 					b.IsDeckSet = isDeckSet;
 				}
 			}
-			return list2;
+			return viewModels;
 		}
 
 		public CardCharacter BaseCard
