@@ -124,7 +124,7 @@ public class DuelUserView : MonoBehaviour
 			{
 				GameObject cardColumnObj = UnityEngine.Object.Instantiate(this.duelCardColumnPrefab) as GameObject;
 				cardColumnObj.transform.parent = this.deckView.gameObject.transform;
-				cardColumnObj.transform.localPosition = new Vector3((float)((!isOwn) ? 31 : -31), (float)(47 - 51 * i), -0.1f);
+				cardColumnObj.transform.localPosition = new Vector3((!isOwn) ? 31 : -31, 47 - 51 * i, -0.1f);
 				DuelCardColumn cardColumn = cardColumnObj.GetComponent<DuelCardColumn>();
 				if (cardColumn != null)
 				{

@@ -142,6 +142,6 @@ public class StrifeRewardItemView : MonoBehaviour
     int row = imageId / imagesCount;
     float cellWidth = 0.1953125f;
     float cellHeight = 0.15625f;
-    return new Rect(cellWidth * (float) column, cellHeight * (float) row, cellWidth, cellHeight);
+    return new Rect(cellWidth * column, cellHeight * row, cellWidth, cellHeight);
   }
 }

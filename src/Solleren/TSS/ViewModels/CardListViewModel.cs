@@ -203,8 +203,7 @@ namespace Solleren.TSS.ViewModels
 					{
 						continue;
 					}
-					bool isDeckSet = cardViewModel.IsDeckSet;
-					b.IsDeckSet = isDeckSet;
+					b.IsDeckSet = cardViewModel.IsDeckSet;
 				}
 			}
 			return viewModels;
