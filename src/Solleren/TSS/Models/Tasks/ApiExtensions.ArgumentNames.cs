@@ -7,8 +7,8 @@ namespace Solleren.TSS.Models.Tasks
 {
     public static partial class ApiExtensions
     {
-        // The API calls with the argument names the task wrappers of ApiExtensions.6 (cancel, progress) and
-        // ApiExtensions.12 (checkCancellationRequested, progress) give them; APIInterface names them
+        // The API calls with the argument names the task wrappers of ApiExtensions.Dungeon (cancel, progress) and
+        // ApiExtensions.GroupChatAndProfile (checkCancellationRequested, progress) give them; APIInterface names them
         // throwIfCancelRequested and reportProgress.
 
         public static IEnumerator WarVillageToTerritory(this APIInterface api, int villageId, Action<WarVillageToTerritoryResponse> success, RpcoderErrorHandler error, Action cancel, Action<float> progress)
