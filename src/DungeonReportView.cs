@@ -223,8 +223,8 @@ public class DungeonReportView : MonoBehaviour
         float dungeonNameMaxWidth = GetDungeonNameMaxSize(backScreen.width, dungeonTypeIcon.width);
         SetDungeonNameCharacterSize(dungeonName, dungeonNameMaxWidth, defaultDungeonNameCharacterSize);
 
-        // One material is created lazily and shared by the dungeon image and the next-dungeon
-        // image.
+        // One material is created lazily for the dungeon image; the next-dungeon image takes a
+        // copy of it, so each shows its own texture.
         if (dungeonImageMaterial == null)
         {
             dungeonImageMaterial = new Material(Shader.Find("Mobile/Unlit (Supports Lightmap)"));
@@ -667,7 +667,7 @@ public class DungeonReportView : MonoBehaviour
         {
             if (this != null)
             {
-                nextDungeonImage.GetComponent<Renderer>().material = dungeonImageMaterial;
+                nextDungeonImage.GetComponent<Renderer>().material = new Material(dungeonImageMaterial);
                 nextDungeonImage.GetComponent<Renderer>().material.mainTexture = tex;
                 nextDungeonImage.SetUVs(new Rect(1.0f / 6.0f, 0.0f, 4.0f / 6.0f, 1));
             }

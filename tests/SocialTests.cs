@@ -874,7 +874,8 @@ namespace Tests
 			ServerFixture.WithData("dungeon/get_dungeon.json", answer =>
 			{
 				answer["dungeon_results"].Add(LitJson.JsonMapper.ToObject(report.Replace("{0}", "11")));
-				answer["dungeon_results"].Add(LitJson.JsonMapper.ToObject(report.Replace("{0}", "12")));
+				// the second a goal with a next dungeon: each image shows its own dungeon's texture
+				answer["dungeon_results"].Add(LitJson.JsonMapper.ToObject(report.Replace("{0}", "12").Replace("false}", "true, \"goal_reward\": [], \"next_dungeon_message\": \"Deep Cave\", \"next_dungeon_type\": [5]}")));
 			}, () =>
 			{
 				server.LoginToCity();
@@ -882,6 +883,8 @@ namespace Tests
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("nextButton [UIButton: 次へ]"), 20), EngineHost.Screen());
 				server.Run("tap nextButton");
 				Assert.True(ServerFixture.Wait(() => Asked(server, "/dungeon/delete_dungeon_report.php", "{\"dungeon_report_id\":11}") && EngineHost.Screen().Contains("nextButton [UIButton: 閉じる]"), 20), EngineHost.Screen());
+				Assert.Equal("dungeonimage_01", EngineHost.Find("dungeonImage").GetComponent<Renderer>().sharedMaterial.mainTexture.name);
+				Assert.Equal("dungeonimage_05", EngineHost.Find("nextDungeonImage").GetComponent<Renderer>().sharedMaterial.mainTexture.name);
 				server.Run("tap nextButton");
 				Assert.True(ServerFixture.Wait(() => Asked(server, "/dungeon/delete_dungeon_report.php", "{\"dungeon_report_id\":12}"), 20));
 			});
