@@ -45,11 +45,11 @@ public class DungeonTutorialController : EventDrivenBehavior
         dungeonController = controller;
         viewList = new List<GameObject>();
 
-        // The event is only subscribed here; if the quest is not active, UpdateTutorial invokes a
-        // null event once it becomes active.
+        // The event is subscribed whether or not the quest is active, so UpdateTutorial can raise
+        // it once the quest becomes active later (a synchronize while in this scene).
+        DungeonEntryTutorialChanged += OnTutorialIndexChanged;
         if (GameModel.Current.User.IsActiveKeyQuest(Solleren.TSS.ViewModels.QuestID.DungeonEntry) == true)
         {
-            DungeonEntryTutorialChanged += OnTutorialIndexChanged;
             UpdateTutorial();
         }
     }

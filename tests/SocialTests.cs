@@ -973,7 +973,10 @@ namespace Tests
 			});
 		}
 
-		/// <summary>A finished area search's report opens its page (whose close shows the report again) and is marked read on closing.</summary>
+		/// <summary>
+		/// A finished area search's report opens its page (whose close shows the report again) and is marked read on closing; a
+		/// dungeon entry quest that the page's synchronize brings shows the dungeon's tutorial when the hunt time panel closes.
+		/// </summary>
 		[Fact]
 		public void AreaDungeonReportOpensItsPageAndIsMarkedReadOnClosing()
 		{
@@ -986,10 +989,21 @@ namespace Tests
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("goalMessage \"Area 2\"") && EngineHost.Find("closeFooterButton") != null, 20), EngineHost.Screen());
 				server.Run("tap nextButton");
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("report/detail.php?m=dungeon&id=31"), 20), EngineHost.Screen());
+				// the page's synchronize brings the dungeon entry quest, which this scene's tutorial then shows
+				ServerFixture.WithData("startup/synchronize.json", sync => sync["login_user_info"]["key_quest"] = LitJson.JsonMapper.ToObject("{\"quest_id\": 26, \"is_complete\": false, "
+					+ "\"asset\": null, \"navigate_scene_name\": \"Dungeon\", \"key_quest\": {\"balloon_text\": [], \"quest_name\": \"Dungeon\", \"quest_conditions\": \"\", \"quest_reward\": []}}"), () =>
+				{
+					server.Run("open /report/detail.php?synchronize_flag=1");
+					Assert.True(ServerFixture.Wait(() => Solleren.TSS.Models.GameModel.Current.User.IsActiveKeyQuest(Solleren.TSS.ViewModels.QuestID.DungeonEntry), 20));
+				});
 				server.Run("open /report/detail.php?close=true");
 				Assert.True(ServerFixture.Wait(() => EngineHost.Find("closeFooterButton") != null, 20), EngineHost.Screen());
 				server.Run("tap closeFooterButton");
 				Assert.True(ServerFixture.Wait(() => Asked(server, "/dungeon/delete_dungeon_report.php", "{\"dungeon_report_id\":21}"), 20));
+				server.Run("tap button#2");
+				server.Run("tap huntButton");
+				server.Run("tap closeButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("balloonText \"TutorialDungeonEntrySearchBalloonMessage\""), 20), EngineHost.Screen());
 			});
 		}
 
