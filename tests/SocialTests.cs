@@ -874,7 +874,8 @@ namespace Tests
 			ServerFixture.WithData("dungeon/get_dungeon.json", answer =>
 			{
 				answer["dungeon_results"].Add(LitJson.JsonMapper.ToObject(report.Replace("{0}", "11")));
-				answer["dungeon_results"].Add(LitJson.JsonMapper.ToObject(report.Replace("{0}", "12")));
+				// the second a goal with a next dungeon: each image shows its own dungeon's texture
+				answer["dungeon_results"].Add(LitJson.JsonMapper.ToObject(report.Replace("{0}", "12").Replace("false}", "true, \"goal_reward\": [], \"next_dungeon_message\": \"Deep Cave\", \"next_dungeon_type\": [5]}")));
 			}, () =>
 			{
 				server.LoginToCity();
@@ -882,6 +883,8 @@ namespace Tests
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("nextButton [UIButton: 次へ]"), 20), EngineHost.Screen());
 				server.Run("tap nextButton");
 				Assert.True(ServerFixture.Wait(() => Asked(server, "/dungeon/delete_dungeon_report.php", "{\"dungeon_report_id\":11}") && EngineHost.Screen().Contains("nextButton [UIButton: 閉じる]"), 20), EngineHost.Screen());
+				Assert.Equal("dungeonimage_01", EngineHost.Find("dungeonImage").GetComponent<Renderer>().sharedMaterial.mainTexture.name);
+				Assert.Equal("dungeonimage_05", EngineHost.Find("nextDungeonImage").GetComponent<Renderer>().sharedMaterial.mainTexture.name);
 				server.Run("tap nextButton");
 				Assert.True(ServerFixture.Wait(() => Asked(server, "/dungeon/delete_dungeon_report.php", "{\"dungeon_report_id\":12}"), 20));
 			});
@@ -970,7 +973,10 @@ namespace Tests
 			});
 		}
 
-		/// <summary>A finished area search's report opens its page (whose close shows the report again) and is marked read on closing.</summary>
+		/// <summary>
+		/// A finished area search's report opens its page (whose close shows the report again) and is marked read on closing; a
+		/// dungeon entry quest that the page's synchronize brings shows the dungeon's tutorial when the hunt time panel closes.
+		/// </summary>
 		[Fact]
 		public void AreaDungeonReportOpensItsPageAndIsMarkedReadOnClosing()
 		{
@@ -983,10 +989,21 @@ namespace Tests
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("goalMessage \"Area 2\"") && EngineHost.Find("closeFooterButton") != null, 20), EngineHost.Screen());
 				server.Run("tap nextButton");
 				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("report/detail.php?m=dungeon&id=31"), 20), EngineHost.Screen());
+				// the page's synchronize brings the dungeon entry quest, which this scene's tutorial then shows
+				ServerFixture.WithData("startup/synchronize.json", sync => sync["login_user_info"]["key_quest"] = LitJson.JsonMapper.ToObject("{\"quest_id\": 26, \"is_complete\": false, "
+					+ "\"asset\": null, \"navigate_scene_name\": \"Dungeon\", \"key_quest\": {\"balloon_text\": [], \"quest_name\": \"Dungeon\", \"quest_conditions\": \"\", \"quest_reward\": []}}"), () =>
+				{
+					server.Run("open /report/detail.php?synchronize_flag=1");
+					Assert.True(ServerFixture.Wait(() => Solleren.TSS.Models.GameModel.Current.User.IsActiveKeyQuest(Solleren.TSS.ViewModels.QuestID.DungeonEntry), 20));
+				});
 				server.Run("open /report/detail.php?close=true");
 				Assert.True(ServerFixture.Wait(() => EngineHost.Find("closeFooterButton") != null, 20), EngineHost.Screen());
 				server.Run("tap closeFooterButton");
 				Assert.True(ServerFixture.Wait(() => Asked(server, "/dungeon/delete_dungeon_report.php", "{\"dungeon_report_id\":21}"), 20));
+				server.Run("tap button#2");
+				server.Run("tap huntButton");
+				server.Run("tap closeButton");
+				Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("balloonText \"TutorialDungeonEntrySearchBalloonMessage\""), 20), EngineHost.Screen());
 			});
 		}
 
