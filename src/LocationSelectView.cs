@@ -174,9 +174,9 @@ public class LocationSelectView : MonoBehaviour
             return;
         }
 
-        // Set before the request returns, so a failed request followed by a repeat call with the
-        // same legion skips reloading and leaves the old or null list.
-        hasInitialized = true;
+        // Cleared until the answer comes back without error, so after a failed request the next
+        // call with the same legion asks again instead of reusing the old or null list.
+        hasInitialized = false;
 
         storedLegion = selectedLegion;
 
@@ -194,6 +194,7 @@ public class LocationSelectView : MonoBehaviour
 
             if (t.Error == null)
             {
+                hasInitialized = true;
                 enableLocationIDs = t.Result.EnabledDirectionIds;
 
                 if (onComplete != null)

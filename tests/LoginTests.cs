@@ -210,7 +210,8 @@ namespace Tests
 
 		/// <summary>
 		/// The new world has legions: after the goddess's intro the registration offers the four legions of legion_info,
-		/// with its notice (in red) of the full ones, and registers in the legion picked (a full one refused).
+		/// with its notice (in red) of the full ones, and registers in the legion picked (a full one refused, a failed answer of
+		/// its locations asked again).
 		/// </summary>
 		[Fact]
 		public void RegisterInALegionWorldOffersTheLegions()
@@ -237,9 +238,18 @@ namespace Tests
 				Step("tap buttonLegionB");
 				Assert.Contains("rightButton [UIButton: " + TermDefinition.Instance.FullMember + "] (disabled)", EngineHost.Screen());
 				Step("tap leftButton");
+				// a failed answer of the castle's locations is asked again when the legion is confirmed again
+				ServerFixture.WithData("startup/direction_info.json", answer => answer["rpcoderError"] = LitJson.JsonMapper.ToObject("{\"errorType\": \"RETENTION\", \"message\": \"Refused\"}"), () =>
+				{
+					Step("tap buttonLegionA");
+					Step("tap rightButton");
+					Assert.True(ServerFixture.Wait(() => EngineHost.Screen().Contains("\"[#24162A]Refused\""), 30), EngineHost.Screen());
+					Step("tap centerButton");
+				});
 				Step("tap buttonLegionA");
 				Step("tap rightButton");
 				Assert.True(ServerFixture.Wait(() => server.Asked("/startup/direction_info.php") && EngineHost.Screen().Contains("SelectedLegion Sun"), 30), EngineHost.Screen());
+				Assert.Equal(2, server.Requests.Count(r => r.Contains("/startup/direction_info.php")));
 				Step("tap tapButton");
 				Step("tap locationInnerNorthWest/button");
 				Step("tap rightButton");
