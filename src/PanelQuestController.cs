@@ -58,8 +58,8 @@ public class PanelQuestController : GameEventDrivenBehavior
 		curentGameModel.SceneChanger.AdjustScreen();
 		panelQuestModel = new PanelQuestModel(curentGameModel);
         
-        // BeginIndicator is called twice but EndIndicator only once on completion, so the
-        // indicator count is left one higher.
+        // BeginIndicator is called twice but EndIndicator only once on completion; SceneChanger
+        // ends the other when the fade-in after NotifyThatSceneChangeIsReady completes.
         GameModel.Current.IndicatorController.BeginIndicator();
 		panelQuestModel.GetPanelQuestList().OnComplete(t =>
 		{
