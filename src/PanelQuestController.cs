@@ -111,6 +111,8 @@ public class PanelQuestController : GameEventDrivenBehavior
 			}
 
 			curentGameModel.IndicatorController.EndIndicator();
+			// Both begins above end here: no scene change's fade-in ends one, as after Start.
+			curentGameModel.IndicatorController.EndIndicator();
 		});
 	}
 

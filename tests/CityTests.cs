@@ -311,6 +311,19 @@ namespace Tests
 			// panel set 1 of panel_quest_master.json: the goddess's line (number 0) and nine missions
 			Assert.Equal(9, UnityEngine.Object.FindObjectsOfType<PanelQuestItemView>().Length);
 			Assert.Contains("\"Clear the missions to fill the panel.\"", EngineHost.Screen());
+
+			// mission 1's clear shown and its reward dialog closed, a clear the server tells then refetches the board and leaves no indicator on
+			Shows("clearMessageLabel \"PanelQuestClearMessage\"");
+			server.Run("tap closeButton#3");
+			var board = UnityEngine.Object.FindObjectOfType<PanelQuestView>();
+			Assert.True(ServerFixture.Wait(() => board.IsClearEffectFinished, 10));
+			int indicators = Assets.Scripts.Common.UnityModalManager.Count;
+			ServerFixture.WithData("info/check_new.json", answer => answer["notification"]["panel_quest_cleared"] = true, () =>
+			{
+				GameModel.Current.CheckNewInfo();
+				Assert.True(ServerFixture.Wait(() => !board.IsClearEffectFinished, 10));
+			});
+			Assert.Equal(indicators, Assets.Scripts.Common.UnityModalManager.Count);
 		}
 
 		[Fact]
