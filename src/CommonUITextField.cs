@@ -31,7 +31,7 @@ public class CommonUITextField : MonoBehaviour
 
     /// <summary>
     /// Optional clamp on any value that parses as an int; its result is written back to the text
-    /// and to IntValue.
+    /// and to IntValue. Without one, a value that parses goes to IntValue as it is.
     /// </summary>
     public Func<int, int> CoerceIntValue { get; set; }
     #endregion property
@@ -208,6 +208,14 @@ public class CommonUITextField : MonoBehaviour
                 i = coerceInt(i);
                 this.IntValue = i;
                 this.textField.Text = i.ToString();
+            }
+        }
+        else
+        {
+            int i;
+            if (int.TryParse(this.textField.Text, out i))
+            {
+                this.IntValue = i;
             }
         }
     }
